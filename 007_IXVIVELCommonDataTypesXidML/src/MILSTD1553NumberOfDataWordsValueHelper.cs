@@ -1,0 +1,230 @@
+namespace IXVIVEL.Common.DataTypes.XidML {
+    /// <summary>
+    /// Converts between the bus word-count enumeration and its decimal text, covering N1 through
+    /// N32 in both directions.
+    /// </summary>
+    public class MILSTD1553NumberOfDataWordsValueHelper {
+
+        /// <summary>
+        /// A null argument, or any value outside N1..N32 such as UNUSED, matches no case and
+        /// returns an empty string rather than throwing, unlike the other helpers here.
+        /// </summary>
+        public static string ConvertNumberOfDataWordsEnumeratedValueToAString(MILSTD1553NumberOfDataWordsValues? numberOfDataWords) {
+            string result = "";
+            switch (numberOfDataWords) {
+                // Each member maps to its plain decimal number with no padding, so N7 becomes "7"
+                // and never "07"; the parser below expects exactly this form.
+                case MILSTD1553NumberOfDataWordsValues.N1:
+                    result = "1";
+                    break;
+                case MILSTD1553NumberOfDataWordsValues.N2:
+                    result = "2";
+                    break;
+                case MILSTD1553NumberOfDataWordsValues.N3:
+                    result = "3";
+                    break;
+                case MILSTD1553NumberOfDataWordsValues.N4:
+                    result = "4";
+                    break;
+                case MILSTD1553NumberOfDataWordsValues.N5:
+                    result = "5";
+                    break;
+                case MILSTD1553NumberOfDataWordsValues.N6:
+                    result = "6";
+                    break;
+                case MILSTD1553NumberOfDataWordsValues.N7:
+                    result = "7";
+                    break;
+                case MILSTD1553NumberOfDataWordsValues.N8:
+                    result = "8";
+                    break;
+                case MILSTD1553NumberOfDataWordsValues.N9:
+                    result = "9";
+                    break;
+                case MILSTD1553NumberOfDataWordsValues.N10:
+                    result = "10";
+                    break;
+                case MILSTD1553NumberOfDataWordsValues.N11:
+                    result = "11";
+                    break;
+                case MILSTD1553NumberOfDataWordsValues.N12:
+                    result = "12";
+                    break;
+                case MILSTD1553NumberOfDataWordsValues.N13:
+                    result = "13";
+                    break;
+                case MILSTD1553NumberOfDataWordsValues.N14:
+                    result = "14";
+                    break;
+                case MILSTD1553NumberOfDataWordsValues.N15:
+                    result = "15";
+                    break;
+                case MILSTD1553NumberOfDataWordsValues.N16:
+                    result = "16";
+                    break;
+                case MILSTD1553NumberOfDataWordsValues.N17:
+                    result = "17";
+                    break;
+                case MILSTD1553NumberOfDataWordsValues.N18:
+                    result = "18";
+                    break;
+                case MILSTD1553NumberOfDataWordsValues.N19:
+                    result = "19";
+                    break;
+                case MILSTD1553NumberOfDataWordsValues.N20:
+                    result = "20";
+                    break;
+                case MILSTD1553NumberOfDataWordsValues.N21:
+                    result = "21";
+                    break;
+                case MILSTD1553NumberOfDataWordsValues.N22:
+                    result = "22";
+                    break;
+                case MILSTD1553NumberOfDataWordsValues.N23:
+                    result = "23";
+                    break;
+                case MILSTD1553NumberOfDataWordsValues.N24:
+                    result = "24";
+                    break;
+                case MILSTD1553NumberOfDataWordsValues.N25:
+                    result = "25";
+                    break;
+                case MILSTD1553NumberOfDataWordsValues.N26:
+                    result = "26";
+                    break;
+                case MILSTD1553NumberOfDataWordsValues.N27:
+                    result = "27";
+                    break;
+                case MILSTD1553NumberOfDataWordsValues.N28:
+                    result = "28";
+                    break;
+                case MILSTD1553NumberOfDataWordsValues.N29:
+                    result = "29";
+                    break;
+                case MILSTD1553NumberOfDataWordsValues.N30:
+                    result = "30";
+                    break;
+                case MILSTD1553NumberOfDataWordsValues.N31:
+                    result = "31";
+                    break;
+                case MILSTD1553NumberOfDataWordsValues.N32:
+                    result = "32";
+                    break;
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// Text that matches no case falls back to UNUSED instead of throwing, so a caller cannot
+        /// tell a missing value from a malformed one without checking for UNUSED.
+        /// </summary>
+        public static MILSTD1553NumberOfDataWordsValues ConvertNumberOfDataWordsStringValueToEnumeratedValue(string numberOfDataWords) {
+            // This default also covers null, "0", "33", " 5" and "05", because the switch compares
+            // whole strings exactly.
+            MILSTD1553NumberOfDataWordsValues result = MILSTD1553NumberOfDataWordsValues.UNUSED;
+            // The strings here must stay identical to those written by
+            // ConvertNumberOfDataWordsEnumeratedValueToAString, or a value written out will read
+            // back as UNUSED.
+            switch (numberOfDataWords) {
+                case "1":
+                    result = MILSTD1553NumberOfDataWordsValues.N1;
+                    break;
+                case "2":
+                    result = MILSTD1553NumberOfDataWordsValues.N2;
+                    break;
+                case "3":
+                    result = MILSTD1553NumberOfDataWordsValues.N3;
+                    break;
+                case "4":
+                    result = MILSTD1553NumberOfDataWordsValues.N4;
+                    break;
+                case "5":
+                    result = MILSTD1553NumberOfDataWordsValues.N5;
+                    break;
+                case "6":
+                    result = MILSTD1553NumberOfDataWordsValues.N6;
+                    break;
+                case "7":
+                    result = MILSTD1553NumberOfDataWordsValues.N7;
+                    break;
+                case "8":
+                    result = MILSTD1553NumberOfDataWordsValues.N8;
+                    break;
+                case "9":
+                    result = MILSTD1553NumberOfDataWordsValues.N9;
+                    break;
+                case "10":
+                    result = MILSTD1553NumberOfDataWordsValues.N10;
+                    break;
+                case "11":
+                    result = MILSTD1553NumberOfDataWordsValues.N11;
+                    break;
+                case "12":
+                    result = MILSTD1553NumberOfDataWordsValues.N12;
+                    break;
+                case "13":
+                    result = MILSTD1553NumberOfDataWordsValues.N13;
+                    break;
+                case "14":
+                    result = MILSTD1553NumberOfDataWordsValues.N14;
+                    break;
+                case "15":
+                    result = MILSTD1553NumberOfDataWordsValues.N15;
+                    break;
+                case "16":
+                    result = MILSTD1553NumberOfDataWordsValues.N16;
+                    break;
+                case "17":
+                    result = MILSTD1553NumberOfDataWordsValues.N17;
+                    break;
+                case "18":
+                    result = MILSTD1553NumberOfDataWordsValues.N18;
+                    break;
+                case "19":
+                    result = MILSTD1553NumberOfDataWordsValues.N19;
+                    break;
+                case "20":
+                    result = MILSTD1553NumberOfDataWordsValues.N20;
+                    break;
+                case "21":
+                    result = MILSTD1553NumberOfDataWordsValues.N21;
+                    break;
+                case "22":
+                    result = MILSTD1553NumberOfDataWordsValues.N22;
+                    break;
+                case "23":
+                    result = MILSTD1553NumberOfDataWordsValues.N23;
+                    break;
+                case "24":
+                    result = MILSTD1553NumberOfDataWordsValues.N24;
+                    break;
+                case "25":
+                    result = MILSTD1553NumberOfDataWordsValues.N25;
+                    break;
+                case "26":
+                    result = MILSTD1553NumberOfDataWordsValues.N26;
+                    break;
+                case "27":
+                    result = MILSTD1553NumberOfDataWordsValues.N27;
+                    break;
+                case "28":
+                    result = MILSTD1553NumberOfDataWordsValues.N28;
+                    break;
+                case "29":
+                    result = MILSTD1553NumberOfDataWordsValues.N29;
+                    break;
+                case "30":
+                    result = MILSTD1553NumberOfDataWordsValues.N30;
+                    break;
+                case "31":
+                    result = MILSTD1553NumberOfDataWordsValues.N31;
+                    break;
+                case "32":
+                    result = MILSTD1553NumberOfDataWordsValues.N32;
+                    break;
+            }
+
+            return result;
+        }
+    }
+}

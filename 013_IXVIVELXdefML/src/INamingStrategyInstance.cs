@@ -1,0 +1,13 @@
+namespace IXVIVEL.XdefML
+{
+    /// <summary>
+    /// Interface that exposes naming strategy instant members.
+    /// </summary>
+    public interface INamingStrategyInstance : INamingStrategyBase
+    {
+        /// <summary>
+        /// Gets the vendor naming instance
+        /// </summary>
+        int? Index { get; }
+    }
+}

@@ -1,0 +1,13 @@
+namespace IXVIVEL.XdefML
+{
+    /// <summary>
+    /// Defines the elements of a xdefml pin group
+    /// </summary>
+    public interface IPinGroup : IPinoutItemBase, IHasDescriptions
+    {
+        /// <summary>
+        /// Gets the pins collection
+        /// </summary>
+        ISimpleCollection<IPinoutItemBase> Pins { get; }
+    }
+}

@@ -1,0 +1,10 @@
+namespace IXVIVEL.XidML.Builder
+{
+    public interface IXidMLFileReaderFactory
+    {
+        /// <summary>
+        /// A new reader is returned on each call.
+        /// </summary>
+        IXidMLFileReader Create();
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+
+namespace IXVIVEL.XidML
+{
+    /// <summary>
+    /// Adds only a free-text type to the shared Chapter 10 channel properties.
+    /// </summary>
+    public interface IChapter10CANFormat1Properties : IChapter10Properties
+    {
+        String Type { get; set; }
+    }
+}

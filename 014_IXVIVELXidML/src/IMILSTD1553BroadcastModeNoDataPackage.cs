@@ -1,0 +1,34 @@
+namespace IXVIVEL.XidML
+{
+    /// <summary>
+    /// Describes the contract for defining the properties of a MILSTD1553 Broadcast Mode No Data package.
+    /// </summary>
+    public interface IMILSTD1553BroadcastModeNoDataPackage : IMILSTD1553Package
+    {
+        #region Properties
+
+        /// <summary>
+        /// Gets one instance of the Mode Destination for the Broadcast Mode No Data package.
+        /// </summary>
+        /// <returns></returns>
+        IMILSTD1553Destination Destination { get; }
+
+        #endregion
+
+        #region Methods
+
+        /// <summary>
+        /// Adds a Mode Destination for the Broadcast Mode No Data package.
+        /// </summary>
+        /// <returns></returns>
+        IMILSTD1553Destination AddDesintation();
+
+        /// <summary>
+        /// Adds a PackageProperties for the Broadcast Mode No Data package.
+        /// </summary>
+        /// <returns></returns>
+        IMILSTD1553PackageProperties AddProperties();
+
+        #endregion
+    }
+}

@@ -1,0 +1,34 @@
+namespace IXVIVEL.XidML
+{
+    /// <summary>
+    /// Describes the contract for defining the properties of a MILSTD1553 Mode Receive Data package.
+    /// </summary>
+    public interface IMILSTD1553ModeReceiveDataPackage : IMILSTD1553Package
+    {
+        #region Properties
+
+        /// <summary>
+        /// Gets one instance of the Mode Destination for the Mode Receive Data package.
+        /// </summary>
+        /// <returns></returns>
+        IMILSTD1553Destination Destination { get; }
+
+        #endregion
+
+        #region Methods
+
+        /// <summary>
+        /// Adds a Mode Destination for the Mode Receive Data package.
+        /// </summary>
+        /// <returns></returns>
+        IMILSTD1553Destination AddDesintation();
+
+        /// <summary>
+        /// Adds a PackageProperties for the Mode Receive Data package.
+        /// </summary>
+        /// <returns></returns>
+        IMILSTD1553PackageProperties AddProperties();
+
+        #endregion
+    }
+}

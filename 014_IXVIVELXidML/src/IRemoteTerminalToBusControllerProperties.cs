@@ -1,0 +1,19 @@
+using IXVIVEL.Common.DataTypes;
+
+namespace IXVIVEL.XidML
+{
+    /// <summary>
+    /// Describes the contract for defining the Remote Terminal To Bus Controller Package Mode properties of a MILSTD1553 Package.
+    /// </summary>
+    public interface IRemoteTerminalToBusControllerProperties : IMILSTD1553PackageProperties
+    {
+        #region Methods
+
+        /// <summary>
+        /// Gets/Sets the NumberOfDataWords property the Remote Terminal To Bus Controller Package.
+        /// </summary>
+        MILSTD1553NumberOfDataWordsValues NumberOfDataWords { get; set; }
+
+        #endregion
+    }
+}

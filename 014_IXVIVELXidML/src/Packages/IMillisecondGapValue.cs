@@ -1,0 +1,7 @@
+namespace IXVIVEL.XidML.Packages
+{
+    public interface IMillisecondGapValue : IGapValue
+    {
+        double Value { get; }
+    }
+}

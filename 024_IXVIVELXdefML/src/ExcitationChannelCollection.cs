@@ -1,0 +1,93 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Xml.Linq;
+
+namespace IXVIVEL.XdefML
+{
+    /// <summary>
+    /// Excitation channels are keyed by ExcitationChannelType; a second channel of the same type is
+    /// rejected.
+    /// </summary>
+    class ExcitationChannelCollection<T> : SimpleCollectionBaseXML<T> where T : IExcitationChannel
+    {
+        XNamespace dns = NamespaceManager.defaultNamespace;
+        public ExcitationChannelCollection(XElement parentElement)
+            : base(parentElement, NamespaceManager.defaultNamespace + "ExcitationChannels", NamespaceManager.defaultNamespace + "ExcitationChannel",
+            XdefMLPartBuilder.BuildExcitationChannel<T>)
+        {
+        }
+
+        protected override T InsertItem(T item)
+        {
+            if(this.Any(r=>r.ExcitationChannelType==item.ExcitationChannelType))
+            {
+                throw new ArgumentException("An excitation channel for: " + item.ExcitationChannelType + " already exists");
+            }
+            XElement newItem = MakeExcitationChannelElement(item);
+            collectionRoot.Add(newItem);
+            return itemBuilder(newItem);
+        }
+        private XElement MakeExcitationChannelElement(T excitationChannel)
+        {
+            // Booleans are written as "True"/"False", which bool.Parse in ExcitationChannel reads
+            // back. The numbers use "g" with the current culture, while the getters parse with the
+            // invariant culture.
+            XElement newItem = new XElement(dns + "ExcitationChannel",
+                    new XAttribute(dns + "ExcitationChannelType", excitationChannel.ExcitationChannelType),
+                    new XAttribute(dns + "ExcitationChannelCount", excitationChannel.ExcitationChannelCount.ToString(CultureInfo.InvariantCulture)),
+                    new XAttribute(dns + "PositiveSevenVolts", excitationChannel.PositiveSevenVolts.ToString()),
+                    new XAttribute(dns + "NegativeSevenVolts", excitationChannel.NegativeSevenVolts.ToString()),
+                    new XAttribute(dns + "PositiveTwelveVolts", excitationChannel.PositiveTwelveVolts.ToString()),
+                    new XAttribute(dns + "NegativeTwelveVolts", excitationChannel.NegativeTwelveVolts.ToString()),
+                    new XAttribute(dns + "FifteenVolts", excitationChannel.FifteenVolts.ToString()),
+                    new XAttribute(dns + "ExcitationEfficiency", excitationChannel.ExcitationEfficiency.ToString("g")),
+                    new XAttribute(dns + "ExcitationMaximumCurrent", excitationChannel.ExcitationMaximumCurrent.ToString("g")));
+            return newItem;
+        }
+
+        protected override bool RemoveAnItem(T item)
+        {
+            // An element is removed only when every attribute matches the item's current-culture
+            // ToString() text, so an element that differs in any field is left in place and the
+            // method returns false.
+            var removed = (from v in collectionRoot.Elements(itemName) 
+                        where v.GetAttributeValue("ExcitationChannelType") == item.ExcitationChannelType.ToString() 
+                        && AreEqual(item, v)
+                        select v).ToList();
+            if (removed.Any())
+            {
+                removed.Remove();
+                return true;
+            }
+            return false;
+        }
+        private bool AreEqual(T item, XElement element)
+        {
+
+            // ExcitationChannelType is compared again here even though the query above has already
+            // filtered on it.
+            if (element.GetAttributeValue("ExcitationChannelType") == item.ExcitationChannelType.ToString()
+                && element.GetAttributeValue("ExcitationChannelCount") == item.ExcitationChannelCount.ToString()
+                && element.GetAttributeValue("PositiveSevenVolts") == item.PositiveSevenVolts.ToString()
+                && element.GetAttributeValue("NegativeSevenVolts") == item.NegativeSevenVolts.ToString()
+                && element.GetAttributeValue("PositiveTwelveVolts") == item.PositiveTwelveVolts.ToString()
+                && element.GetAttributeValue("NegativeTwelveVolts") == item.NegativeTwelveVolts.ToString()
+                && element.GetAttributeValue("FifteenVolts") == item.FifteenVolts.ToString()
+                && element.GetAttributeValue("ExcitationEfficiency") == item.ExcitationEfficiency.ToString()
+                && element.GetAttributeValue("ExcitationMaximumCurrent") == item.ExcitationMaximumCurrent.ToString()
+                ) return true;
+            return false;
+        }
+
+
+        /// <summary>
+        /// Removes by value, so every element equal to the item at that index is removed.
+        /// </summary>
+        protected override void RemoveItemAt(int index)
+        {
+            RemoveAnItem(this[index]);
+        }
+    }
+}

@@ -1,0 +1,96 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Xml.Linq;
+
+namespace IXVIVEL.XdefML
+{
+    /// <summary>
+    /// One rail per polarity and voltage pair; which extra power attributes are written depends on
+    /// whether T is a supply rail or a consumption rail.
+    /// </summary>
+    class VoltageRailCollection<T> : SimpleCollectionBaseXML<T> where T:IVoltageRailBase
+    {
+        XNamespace dns = NamespaceManager.defaultNamespace;
+        public VoltageRailCollection(XElement parentElement)
+            : base(parentElement, NamespaceManager.defaultNamespace + "VoltageRails", NamespaceManager.defaultNamespace + "VoltageRail",
+            XdefMLPartBuilder.BuildVoltageRail<T>)
+        {
+        }
+
+        protected override T InsertItem(T item)
+        {
+
+            // Rails are duplicates when polarity and voltage match exactly; float equality means
+            // 5.0 and 5.0000001 count as distinct rails.
+            if(this.Any(r=>r.Polarity==item.Polarity && r.Voltage==item.Voltage))
+            {
+                throw new ArgumentException("A voltage rail for polarity: " + item.Polarity.ToString("g") + " and voltage: " + item.Voltage + " already exists");
+            }
+            XElement newItem = MakeVoltageRailElement(item);
+            collectionRoot.Add(newItem);
+            return itemBuilder(newItem);
+        }
+        private XElement MakeVoltageRailElement(T rail)
+        {
+            XElement newItem = new XElement(dns + "VoltageRail",
+                    new XAttribute(dns + "Voltage", rail.Voltage),
+                    new XAttribute(dns + "Polarity", rail.Polarity.ToString("g")));
+            
+            // A type could implement both interfaces and would then get all three power
+            // attributes.
+            if (rail is ISupplyVoltageRail)
+            {
+                ISupplyVoltageRail tmpRail = rail as ISupplyVoltageRail;
+                newItem.Add( new XAttribute(dns + "PowerAvailableInWatts", tmpRail.PowerAvailableInWatts));
+            }
+            if (rail is IVoltageRail) // Power Consumption Voltage
+            {
+                IVoltageRail tmpRail = rail as IVoltageRail;
+                newItem.Add(new XAttribute(dns + "MaximumPowerConsumedInWatts", tmpRail.MaximumPowerConsumedInWatts));
+                newItem.Add(new XAttribute(dns + "MinimumPowerConsumedInWatts", tmpRail.MinimumPowerConsumedInWatts));
+            }
+            return newItem;
+        }
+
+        protected override void RemoveItemAt(int index)
+        {
+            RemoveAnItem(this[index]);
+        }
+
+        private bool IsSupplyRail()
+        {
+            return HelperFunctions.IsDerivedFrom<T, ISupplyVoltageRail>();
+        }
+        protected override bool RemoveAnItem(T item)
+        {
+            // Matching relies on ToString() using the same culture and format as the attribute
+            // text, so a value written as "3.3" matches only when the current culture also formats
+            // it as "3.3".
+            var removed = (from v in collectionRoot.Elements(itemName) 
+                        where v.GetAttributeValue("Voltage") == item.Voltage.ToString() 
+                        && v.GetAttributeValue("Polarity") == item.Polarity.ToString("g")
+                        && AreEqual(item, v)
+                        
+                        select v).ToList();
+            if (removed.Any())
+            {
+                removed.Remove();
+                return true;
+            }
+            return false;
+        }
+        private bool AreEqual(T item, XElement element)
+        {
+            // Supply rails match on available power only; consumption rails need both the minimum
+            // and the maximum to match.
+            if(item is ISupplyVoltageRail) return  element.GetAttributeValue("PowerAvailableInWatts") == (item as ISupplyVoltageRail).PowerAvailableInWatts.ToString();
+            if (item is IVoltageRail) 
+                return element.GetAttributeValue("MinimumPowerConsumedInWatts") == (item as IVoltageRail).MinimumPowerConsumedInWatts.ToString()
+                && element.GetAttributeValue("MaximumPowerConsumedInWatts") == (item as IVoltageRail).MaximumPowerConsumedInWatts.ToString();
+            return false;
+        }
+
+
+    }
+}

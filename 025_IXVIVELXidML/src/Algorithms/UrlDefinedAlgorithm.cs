@@ -1,0 +1,73 @@
+using IXVIVEL.XidML.Common;
+using IXVIVEL.XidML.IDescriptors;
+using System;
+using System.Xml.XPath;
+
+namespace IXVIVEL.XidML.Algorithms
+{
+    /// <summary>
+    /// Edits an algorithm defined by a single URL child element.
+    /// </summary>
+    internal class UrlDefinedAlgorithm : Algorithm, IUrlDefinedAlgorithm
+    {
+        internal UrlDefinedAlgorithm(SupportedXidMLVersions version = SupportedXidMLVersions.None)
+            : base(version)
+        {
+            var defaultXML = mXidMLDescriptor.GetAlgorithmDescriptor().GetDescriptor(XidMLAlgorithmTypes.UrlDefined).GetDefaultXML();
+            this.InitialiseWithXML(defaultXML);
+        }
+
+        internal UrlDefinedAlgorithm(string xml, SupportedXidMLVersions version = SupportedXidMLVersions.None)
+            :base(xml, version)
+        { }
+        internal UrlDefinedAlgorithm(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.None)
+            : base(rootElementName, componentName, version)
+        { }
+        internal UrlDefinedAlgorithm(XPathNavigator rootNavigator, SupportedXidMLVersions version = SupportedXidMLVersions.None)
+            : base(rootNavigator, version)
+        { }
+
+        internal override void Update()
+        {
+            if (this.UpdateDelegate != null)
+                this.UpdateDelegate(this);
+        }
+
+        /// <summary>
+        /// Reading returns null when the URL element is missing or empty. Writing null throws.
+        /// </summary>
+        public Uri Url
+        {
+            get { return this.GetUrl(); }
+            set { this.SetUrl(value); }
+        }
+
+        private void SetUrl(Uri value)
+        {
+            if (value == null)
+                throw new ArgumentNullException("value");
+            var urlNode = this.GetUrlNode();
+            // An existing URL element is overwritten in place, so repeated sets never add a second
+            // element.
+            if (urlNode != null)
+                urlNode.Value = value.ToString();
+            else
+                this.GetRootXidMLNode().AppendChild("URL", value.ToString());
+            this.Update();
+        }
+
+        private Uri GetUrl()
+        {
+            Uri url = null;
+            var urlNode = this.GetNodeAtXPath("./URL");
+            if (urlNode != null && !string.IsNullOrEmpty(urlNode.Value))
+                url = new Uri(urlNode.Value, UriKind.RelativeOrAbsolute);
+            return url;
+        }
+
+        private IXidMLNode GetUrlNode()
+        {
+            return this.GetRootXidMLNode().SelectSingleNode("./URL");
+        }
+    }
+}

@@ -1,0 +1,13 @@
+using IXVIVEL.XidML.Instrumentation;
+
+namespace IXVIVEL.XidML
+{
+    internal class InstrumentCollection : NamedItemCollection<IInstrument>, IInstrumentCollection
+    {
+    
+
+        public InstrumentCollection()
+        {
+        }
+    }
+}

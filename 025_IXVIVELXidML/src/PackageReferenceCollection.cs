@@ -1,0 +1,11 @@
+namespace IXVIVEL.XidML
+{
+    internal class PackageReferenceCollection : NamedItemCollection<IPackageReference>, IPackageReferenceCollection
+    {
+    
+        public PackageReferenceCollection()
+        {
+
+        }
+    }
+}

@@ -1,0 +1,60 @@
+using IXVIVEL.Common.DataTypes;
+using IXVIVEL.XidML.Packages;
+using System.Xml.XPath;
+
+
+namespace IXVIVEL.XidML.Packages
+{
+	//****************************************************************************
+	//****************************************************************************
+	#region ARINC 429
+	internal class Chapter10ARINC429Format1Package : Chapter10PackageBase, IChapter10ARINC429Format1Package
+	{
+		#region Constructors/Distructors
+		/// <summary>
+		/// Creates an Chapter 10 ARINC 429 Format 1 package using default settings
+		/// </summary>
+		/// <param name="version">The XidML version to adhere to</param>
+		internal Chapter10ARINC429Format1Package(SupportedXidMLVersions version = SupportedXidMLVersions.Earliest)
+			: base(version)
+		{
+			//Get the xbdl xml from the custom data descriptors 
+			string defaultXML = mXidMLDescriptor.GetPackageDescriptor().GetDescriptor(PackageTypes.IRIG_106_Ch_10_ARINC_429_Format_1).GetDefaultXML();
+
+			// The base constructor has already initialised the object; this call then initialises
+			// from the ARINC 429 Format 1 descriptor XML.
+			InitialiseWithXML(defaultXML);
+		}
+
+		/// <summary>
+		/// Creates a package using the specified root element name and component name
+		/// </summary>
+		internal Chapter10ARINC429Format1Package(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.Earliest)
+			: 
+			base(rootElementName, componentName, version)
+		{
+		}
+
+		/// <summary>
+		/// Creates a new package using the specified root navigator
+		/// </summary>
+		/// <param name="RootNavigator">The root navigator</param>
+		/// <param name="version">The XidML version to adhere to</param>
+		internal Chapter10ARINC429Format1Package(XPathNavigator RootNavigator, SupportedXidMLVersions version = SupportedXidMLVersions.Earliest)
+			: base(RootNavigator, version)
+		{
+		}
+
+		/// <summary>
+		/// Creates a new package using the specified XML string and version
+		/// </summary>
+		/// <param name="version">The XidML version to adhere to</param>
+		/// <param name="xmlFragment">The XML to base this package on</param>
+		internal Chapter10ARINC429Format1Package(string xmlFragment, SupportedXidMLVersions version = SupportedXidMLVersions.Earliest)
+			: base(xmlFragment, version)
+		{
+		}
+		#endregion
+	}
+	#endregion
+}

@@ -1,0 +1,61 @@
+using IXVIVEL.Common.DataTypes;
+using IXVIVEL.XidML.Packages;
+using System.Xml.XPath;
+
+
+namespace IXVIVEL.XidML.Packages
+{
+	//****************************************************************************
+	//****************************************************************************
+	#region Computer Generated Format 1
+	internal class Chapter10ComputerGeneratedFormat1Package : Chapter10PackageBase
+	{
+		#region Constructors/Distructors
+		/// <summary>
+		/// Creates an Chapter 10 ComputerGenerated Format 1 package using default settings
+		/// </summary>
+		/// <param name="version">The XidML version to adhere to</param>
+		internal Chapter10ComputerGeneratedFormat1Package(SupportedXidMLVersions version = SupportedXidMLVersions.IRIG213)
+			: base(version)
+		{
+			//Get the xbdl xml from the custom data descriptors 
+			string defaultXML = mXidMLDescriptor.GetPackageDescriptor().GetDescriptor(PackageTypes.Computer_Generated_Format_1).GetDefaultXML();
+
+			// The base constructor runs first; this call then initialises from the Computer
+			// Generated Format 1 descriptor. This class defaults to the IRIG213 version rather
+			// than Earliest.
+			InitialiseWithXML(defaultXML);
+		}
+
+		/// <summary>
+		/// Creates a package using the specified root element name and component name
+		/// </summary>
+		internal Chapter10ComputerGeneratedFormat1Package(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.IRIG213)
+			: 
+			base(rootElementName, componentName, version)
+		{
+		}
+
+		/// <summary>
+		/// Creates a new package using the specified root navigator
+		/// </summary>
+		/// <param name="RootNavigator">The root navigator</param>
+		/// <param name="version">The XidML version to adhere to</param>
+		internal Chapter10ComputerGeneratedFormat1Package(XPathNavigator RootNavigator, SupportedXidMLVersions version = SupportedXidMLVersions.IRIG213)
+			: base(RootNavigator, version)
+		{
+		}
+
+		/// <summary>
+		/// Creates a new package using the specified XML string and version
+		/// </summary>
+		/// <param name="version">The XidML version to adhere to</param>
+		/// <param name="xmlFragment">The XML to base this package on</param>
+		internal Chapter10ComputerGeneratedFormat1Package(string xmlFragment, SupportedXidMLVersions version = SupportedXidMLVersions.IRIG213)
+			: base(xmlFragment, version)
+		{
+		}
+		#endregion
+	}
+	#endregion
+}

@@ -1,0 +1,44 @@
+using System.Xml.XPath;
+
+namespace IXVIVEL.XidML.Packages
+{
+    /// <summary>
+    /// A DARv3 UART package built from the DARv3_Bus template.
+    /// </summary>
+    internal class DARv3UARTPackage : DARv3PackageBase, IDARv3UARTPackage
+    {
+        #region construction
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="DARv3UARTPackage"/> class.
+        /// </summary>
+        /// <param name="version">SupportedXidMLVersion enumeration value.</param>
+        internal DARv3UARTPackage(SupportedXidMLVersions version = SupportedXidMLVersions.Default)
+            : base(version)
+        {
+            // Replaces the XML the base constructor already loaded with the same template.
+            var xml = mXidMLDescriptor.GetPackageDescriptor().GetDescriptor(Common.DataTypes.PackageTypes.DARv3_Bus).GetDefaultXML();
+            InitialiseWithXML(xml);
+        }
+
+        internal DARv3UARTPackage(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.Default)
+            : base(rootElementName, componentName, version)
+        {
+        }
+
+        internal DARv3UARTPackage(XPathNavigator RootNavigator, SupportedXidMLVersions version = SupportedXidMLVersions.Default)
+            : base(RootNavigator, version)
+        {
+        }
+
+        internal DARv3UARTPackage(string xmlFragment, SupportedXidMLVersions version = SupportedXidMLVersions.Default)
+            : base(xmlFragment, version)
+        {
+
+        }
+
+        #endregion
+
+    }
+
+}

@@ -1,0 +1,68 @@
+namespace IXVIVEL.XidML.Packages
+{
+    internal partial class EmbeddedPackageMapping : PackageMappingBase, IXVIVEL.XidML.Packages.IEmbeddedPackageMapping
+    {
+        /// <summary>
+        /// This constructor does not set mInterfaceManager, unlike the node-based one.
+        /// </summary>
+        public EmbeddedPackageMapping(IPackage parentPackage, string xml)
+        {
+            mParentComponent = parentPackage;
+            this.InitialiseWithXML(xml);
+        }
+
+        internal EmbeddedPackageMapping(IPackage parentPackage, IXidMLNode rootXidMLNode, SupportedXidMLVersions version = SupportedXidMLVersions.XidML10)
+        {
+            mParentComponent = parentPackage;
+            this.InitialiseWithNavigator(((XidMLNode)rootXidMLNode).RootNavigator);
+            mInterfaceManager = new IXVIVEL.XidML.Builder.XidMLInterfaceManager(version);
+        }
+
+        public string Name
+        {
+            get
+            {
+                return this.GetPackageName();
+            }
+        }
+
+        public IPackage Package
+        {
+            get
+            {
+                return this.GetPackage();
+            }
+        }
+
+        public bool IsReference
+        {
+            get
+            {
+                return this.GetIsReference();
+            }
+        }
+
+        bool GetIsReference()
+        {
+            bool retval = false;
+            // A PackageReference child marks the mapping as a reference rather than an inline
+            // Package.
+            retval = this.GetRootXidMLNode().NodeExists("./PackageReference");
+            return retval;
+        }
+
+        string GetPackageName()
+        {
+            string packageName = string.Empty;
+            IXidMLNode packageNode = this.GetRootXidMLNode().SelectSingleNode("./Package/@Name");
+            // Falls back to the referenced name; if neither node exists, packageNode.Value throws
+            // NullReferenceException.
+            if (packageNode == null)
+            {
+                packageNode = this.GetRootXidMLNode().SelectSingleNode("./PackageReference");
+            }
+            packageName = packageNode.Value;
+            return packageName;
+        }
+    }
+}

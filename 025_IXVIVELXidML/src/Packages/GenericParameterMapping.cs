@@ -1,0 +1,29 @@
+using System;
+namespace IXVIVEL.XidML.Packages
+{
+    /// <summary>
+    /// Parameter mapping that resolves package locations with the generic XidML package type.
+    /// </summary>
+    internal class GenericParameterMapping : PackageParameterMapping
+    {
+        internal GenericParameterMapping(IPackage parentPackage, string xml, SupportedXidMLVersions version = SupportedXidMLVersions.XidML10) : base(parentPackage, xml, version)
+        {
+        }
+        internal GenericParameterMapping(IPackage parentPackage, IXidMLNode rootXidMLNode, SupportedXidMLVersions version = SupportedXidMLVersions.XidML10) : base(parentPackage, rootXidMLNode, version)
+        {
+        }
+
+        protected override IPackageContentLocation CreatePackageLocationUsingLocationNode(IXidMLNode packageLocation)
+        {
+            if (packageLocation == null)
+            {
+                throw new ArgumentNullException("packageLocation");
+            }
+            // A part factory that is not an XidMLPackagePartFactory gives null here, so the next
+            // call fails.
+            IXVIVEL.XidML.Builder.XidMLPackagePartFactory xidMLPackagePartFactory = mInterfaceManager.ComponentBuilder.PackageFactory.PackagePartFactory as IXVIVEL.XidML.Builder.XidMLPackagePartFactory;
+            IPackageContentLocation packageContentLocation = xidMLPackagePartFactory.CreatePackageLocation(IXVIVEL.Common.DataTypes.PackageTypes.eXidMLGeneric, packageLocation);
+            return (packageContentLocation);
+        }
+    }
+}

@@ -1,0 +1,32 @@
+using IXVIVEL.XidML;
+using IXVIVEL.XidML.Builder;
+using System;
+
+namespace IXVIVEL.XidML.Packages
+{
+    /// <summary>
+    /// Parameter mapping that resolves package locations as IENA Ethernet locations.
+    /// </summary>
+    internal class IENAEthernetPackageParameterMapping : PackageParameterMapping
+    {
+        internal IENAEthernetPackageParameterMapping(IPackage parentPackage, string xml, SupportedXidMLVersions version = SupportedXidMLVersions.XidML10) : base(parentPackage, xml, version)
+        {
+        }
+        internal IENAEthernetPackageParameterMapping(IPackage parentPackage, IXidMLNode rootXidMLNode, SupportedXidMLVersions version = SupportedXidMLVersions.XidML10) : base(parentPackage, rootXidMLNode, version)
+        {
+        }
+
+        protected override IPackageContentLocation CreatePackageLocationUsingLocationNode(IXidMLNode packageLocation)
+        {
+            if (packageLocation == null)
+            {
+                throw new ArgumentNullException("packageLocation");
+            }
+            // A part factory that is not an XidMLPackagePartFactory gives null here, so the next
+            // call fails.
+            XidMLPackagePartFactory xidMLPackagePartFactory = mInterfaceManager.ComponentBuilder.PackageFactory.PackagePartFactory as IXVIVEL.XidML.Builder.XidMLPackagePartFactory;
+            IPackageContentLocation packageContentLocation = xidMLPackagePartFactory.CreatePackageLocation(IXVIVEL.Common.DataTypes.PackageTypes.eIENAEthernet, packageLocation);
+            return (packageContentLocation);
+        }
+    }
+}

@@ -1,0 +1,34 @@
+using IXVIVEL.XidML.Attributes;
+
+namespace IXVIVEL.XidML.Packages
+{
+	/// <summary>
+	/// Summary description for MILSTD1553ModeTransmitDataPackage.
+	/// </summary>
+	internal class MILSTD1553ModeTransmitDataPackage : MILSTD1553Package, IMILSTD1553ModeTransmitDataPackage
+	{
+		#region Constructors
+
+        /// <summary>
+        /// The parameterless constructor targets version 2.0.0, the same default the named-root
+        /// constructor uses.
+        /// </summary>
+        public MILSTD1553ModeTransmitDataPackage() : base(SupportedXidMLVersions.v2_0_0)
+        {}
+
+        public MILSTD1553ModeTransmitDataPackage(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.v2_0_0) : base(rootElementName, componentName, version)
+	    {}
+
+        /// <summary>
+        /// These constructors load existing XML and assume version 2.0.0 rather than reading it
+        /// from the XML.
+        /// </summary>
+        internal MILSTD1553ModeTransmitDataPackage(System.Xml.XPath.XPathNavigator RootNavigator) : base(RootNavigator, SupportedXidMLVersions.v2_0_0)
+
+	    {}
+
+        internal MILSTD1553ModeTransmitDataPackage(string xmlFragment) : base(xmlFragment, SupportedXidMLVersions.v2_0_0)
+	    {}
+		#endregion
+	}
+}

@@ -1,0 +1,50 @@
+using System;
+using System.Xml.XPath;
+using IXVIVEL.Common.DataTypes;
+using IXVIVEL.XidML.Builder;
+
+namespace IXVIVEL.XidML.Packages
+{
+    internal class TmNSMessageParameterMapping : PackageParameterMapping
+    {
+		/// <summary>
+		///   Constructor using xml node
+		/// </summary>
+		/// <param name="parentPackage">Parent package</param>
+		/// <param name="xml">packet xml</param>   
+		/// <param name="version">version</param>
+		internal TmNSMessageParameterMapping(IPackage parentPackage, string xml, SupportedXidMLVersions version = SupportedXidMLVersions.LATEST)
+			: base(parentPackage, xml, version)
+		{
+
+		} // TmNSMessageParameterMapping
+
+
+		/// <summary>
+		/// Root node constructor
+		/// </summary>
+		/// <param name="parentPackage">Parent package</param>
+		/// <param name="rootXidMLNode">Root node</param>
+		///  <param name="version">version</param>
+		/// <exception cref="System.ArgumentNullException"></exception>
+		internal TmNSMessageParameterMapping(IPackage parentPackage, IXidMLNode rootXidMLNode, SupportedXidMLVersions version = SupportedXidMLVersions.LATEST)
+			: base(parentPackage, rootXidMLNode, version)
+		{
+		}
+
+		protected override IPackageContentLocation CreatePackageLocationUsingLocationNode(IXidMLNode packageLocation)
+		{
+			// Null is rejected before the factory is looked up.
+			if (packageLocation == null)
+			{
+				throw new System.ArgumentNullException("packageLocation");
+			}
+
+			// The cast assumes the builder's part factory is an XidMLPackagePartFactory.
+			XidMLPackagePartFactory packagePartFactory = (XidMLPackagePartFactory)mInterfaceManager.ComponentBuilder.PackageFactory.PackagePartFactory;
+            // This uses the RS232 package type, so message locations are built as RS232 locations.
+            IPackageContentLocation packageLoc = packagePartFactory.CreatePackageLocation(PackageTypes.RS232, packageLocation);
+			return packageLoc;
+		}
+	}
+}

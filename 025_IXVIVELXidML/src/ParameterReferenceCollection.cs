@@ -1,0 +1,10 @@
+namespace IXVIVEL.XidML
+{
+    internal class ParameterReferenceCollection : NamedItemCollection<IParameterReference>, IParameterReferenceCollection
+    {
+        public ParameterReferenceCollection()
+        {
+
+        }
+    }
+}

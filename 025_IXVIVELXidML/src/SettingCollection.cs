@@ -1,0 +1,14 @@
+namespace IXVIVEL.XidML
+{
+    using IXVIVEL.IXidML;
+
+    /// <summary>
+    /// Settings keyed by name; GetSettings fills it with each setting's Name.
+    /// </summary>
+    internal class SettingCollection : NamedItemCollection<INaveValuePair>, ISettingCollection
+    {
+        public SettingCollection()
+        {
+        }
+    }
+}

@@ -1,0 +1,25 @@
+namespace IXVIVEL.XidML.Descriptors.Packages
+{
+	/// <summary>
+	/// Provides Default XML for the Chapter 10 CAN Format 0 Package Properties Descriptor Format XML Descriptor version 3.1.
+	/// </summary>
+	internal class Chapter10CANFormat0PakgePropertiesDescriptor_3_1
+	{
+		/// <summary>
+		/// Gets the default XML.
+		/// </summary>
+		public static string GetDefaultXML()
+		{
+			// Channel 00 is used as the default, and CAN Format_0 is selected under DataType.
+			string strDefaultXML = "<Properties>";
+			strDefaultXML += "<ChannelID>00</ChannelID>";
+			strDefaultXML += "<DataType>";
+			strDefaultXML += "<CAN>";
+			strDefaultXML += "<Format_0/>";
+			strDefaultXML += "</CAN>";
+			strDefaultXML += "</DataType>";
+			strDefaultXML += "</Properties>";
+			return strDefaultXML;
+		}
+	}
+}

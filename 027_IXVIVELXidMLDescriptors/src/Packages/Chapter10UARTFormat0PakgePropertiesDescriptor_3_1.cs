@@ -1,0 +1,26 @@
+namespace IXVIVEL.XidML.Descriptors.Packages
+{
+	/// <summary>
+	/// Provides Default XML for the Chapter 10 UART Format 0 Package Properties Descriptor Format XML Descriptor version 3.1.
+	/// </summary>
+	internal class Chapter10UARTFormat0PakgePropertiesDescriptor_3_1
+	{
+		/// <summary>
+		/// Gets the default XML.
+		/// </summary>
+		public static string GetDefaultXML()
+		{
+			// Channel 00 is used as the default, and UART Format_0 is selected under DataType.
+			string strDefaultXML = "<Properties>";
+			strDefaultXML += "<ChannelID>00</ChannelID>";
+			strDefaultXML += "<DataType>";
+			strDefaultXML += "<UART>";
+			strDefaultXML += "<Format_0/>";
+			strDefaultXML += "</UART>";
+			strDefaultXML += "</DataType>";
+			strDefaultXML += "</Properties>";
+
+				return strDefaultXML;
+		}
+	}
+}

@@ -1,0 +1,18 @@
+namespace IXVIVEL.XidML.Descriptors.Packages
+{
+	/// <summary>
+	/// Provides Default XML for the FCS Package Descriptor Format XML Descriptor version 3.0.
+	/// </summary>
+	internal class FCSPackageDescriptor_3_0
+	{
+		/// <summary>
+		/// Gets the default XML.
+		/// </summary>
+		public static string GetDefaultXML()
+		{
+			// Only the opening FCS-Message tag is returned, so callers must append the content and
+			// the closing tag themselves.
+			return "<FCS-Message  Name=\"\">";
+		}
+	}
+}
