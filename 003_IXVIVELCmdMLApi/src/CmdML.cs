@@ -226,7 +226,7 @@ namespace IXVIVEL.CmdMLApi
             XPathNavigator result = CmdMLRootNav.SelectSingleNode(ThisToolName);
             if (result == null)
             {
-                CmdMLRootNav.AppendChildElement(String.Empty, ThisToolName, String.Empty, "");
+                CmdMLRootNav.AppendChildElement(String.Empty, ThisToolName, String.Empty, null);
                 // Selected again because the navigator must point at the new element, not at
                 // CmdML.
                 result = CmdMLRootNav.SelectSingleNode(ThisToolName);

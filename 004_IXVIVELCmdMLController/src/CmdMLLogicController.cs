@@ -106,10 +106,12 @@ namespace IXVIVEL.CmdMLController
       CommandLineParser = CommandLineParserFactory.Create(CommandArgumentSettingsList, commandLineArguments);
 
       ICmdMLFileManager CmdMLFileManager = CmdMLFileManagerFactory.Create();
-      ICmdML CmdMLFile                   = CmdMLFileManager.ReadSingleton(ApplicationName);
+      // A CmdML file given with the CmdML flag is read; otherwise the singleton is read.
+      string CmdMLFileName               = GetCmdMLFileNameFromCommandLineArguments(CommandLineParser);
+      ICmdML CmdMLFile                   = string.IsNullOrEmpty(CmdMLFileName) ? CmdMLFileManager.ReadSingleton(ApplicationName) : CmdMLFileManager.ReadFile(CmdMLFileName, ApplicationName);
 
-      // Options are updated in place on the object that ReadSingleton returned, and that same
-      // object is returned, so every holder of it sees the command line values.
+      // Options are updated in place on the object that was read, and that same object is
+      // returned, so every holder of it sees the command line values.
       UpdateCmdMLWithCommandLineValues(CommandLineParser, CmdMLFile);
 
       return CmdMLFile;

@@ -22,7 +22,7 @@ namespace IXVIVEL.Diagnostics
         private string callStack = String.Empty;
         private string applicationDomainName = AppDomain.CurrentDomain.FriendlyName;
         private string threadId = Thread.CurrentThread.ManagedThreadId.ToString();
-        private string threadUser = Thread.CurrentPrincipal.ToString();
+        private string threadUser = Thread.CurrentPrincipal.Identity.Name;
         private string assemblyVersion = Assembly.GetCallingAssembly().FullName;
 
         public EnvironmentSnapshot()
