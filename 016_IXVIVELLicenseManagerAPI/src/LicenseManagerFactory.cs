@@ -1,5 +1,3 @@
-using IXVIVEL.ILicenseManagerAPI;
-
 namespace IXVIVEL.LicenseManagerAPI
 {
     public static class LicenseManagerFactory

@@ -403,7 +403,7 @@ namespace IXVIVEL.Logging
                                    string     sMessage,
                                    Exception  Ex)
     {
-      // The arguments are formatted here because the warning text is passed on with an empty
+      // The arguments are formatted here because the warning text is passed on with no
       // argument array; a null array is treated as no arguments.
       string  sFormattedMessage = string.Format(sMessage, messageArgs ?? new object[0]);
       string  sWarning          = string.Format(
@@ -413,7 +413,7 @@ namespace IXVIVEL.Logging
                                   sFormattedMessage);
 
       // The lookup failure text comes first, then the formatted message, all at Warning level.
-      Log(sMessageId, Level.Warning, sWarning, exception, new object[0]);
+      Log(sMessageId, Level.Warning, sWarning, exception, null);
     }
 
     /// <summary>

@@ -85,7 +85,7 @@ namespace IXVIVEL.Messages
 			string secondBaseName,
 			CultureInfo culture,
 			Exception innerException)
-			: base(message, innerException)
+			: base(message ?? string.Empty, innerException)
 		{
 			// Empty strings are rejected as well as nulls, so every name used later in Message and
 			// GetObjectData is non-empty.
