@@ -381,7 +381,12 @@ namespace IXVIVEL.Common.DataTypes
         /// <summary>
         /// User defined format, defined by DataTypeContext
         /// </summary>
-        UserFormat
+        UserFormat,
+
+        /// <summary>
+        /// String value (the default data format of an XdefML parameter definition)
+        /// </summary>
+        String
     }
 
     /// <summary>
@@ -1579,7 +1584,49 @@ namespace IXVIVEL.Common.DataTypes
 
         xNetEvent,
 
-        xNetParserAligned
+        xNetParserAligned,
+
+        Chapter10Format0_PCM,
+
+        Chapter10Format2_PCM,
+
+        Chapter10Format0_ComputerGenerated,
+
+        Chapter10Format2_ComputerGenerated,
+
+        Chapter10Format3_ComputerGenerated,
+
+        Chapter10Format0_Message,
+
+        Chapter10Format1_424,
+
+        Chapter10Format1_708,
+
+        Chapter10Format1_ARINC664,
+
+        Chapter10Format1_TSPI_CTS,
+
+        Chapter10Format2_EmbeddedTimeSource,
+
+        Chapter10Format2_1588Ethernet,
+
+        Chapter10Format2_IRIG_Time,
+
+        Chapter10Format2_NTP_Time,
+
+        Chapter10_PCM_Format_1_Mux_F0E_Length,
+
+        Chapter10_PCM_Format_1_Mux_FB_Length,
+
+        Chapter10_PCM_Format_1_Mux_FE_Length,
+
+        Chapter10_PCM_Format_1_Mux_Length,
+
+        Chapter10_PCM_Format_1_Mux_No_Length,
+
+        CompressedTime3_Time,
+
+        Telemetry_UART
     }
 
     /// <summary>
@@ -2075,5 +2122,10 @@ namespace IXVIVEL.Common.DataTypes
         /// Text, String 
         /// </summary>
         Text,
+
+        /// <summary>
+        /// Foot, ft 
+        /// </summary>
+        Foot,
     }
 }

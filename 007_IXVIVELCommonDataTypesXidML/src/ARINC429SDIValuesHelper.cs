@@ -17,21 +17,21 @@ namespace IXVIVEL.Common.DataTypes.XidML
             {
                 switch (sdi)
                 {
-                    case ARINC429SDIValues.b00:
+                    case ARINC429SDIValues.SDI_00:
                         sdiAsString = "00";
                         break;
-                    case ARINC429SDIValues.b01:
+                    case ARINC429SDIValues.SDI_01:
                         sdiAsString = "01";
                         break;
-                    case ARINC429SDIValues.b10:
+                    case ARINC429SDIValues.SDI_10:
                         sdiAsString = "10";
                         break;
-                    case ARINC429SDIValues.b11:
+                    case ARINC429SDIValues.SDI_11:
                         sdiAsString = "11";
                         break;
                     // The spelling "LineDependant" must match the string the reader accepts, or
                     // the value will not survive a round trip.
-                    case ARINC429SDIValues.LineDependant:
+                    case ARINC429SDIValues.LineDependent:
                         sdiAsString = "LineDependant";
                         break;
                     default:
@@ -53,19 +53,19 @@ namespace IXVIVEL.Common.DataTypes.XidML
             switch (sdi)
             {
                 case "00":
-                    sdiEnumeratedValue = ARINC429SDIValues.b00;
+                    sdiEnumeratedValue = ARINC429SDIValues.SDI_00;
                     break;
                 case "01":
-                    sdiEnumeratedValue = ARINC429SDIValues.b01;
+                    sdiEnumeratedValue = ARINC429SDIValues.SDI_01;
                     break;
                 case "10":
-                    sdiEnumeratedValue = ARINC429SDIValues.b10;
+                    sdiEnumeratedValue = ARINC429SDIValues.SDI_10;
                     break;
                 case "11":
-                    sdiEnumeratedValue = ARINC429SDIValues.b11;
+                    sdiEnumeratedValue = ARINC429SDIValues.SDI_11;
                     break;
                 case "LineDependant":
-                    sdiEnumeratedValue = ARINC429SDIValues.LineDependant;
+                    sdiEnumeratedValue = ARINC429SDIValues.LineDependent;
                     break;
                 default:
                     throw new UnhandledSDIValueException(sdi);

@@ -17,16 +17,16 @@ namespace IXVIVEL.Common.DataTypes.XidML
             {
                 switch ( ssm )
                 {
-                    case ARINC429SSMValues.b00:
+                    case ARINC429SSMValues.SSM_00:
                         ssmString = ARINC429SSMValuesAsString.SSM_00;
                         break;
-                    case ARINC429SSMValues.b01:
+                    case ARINC429SSMValues.SSM_01:
                         ssmString = ARINC429SSMValuesAsString.SSM_01;
                         break;
-                    case ARINC429SSMValues.b10:
+                    case ARINC429SSMValues.SSM_10:
                         ssmString = ARINC429SSMValuesAsString.SSM_10;
                         break;
-                    case ARINC429SSMValues.b11:
+                    case ARINC429SSMValues.SSM_11:
                         ssmString = ARINC429SSMValuesAsString.SSM_11;
                         break;
                     default:
@@ -48,16 +48,16 @@ namespace IXVIVEL.Common.DataTypes.XidML
             switch ( ssm )
             {
                 case ARINC429SSMValuesAsString.SSM_00:
-                    ssmEnumeratedValue = ARINC429SSMValues.b00;
+                    ssmEnumeratedValue = ARINC429SSMValues.SSM_00;
                     break;
                 case ARINC429SSMValuesAsString.SSM_01 :
-                    ssmEnumeratedValue = ARINC429SSMValues.b01;
+                    ssmEnumeratedValue = ARINC429SSMValues.SSM_01;
                     break;
                 case ARINC429SSMValuesAsString.SSM_10 :
-                    ssmEnumeratedValue = ARINC429SSMValues.b10;
+                    ssmEnumeratedValue = ARINC429SSMValues.SSM_10;
                     break;
                 case ARINC429SSMValuesAsString.SSM_11 :
-                    ssmEnumeratedValue = ARINC429SSMValues.b11;
+                    ssmEnumeratedValue = ARINC429SSMValues.SSM_11;
                     break;
                 default:
                     throw new UnhandledSSMValueException( ssm );

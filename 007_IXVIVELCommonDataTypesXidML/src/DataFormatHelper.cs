@@ -25,16 +25,16 @@ namespace IXVIVEL.Common.DataTypes.XidML {
                     case DataFormat.BitVector:
                         result = "BitVector";
                         break;
-                    case DataFormat.IEEE754_FLOAT_DOUBLE:
+                    case DataFormat.IEEE754FloatDouble:
                         result = "IEEE-754-Float-Double";
                         break;
-                    case DataFormat.IEEE754_FLOAT_SINGLE:
+                    case DataFormat.IEEE754FloatSingle:
                         result = "IEEE-754-Float-Single";
                         break;
                     case DataFormat.OffsetBinary:
                         result = "OffsetBinary";
                         break;
-                    case DataFormat.SignMagnitude:
+                    case DataFormat.SignedMagnitude:
                         // The enum member is SignMagnitude but the text is "SignedMagnitude"; keep
                         // the two spellings paired with the parser.
                         result = "SignedMagnitude";
@@ -78,16 +78,16 @@ namespace IXVIVEL.Common.DataTypes.XidML {
                     result = DataFormat.BitVector;
                     break;
                 case "IEEE-754-Float-Double":
-                    result = DataFormat.IEEE754_FLOAT_DOUBLE;
+                    result = DataFormat.IEEE754FloatDouble;
                     break;
                 case "IEEE-754-Float-Single":
-                    result = DataFormat.IEEE754_FLOAT_SINGLE;
+                    result = DataFormat.IEEE754FloatSingle;
                     break;
                 case "OffsetBinary":
                     result = DataFormat.OffsetBinary;
                     break;
                 case "SignedMagnitude":
-                    result = DataFormat.SignMagnitude;
+                    result = DataFormat.SignedMagnitude;
                     break;
                 case "TwosComplement":
                     result = DataFormat.TwosComplement;

@@ -14,100 +14,100 @@ namespace IXVIVEL.Common.DataTypes.XidML {
             switch (numberOfDataWords) {
                 // Each member maps to its plain decimal number with no padding, so N7 becomes "7"
                 // and never "07"; the parser below expects exactly this form.
-                case MILSTD1553NumberOfDataWordsValues.N1:
+                case MILSTD1553NumberOfDataWordsValues.Words_1:
                     result = "1";
                     break;
-                case MILSTD1553NumberOfDataWordsValues.N2:
+                case MILSTD1553NumberOfDataWordsValues.Words_2:
                     result = "2";
                     break;
-                case MILSTD1553NumberOfDataWordsValues.N3:
+                case MILSTD1553NumberOfDataWordsValues.Words_3:
                     result = "3";
                     break;
-                case MILSTD1553NumberOfDataWordsValues.N4:
+                case MILSTD1553NumberOfDataWordsValues.Words_4:
                     result = "4";
                     break;
-                case MILSTD1553NumberOfDataWordsValues.N5:
+                case MILSTD1553NumberOfDataWordsValues.Words_5:
                     result = "5";
                     break;
-                case MILSTD1553NumberOfDataWordsValues.N6:
+                case MILSTD1553NumberOfDataWordsValues.Words_6:
                     result = "6";
                     break;
-                case MILSTD1553NumberOfDataWordsValues.N7:
+                case MILSTD1553NumberOfDataWordsValues.Words_7:
                     result = "7";
                     break;
-                case MILSTD1553NumberOfDataWordsValues.N8:
+                case MILSTD1553NumberOfDataWordsValues.Words_8:
                     result = "8";
                     break;
-                case MILSTD1553NumberOfDataWordsValues.N9:
+                case MILSTD1553NumberOfDataWordsValues.Words_9:
                     result = "9";
                     break;
-                case MILSTD1553NumberOfDataWordsValues.N10:
+                case MILSTD1553NumberOfDataWordsValues.Words_10:
                     result = "10";
                     break;
-                case MILSTD1553NumberOfDataWordsValues.N11:
+                case MILSTD1553NumberOfDataWordsValues.Words_11:
                     result = "11";
                     break;
-                case MILSTD1553NumberOfDataWordsValues.N12:
+                case MILSTD1553NumberOfDataWordsValues.Words_12:
                     result = "12";
                     break;
-                case MILSTD1553NumberOfDataWordsValues.N13:
+                case MILSTD1553NumberOfDataWordsValues.Words_13:
                     result = "13";
                     break;
-                case MILSTD1553NumberOfDataWordsValues.N14:
+                case MILSTD1553NumberOfDataWordsValues.Words_14:
                     result = "14";
                     break;
-                case MILSTD1553NumberOfDataWordsValues.N15:
+                case MILSTD1553NumberOfDataWordsValues.Words_15:
                     result = "15";
                     break;
-                case MILSTD1553NumberOfDataWordsValues.N16:
+                case MILSTD1553NumberOfDataWordsValues.Words_16:
                     result = "16";
                     break;
-                case MILSTD1553NumberOfDataWordsValues.N17:
+                case MILSTD1553NumberOfDataWordsValues.Words_17:
                     result = "17";
                     break;
-                case MILSTD1553NumberOfDataWordsValues.N18:
+                case MILSTD1553NumberOfDataWordsValues.Words_18:
                     result = "18";
                     break;
-                case MILSTD1553NumberOfDataWordsValues.N19:
+                case MILSTD1553NumberOfDataWordsValues.Words_19:
                     result = "19";
                     break;
-                case MILSTD1553NumberOfDataWordsValues.N20:
+                case MILSTD1553NumberOfDataWordsValues.Words_20:
                     result = "20";
                     break;
-                case MILSTD1553NumberOfDataWordsValues.N21:
+                case MILSTD1553NumberOfDataWordsValues.Words_21:
                     result = "21";
                     break;
-                case MILSTD1553NumberOfDataWordsValues.N22:
+                case MILSTD1553NumberOfDataWordsValues.Words_22:
                     result = "22";
                     break;
-                case MILSTD1553NumberOfDataWordsValues.N23:
+                case MILSTD1553NumberOfDataWordsValues.Words_23:
                     result = "23";
                     break;
-                case MILSTD1553NumberOfDataWordsValues.N24:
+                case MILSTD1553NumberOfDataWordsValues.Words_24:
                     result = "24";
                     break;
-                case MILSTD1553NumberOfDataWordsValues.N25:
+                case MILSTD1553NumberOfDataWordsValues.Words_25:
                     result = "25";
                     break;
-                case MILSTD1553NumberOfDataWordsValues.N26:
+                case MILSTD1553NumberOfDataWordsValues.Words_26:
                     result = "26";
                     break;
-                case MILSTD1553NumberOfDataWordsValues.N27:
+                case MILSTD1553NumberOfDataWordsValues.Words_27:
                     result = "27";
                     break;
-                case MILSTD1553NumberOfDataWordsValues.N28:
+                case MILSTD1553NumberOfDataWordsValues.Words_28:
                     result = "28";
                     break;
-                case MILSTD1553NumberOfDataWordsValues.N29:
+                case MILSTD1553NumberOfDataWordsValues.Words_29:
                     result = "29";
                     break;
-                case MILSTD1553NumberOfDataWordsValues.N30:
+                case MILSTD1553NumberOfDataWordsValues.Words_30:
                     result = "30";
                     break;
-                case MILSTD1553NumberOfDataWordsValues.N31:
+                case MILSTD1553NumberOfDataWordsValues.Words_31:
                     result = "31";
                     break;
-                case MILSTD1553NumberOfDataWordsValues.N32:
+                case MILSTD1553NumberOfDataWordsValues.Words_32:
                     result = "32";
                     break;
             }
@@ -121,106 +121,106 @@ namespace IXVIVEL.Common.DataTypes.XidML {
         public static MILSTD1553NumberOfDataWordsValues ConvertNumberOfDataWordsStringValueToEnumeratedValue(string numberOfDataWords) {
             // This default also covers null, "0", "33", " 5" and "05", because the switch compares
             // whole strings exactly.
-            MILSTD1553NumberOfDataWordsValues result = MILSTD1553NumberOfDataWordsValues.UNUSED;
+            MILSTD1553NumberOfDataWordsValues result = MILSTD1553NumberOfDataWordsValues.Words_All;
             // The strings here must stay identical to those written by
             // ConvertNumberOfDataWordsEnumeratedValueToAString, or a value written out will read
             // back as UNUSED.
             switch (numberOfDataWords) {
                 case "1":
-                    result = MILSTD1553NumberOfDataWordsValues.N1;
+                    result = MILSTD1553NumberOfDataWordsValues.Words_1;
                     break;
                 case "2":
-                    result = MILSTD1553NumberOfDataWordsValues.N2;
+                    result = MILSTD1553NumberOfDataWordsValues.Words_2;
                     break;
                 case "3":
-                    result = MILSTD1553NumberOfDataWordsValues.N3;
+                    result = MILSTD1553NumberOfDataWordsValues.Words_3;
                     break;
                 case "4":
-                    result = MILSTD1553NumberOfDataWordsValues.N4;
+                    result = MILSTD1553NumberOfDataWordsValues.Words_4;
                     break;
                 case "5":
-                    result = MILSTD1553NumberOfDataWordsValues.N5;
+                    result = MILSTD1553NumberOfDataWordsValues.Words_5;
                     break;
                 case "6":
-                    result = MILSTD1553NumberOfDataWordsValues.N6;
+                    result = MILSTD1553NumberOfDataWordsValues.Words_6;
                     break;
                 case "7":
-                    result = MILSTD1553NumberOfDataWordsValues.N7;
+                    result = MILSTD1553NumberOfDataWordsValues.Words_7;
                     break;
                 case "8":
-                    result = MILSTD1553NumberOfDataWordsValues.N8;
+                    result = MILSTD1553NumberOfDataWordsValues.Words_8;
                     break;
                 case "9":
-                    result = MILSTD1553NumberOfDataWordsValues.N9;
+                    result = MILSTD1553NumberOfDataWordsValues.Words_9;
                     break;
                 case "10":
-                    result = MILSTD1553NumberOfDataWordsValues.N10;
+                    result = MILSTD1553NumberOfDataWordsValues.Words_10;
                     break;
                 case "11":
-                    result = MILSTD1553NumberOfDataWordsValues.N11;
+                    result = MILSTD1553NumberOfDataWordsValues.Words_11;
                     break;
                 case "12":
-                    result = MILSTD1553NumberOfDataWordsValues.N12;
+                    result = MILSTD1553NumberOfDataWordsValues.Words_12;
                     break;
                 case "13":
-                    result = MILSTD1553NumberOfDataWordsValues.N13;
+                    result = MILSTD1553NumberOfDataWordsValues.Words_13;
                     break;
                 case "14":
-                    result = MILSTD1553NumberOfDataWordsValues.N14;
+                    result = MILSTD1553NumberOfDataWordsValues.Words_14;
                     break;
                 case "15":
-                    result = MILSTD1553NumberOfDataWordsValues.N15;
+                    result = MILSTD1553NumberOfDataWordsValues.Words_15;
                     break;
                 case "16":
-                    result = MILSTD1553NumberOfDataWordsValues.N16;
+                    result = MILSTD1553NumberOfDataWordsValues.Words_16;
                     break;
                 case "17":
-                    result = MILSTD1553NumberOfDataWordsValues.N17;
+                    result = MILSTD1553NumberOfDataWordsValues.Words_17;
                     break;
                 case "18":
-                    result = MILSTD1553NumberOfDataWordsValues.N18;
+                    result = MILSTD1553NumberOfDataWordsValues.Words_18;
                     break;
                 case "19":
-                    result = MILSTD1553NumberOfDataWordsValues.N19;
+                    result = MILSTD1553NumberOfDataWordsValues.Words_19;
                     break;
                 case "20":
-                    result = MILSTD1553NumberOfDataWordsValues.N20;
+                    result = MILSTD1553NumberOfDataWordsValues.Words_20;
                     break;
                 case "21":
-                    result = MILSTD1553NumberOfDataWordsValues.N21;
+                    result = MILSTD1553NumberOfDataWordsValues.Words_21;
                     break;
                 case "22":
-                    result = MILSTD1553NumberOfDataWordsValues.N22;
+                    result = MILSTD1553NumberOfDataWordsValues.Words_22;
                     break;
                 case "23":
-                    result = MILSTD1553NumberOfDataWordsValues.N23;
+                    result = MILSTD1553NumberOfDataWordsValues.Words_23;
                     break;
                 case "24":
-                    result = MILSTD1553NumberOfDataWordsValues.N24;
+                    result = MILSTD1553NumberOfDataWordsValues.Words_24;
                     break;
                 case "25":
-                    result = MILSTD1553NumberOfDataWordsValues.N25;
+                    result = MILSTD1553NumberOfDataWordsValues.Words_25;
                     break;
                 case "26":
-                    result = MILSTD1553NumberOfDataWordsValues.N26;
+                    result = MILSTD1553NumberOfDataWordsValues.Words_26;
                     break;
                 case "27":
-                    result = MILSTD1553NumberOfDataWordsValues.N27;
+                    result = MILSTD1553NumberOfDataWordsValues.Words_27;
                     break;
                 case "28":
-                    result = MILSTD1553NumberOfDataWordsValues.N28;
+                    result = MILSTD1553NumberOfDataWordsValues.Words_28;
                     break;
                 case "29":
-                    result = MILSTD1553NumberOfDataWordsValues.N29;
+                    result = MILSTD1553NumberOfDataWordsValues.Words_29;
                     break;
                 case "30":
-                    result = MILSTD1553NumberOfDataWordsValues.N30;
+                    result = MILSTD1553NumberOfDataWordsValues.Words_30;
                     break;
                 case "31":
-                    result = MILSTD1553NumberOfDataWordsValues.N31;
+                    result = MILSTD1553NumberOfDataWordsValues.Words_31;
                     break;
                 case "32":
-                    result = MILSTD1553NumberOfDataWordsValues.N32;
+                    result = MILSTD1553NumberOfDataWordsValues.Words_32;
                     break;
             }
 

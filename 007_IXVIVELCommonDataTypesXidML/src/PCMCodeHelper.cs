@@ -39,19 +39,19 @@ namespace IXVIVEL.Common.DataTypes.XidML
                 // The numbered RNRZ-L members map to suffixes that do not follow their own
                 // numbers. For example, RNRZL1 gives "RNRZ-L-11", RNRZL2 gives "RNRZ-L-13" and
                 // RNRZL5 gives "RNRZ-L-23", so a new member needs its suffix chosen explicitly.
-                case PCMCodeValues.RNRZL1: 
+                case PCMCodeValues.RNRZL11: 
                     codeValueAsAString = "RNRZ-L-11"; 
                     break;
-                case PCMCodeValues.RNRZL2: 
+                case PCMCodeValues.RNRZL13: 
                     codeValueAsAString = codeValueAsAString = "RNRZ-L-13"; 
                     break;
-                case PCMCodeValues.RNRZL3: 
+                case PCMCodeValues.RNRZL15: 
                     codeValueAsAString = "RNRZ-L-15";
                     break;
-                case PCMCodeValues.RNRZL4: 
+                case PCMCodeValues.RNRZL17: 
                     codeValueAsAString = "RNRZ-L-17"; 
                     break;
-                case PCMCodeValues.RNRZL5: 
+                case PCMCodeValues.RNRZL23: 
                     codeValueAsAString = "RNRZ-L-23"; 
                     break;
                 case PCMCodeValues.RNRZM:  
@@ -114,19 +114,19 @@ namespace IXVIVEL.Common.DataTypes.XidML
                 // This is the reverse of the suffix mapping in the method above. "RNRZ-L-11"
                 // returns RNRZL1, not a member named after 11.
                 case "RNRZ-L-11": 
-                    code = PCMCodeValues.RNRZL1; 
+                    code = PCMCodeValues.RNRZL11; 
                     break;
                 case "RNRZ-L-13": 
-                    code = PCMCodeValues.RNRZL2; 
+                    code = PCMCodeValues.RNRZL13; 
                     break;
                 case "RNRZ-L-15": 
-                    code = PCMCodeValues.RNRZL3; 
+                    code = PCMCodeValues.RNRZL15; 
                     break;
                 case "RNRZ-L-17": 
-                    code = PCMCodeValues.RNRZL4; 
+                    code = PCMCodeValues.RNRZL17; 
                     break;
                 case "RNRZ-L-23": 
-                    code = PCMCodeValues.RNRZL5; 
+                    code = PCMCodeValues.RNRZL23; 
                     break;
                 case "RNRZ-M":  
                     code = PCMCodeValues.RNRZM; 

@@ -1,5 +1,4 @@
 using System;
-using IXVIVEL.Common.DataTypes.PCREC;
 
 namespace IXVIVEL.Common.DataTypes.XidML
 {

@@ -38,7 +38,7 @@ namespace IXVIVEL.Common.DataTypes.XidML
             {
                 case "Read": enumeratedDirection = ParameterDirection.Read; break;
                 case "Write": enumeratedDirection = ParameterDirection.Write; break;
-                default: throw new UnhandledPolarityValueException(direction);
+                default: throw new UnhandledParameterDirectionValueException(direction);
             }
 
             return enumeratedDirection;

@@ -143,6 +143,91 @@ namespace IXVIVEL.XidML
         /// <summary>
         /// The parameter's value is defined by an algorithm.
         /// </summary>
-        Algorithm
+        Algorithm,
+
+        /// <summary>
+        /// No algorithm type.
+        /// </summary>
+        None,
+
+        /// <summary>
+        /// The parameter's value is defined by an algorithm library.
+        /// </summary>
+        AlgorithmLibrary,
+
+        /// <summary>
+        /// The parameter's value is the difference of means.
+        /// </summary>
+        DifferenceOfMeans,
+
+        /// <summary>
+        /// The parameter's value is an HMAC-SHA1 hash.
+        /// </summary>
+        HmacSHA1,
+
+        /// <summary>
+        /// The parameter's value is an HMAC-SHA256 hash.
+        /// </summary>
+        HmacSHA256,
+
+        /// <summary>
+        /// The parameter's value is defined by a hyperrectangle.
+        /// </summary>
+        Hyperrectangle,
+
+        /// <summary>
+        /// The parameter's value is defined by a plugin.
+        /// </summary>
+        Plugin,
+
+        /// <summary>
+        /// The parameter's value is defined by a transfer function.
+        /// </summary>
+        TransferFunction,
+
+        /// <summary>
+        /// The parameter's value is defined by an arithmetic expression.
+        /// </summary>
+        Arithmetic,
+
+        /// <summary>
+        /// The parameter's value is defined by a composite arithmetic expression.
+        /// </summary>
+        CompositeArithmetic,
+
+        /// <summary>
+        /// The parameter's value is defined by a composite Boolean expression.
+        /// </summary>
+        CompositeBoolean,
+
+        /// <summary>
+        /// The parameter's value is defined by a conversion.
+        /// </summary>
+        Conversion,
+
+        /// <summary>
+        /// The parameter's value is a count.
+        /// </summary>
+        Count,
+
+        /// <summary>
+        /// The parameter's value is a difference.
+        /// </summary>
+        Difference,
+
+        /// <summary>
+        /// The parameter's value is a product.
+        /// </summary>
+        Multiply,
+
+        /// <summary>
+        /// The parameter's value maps a number to a state.
+        /// </summary>
+        NumberToState,
+
+        /// <summary>
+        /// The parameter's value is a rolling count.
+        /// </summary>
+        RollingCount
     }
 }

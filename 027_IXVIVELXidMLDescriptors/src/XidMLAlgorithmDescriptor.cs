@@ -18,12 +18,8 @@ namespace IXVIVEL.XidML.Descriptors
         {
             IXMLDescriptor Descriptor = null;
 
-            // Both "none" and "None" appear as separate enum members and both fall through to
-            // null, so adding a template to one does not cover the other.
             switch (algorithmType)
             {
-                case XidMLAlgorithmTypes.none:
-                    break;
                 case XidMLAlgorithmTypes.AlgorithmLibrary:
                     break;
                 case XidMLAlgorithmTypes.Bitmap:

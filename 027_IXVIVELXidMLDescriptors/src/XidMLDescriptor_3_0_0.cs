@@ -44,7 +44,7 @@ namespace IXVIVEL.XidML.Descriptors
         /// </summary>
         public XidMLVersions Version
         {
-            get { return XidMLVersions.v3_0_0; }
+            get { return XidMLVersions.XidML_3_0_0; }
         }
 
         /// <summary>

@@ -18,27 +18,27 @@ namespace IXVIVEL.XidML.Descriptors
         /// </summary>
         public IXMLDescriptor GetDescriptor(PackageTypes packageType)
         {
-            if(packageType == PackageTypes.Arinc429Word)
+            if(packageType == PackageTypes.ARINC429Word)
                 return new XidMLArinc429WordPackageHelper();
-            if (packageType == PackageTypes.Arinc429Block)
+            if (packageType == PackageTypes.ARINC429Block)
                 return new XidMLArinc429BlockPackageHelper();
-            if (packageType == PackageTypes.CombatAerospaceInterface)
+            if (packageType == PackageTypes.CAIS)
                 return new XidMLCAISPackageHelper();
-            if (packageType == PackageTypes.CANBus)
+            if (packageType == PackageTypes.CANBusMesage)
                 return new XidMLCANPackageHelper();
             if (packageType == PackageTypes.CCDL)
                 return new XidMLCCDLPackageHelper();
-            if (packageType == PackageTypes.Chapter10_PCM_Format_1)
+            if (packageType == PackageTypes.IRIG106Ch10PCMFormat1)
                 return new XidMLChapter10PCMFormat1PackageHelper();
-            if (packageType == PackageTypes.Chapter10_Analog_Format_1)
+            if (packageType == PackageTypes.IRIG106Ch10Analogformat1)
                 return new XidMLChapter10AnalogFormat1PackageHelper();
-            if (packageType == PackageTypes.Chapter10_ARINC_429_Format_1)
+            if (packageType == PackageTypes.IRIG106Ch10ARINC429Format1)
                 return new XidMLChapter10ARINC429Format1PackageHelper();
-            if (packageType == PackageTypes.Chapter10_MILSTD_1553_Format_1)
+            if (packageType == PackageTypes.IRIG106Ch10MILSTD1553Format1)
                 return new XidMLChapter10MILSTD1553Format1PackageHelper();
-            if (packageType == PackageTypes.Chapter10_UART_Format_0)
+            if (packageType == PackageTypes.IRIG106Ch10UARTFormat0)
                 return new XidMLChapter10UARTFormat0PackageHelper();
-            if (packageType == PackageTypes.Chapter10_CAN_Format_0)
+            if (packageType == PackageTypes.IRIG106Ch10CANFormat0)
                 return new XidMLChapter10CANFormat0PackageHelper();
             if (packageType == PackageTypes.DARv3ACQ)
                 return new XidMLDARv3ACQPackageHelper();
@@ -54,70 +54,68 @@ namespace IXVIVEL.XidML.Descriptors
             // the same default XML.
             if (packageType == PackageTypes.Chapter10_PCM_Format_1_Mux_F0E_Length)
                 return new XidMLChapter10PCMFormat1PackageHelper();
-            if (packageType == PackageTypes.Chapter10_Time_Format_1)
+            if (packageType == PackageTypes.IRIG106Ch10TimeFormat1)
                 return new XidMLChapter10TimeFormat1PackageHelper();
-            if (packageType == PackageTypes.Chapter10_Time_Format_2)
+            if (packageType == PackageTypes.IRIG106Ch10TimeFormat2)
                 return new XidMLChapter10TimeFormat2PackageHelper();
-            // FCS reuses the CCDL package template, so editing that helper changes the default for
-            // both types.
-            if (packageType == PackageTypes.FCS)
-                return new XidMLCCDLPackageHelper();
+            if (packageType == PackageTypes.FCSMessage)
+                return new XidMLFCSPackageHelper();
             if (packageType == PackageTypes.Firewire)
                 return new XidMLFirewirePackageHelper();
             if (packageType == PackageTypes.Generic)
                 return new XidMLGenericPackageHelper();
-            if (packageType == PackageTypes.IENA_Ethernet)
+            if (packageType == PackageTypes.IENAEthernetUDPBasic)
                 return new XidMLIENAEthernetPackageHelper();
-            if (packageType == PackageTypes.IRIG_106_Chp4)
+            if (packageType == PackageTypes.IRIG106Ch4)
                 return new XidMLIRIG106Chp4PackageHelper();
-            if (packageType == PackageTypes.IRIG_Time)
+            if (packageType == PackageTypes.IRIGTime)
                 return new XidMLIRIGTimePackageHelper();
             if (packageType == PackageTypes.MemoryStorage)
                 return new XidMLMemoryStoragePackageHelper();
-            if (packageType == PackageTypes.MILSTD1553BCToAllRTS)
+            if (packageType == PackageTypes.MILSTD1553MessageBCToAllRTs)
                 return new XidMLMILSTD1553BCToAllRTSPackageHelper();
-            if (packageType == PackageTypes.MILSTD1553BCToRT)
+            if (packageType == PackageTypes.MILSTD1553MessageBCToRT)
                 return new XidMLMILSTD1553BCToRTPackageHelper();
-            if (packageType == PackageTypes.MILSTD1553BroadcastModeNoData)
+            if (packageType == PackageTypes.MILSTD1553MessageModeBroadcastNoData)
                 return new XidMLMILSTD1553BroadcastModeNoDataPackageHelper();
-            if (packageType == PackageTypes.MILSTD1553BroadcastModeReceiveData)
+            if (packageType == PackageTypes.MILSTD1553MessageModeBroadcastReceiveData)
                 return new XidMLMILSTD1553BroadcastModeReceiveDataPackageHelper();
-            if (packageType == PackageTypes.MILSTD1553ModeNoData)
+            if (packageType == PackageTypes.MILSTD1553MessageModeNoData)
                 return new XidMLMILSTD1553ModeNoDataPackageHelper();
-            if (packageType == PackageTypes.MILSTD1553ModeReceiveData)
+            if (packageType == PackageTypes.MILSTD1553MessageModeReceiveData)
                 return new XidMLMILSTD1553ModeReceiveDataPackageHelper();
-            if (packageType == PackageTypes.MILSTD1553ModetransmitData)
+            if (packageType == PackageTypes.MILSTD1553MessageModeTransmitData)
                 return new XidMLMILSTD1553ModetransmitDataPackageHelper();
-            if (packageType == PackageTypes.MILSTD1553RTToAllRTS)
+            if (packageType == PackageTypes.MILSTD1553MessageRTToAllRTs)
                 return new XidMLMILSTD1553RTToAllRTSPackageHelper();
-            if (packageType == PackageTypes.MILSTD1553RTToBC)
+            if (packageType == PackageTypes.MILSTD1553MessageRTToBC)
                 return new XidMLMILSTD1553RTToBCPackageHelper();
-            if (packageType == PackageTypes.MILSTD1553RTToRT)
+            if (packageType == PackageTypes.MILSTD1553MessageRTToRT)
                 return new XidMLMILSTD1553RTToRTPackageHelper();
             if (packageType == PackageTypes.NetworkTransport)
                 return new XidMLNetworkTransportPackageHelper();
             if (packageType == PackageTypes.Calvitec)
                 return new XidMLCalvitecPackageHelper();
-            if (packageType == PackageTypes.RS232)
+            if (packageType == PackageTypes.RS232Basic)
                 return new XidMLPRS232PackageHelper();
             if (packageType == PackageTypes.Snarfer)
                 return new XidMLSnarferPackageHelper();
-            if (packageType == PackageTypes.StanagMil3910)
+            if (packageType == PackageTypes.STANAG3910)
                 return new XidMLSTANAG3910PackageHelper();
-            if (packageType == PackageTypes.xNET)
+            if (packageType == PackageTypes.xNet)
                 return new XidMLxNetPackageHelper();
-            if (packageType == PackageTypes.xNET_Analog)
+            if (packageType == PackageTypes.xNetAnalog)
                 return new XidMLxNetAnalogPackageHelper();
-            if (packageType == PackageTypes.xNET_BitStream)
+            if (packageType == PackageTypes.xNetBitStream)
                 return new XidMLxNetBitStreamPackageHelper();
             // xNET_Block is served by the iNetX block helper, unlike the other xNET types.
-            if (packageType == PackageTypes.xNET_Block)
+            if (packageType == PackageTypes.xNetBlock)
                 return new XidMLiNetXBlockPackageHelper();
-            if (packageType == PackageTypes.xNET_Event)
+            if (packageType == PackageTypes.xNetEvent)
                 return new XidMLxNetEventPackageHelper();
-            if (packageType == PackageTypes.xNET_ParserAligned)
+            if (packageType == PackageTypes.xNetParserAligned)
                 return new XidMLxNetParserAlignedPackageHelper();
-            if (packageType == PackageTypes.xNET_Placed)
+            if (packageType == PackageTypes.xNetPlaced)
                 return new XidMLxNetPlacedPackageHelper();
 
             // Reached for any type without a branch, including the other Chapter 10 PCM multiplex

@@ -24,30 +24,30 @@ namespace IXVIVEL.XidML.Descriptors
         /// </summary>
         public IXMLDescriptor GetPackageContentLocationDescriptor(PackageTypes packageType)
         {
-            if (packageType == PackageTypes.Arinc429Block)
+            if (packageType == PackageTypes.ARINC429Block)
                 return new XidMLArinc429BlockPackageContentLocationHelper();
-            if (packageType == PackageTypes.Arinc429Word)
+            if (packageType == PackageTypes.ARINC429Word)
                 return new XidMLArinc429WordPackageContentLocationHelper();
-            if (packageType == PackageTypes.CombatAerospaceInterface)
+            if (packageType == PackageTypes.CAIS)
                 return new XidMLCAISPackageContentLocationHelper();
-            if (packageType == PackageTypes.CANBus)
+            if (packageType == PackageTypes.CANBusMesage)
                 return new XidMLCANPackageContentLocationHelper();
             if (packageType == PackageTypes.CCDL)
                 return new XidMLCCDLPackageContentLocationHelper();
             // All Chapter 10 and DARv3 types throw here even though the package descriptor returns
             // a template for most of them, so a package can be created whose content location
             // cannot be requested.
-            if (packageType == PackageTypes.Chapter10_PCM_Format_1)
+            if (packageType == PackageTypes.IRIG106Ch10PCMFormat1)
                 throw new NotImplementedException();
-            if (packageType == PackageTypes.Chapter10_Analog_Format_1)
+            if (packageType == PackageTypes.IRIG106Ch10Analogformat1)
                 throw new NotImplementedException();
-            if (packageType == PackageTypes.Chapter10_ARINC_429_Format_1)
+            if (packageType == PackageTypes.IRIG106Ch10ARINC429Format1)
                 throw new NotImplementedException();
-            if (packageType == PackageTypes.Chapter10_MILSTD_1553_Format_1)
+            if (packageType == PackageTypes.IRIG106Ch10MILSTD1553Format1)
                 throw new NotImplementedException();
-            if (packageType == PackageTypes.Chapter10_UART_Format_0)
+            if (packageType == PackageTypes.IRIG106Ch10UARTFormat0)
                 throw new NotImplementedException();
-            if (packageType == PackageTypes.Chapter10_CAN_Format_0)
+            if (packageType == PackageTypes.IRIG106Ch10CANFormat0)
                 throw new NotImplementedException();
             if (packageType == PackageTypes.DARv3ACQ)
                 throw new NotImplementedException();
@@ -67,49 +67,47 @@ namespace IXVIVEL.XidML.Descriptors
                 throw new NotImplementedException();
             if (packageType == PackageTypes.Chapter10_PCM_Format_1_Mux_No_Length)
                 throw new NotImplementedException();
-            if (packageType == PackageTypes.Chapter10_Time_Format_1)
+            if (packageType == PackageTypes.IRIG106Ch10TimeFormat1)
                 throw new NotImplementedException();
-            if (packageType == PackageTypes.Chapter10_Time_Format_2)
+            if (packageType == PackageTypes.IRIG106Ch10TimeFormat2)
                 throw new NotImplementedException();
-            // FCS gets its own location helper here, although its package template is shared with
-            // CCDL.
-            if (packageType == PackageTypes.FCS)
+            if (packageType == PackageTypes.FCSMessage)
                 return new XidMLFCSPackageContentLocationHelper();
             if (packageType == PackageTypes.Firewire)
                 return new XidMLFirewirePackageContentLocationHelper();
             if (packageType == PackageTypes.Generic)
                 return new XidMLGenericPackageContentLocationHelper();
-            if (packageType == PackageTypes.IENA_Ethernet)
+            if (packageType == PackageTypes.IENAEthernetUDPBasic)
                 return new XidMLIENAEthernetPackageContentLocationHelper();
-            if (packageType == PackageTypes.IRIG_106_Chp4)
+            if (packageType == PackageTypes.IRIG106Ch4)
                 return new XidMLIRIG106Chp4PackageContentLocationHelper();
             // IRIG_Time and Snarfer return null explicitly, meaning no location template, unlike
             // the Chapter 10 types which throw.
-            if (packageType == PackageTypes.IRIG_Time)
+            if (packageType == PackageTypes.IRIGTime)
                 return null;
             if (packageType == PackageTypes.MemoryStorage)
                 return new XidMLMemoryStoragePackageContentLocationHelper();
             // Every MIL-STD-1553 transfer mode shares one location helper, so a change to it
             // affects all ten modes.
-            if (packageType == PackageTypes.MILSTD1553BCToAllRTS)
+            if (packageType == PackageTypes.MILSTD1553MessageBCToAllRTs)
                 return new XidMLMILSTD1553PackageContentLocationHelper();
-            if (packageType == PackageTypes.MILSTD1553BCToRT)
+            if (packageType == PackageTypes.MILSTD1553MessageBCToRT)
                 return new XidMLMILSTD1553PackageContentLocationHelper();
-            if (packageType == PackageTypes.MILSTD1553BroadcastModeNoData)
+            if (packageType == PackageTypes.MILSTD1553MessageModeBroadcastNoData)
                 return new XidMLMILSTD1553PackageContentLocationHelper();
-            if (packageType == PackageTypes.MILSTD1553BroadcastModeReceiveData)
+            if (packageType == PackageTypes.MILSTD1553MessageModeBroadcastReceiveData)
                 return new XidMLMILSTD1553PackageContentLocationHelper();
-            if (packageType == PackageTypes.MILSTD1553ModeNoData)
+            if (packageType == PackageTypes.MILSTD1553MessageModeNoData)
                 return new XidMLMILSTD1553PackageContentLocationHelper();
-            if (packageType == PackageTypes.MILSTD1553ModeReceiveData)
+            if (packageType == PackageTypes.MILSTD1553MessageModeReceiveData)
                 return new XidMLMILSTD1553PackageContentLocationHelper();
-            if (packageType == PackageTypes.MILSTD1553ModetransmitData)
+            if (packageType == PackageTypes.MILSTD1553MessageModeTransmitData)
                 return new XidMLMILSTD1553PackageContentLocationHelper();
-            if (packageType == PackageTypes.MILSTD1553RTToAllRTS)
+            if (packageType == PackageTypes.MILSTD1553MessageRTToAllRTs)
                 return new XidMLMILSTD1553PackageContentLocationHelper();
-            if (packageType == PackageTypes.MILSTD1553RTToBC)
+            if (packageType == PackageTypes.MILSTD1553MessageRTToBC)
                 return new XidMLMILSTD1553PackageContentLocationHelper();
-            if (packageType == PackageTypes.MILSTD1553RTToRT)
+            if (packageType == PackageTypes.MILSTD1553MessageRTToRT)
                 return new XidMLMILSTD1553PackageContentLocationHelper();
             // NetworkTransport uses a parameter-location helper rather than a plain
             // content-location one.
@@ -117,11 +115,11 @@ namespace IXVIVEL.XidML.Descriptors
                 return new XidMLNetworkTransportPackageContentParameterLocationHelper();
             if (packageType == PackageTypes.Calvitec)
                 return new XidMLCalvitecPackageContentLocationHelper();
-            if (packageType == PackageTypes.RS232)
+            if (packageType == PackageTypes.RS232Basic)
                 return new XidMLRS232PackageContentLocationHelper();
             if (packageType == PackageTypes.Snarfer)
                 return null;
-            if (packageType == PackageTypes.StanagMil3910)
+            if (packageType == PackageTypes.STANAG3910)
                 return new XidMLSTANAG3910PackageContentLocationHelper();
             // Telemetry_UART throws here, while the package descriptor has no branch for it and
             // returns null.
@@ -129,7 +127,7 @@ namespace IXVIVEL.XidML.Descriptors
                 throw new NotImplementedException();
             // Only plain xNET has a location template; the other xNET variants fall through to
             // null.
-            if (packageType == PackageTypes.xNET)
+            if (packageType == PackageTypes.xNet)
                 return new XidMLxNetPackageContentLocationHelper();
 
             // Covers DARv3CANBus and the xNET sub-types, so those yield null rather than throwing.
@@ -142,28 +140,26 @@ namespace IXVIVEL.XidML.Descriptors
         /// </summary>
         public IXMLDescriptor GetPackagePropertiesDescriptor(PackageTypes packageType)
         {
-            if (packageType == PackageTypes.CANBus)
+            if (packageType == PackageTypes.CANBusMesage)
                 return new XidMLCANPackagePropertiesHelper();
 
-            // Generic returns its full package helper rather than a dedicated properties helper,
-            // so both requests give the same XML.
             if (packageType == PackageTypes.Generic)
-                return new XidMLGenericPackageHelper();
-            if (packageType == PackageTypes.IENA_Ethernet)
+                return new GenericPackagePropertiesHelper();
+            if (packageType == PackageTypes.IENAEthernetUDPBasic)
                 return new XidMLIENAEthernetPackagePropertiesHelper();
-            if (packageType == PackageTypes.IRIG_106_Chp4)
+            if (packageType == PackageTypes.IRIG106Ch4)
                 return new XidMLIRIG106Chp4PackagePropertiesHelper();
             if (packageType == PackageTypes.NetworkTransport)
                 return new XidMLNetworkTransportPackagePropertiesHelper();
-            if (packageType == PackageTypes.xNET_BitStream)
+            if (packageType == PackageTypes.xNetBitStream)
                 return new XidMLiNetXBitStreamPackagePropertiesHelper();
-            if (packageType == PackageTypes.xNET_Block)
+            if (packageType == PackageTypes.xNetBlock)
                 return new XidMLiNetXBlockPackagePropertiesHelper();
-            if (packageType == PackageTypes.xNET_Event)
+            if (packageType == PackageTypes.xNetEvent)
                 return new XidMLiNetXEventPackagePropertiesHelper();
-            if (packageType == PackageTypes.xNET_ParserAligned)
+            if (packageType == PackageTypes.xNetParserAligned)
                 return new XidMLiNetXParserAlignedPackagePropertiesHelper();
-            if (packageType == PackageTypes.xNET_Placed)
+            if (packageType == PackageTypes.xNetPlaced)
                 return new XidMLiNetXPlacedPackagePropertiesHelper();
 
             return null;
@@ -175,33 +171,33 @@ namespace IXVIVEL.XidML.Descriptors
         /// </summary>
         public IXMLDescriptor GetPackageSourceDescriptor(PackageTypes packageType)
         {
-            if (packageType == PackageTypes.IENA_Ethernet)
+            if (packageType == PackageTypes.IENAEthernetUDPBasic)
                 return new XidMLIENAEthernetPackageSourceHelper();
             if (packageType == PackageTypes.NetworkTransport)
                 return new XidMLNetworkTransportPackageSourceHelper();
-            if (packageType == PackageTypes.xNET)
+            if (packageType == PackageTypes.xNet)
                 return new XidMLxNetPackageSourceHelper();
             return null;
         }
 
         public IXMLDescriptor GetPackageDestinationDescriptor(PackageTypes packageType)
         {
-            if (packageType == PackageTypes.IENA_Ethernet)
+            if (packageType == PackageTypes.IENAEthernetUDPBasic)
                 return new XidMLIENAEthernetPackageDestinationHelper();
             if (packageType == PackageTypes.NetworkTransport)
                 return new XidMLNetworkTransportPackageDestinationHelper();
-            if (packageType == PackageTypes.xNET)
+            if (packageType == PackageTypes.xNet)
                 return new XidMLxNetPackageDestinationHelper();
             return null;
         }
 
         public IXMLDescriptor GetMACAddressDescriptor(PackageTypes packageType)
         {
-            if (packageType == PackageTypes.IENA_Ethernet)
+            if (packageType == PackageTypes.IENAEthernetUDPBasic)
                 return new XidMLIENAEthernetPackagetMACAddressHelper();
             if (packageType == PackageTypes.NetworkTransport)
                 return new XidMLNetworkTransportPackageMACAddressHelper();
-            if (packageType == PackageTypes.xNET)
+            if (packageType == PackageTypes.xNet)
                 return new XidMLxNetPackageMACAddressHelper();
             return null;
         }

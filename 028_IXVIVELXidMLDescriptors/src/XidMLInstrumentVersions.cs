@@ -124,6 +124,14 @@ namespace IXVIVEL.XidML.Descriptors
    /// <summary>
    /// Version of XidML that corresponds to the DCS MSG 12 XidML V3.1.0 Release 10.0 Change 10 Version 1.0 issued by MSG Area 3.2.1 in December 2005.
    /// </summary>
-   XidML_3_1_0
+   XidML_3_1_0,
+   /// <summary>
+   /// Version 0.2.2 of XidML.
+   /// </summary>
+   XidML_0_2_2,
+   /// <summary>
+   /// The version of XidML is not known.
+   /// </summary>
+   Unknown
   }
 }

@@ -10,9 +10,7 @@ namespace IXVIVEL.XidML.Descriptors.Packages
 		/// </summary>
 		public static string GetDefaultXML()
 		{
-			// Only the opening FCS-Message tag is returned, so callers must append the content and
-			// the closing tag themselves.
-			return "<FCS-Message  Name=\"\">";
+			return "<FCS-Message  Name=\"\"/>";
 		}
 	}
 }

@@ -5,13 +5,10 @@ namespace IXVIVEL.XidML.Descriptors.Packages
 	/// <summary>
 	/// Provides Default XML for the FCS Package Descriptor Format XML Descriptor version 3.0.
 	/// </summary>
-	internal class XidMLFCSPackageHelper
+	internal class XidMLFCSPackageHelper : IXMLDescriptor
 {
 
-		/// <summary>
-		/// Unlike the other helpers, this one is static and does not implement IXMLDescriptor.
-		/// </summary>
-		public static string GetDefaultXML()
+		public string GetDefaultXML()
 		{
 			return FCSPackageDescriptor_3_0.GetDefaultXML();
 		}

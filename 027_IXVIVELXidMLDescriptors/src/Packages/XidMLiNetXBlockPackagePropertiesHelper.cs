@@ -16,9 +16,7 @@ namespace IXVIVEL.XidML.Descriptors.Packages
         /// </summary>
         public string GetDefaultXML()
         {
-            // Despite the properties name, this helper returns the full Block package wrapper, the
-            // same output as XidMLiNetXBlockPackageHelper.
-            return iNetXBlockPackageDescriptor_3_0.GetDefaultXML();
+            return xNetBlockPackagePropertiesDescriptor_3_0.GetDefaultXML();
         }
         #endregion
     }

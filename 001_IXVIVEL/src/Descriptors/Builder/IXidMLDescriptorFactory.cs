@@ -1,4 +1,4 @@
-namespace IXVIVEL.Descriptors.Builder
+namespace IXVIVEL.XidML.Descriptors.Builder
 {
     /// <summary>
     /// Declares no members, so it offers no factory behaviour of its own.

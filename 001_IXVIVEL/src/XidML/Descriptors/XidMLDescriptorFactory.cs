@@ -11,7 +11,7 @@ namespace IXVIVEL.XidML.Descriptors
         }
         private IXidMLDescriptor Create(XidMLVersions version)
         {
-            if (version == XidMLVersions.v0_2_2 || version == XidMLVersions.Unknown)
+            if (version == XidMLVersions.XidML_0_2_2 || version == XidMLVersions.Unknown)
             {
                 return new XidMLDescriptor_3_0_0();
             }
