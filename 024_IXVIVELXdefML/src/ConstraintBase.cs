@@ -29,9 +29,9 @@ namespace IXVIVEL.XdefML
 
 		public DataType DataType
 		{
-			// A missing DataType attribute reads as chardata; a value not naming a DataType member
+			// A missing DataType attribute reads as String; a value not naming a DataType member
 			// makes Enum.Parse throw.
-			get { return constraintValueElement.GetAttributeValue(dns +"DataType") == null ? DataType.chardata : (DataType)Enum.Parse(typeof(DataType), constraintValueElement.GetAttributeValue(dns +"DataType")); }
+			get { return constraintValueElement.GetAttributeValue(dns +"DataType") == null ? DataType.String : (DataType)Enum.Parse(typeof(DataType), constraintValueElement.GetAttributeValue(dns +"DataType")); }
 			set { constraintValueElement.SetAttributeValue(dns +"DataType", value.ToString("g")); }
 		}
 

@@ -35,15 +35,15 @@ namespace IXVIVEL.XdefML
             // back. The numbers use "g" with the current culture, while the getters parse with the
             // invariant culture.
             XElement newItem = new XElement(dns + "ExcitationChannel",
-                    new XAttribute(dns + "ExcitationChannelType", excitationChannel.ExcitationChannelType),
-                    new XAttribute(dns + "ExcitationChannelCount", excitationChannel.ExcitationChannelCount.ToString(CultureInfo.InvariantCulture)),
-                    new XAttribute(dns + "PositiveSevenVolts", excitationChannel.PositiveSevenVolts.ToString()),
-                    new XAttribute(dns + "NegativeSevenVolts", excitationChannel.NegativeSevenVolts.ToString()),
-                    new XAttribute(dns + "PositiveTwelveVolts", excitationChannel.PositiveTwelveVolts.ToString()),
-                    new XAttribute(dns + "NegativeTwelveVolts", excitationChannel.NegativeTwelveVolts.ToString()),
-                    new XAttribute(dns + "FifteenVolts", excitationChannel.FifteenVolts.ToString()),
-                    new XAttribute(dns + "ExcitationEfficiency", excitationChannel.ExcitationEfficiency.ToString("g")),
-                    new XAttribute(dns + "ExcitationMaximumCurrent", excitationChannel.ExcitationMaximumCurrent.ToString("g")));
+                    new XAttribute("ExcitationChannelType", excitationChannel.ExcitationChannelType),
+                    new XAttribute("ExcitationChannelCount", excitationChannel.ExcitationChannelCount.ToString(CultureInfo.InvariantCulture)),
+                    new XAttribute("PositiveSevenVolts", excitationChannel.PositiveSevenVolts.ToString()),
+                    new XAttribute("NegativeSevenVolts", excitationChannel.NegativeSevenVolts.ToString()),
+                    new XAttribute("PositiveTwelveVolts", excitationChannel.PositiveTwelveVolts.ToString()),
+                    new XAttribute("NegativeTwelveVolts", excitationChannel.NegativeTwelveVolts.ToString()),
+                    new XAttribute("FifteenVolts", excitationChannel.FifteenVolts.ToString()),
+                    new XAttribute("ExcitationEfficiency", excitationChannel.ExcitationEfficiency.ToString("g")),
+                    new XAttribute("ExcitationMaximumCurrent", excitationChannel.ExcitationMaximumCurrent.ToString("g")));
             return newItem;
         }
 

@@ -472,7 +472,7 @@ namespace IXVIVEL.XdefML
                 );
         }
 
-        internal static bool RemoveParameterFromXml(IParameter parameter, XElement parentElement)
+        internal static bool RemoveParameterFromXml(this IParameter parameter, XElement parentElement)
         {
             // A parameter matches only when all five naming-strategy fields agree. The StartIndex
             // and Increment attribute text is converted to int? before it is compared.
@@ -535,7 +535,7 @@ namespace IXVIVEL.XdefML
                 return false;
         }
 
-        internal static bool RemoveSubParameterFromXml(ISubParameter parameter, XElement parentElement)
+        internal static bool RemoveSubParameterFromXml(this ISubParameter parameter, XElement parentElement)
         {
             // Fields are matched by the ExampleValue of Parameter.Name, and other sub-parameters
             // by vendor naming strategy. In both cases the enclosing Mapping element is selected,

@@ -2,7 +2,6 @@ namespace IXVIVEL.XdefML
 {
    using System;
    using Common.DataTypes;
-   using IXVIVEL.IXdefML;
    /// <summary>
    /// A naming strategy fixed to one position; Index is the number written between the delimiters
    /// when a vendor name is built.

@@ -1,5 +1,3 @@
-using IXVIVEL.XdefML.ConstraintDataModel;
-
 namespace IXVIVEL.XdefML
 {
     class ParameterElementConstraint : ElementConstraint

@@ -1,4 +1,3 @@
-using IXVIVEL.XdefML.ConstraintDataModel;
 using System;
 using System.Xml.Linq;
 

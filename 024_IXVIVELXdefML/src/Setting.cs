@@ -1,6 +1,5 @@
 using System.Linq;
 using System.Xml.Linq;
-using IXVIVEL.IXdefML;
 
 namespace IXVIVEL.XdefML
 {

@@ -45,6 +45,14 @@ namespace IXVIVEL.XdefML
 		}
 
 		/// <summary>
+		/// Gets the value constraints of the named setting; throws like the indexer when no setting has this name.
+		/// </summary>
+		public IValueCoreConstraintsCollection GetValueConstraints(string settingName)
+		{
+			return this[settingName].Value;
+		}
+
+		/// <summary>
 		/// Validation name of this setting collection
 		/// </summary>
 		/// <remarks>

@@ -110,7 +110,7 @@ namespace IXVIVEL.XdefML
             }
             // Item elements still left under the root while the list is empty are cleared before
             // adding.
-            parentElement.Element(collectionRootName).Elements(itemName).Remove();
+            collectionRoot.Elements(itemName).Remove();
          }
          base.InsertItem(index, item);
       }

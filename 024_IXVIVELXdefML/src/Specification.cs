@@ -1,5 +1,4 @@
 using System.Xml.Linq;
-using IXVIVEL.IXdefML;
 
 namespace IXVIVEL.XdefML
 {

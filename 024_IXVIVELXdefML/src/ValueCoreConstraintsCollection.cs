@@ -234,7 +234,7 @@ namespace IXVIVEL.XdefML
                 // Null conditional values produce no attribute at all, which is what the removal
                 // match expects when it compares against a null name or value.
                 var newFV = new XElement(dns + "Fixed"
-                    ,(valueConstraint as IFixedValue).Value.CreateElement(fv => new XAttribute("Value", fv), forceType: true, refName: "Value")
+                    ,(valueConstraint as IFixedValue).Value.CreateElement(fv => new XAttribute("Value", fv), mandatory: true, elementName: "Value")
                     , ((IConditionalSetting)valueConstraint).ConditionalSettingName != null ? new XAttribute("ConditionalSetting", ((IConditionalSetting)valueConstraint).ConditionalSettingName) : null
                     , ((IConditionalSetting)valueConstraint).ConditionalSettingValue != null ? new XAttribute("ConditionalValue", ((IConditionalSetting)valueConstraint).ConditionalSettingValue) : null
                     );
@@ -248,8 +248,8 @@ namespace IXVIVEL.XdefML
                 var rangeConstraint = valueConstraint as IRange;
 
                 var newR = new XElement(dns + "Range"
-                   , rangeConstraint.Maximum.CreateElement(mx => new XAttribute("Maximum", mx), forceType: true, refName: "Maximum")
-                   , rangeConstraint.Minimum.CreateElement(mn => new XAttribute("Minimum", mn), forceType: true, refName: "Minimum")
+                   , rangeConstraint.Maximum.CreateElement(mx => new XAttribute("Maximum", mx), mandatory: true, elementName: "Maximum")
+                   , rangeConstraint.Minimum.CreateElement(mn => new XAttribute("Minimum", mn), mandatory: true, elementName: "Minimum")
                    , rangeConstraint.StepSize.HasValue ? new XAttribute("StepSize", rangeConstraint.StepSize) : null
                    , ((IConditionalSetting)rangeConstraint).ConditionalSettingName != null ? new XAttribute("ConditionalSetting", ((IConditionalSetting)rangeConstraint).ConditionalSettingName) : null
                    , ((IConditionalSetting)rangeConstraint).ConditionalSettingValue != null ? new XAttribute("ConditionalValue", ((IConditionalSetting)rangeConstraint).ConditionalSettingValue) : null
@@ -299,7 +299,7 @@ namespace IXVIVEL.XdefML
                 var derivedConstraint = (valueConstraint as IDerived);
 
                 var newD = new XElement(dns + "Derived"
-                    , derivedConstraint.FunctionName.CreateElement(f => new XAttribute("FunctionName", f), forceType: true, refName: "FunctionName")
+                    , derivedConstraint.FunctionName.CreateElement(f => new XAttribute("FunctionName", f), mandatory: true, elementName: "FunctionName")
                      , ((IConditionalSetting)derivedConstraint).ConditionalSettingName != null ? new XAttribute("ConditionalSetting", ((IConditionalSetting)derivedConstraint).ConditionalSettingName) : null
                      , ((IConditionalSetting)derivedConstraint).ConditionalSettingValue != null ? new XAttribute("ConditionalValue", ((IConditionalSetting)derivedConstraint).ConditionalSettingValue) : null
                      , derivedConstraint.Arguments.Select(a => new XElement(this.dns + "Argument"
@@ -410,7 +410,7 @@ namespace IXVIVEL.XdefML
             while (this.Count > 0) base.RemoveItem(0);
             // Only children accepted by IsValidConstraintType become items, so other children of
             // Value are left in the document but never listed.
-            foreach (var node in valueElement.Elements().Where(e=> IsValidConstraintType(e)))
+            foreach (var node in valueElement.Elements().Where(e=> e.IsValidConstraintType()))
             {
                 base.InsertItem(this.Count, XdefMLPartBuilder.BuildValueConstraint(node));
             }

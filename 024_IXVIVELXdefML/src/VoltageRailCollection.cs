@@ -34,21 +34,21 @@ namespace IXVIVEL.XdefML
         private XElement MakeVoltageRailElement(T rail)
         {
             XElement newItem = new XElement(dns + "VoltageRail",
-                    new XAttribute(dns + "Voltage", rail.Voltage),
-                    new XAttribute(dns + "Polarity", rail.Polarity.ToString("g")));
+                    new XAttribute("Voltage", rail.Voltage),
+                    new XAttribute("Polarity", rail.Polarity.ToString("g")));
             
             // A type could implement both interfaces and would then get all three power
             // attributes.
             if (rail is ISupplyVoltageRail)
             {
                 ISupplyVoltageRail tmpRail = rail as ISupplyVoltageRail;
-                newItem.Add( new XAttribute(dns + "PowerAvailableInWatts", tmpRail.PowerAvailableInWatts));
+                newItem.Add( new XAttribute("PowerAvailableInWatts", tmpRail.PowerAvailableInWatts));
             }
             if (rail is IVoltageRail) // Power Consumption Voltage
             {
                 IVoltageRail tmpRail = rail as IVoltageRail;
-                newItem.Add(new XAttribute(dns + "MaximumPowerConsumedInWatts", tmpRail.MaximumPowerConsumedInWatts));
-                newItem.Add(new XAttribute(dns + "MinimumPowerConsumedInWatts", tmpRail.MinimumPowerConsumedInWatts));
+                newItem.Add(new XAttribute("MaximumPowerConsumedInWatts", tmpRail.MaximumPowerConsumedInWatts));
+                newItem.Add(new XAttribute("MinimumPowerConsumedInWatts", tmpRail.MinimumPowerConsumedInWatts));
             }
             return newItem;
         }

@@ -284,6 +284,26 @@ namespace IXVIVEL.XdefML
 			{
 				this.instrumentConfiguration.Specifications.Add(s);
 			}
+
+			foreach (var p in instrumentConfig.Parameters)
+			{
+				this.instrumentConfiguration.Parameters.Add(p);
+			}
+
+			foreach (var p in instrumentConfig.Processes)
+			{
+				this.instrumentConfiguration.Processes.Add(p);
+			}
+
+			foreach (var l in instrumentConfig.Locations)
+			{
+				this.instrumentConfiguration.Locations.Add(l);
+			}
+
+			foreach (var cg in instrumentConfig.Channels.ChannelGroups)
+			{
+				this.instrumentConfiguration.Channels.ChannelGroups.Add(cg);
+			}
 		}
 	}
 }

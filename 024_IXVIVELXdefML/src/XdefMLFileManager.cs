@@ -56,9 +56,9 @@ namespace IXVIVEL.XdefML
 		public IXdefMLDocument LoadFile(Uri fileLocation)
 		{
 			var doc = new XdefMLDocument(XDocument.Load(fileLocation.LocalPath), string.Empty);
-			// Overrides the BaseUri that the constructor set, using AbsolutePath, which keeps URI
-			// escaping such as %20.
-			doc.SourceFilePath = fileLocation.AbsolutePath;
+			// Overrides the BaseUri that the constructor set with the local file path, so URI
+			// escaping such as %20 is undone.
+			doc.SourceFilePath = fileLocation.LocalPath;
 			return doc;
 		}
 

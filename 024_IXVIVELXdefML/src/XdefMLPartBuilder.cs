@@ -18,7 +18,7 @@ namespace IXVIVEL.XdefML
 	/// construct the additional Instrument Configuration parts, it would require additional methods to build the Instrument Configuration, Channel, Settings and Specifications sections.
 	/// </remarks>
 	/// </doc>
-	internal class XdefMLPartBuilder
+	internal static class XdefMLPartBuilder
 	{
 		internal static IInstrumentIdentification BuildInstrumentIdentification(
 			XElement identificationNodeSet)
@@ -278,7 +278,7 @@ namespace IXVIVEL.XdefML
 			return null;
 		}
 
-		internal static INamingStrategy BuildNamingStrategy(XElement namingStrategyElement)
+		internal static INamingStrategy BuildNamingStrategy(this XElement namingStrategyElement)
 		{
 			var namingStrategy = new NamingStrategy(namingStrategyElement);
 
@@ -331,7 +331,7 @@ namespace IXVIVEL.XdefML
 			return collection;
 		}
 
-		internal static IFunctionArgument BuildFunctionArgument(XElement argumentElement)
+		internal static IFunctionArgument BuildFunctionArgument(this XElement argumentElement)
 		{
 			var functionArgument = new FunctionArgument(argumentElement);
 

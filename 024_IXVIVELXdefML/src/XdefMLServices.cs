@@ -3,7 +3,6 @@ namespace IXVIVEL.XdefML
 	using System;
 	using System.Collections.Generic;
 	using System.Linq;
-	using IXVIVEL.IXdefML;
 
 	/// <summary>
 	/// Builds vendor names from naming strategies, taking channel or process repeat counts into

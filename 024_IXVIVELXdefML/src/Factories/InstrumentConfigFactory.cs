@@ -19,7 +19,7 @@ namespace IXVIVEL.XdefML.Factories
             else if (IsDerivedFrom<T, IRange>()) return (T)(object)new Range();
             else if (IsDerivedFrom<T, ISelections>()) return (T)(object)new Selections();
             else if (IsDerivedFrom<T, IDerived>()) return (T)(object)new Derived();
-            else if (IsDerivedFrom<T, IReference>()) return (T)(object)new Reference(ReferenceCategory.Generic);
+            else if (IsDerivedFrom<T, IReference>()) return (T)(object)new Reference(ReferenceCategory.Package);
             else if (IsDerivedFrom<T, IVariableString>()) return (T)(object)new VariableString();
 
             // Reached for any T outside the six known constraint interfaces, including the base
@@ -106,7 +106,7 @@ namespace IXVIVEL.XdefML.Factories
                         BaseName = vendorName
                     },
 
-                    SizeInBits = CreateParameterConstraint(ParameterSettingTypes.ContentSizeInBits),
+                    SizeInBits = CreateParameterConstraint(ParameterSettingTypes.SizeInBits),
                     BaseUnit = CreateParameterConstraint(ParameterSettingTypes.BaseUnit),
                     DataFormat = CreateParameterConstraint(ParameterSettingTypes.DataFormat)
                 };
@@ -313,7 +313,7 @@ namespace IXVIVEL.XdefML.Factories
             return new SubParameter(locationOffset)
             {
                 ExampleName = exampleName,
-                SizeInBits = CreateParameterConstraint(ParameterSettingTypes.ContentSizeInBits),
+                SizeInBits = CreateParameterConstraint(ParameterSettingTypes.SizeInBits),
                 BaseUnit = CreateParameterConstraint(ParameterSettingTypes.BaseUnit),
                 DataFormat = CreateParameterConstraint(ParameterSettingTypes.DataFormat)
             };
@@ -325,7 +325,7 @@ namespace IXVIVEL.XdefML.Factories
         /// </summary>
         public ISubParameter CreateSubParameter(string exampleName, int locationOffset, int sizeInBits)
         {
-            IElementConstraint sizeInBitsConstraint = CreateParameterConstraint(ParameterSettingTypes.ContentSizeInBits);
+            IElementConstraint sizeInBitsConstraint = CreateParameterConstraint(ParameterSettingTypes.SizeInBits);
             sizeInBitsConstraint.Value.Default = sizeInBits.ToString();
 
             // Index 0 holds the fixed value that CreateParameterConstraint always adds, so this
@@ -347,7 +347,7 @@ namespace IXVIVEL.XdefML.Factories
             return new SubParameter(locationOffset)
             {
                 VendorName = namingStrategy,
-                SizeInBits = CreateParameterConstraint(ParameterSettingTypes.ContentSizeInBits),
+                SizeInBits = CreateParameterConstraint(ParameterSettingTypes.SizeInBits),
                 BaseUnit = CreateParameterConstraint(ParameterSettingTypes.BaseUnit),
                 DataFormat = CreateParameterConstraint(ParameterSettingTypes.DataFormat)
             };
@@ -355,7 +355,7 @@ namespace IXVIVEL.XdefML.Factories
 
         public ISubParameter CreateSubParameter(INamingStrategy namingStrategy, int locationOffset, int sizeInBits)
         {
-            IElementConstraint sizeInBitsConstraint = CreateParameterConstraint(ParameterSettingTypes.ContentSizeInBits);
+            IElementConstraint sizeInBitsConstraint = CreateParameterConstraint(ParameterSettingTypes.SizeInBits);
             sizeInBitsConstraint.Value.Default = sizeInBits.ToString();
 
             IFixedValue fixedValue = (IFixedValue)sizeInBitsConstraint.Value[0];
@@ -393,25 +393,25 @@ namespace IXVIVEL.XdefML.Factories
                         constraint.Value.Add(fixedValue);
                         break;
                     }
-                case ParameterSettingTypes.ContentSizeInBits:
+                case ParameterSettingTypes.SizeInBits:
                     {
-                        constraint.Value.DataType = DataType.Int;
+                        constraint.Value.DataType = DataType.Integer;
                         constraint.Value.Default = "16";
                         fixedValue.Value = "16";
                         constraint.Value.Add(fixedValue);
                         break;
                     }
-                case ParameterSettingTypes.MaximumValue:
+                case ParameterSettingTypes.RangeMaximum:
                     {
-                        constraint.Value.DataType = DataType.Double;
+                        constraint.Value.DataType = DataType.Float;
                         constraint.Value.Default = "10";
                         fixedValue.Value = "10";
                         constraint.Value.Add(fixedValue);
                         break;
                     }
-                case ParameterSettingTypes.MinimumValue:
+                case ParameterSettingTypes.RangeMinimum:
                     {
-                        constraint.Value.DataType = DataType.Double;
+                        constraint.Value.DataType = DataType.Float;
                         constraint.Value.Default = "-10";
                         fixedValue.Value = "-10";
                         constraint.Value.Add(fixedValue);
@@ -435,7 +435,7 @@ namespace IXVIVEL.XdefML.Factories
                     }
                 case ParameterSettingTypes.Scale:
                     {
-                        constraint.Value.DataType = DataType.Double;
+                        constraint.Value.DataType = DataType.Float;
                         constraint.Value.Default = "1";
                         fixedValue.Value = "1";
                         constraint.Value.Add(fixedValue);
@@ -443,7 +443,7 @@ namespace IXVIVEL.XdefML.Factories
                     }
                 case ParameterSettingTypes.Offset:
                     {
-                        constraint.Value.DataType = DataType.Double;
+                        constraint.Value.DataType = DataType.Float;
                         constraint.Value.Default = "0";
                         fixedValue.Value = "0";
                         constraint.Value.Add(fixedValue);

@@ -1,0 +1,9 @@
+namespace IXVIVEL.XdefML
+{
+    /// <summary>
+    /// Defines a xdefml conditional range
+    /// </summary>
+    public interface IConditionalRange
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace IXVIVEL.XdefML
+{
+    /// <summary>
+    /// Defines a xdefml naming constraint
+    /// </summary>
+    public interface INamingConstraint
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace IXVIVEL.XdefML
+{
+    /// <summary>
+    /// Defines a reference to a xdefml parameter
+    /// </summary>
+    public interface IParameterReference
+    {
+    }
+}
