@@ -41,6 +41,7 @@ namespace IXVIVEL.Tests
     {
     }
 
+    [Collection("Static state")]
     public class InfrastructureTests
     {
         [Fact]

@@ -12,7 +12,7 @@ using Xunit;
 namespace IXVIVEL.Tests
 {
     // StandardLogger is static: tests in other classes that use it belong in this collection.
-    [Collection("StandardLogger")]
+    [Collection("Static state")]
     public class LoggingTests
     {
         private const string Controllable = "IXVIVEL.Logging.ControllableListener";
