@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using IXVIVEL.XidML.Parameters;
-using IXVIVEL.XidML.Modes;
 
 namespace IXVIVEL.XidML
 {

@@ -16,7 +16,7 @@ namespace IXVIVEL.XidML
         /// Constructor which creates an ARINC429BlockPackage  from the pre - defined template
         /// </summary>
         /// <param name="version">Specifies the version of XidML to use</param>
-        internal ARINC429BlockPackage(SupportedXidMLVersions version = SupportedXidMLVersions.Default)
+        internal ARINC429BlockPackage(SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
             : base(version)
         {
             // Create from template XMl
@@ -31,7 +31,7 @@ namespace IXVIVEL.XidML
         /// Constructor which creates an ARINC429BlockPackage   from a known configuration specified as XML
         /// </summary>
         /// <param name="xml">The XML that describes the package</param>
-        internal ARINC429BlockPackage(string xml, SupportedXidMLVersions version = SupportedXidMLVersions.Default)
+        internal ARINC429BlockPackage(string xml, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
             : base(xml, version)
         {
         }
@@ -42,7 +42,7 @@ namespace IXVIVEL.XidML
         /// </summary>
         /// <param name="rootElementName">The root element name</param>
         /// <param name="componentName">The component name</param>
-        internal ARINC429BlockPackage(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.Default)
+        internal ARINC429BlockPackage(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
             : base(rootElementName, componentName, version)
         {
         }
@@ -51,7 +51,7 @@ namespace IXVIVEL.XidML
         /// Constructor which creates an ARINC429BlockPackage  from an XPathNavigator.
         /// </summary>
         /// <param name="RootNavigator">The RootNavigator to use as the root of the Fti package</param>
-        internal ARINC429BlockPackage(XPathNavigator RootNavigator, SupportedXidMLVersions version = SupportedXidMLVersions.Default)
+        internal ARINC429BlockPackage(XPathNavigator RootNavigator, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
             : base(RootNavigator, version)
         {
         }

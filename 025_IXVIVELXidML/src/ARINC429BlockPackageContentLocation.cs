@@ -64,7 +64,7 @@ namespace IXVIVEL.XidML
         public void SetOffset(int bits)
         {
             // The dictionary is created but never filled or read in this method.
-            IDictionary<string, Descriptors.IPackageCoordinate> CoordinatesToRemove = new Dictionary<string, Descriptors.IPackageCoordinate>();
+            IDictionary<string, IPackageCoordinate> CoordinatesToRemove = new Dictionary<string, IPackageCoordinate>();
             if (Coordinates.Count > 0)
             {
                 // Once any coordinate exists, only an Offset_Bits entry is accepted; a location

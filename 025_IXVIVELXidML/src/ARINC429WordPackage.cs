@@ -17,7 +17,7 @@ namespace IXVIVEL.XidML
         /// Constructor which creates an ARINC429WordPackage  from the pre - defined template
         /// </summary>
         /// <param name="version">Specifies the version of XidML to use</param>
-        internal ARINC429WordPackage(SupportedXidMLVersions version = SupportedXidMLVersions.Default)
+        internal ARINC429WordPackage(SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
             : base(version)
         {
             // Create from template XMl
@@ -32,7 +32,7 @@ namespace IXVIVEL.XidML
         /// Constructor which creates an ARINC429WordPackage   from a known configuration specified as XML
         /// </summary>
         /// <param name="xml">The XML that describes the package</param>
-        internal ARINC429WordPackage(string xml, SupportedXidMLVersions version = SupportedXidMLVersions.Default)
+        internal ARINC429WordPackage(string xml, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
             : base(xml, version)
         {
         }
@@ -43,7 +43,7 @@ namespace IXVIVEL.XidML
         /// </summary>
         /// <param name="rootElementName">The root element name</param>
         /// <param name="componentName">The component name</param>
-        internal ARINC429WordPackage(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.Default)
+        internal ARINC429WordPackage(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
             : base(rootElementName, componentName, version)
         {
         }
@@ -52,7 +52,7 @@ namespace IXVIVEL.XidML
         /// Constructor which creates an ARINC429WordPackage  from an XPathNavigator.
         /// </summary>
         /// <param name="RootNavigator">The RootNavigator to use as the root of the Fti package</param>
-        internal ARINC429WordPackage(XPathNavigator RootNavigator, SupportedXidMLVersions version = SupportedXidMLVersions.Default)
+        internal ARINC429WordPackage(XPathNavigator RootNavigator, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
             : base(RootNavigator, version)
         {
         }

@@ -69,7 +69,7 @@ namespace IXVIVEL.XidML
         public void SetOffset(int bits)
         {
             // The dictionary is created but never used in this method.
-            IDictionary<string, Descriptors.IPackageCoordinate> CoordinatesToRemove = new Dictionary<string, Descriptors.IPackageCoordinate>();
+            IDictionary<string, IPackageCoordinate> CoordinatesToRemove = new Dictionary<string, IPackageCoordinate>();
             if (Coordinates.Count > 0)
             {
                 // If any coordinate exists it must be Offset_Bits; otherwise this throws rather

@@ -21,7 +21,7 @@ namespace IXVIVEL.XidML
 		/// </summary>
         /// <param name="version">Version of XidML to construct</param>
         /// <exception cref="System.ArgumentNullException">Thrown when XidMLVersion is null</exception>
-        internal Algorithm(SupportedXidMLVersions version = SupportedXidMLVersions.DefaultVersion)
+        internal Algorithm(SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
             : base(version)
 		{
 		}
@@ -33,7 +33,7 @@ namespace IXVIVEL.XidML
         /// <param name="version">Version of XidML to construct</param>
         /// <exception cref="System.ArgumentNullException">Thrown when xml parameter is null</exception>
         /// <exception cref="ArgumentException">Thrown when xml parameter cannot be deserialised</exception>
-        internal Algorithm(string xml, SupportedXidMLVersions version = SupportedXidMLVersions.DefaultVersion)
+        internal Algorithm(string xml, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
             : base(xml, version)
         {
         }
@@ -43,7 +43,7 @@ namespace IXVIVEL.XidML
         /// </summary>
         /// <param name="version">Version of XidML to construct</param>
         /// <exception cref="System.ArgumentNullException">Thrown when XidMLVersion is null</exception>
-        internal Algorithm(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.DefaultVersion)
+        internal Algorithm(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
             : base(rootElementName, componentName, version)
         {     
         }
@@ -58,7 +58,7 @@ namespace IXVIVEL.XidML
         /// <remarks>This object will become dissociated from the
         /// <see cref="XPathNavigator"/> that is passed to it, in that changes
         /// to the navigator do not affect this object.</remarks>
-        internal Algorithm(XPathNavigator rootNavigator, SupportedXidMLVersions version = SupportedXidMLVersions.DefaultVersion)
+        internal Algorithm(XPathNavigator rootNavigator, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
             : base(rootNavigator, version)
         {
         }
@@ -159,7 +159,7 @@ namespace IXVIVEL.XidML
                 }
                 else
                 {
-                    return XidMLAlgorithmTypes.Script;
+                    return XidMLAlgorithmTypes.Algorithm;
                 }
             }
         }
@@ -722,8 +722,8 @@ namespace IXVIVEL.XidML
             {
                 // XidML 1.0.0 and 1.1.4 are the versions where argument methods are refused; every
                 // other version is accepted.
-                case SupportedXidMLVersions.XidML_1_0_0:
-                case SupportedXidMLVersions.XidML_1_1_4:
+                case SupportedXidMLVersions.V3_0_0:
+                case SupportedXidMLVersions.V3_0_1:
                     {
                         return false;
                     }

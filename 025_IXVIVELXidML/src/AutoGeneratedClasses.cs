@@ -52,7 +52,7 @@ namespace IXVIVEL.XidML
         }
         #endregion
 
-        public Common.DataTypes.SynchWordComplementTypes SynchWordComplementType
+        public IXVIVEL.Common.DataTypes.SynchWordComplementTypes SynchWordComplementType
         {
             get
             {
@@ -74,7 +74,7 @@ namespace IXVIVEL.XidML
 
         #region Protected/Internal Getters/Setters
 
-        protected Common.DataTypes.SynchWordComplementTypes GetSynchWordComplementType()
+        protected IXVIVEL.Common.DataTypes.SynchWordComplementTypes GetSynchWordComplementType()
         {
             // The first child element decides the type: FCC maps to SyncWordComplementMatch and
             // FAC to SyncWordComplementSame. With no child at all, or any other name, this throws
@@ -87,11 +87,11 @@ namespace IXVIVEL.XidML
             }
             else if (name.Equals("FCC"))
             {
-                return Common.DataTypes.SynchWordComplementTypes.SyncWordComplementMatch;
+                return IXVIVEL.Common.DataTypes.SynchWordComplementTypes.FCC;
             }
             else if (name.Equals("FAC"))
             {
-                return Common.DataTypes.SynchWordComplementTypes.SyncWordComplementSame;
+                return IXVIVEL.Common.DataTypes.SynchWordComplementTypes.FAC;
             }
             else
             {
@@ -344,7 +344,7 @@ namespace IXVIVEL.XidML
                 }
 
                 IPackageCoordinate coordinate =
-                    IXVIVEL.XidML.Descriptors.
+                    IXVIVEL.XidML.
                         XidMLPackageContentParameterLocationCoordinateFactory.Create(coordinateNavigator);
                 return coordinate;
             }
@@ -656,7 +656,7 @@ namespace IXVIVEL.XidML.Packages
             : base()
         { }
 
-        public IRIGTimePackage(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.v2_0_0)
+        public IRIGTimePackage(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
             :
             base(rootElementName, componentName, version)
         { }
@@ -839,7 +839,7 @@ namespace IXVIVEL.XidML.Packages
                 // The whole Properties element under the parent component is swapped for this
                 // object's XML, and then the component updates its own owner in turn.
                 propertiesNodeUnderParentComponent.ReplaceSelf(currentPropertiesNode);
-                ((IXVIVEL.XidML.Packages.FtiComponent)component).Update();
+                ((IXVIVEL.XidML.FtiComponent)component).Update();
             }
             else
             {
@@ -862,7 +862,7 @@ namespace IXVIVEL.XidML.Packages
             : base()
         { }
 
-        internal MemoryStoragePackage(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.v2_0_0)
+        internal MemoryStoragePackage(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
             :
             base(rootElementName, componentName, version)
         { }
@@ -932,7 +932,7 @@ namespace IXVIVEL.XidML.Packages
         internal MemoryStoragePackageContentParameterLocation()
         {
             string xml = mXidMLPackagePartDescriptor.GetPackageContentLocationDescriptor(
-                Common.DataTypes.PackageTypes.MemoryStoragePackage).GetDefaultXML();
+                IXVIVEL.Common.DataTypes.PackageTypes.MemoryStorage).GetDefaultXML();
             InitialiseWithXML(xml);
         }
 
@@ -1004,7 +1004,7 @@ namespace IXVIVEL.XidML.Packages
             return returnValue;
         }
 
-        protected void SetOffset(Common.DataTypes.OffsetAddressPackageCoordinate offset)
+        protected void SetOffset(IXVIVEL.XidML.OffsetAddressPackageCoordinate offset)
         {
             SetOffset(offset.Value);
         }
@@ -1096,7 +1096,7 @@ namespace IXVIVEL.XidML.Packages
         #region Public Properties
 
         /// <summary>Gets or sets the number of data words.</summary>
-        public Common.DataTypes.MILSTD1553NumberOfDataWordsValues NumberOfDataWords
+        public IXVIVEL.Common.DataTypes.MILSTD1553NumberOfDataWordsValues NumberOfDataWords
         {
             get
             {
@@ -1183,7 +1183,7 @@ namespace IXVIVEL.XidML.Packages
         #region Public Properties
 
         /// <summary>Gets or sets the number of data words.</summary>
-        public Common.DataTypes.MILSTD1553NumberOfDataWordsValues NumberOfDataWords
+        public IXVIVEL.Common.DataTypes.MILSTD1553NumberOfDataWordsValues NumberOfDataWords
         {
             get
             {
@@ -1266,7 +1266,7 @@ namespace IXVIVEL.XidML.Packages
         #region Public Properties
 
         /// <summary>The <see cref="Common.DataTypes.MILSTD1553ModeCodeValues">mode code</see>.</summary>
-        public Common.DataTypes.MILSTD1553ModeCodeValues ModeCode
+        public IXVIVEL.Common.DataTypes.MILSTD1553ModeCodeValues ModeCode
         {
             get
             {
@@ -1344,7 +1344,7 @@ namespace IXVIVEL.XidML.Packages
         #region Public Properties
 
         /// <summary>The <see cref="Common.DataTypes.MILSTD1553ModeCodeValues">mode code</see>.</summary>
-        public Common.DataTypes.MILSTD1553ModeCodeValues ModeCode
+        public IXVIVEL.Common.DataTypes.MILSTD1553ModeCodeValues ModeCode
         {
             get
             {

@@ -15,7 +15,7 @@ namespace IXVIVEL.XidML
         /// <summary>
         /// Constructor which creates an CAISPackage  from the pre - defined template
         /// </summary>
-        public CAISPackage(SupportedXidMLVersions version = SupportedXidMLVersions.Default)
+        public CAISPackage(SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
             : base(version)
         {
         }
@@ -24,7 +24,7 @@ namespace IXVIVEL.XidML
         /// Constructor which creates an CAISPackage   from a known configuration specified as XML
         /// </summary>
         /// <param name="xml">The XML that describes the package</param>
-        public CAISPackage(string xml, SupportedXidMLVersions version = SupportedXidMLVersions.Default) : base(xml, version)
+        public CAISPackage(string xml, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0) : base(xml, version)
         {
         }
 
@@ -33,7 +33,7 @@ namespace IXVIVEL.XidML
         /// </summary>
         /// <param name="rootElementName">The root element name</param>
         /// <param name="componentName">The component name</param>
-        internal CAISPackage(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.Default) : base(rootElementName, componentName, version)
+        internal CAISPackage(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0) : base(rootElementName, componentName, version)
         {
         }
 
@@ -41,7 +41,7 @@ namespace IXVIVEL.XidML
         /// Constructor which creates an CAISPackage  from an XPathNavigator.
         /// </summary>
         /// <param name="RootNavigator">The RootNavigator to use as the root of the Fti package</param>
-        internal CAISPackage(XPathNavigator RootNavigator, SupportedXidMLVersions version = SupportedXidMLVersions.Default): base(RootNavigator, version)
+        internal CAISPackage(XPathNavigator RootNavigator, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0): base(RootNavigator, version)
         {
         }
 

@@ -158,7 +158,7 @@ namespace IXVIVEL.XidML
                 string originalType = typeNode.NodeName;
                 // A child with any other element name falls through both branches, but Update
                 // still runs.
-                if (type == CANBusIdentifierTypes.MessageType2_0A)
+                if (type == CANBusIdentifierTypes.Type2_0A)
                 {
                     if (originalType.Equals("Type2.0A"))
                     {
@@ -172,7 +172,7 @@ namespace IXVIVEL.XidML
                         GetRootXidMLNode().AppendChild("Type2.0A", value);
                     }
                 }
-                else if (type == CANBusIdentifierTypes.MessageType2_0B)
+                else if (type == CANBusIdentifierTypes.Type20B)
                 {
                     if (originalType.Equals("Type2.0A"))
                     {
@@ -206,11 +206,11 @@ namespace IXVIVEL.XidML
             {
                 if (identifierTypeNode.NodeName.Equals("Type2.0A"))
                 {
-                    return CANBusIdentifierTypes.MessageType2_0A;
+                    return CANBusIdentifierTypes.Type2_0A;
                 }
                 else
                 {
-                    return CANBusIdentifierTypes.MessageType2_0B;
+                    return CANBusIdentifierTypes.Type20B;
                 }
             }
             else

@@ -13,21 +13,21 @@ namespace IXVIVEL.XidML
     {
         #region [ Construction ]
         public CANBusMessagePackage()
-            : base(SupportedXidMLVersions.Default)
+            : base(SupportedXidMLVersions.V3_0_0)
         {
             // Starts from the descriptor's default package XML; the other constructors take the
             // XML they are given.
-            string xml = mXidMLDescriptor.GetPackageDescriptor().GetDescriptor(IXVIVEL.Common.DataTypes.PackageTypes.CANBusMessagePackage).GetDefaultXML();
+            string xml = mXidMLDescriptor.GetPackageDescriptor().GetDescriptor(IXVIVEL.Common.DataTypes.PackageTypes.CANBusMesage).GetDefaultXML();
             InitialiseWithXML(xml);
         }
 
         public CANBusMessagePackage(string xml)
-            : base(xml, SupportedXidMLVersions.Default)
+            : base(xml, SupportedXidMLVersions.V3_0_0)
         {
             // Do nothing...
         }
 
-        internal CANBusMessagePackage(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.Default)
+        internal CANBusMessagePackage(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
             : base(rootElementName, componentName, version)
         {
             // Do nothing...
@@ -37,7 +37,7 @@ namespace IXVIVEL.XidML
         /// Ctor - generally only used by the XidMLFactory and ourselves.
         /// </summary>
         internal CANBusMessagePackage(XPathNavigator rootNavigator)
-            : base(rootNavigator, SupportedXidMLVersions.Default)
+            : base(rootNavigator, SupportedXidMLVersions.V3_0_0)
         {
             // Do nothing...
         }
@@ -60,7 +60,7 @@ namespace IXVIVEL.XidML
 
             // Get the packages XML from XidML descriptions and append to our own - we need a descriptor that matches the PackageType 
             // that we are currently representing.
-            string xml = mXidMLDescriptor.GetPackagePartDescriptor().GetPackagePropertiesDescriptor(IXVIVEL.Common.DataTypes.PackageTypes.CANBusMessagePackage).GetDefaultXML();
+            string xml = mXidMLDescriptor.GetPackagePartDescriptor().GetPackagePropertiesDescriptor(IXVIVEL.Common.DataTypes.PackageTypes.CANBusMesage).GetDefaultXML();
             // The descriptor XML is added to the tree first; GetProperties then reads it back as
             // an object.
             IXidMLNode createdNode = GetRootXidMLNode().AppendXMLTree(xml);

@@ -21,7 +21,7 @@ namespace IXVIVEL.XidML
 
         internal CANBusMessagePackageContentParameterLocation()
         {
-            string xml = mXidMLPackagePartDescriptor.GetPackageContentLocationDescriptor(PackageTypes.CANBusMessagePackage).GetDefaultXML();
+            string xml = mXidMLPackagePartDescriptor.GetPackageContentLocationDescriptor(PackageTypes.CANBusMesage).GetDefaultXML();
             InitialiseWithXML(xml);
         }
 

@@ -53,7 +53,7 @@ namespace IXVIVEL.XidML
         {
             // The parameterless form starts from the descriptor's default XML for a CAN bus
             // message package.
-            string XML = mXidMLDescriptor.GetPackageDescriptor().GetDescriptor(PackageTypes.CANBusMessagePackage).GetDefaultXML();
+            string XML = mXidMLDescriptor.GetPackageDescriptor().GetDescriptor(PackageTypes.CANBusMesage).GetDefaultXML();
             InitialiseWithXML(XML);
         }
         internal CANBusMessagePackageProperties(string XML)

@@ -12,18 +12,18 @@ namespace IXVIVEL.XidML
         #region [ Construction ]
 
         internal CCDLPackage()
-            : base(SupportedXidMLVersions.Default)
+            : base(SupportedXidMLVersions.V3_0_0)
         {
             // Do nothing...
         }
 
         internal CCDLPackage(string xml)
-            : base(xml, SupportedXidMLVersions.Default)
+            : base(xml, SupportedXidMLVersions.V3_0_0)
         {
             // Do nothing...
         }
 
-        internal CCDLPackage(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.Default)
+        internal CCDLPackage(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
             : base(rootElementName, componentName, version)
         {
             // Do nothing...
@@ -33,7 +33,7 @@ namespace IXVIVEL.XidML
         /// Ctor - generally only used by the XidMLFactory and ourselves.
         /// </summary>
         internal CCDLPackage(XPathNavigator RootNavigator)
-            : base(RootNavigator, SupportedXidMLVersions.Default)
+            : base(RootNavigator, SupportedXidMLVersions.V3_0_0)
         {
             // Do nothing...
         }

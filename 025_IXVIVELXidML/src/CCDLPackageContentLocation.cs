@@ -22,7 +22,7 @@ namespace IXVIVEL.XidML
         {
             // String.Format with no arguments still parses braces in the XML, so a brace in the
             // default XML would throw FormatException.
-            string xml = String.Format(mXidMLPackagePartDescriptor.GetPackageContentLocationDescriptor(IXVIVEL.Common.DataTypes.PackageTypes.CCDLPackage).GetDefaultXML());
+            string xml = String.Format(mXidMLPackagePartDescriptor.GetPackageContentLocationDescriptor(IXVIVEL.Common.DataTypes.PackageTypes.CCDL).GetDefaultXML());
             InitialiseWithXML(xml);
         }
 

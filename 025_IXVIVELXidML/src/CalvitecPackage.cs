@@ -5,7 +5,6 @@ using System.Xml.XPath;
 using IXVIVEL.Common.DataTypes;
 using IXVIVEL.XidML.Descriptors;
 using IXVIVEL.XidML.Packages;
-using IXVIVEL.XidML.Databases;
 using IXVIVEL.XML;
 
 namespace IXVIVEL.XidML
@@ -30,8 +29,8 @@ namespace IXVIVEL.XidML
         /// </summary>
         /// <param name="rootElementName">Name of the root element.</param>
         /// <param name="componentName">Name of the component being created.</param>
-        /// <param name="version">The schema version of the XIdML used to create the package. Defaults to <see cref="SupportedXidMLVersions.UseSystemDefault"/></param>
-        internal CalvitecPackage(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.UseSystemDefault)
+        /// <param name="version">The schema version of the XIdML used to create the package. Defaults to <see cref="SupportedXidMLVersions.V3_0_0"/></param>
+        internal CalvitecPackage(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
             : base(rootElementName, componentName, version)
         {
         }

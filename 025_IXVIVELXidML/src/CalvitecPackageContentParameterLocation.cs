@@ -32,7 +32,7 @@ namespace IXVIVEL.XidML
 
             // Default XML comes from the descriptor for the Calvitec429 package type, so a fresh
             // location matches the schema for that type.
-            var xml = mXidMLPackagePartDescriptor.GetPackageContentLocationDescriptor(PackageTypes.Calvitec429).GetDefaultXML();
+            var xml = mXidMLPackagePartDescriptor.GetPackageContentLocationDescriptor(PackageTypes.Calvitec).GetDefaultXML();
 
             InitialiseWithXML(xml);
 

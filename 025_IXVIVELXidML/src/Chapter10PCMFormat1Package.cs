@@ -17,25 +17,25 @@ namespace IXVIVEL.XidML
 		/// Loads descriptor defaults, so DataType and SizeInBytes elements exist and their setters
 		/// do not throw.
 		/// </summary>
-		internal Chapter10PCMFormat1Package(SupportedXidMLVersions version = SupportedXidMLVersions.Default)
+		internal Chapter10PCMFormat1Package(SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
 			: base(version)
 		{
 			string defaults =
-				XidMLObject.mXidMLDescriptor.GetPackageDescriptor().GetDescriptor(PackageTypes.IRIG106Chp10PCMFormat1).GetDefaultXML();
+				XidMLObject.mXidMLDescriptor.GetPackageDescriptor().GetDescriptor(PackageTypes.IRIG106Ch10PCMFormat1).GetDefaultXML();
 			InitialiseWithXML(defaults);
 		}
 
-		internal Chapter10PCMFormat1Package(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.Default)
+		internal Chapter10PCMFormat1Package(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
 			: base(rootElementName, componentName, version)
 		{
 		}
 
-		internal Chapter10PCMFormat1Package(XPathNavigator RootNavigator, SupportedXidMLVersions version = SupportedXidMLVersions.Default)
+		internal Chapter10PCMFormat1Package(XPathNavigator RootNavigator, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
 			: base(RootNavigator, version)
 		{
 		}
 
-		internal Chapter10PCMFormat1Package(string xmlFragment, SupportedXidMLVersions version = SupportedXidMLVersions.Default)
+		internal Chapter10PCMFormat1Package(string xmlFragment, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
 			: base(xmlFragment, version)
 		{
 		}
@@ -54,7 +54,7 @@ namespace IXVIVEL.XidML
 
 		public new IChapter10PackageSource AddSource()
 		{
-			return AddSource(PackageTypes.IRIG106Chp10PCME);
+			return AddSource(PackageTypes.IRIG106Ch10PCMFormat1);
 		}
 
 		/// <summary>
@@ -63,7 +63,7 @@ namespace IXVIVEL.XidML
 		internal IChapter10PackageSource AddSource(PackageTypes packageType)
 		{
 			var source = IXVIVEL.XidML.Packages.NetworkEndpointHelper.AddSource(
-				GetRootXidMLNode(), PackageTypes.IRIG106Chp10PCME, SupportedXidMLVersions.Default) as IChapter10PackageSource;
+				GetRootXidMLNode(), PackageTypes.IRIG106Ch10PCMFormat1, SupportedXidMLVersions.V3_0_0) as IChapter10PackageSource;
 			// The cast yields null if the helper returns a different endpoint type, and then no
 			// delegate is attached.
 			if (source != null)
@@ -75,13 +75,13 @@ namespace IXVIVEL.XidML
 
 		public new IChapter10PackageDestination AddDestination()
 		{
-			return AddDestination(PackageTypes.IRIG106Chp10PCME);
+			return AddDestination(PackageTypes.IRIG106Ch10PCMFormat1);
 		}
 
 		internal IChapter10PackageDestination AddDestination(PackageTypes packageType)
 		{
 			var destination = IXVIVEL.XidML.Packages.NetworkEndpointHelper.AddDestination(
-				GetRootXidMLNode(), PackageTypes.IRIG106Chp10PCME, SupportedXidMLVersions.Default) as IChapter10PackageDestination;
+				GetRootXidMLNode(), PackageTypes.IRIG106Ch10PCMFormat1, SupportedXidMLVersions.V3_0_0) as IChapter10PackageDestination;
 			if (destination != null)
 			{
 				DoDestinationHousekeeping(destination);

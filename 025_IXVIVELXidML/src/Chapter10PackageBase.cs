@@ -18,11 +18,11 @@ namespace IXVIVEL.XidML
 			/// <summary>
 			/// Creates an package using the type specific XBDL definition defaults
 			/// </summary>
-			internal Chapter10PackageBase(SupportedXidMLVersions version = SupportedXidMLVersions.Earliest)
+			internal Chapter10PackageBase(SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
 				: base(version)
 			{
 				// Get the xbdl xml from the custom data descriptors 
-				string defaultXml = mXidMLDescriptor.GetPackageDescriptor().GetDescriptor(PackageTypes.IRIG_106_Ch_10_Analog_Format_1).GetDefaultXML();
+				string defaultXml = mXidMLDescriptor.GetPackageDescriptor().GetDescriptor(PackageTypes.IRIG106Ch10Analogformat1).GetDefaultXML();
 				// Every Chapter 10 package built by default goes through this step before the
 				// derived constructor body runs.
 				InitialiseWithXML(defaultXml);
@@ -35,7 +35,7 @@ namespace IXVIVEL.XidML
 			/// <param name="rootElementName">(e.g. "xNetPackage")</param>
 			/// <param name="componentName">XBDL component (e.g. "Port-A")</param>
 			/// <param name="version">The XidML version to adhere to</param>
-			internal Chapter10PackageBase(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.Earliest)
+			internal Chapter10PackageBase(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
 				: base(rootElementName, componentName, version)
 			{
 			}
@@ -45,7 +45,7 @@ namespace IXVIVEL.XidML
 			/// </summary>
 			/// <param name="RootNavigator">The XBDL navigator</param>
 			/// <param name="version">The XidML version to adhere to</param>
-			internal Chapter10PackageBase(XPathNavigator RootNavigator, SupportedXidMLVersions version = SupportedXidMLVersions.Earliest)
+			internal Chapter10PackageBase(XPathNavigator RootNavigator, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
 				: base(RootNavigator, version)
 			{
 			}
@@ -56,7 +56,7 @@ namespace IXVIVEL.XidML
 			/// <param name="xmlFragment">The XML needed to fully define a package(e.g. 
 			/// one generated via XidMLIFace.CreatePackageXML method)</param>
 			/// <param name="version">The XidML version to adhere to</param>
-			internal Chapter10PackageBase(string xmlFragment, SupportedXidMLVersions version = SupportedXidMLVersions.Earliest)
+			internal Chapter10PackageBase(string xmlFragment, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
 				: base(xmlFragment, version)
 			{
 			}
@@ -71,7 +71,7 @@ namespace IXVIVEL.XidML
 			public IChapter10PackageSource AddSource()
 			{
 				// With no type given, the source defaults to the IRIG 106 Ch 10 package type.
-				return AddSource(PackageTypes.IRIG_106_Ch_10);
+				return AddSource(PackageTypes.IRIG106Ch10);
 			}
 
 			/// <summary>
@@ -82,7 +82,7 @@ namespace IXVIVEL.XidML
 				// The endpoint is always created as IRIG 106 Ch 10 at the earliest version. A
 				// result that is not an IChapter10PackageSource comes back null and gets no
 				// housekeeping.
-				IChapter10PackageSource source = NetworkEndpointHelper.AddSource(GetRootXidMLNode(), PackageTypes.IRIG_106_Ch_10, SupportedXidMLVersions.Earliest) as IChapter10PackageSource;
+				IChapter10PackageSource source = NetworkEndpointHelper.AddSource(GetRootXidMLNode(), PackageTypes.IRIG106Ch10, SupportedXidMLVersions.V3_0_0) as IChapter10PackageSource;
 				if (source != null)
 				{
 					// Links the source to this package and its update delegate, so later edits
@@ -98,7 +98,7 @@ namespace IXVIVEL.XidML
 			public IChapter10PackageDestination AddDestination()
 			{
 				// With no type given, the destination defaults to the IRIG 106 Ch 10 package type.
-				return AddDestination(PackageTypes.IRIG_106_Ch_10);
+				return AddDestination(PackageTypes.IRIG106Ch10);
 			}
 
 			/// <summary>
@@ -108,7 +108,7 @@ namespace IXVIVEL.XidML
 			{
 				// The endpoint is always created as IRIG 106 Ch 10 at the earliest version. A
 				// failed cast gives null, which is returned without housekeeping.
-				IChapter10PackageDestination destination = NetworkEndpointHelper.AddDestination(GetRootXidMLNode(), PackageTypes.IRIG_106_Ch_10, SupportedXidMLVersions.Earliest) as IChapter10PackageDestination;
+				IChapter10PackageDestination destination = NetworkEndpointHelper.AddDestination(GetRootXidMLNode(), PackageTypes.IRIG106Ch10, SupportedXidMLVersions.V3_0_0) as IChapter10PackageDestination;
 				if (destination != null)
 				{
 					DoDestinationHousekeeping(destination);

@@ -27,7 +27,7 @@ namespace IXVIVEL.XidML
 		{
 			string defaults =
 				XidMLObject.mXidMLDescriptor.GetPackagePartDescriptor().GetPackageSourceDescriptor(
-				PackageTypes.IRIG106Chp10).GetDefaultXML();
+				PackageTypes.IRIG106Ch10).GetDefaultXML();
 			InitialiseWithXML(defaults);
 		}
 

@@ -12,25 +12,25 @@ namespace IXVIVEL.XidML
 	internal class DARv3ACQPackage : IRIG106Chp4Package,
 	                                 IDARv3ACQPackage
 	{
-		internal DARv3ACQPackage(SupportedXidMLVersions version = SupportedXidMLVersions.Default)
+		internal DARv3ACQPackage(SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
 			: base(version)
 		{
 			string defaults =
-				XidMLObject.mXidMLDescriptor.GetPackageDescriptor().GetDescriptor(PackageTypes.IRIG106Chp10PCMFormat1).GetDefaultXML();
+				XidMLObject.mXidMLDescriptor.GetPackageDescriptor().GetDescriptor(PackageTypes.IRIG106Ch10PCMFormat1).GetDefaultXML();
 			InitialiseWithXML(defaults);
 		}
 
-		internal DARv3ACQPackage(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.Default) :
+		internal DARv3ACQPackage(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0) :
 			base(rootElementName, componentName, version)
 		{
 		}
 
-		internal DARv3ACQPackage(XPathNavigator RootNavigator, SupportedXidMLVersions version = SupportedXidMLVersions.Default) :
+		internal DARv3ACQPackage(XPathNavigator RootNavigator, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0) :
 			base(RootNavigator, version)
 		{
 		}
 
-		internal DARv3ACQPackage(string xmlFragment, SupportedXidMLVersions version = SupportedXidMLVersions.Default) :
+		internal DARv3ACQPackage(string xmlFragment, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0) :
 			base(xmlFragment, version)
 		{
 		}
@@ -43,7 +43,7 @@ namespace IXVIVEL.XidML
 
 		new public IDARv3PackageDestination AddDestination()
 		{
-			return AddDestination(PackageTypes.IRIG106Chp4DARv3ACQ);
+			return AddDestination(PackageTypes.DARv3ACQ);
 		}
 
 		new public void RemoveSource()
@@ -88,7 +88,7 @@ namespace IXVIVEL.XidML
 
 		new public IDARv3PackageSource AddSource()
 		{
-			return AddSource(PackageTypes.IRIG106Chp4DARv3ACQ);
+			return AddSource(PackageTypes.DARv3ACQ);
 		}
 
 		/// <summary>
@@ -97,7 +97,7 @@ namespace IXVIVEL.XidML
 		internal IDARv3PackageSource AddSource(PackageTypes packageType)
 		{
 			var source = IXVIVEL.XidML.Packages.NetworkEndpointHelper.AddSource(
-				GetRootXidMLNode(), PackageTypes.IRIG106Chp4DARv3ACQ, SupportedXidMLVersions.Default) as IDARv3PackageSource;
+				GetRootXidMLNode(), PackageTypes.DARv3ACQ, SupportedXidMLVersions.V3_0_0) as IDARv3PackageSource;
 			if (source != null)
 			{
 				DoSourceHousekeeping(source);
@@ -108,7 +108,7 @@ namespace IXVIVEL.XidML
 		internal IDARv3PackageDestination AddDestination(PackageTypes packageType)
 		{
 			var destination = IXVIVEL.XidML.Packages.NetworkEndpointHelper.AddDestination(
-				GetRootXidMLNode(), PackageTypes.IRIG106Chp4DARv3ACQ, SupportedXidMLVersions.Default) as IDARv3PackageDestination;
+				GetRootXidMLNode(), PackageTypes.DARv3ACQ, SupportedXidMLVersions.V3_0_0) as IDARv3PackageDestination;
 			if (destination != null)
 			{
 				DoDestinationHousekeeping(destination);

@@ -137,7 +137,7 @@ namespace IXVIVEL.XidML
             : base()
         {
             // A new source's default XML always comes from the IENAC3678 source descriptor.
-            PackageTypes mPackageType = PackageTypes.IENAC3678;
+            PackageTypes mPackageType = PackageTypes.IENAEthernetUDPBasic;
 
             // New packages will start off with no connections  
             string defaultXML = XidMLObject.mXidMLDescriptor.GetPackagePartDescriptor().GetPackageSourceDescriptor(mPackageType).GetDefaultXML();

@@ -4,7 +4,6 @@ using System.Globalization;
 
 using IXVIVEL.XidML.Descriptors;
 
-using IXVIVEL.XidML.IDescriptors;
 
 
 

@@ -30,7 +30,7 @@ namespace IXVIVEL.XidML
         /// Creates an instance of M-Type FCS Package with the specified parameter values.
         /// </summary>
         /// <param name="rootElementName">Expecting 'package'</param>
-        internal FCSPackage(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.kXidMLCurrentVersion)
+        internal FCSPackage(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.V3_1_0)
             : base(rootElementName, componentName, version)
         {
         }

@@ -28,7 +28,7 @@ namespace IXVIVEL.XidML
         internal FCSPackageContentParameterLocation()
         {
             // The default XML comes from the FCS package type descriptor.
-            string defaultXML = mXidMLPackagePartDescriptor.GetPackageContentLocationDescriptor(PackageTypes.kFCS).GetDefaultXML();
+            string defaultXML = mXidMLPackagePartDescriptor.GetPackageContentLocationDescriptor(PackageTypes.FCSMessage).GetDefaultXML();
 
             InitialiseWithXML(defaultXML);
         }

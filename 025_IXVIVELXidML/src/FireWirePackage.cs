@@ -30,7 +30,7 @@ namespace IXVIVEL.XidML
         /// Creates an instance of FTI Package with the specified parameter values.
         /// </summary>
         /// <param name="rootElementName">Expecting 'package'</param>
-        internal FireWirePackage(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.kXidMLCurrentVersion)
+        internal FireWirePackage(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.V3_1_0)
             : base(rootElementName, componentName, version)
         {
         }

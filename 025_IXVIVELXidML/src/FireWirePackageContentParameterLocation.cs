@@ -31,7 +31,7 @@ namespace IXVIVEL.XidML
         {
             // The default XML must already carry an 'Offset_Words' coordinate, otherwise the int
             // overload of SetOffset throws on the first write.
-            string XML = mXidMLPackagePartDescriptor.GetPackageContentLocationDescriptor(PackageTypes.FireWire).GetDefaultXML();
+            string XML = mXidMLPackagePartDescriptor.GetPackageContentLocationDescriptor(PackageTypes.Firewire).GetDefaultXML();
             InitialiseWithXML(XML);
         }
 

@@ -17,7 +17,7 @@ namespace IXVIVEL.XidML
         /// Every instance starts as v10 unless a constructor is given another version;
         /// SupportsModes and the documentation factory both read this value.
         /// </summary>
-        protected SupportedXidMLVersions mXidMLVersion = SupportedXidMLVersions.v10;
+        protected SupportedXidMLVersions mXidMLVersion = SupportedXidMLVersions.V3_0_0;
 
         protected string mName = "";
 
@@ -28,7 +28,7 @@ namespace IXVIVEL.XidML
         /// Builds a component with no XML attached; the root node and navigator must be stored
         /// before any name, enabled or documentation access is made.
         /// </summary>
-        internal FtiComponent(SupportedXidMLVersions version = SupportedXidMLVersions.v10) : base()
+        internal FtiComponent(SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0) : base()
         {
             mXidMLVersion = version;
         }
@@ -38,7 +38,7 @@ namespace IXVIVEL.XidML
         /// The version is stored before InitialiseWithXML runs so that anything it builds sees the
         /// requested version.
         /// </summary>
-        internal FtiComponent(string xml, SupportedXidMLVersions version = SupportedXidMLVersions.v10)
+        internal FtiComponent(string xml, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
             : base()
         {
             mXidMLVersion = version;
@@ -50,7 +50,7 @@ namespace IXVIVEL.XidML
         /// The new component lives in its own temporary XmlDocument, detached from any parent file,
         /// until it is added somewhere.
         /// </summary>
-        internal FtiComponent(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.v10)
+        internal FtiComponent(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
             : base()
         {
             mXidMLVersion = version;
@@ -81,7 +81,7 @@ namespace IXVIVEL.XidML
         }
 
 
-        internal FtiComponent(XPathNavigator rootNavigator, SupportedXidMLVersions version = SupportedXidMLVersions.v10)
+        internal FtiComponent(XPathNavigator rootNavigator, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
             : base()
         {
             mXidMLVersion = version;
@@ -97,7 +97,7 @@ namespace IXVIVEL.XidML
         /// Copy constructor for any 'IFtiComponent' object
         /// </summary>
         /// <param name="rootXidMLNode"></param>
-        internal FtiComponent(IXidMLNode rootXidMLNode, SupportedXidMLVersions version = SupportedXidMLVersions.v10)
+        internal FtiComponent(IXidMLNode rootXidMLNode, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
             : base()
         {
             mXidMLVersion = version;
@@ -364,12 +364,12 @@ namespace IXVIVEL.XidML
         /// <returns></returns>
         public virtual IXidMLExtension GetIXVIVELXidMLExtension()
         {
-            XmlNamespaceManager namespaceManager = CreateNamespaceManager( "ixvivel", "http://www.vendor.example/schemas" );
+            XmlNamespaceManager namespaceManager = CreateNamespaceManager( "ixvivel", Common.XidMLConstants.AddendumNameSpaceUri );
             // This uses the same Addendum filter as ExtensionExists, but with a fixed prefix and
             // namespace.
             string xpathFilter = string.Format( "./Addendum[@{0}:* or {0}:*]", "ixvivel" );
             IXidMLAddendum xidMLExtension = null;
-            IXidMLNode xidMLNode = GetRootXidMLNode().SelectSingleNode( xpathFilter, "ixvivel", "http://www.vendor.example/schemas" );
+            IXidMLNode xidMLNode = GetRootXidMLNode().SelectSingleNode( xpathFilter, "ixvivel", Common.XidMLConstants.AddendumNameSpaceUri );
             // It returns null when no matching Addendum exists. A match is wrapped and linked back
             // to this component.
             if (xidMLNode != null)
@@ -645,7 +645,7 @@ namespace IXVIVEL.XidML
                 var rootName = newNavigator.Name;
                 // The factory here always uses v10, whatever version this component was built
                 // with.
-                XidMLComponentFactory factory = new XidMLComponentFactory( SupportedXidMLVersions.v10 );
+                XidMLComponentFactory factory = new XidMLComponentFactory( SupportedXidMLVersions.V3_0_0 );
                 factory.CreateComponent( rootName, this, clonedNode, this.GetName(), ref newComponent );
                 (newComponent as IXidMLObject).StoreXPathNavigator( newNavigator );
                 // The clone is detached and starts with the source's name.
@@ -936,7 +936,7 @@ namespace IXVIVEL.XidML
             get
             {
                 // Modes need v20 or later; enum order is what gives the comparison its meaning.
-                return (mXidMLVersion >= SupportedXidMLVersions.v20);
+                return (mXidMLVersion >= SupportedXidMLVersions.V3_1_0);
             }
         }
 #endregion

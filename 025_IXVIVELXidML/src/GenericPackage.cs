@@ -17,7 +17,7 @@ namespace IXVIVEL.XidML
         /// Constructs a new instance of <see cref="GenericPackage"/> class using the
         /// default XidML package.
         /// </summary>
-        internal GenericPackage(SupportedXidMLVersions version = SupportedXidMLVersions.Default)
+        internal GenericPackage(SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
             : base(version)
         {
         }
@@ -36,19 +36,19 @@ namespace IXVIVEL.XidML
         /// </para>
         /// <para>For internal use only.</para>
         /// </remarks>
-        internal GenericPackage(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.Default)
+        internal GenericPackage(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
             : base(rootElementName, componentName, version)
         {
         }
 
         /// <include file='DocComments/Constructors.docs.xml' path='Constructors/Constructor[@name="NavigatorConstructor"]/*' />
-        internal GenericPackage(XPathNavigator RootNavigator, SupportedXidMLVersions version = SupportedXidMLVersions.Default)
+        internal GenericPackage(XPathNavigator RootNavigator, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
             : base(RootNavigator, version)
         {
         }
 
         /// <include file='DocComments/Constructors.docs.xml' path='Constructors/Constructor[@name="XMLFragmentConstructor"]/*' />
-        internal GenericPackage(string xmlFragment, SupportedXidMLVersions version = SupportedXidMLVersions.Default)
+        internal GenericPackage(string xmlFragment, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
             : base(xmlFragment, version)
         {
         }

@@ -28,7 +28,7 @@ namespace IXVIVEL.XidML
         {
             // The default XML comes from the OtherUser18Format3 package type's content location
             // descriptor, so a new generic location starts with that layout.
-            string xml = mXidMLPackagePartDescriptor.GetPackageContentLocationDescriptor(PackageTypes.OtherUser18Format3).GetDefaultXML();
+            string xml = mXidMLPackagePartDescriptor.GetPackageContentLocationDescriptor(PackageTypes.Generic).GetDefaultXML();
             InitialiseWithXML(xml);
         }
 

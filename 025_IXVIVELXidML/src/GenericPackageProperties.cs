@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Xml.XPath;
-using IXVIVEL.IXidML;
 using IXVIVEL.Common.DataTypes;
 using IXVIVEL.Common.DataTypes.XidML;
 using IXVIVEL.XML;

@@ -17,11 +17,11 @@ namespace IXVIVEL.XidML
         /// Internal constructor used when we want to create a new Packet object.
         /// </summary>
         internal IENAEthernetPackage()
-            : base(SupportedXidMLVersions.Version1_3)
+            : base(SupportedXidMLVersions.V3_0_0)
         {
             // The default package XML comes from the IENAEthernet package descriptor, and the
             // package is fixed at XidML version 1.3.
-            string xml = XidMLObject.mXidMLDescriptor.GetPackageDescriptor().GetDescriptor(PackageTypes.IENAEthernet).GetDefaultXML();
+            string xml = XidMLObject.mXidMLDescriptor.GetPackageDescriptor().GetDescriptor(PackageTypes.IENAEthernetUDPBasic).GetDefaultXML();
             InitialiseWithXML(xml);
         }
 
@@ -29,14 +29,14 @@ namespace IXVIVEL.XidML
         /// Internal constructor used when we want to create a new Packet object.
         /// </summary>
         internal IENAEthernetPackage(string xml)
-            : base(xml, SupportedXidMLVersions.Version1_3)
+            : base(xml, SupportedXidMLVersions.V3_0_0)
         {
         }
 
         /// <summary>
         /// Internal constructor used when we want to create a new Packet object.
         /// </summary>
-        internal IENAEthernetPackage(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.Version1_3)
+        internal IENAEthernetPackage(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
             : base(rootElementName, componentName, version)
         {
         }
@@ -45,7 +45,7 @@ namespace IXVIVEL.XidML
         /// Internal constructor used when we want to create a new Packet object.
         /// </summary>
         internal IENAEthernetPackage(XPathNavigator RootNavigator)
-            : base(RootNavigator, SupportedXidMLVersions.Version1_3)
+            : base(RootNavigator, SupportedXidMLVersions.V3_0_0)
         {
         }
         #endregion
@@ -74,7 +74,7 @@ namespace IXVIVEL.XidML
         /// </summary>
         public IIENAEthernetPackageSource AddSource()
         {
-            return AddSource(PackageTypes.IENAEthernet);
+            return AddSource(PackageTypes.IENAEthernetUDPBasic);
         }
 
         /// <summary>
@@ -85,7 +85,7 @@ namespace IXVIVEL.XidML
         {
             // A result that is not an IIENAEthernetPackageSource becomes null through the "as"
             // cast and is returned as null.
-            var source = NetworkEndpointHelper.AddSource(GetRootXidMLNode(), PackageTypes.IENAEthernet, SupportedXidMLVersions.Version1_3) as IIENAEthernetPackageSource;
+            var source = NetworkEndpointHelper.AddSource(GetRootXidMLNode(), PackageTypes.IENAEthernetUDPBasic, SupportedXidMLVersions.V3_0_0) as IIENAEthernetPackageSource;
             if (source != null)
             {
                 DoSourceHousekeeping(source);
@@ -98,13 +98,13 @@ namespace IXVIVEL.XidML
         /// </summary>
         public IIENAEthernetPackageDestination AddDestination()
         {
-            return AddDestination(PackageTypes.IENAEthernet);
+            return AddDestination(PackageTypes.IENAEthernetUDPBasic);
         }
 
         internal IIENAEthernetPackageDestination AddDestination(PackageTypes packageType)
         {
             // As with AddSource, packageType is ignored and a non-IENA result becomes null.
-            var destination = NetworkEndpointHelper.AddDestination(GetRootXidMLNode(), PackageTypes.IENAEthernet, SupportedXidMLVersions.Version1_3) as IIENAEthernetPackageDestination;
+            var destination = NetworkEndpointHelper.AddDestination(GetRootXidMLNode(), PackageTypes.IENAEthernetUDPBasic, SupportedXidMLVersions.V3_0_0) as IIENAEthernetPackageDestination;
             if (destination != null)
             {
                 DoDestinationHousekeeping(destination);

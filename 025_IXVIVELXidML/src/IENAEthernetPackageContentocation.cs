@@ -2,7 +2,6 @@ using System;
 using System.Globalization;
 using System.Xml.XPath;
 using IXVIVEL.Common.DataTypes;
-using IXVIVEL.Common.Helpers;
 using IXVIVEL.XidML.Common;
 using IXVIVEL.XidML.Descriptors;
 using IXVIVEL.XidML.Packages;
@@ -18,7 +17,7 @@ namespace IXVIVEL.XidML
         #region Constructors
         internal IENAEthernetPackageContentocation()
         {
-            string xml = mXidMLPackagePartDescriptor.GetPackageContentLocationDescriptor(PackageTypes.IENAEthernet).GetDefaultXML();
+            string xml = mXidMLPackagePartDescriptor.GetPackageContentLocationDescriptor(PackageTypes.IENAEthernetUDPBasic).GetDefaultXML();
             InitialiseWithXML(xml);
         }
 

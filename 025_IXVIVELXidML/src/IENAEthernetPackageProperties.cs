@@ -29,7 +29,7 @@ namespace IXVIVEL.XidML
         {
             // The default Properties XML comes from the IENAEthernet package properties
             // descriptor.
-            string xml = XidMLObject.mXidMLDescriptor.GetPackagePartDescriptor().GetPackagePropertiesDescriptor(PackageTypes.IENAEthernet).GetDefaultXML();
+            string xml = XidMLObject.mXidMLDescriptor.GetPackagePartDescriptor().GetPackagePropertiesDescriptor(PackageTypes.IENAEthernetUDPBasic).GetDefaultXML();
             InitialiseWithXML(xml);
         }
 

@@ -25,7 +25,7 @@ namespace IXVIVEL.XidML
         /// </summary>
         internal IENAEthernetPackageSource()
         {
-            string xml = XidMLObject.mXidMLDescriptor.GetPackagePartDescriptor().GetPackageSourceDescriptor(PackageTypes.IENAEthernet).GetDefaultXML();
+            string xml = XidMLObject.mXidMLDescriptor.GetPackagePartDescriptor().GetPackageSourceDescriptor(PackageTypes.IENAEthernetUDPBasic).GetDefaultXML();
             InitialiseWithXML(xml);
         }
 

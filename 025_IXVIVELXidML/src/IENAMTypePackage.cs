@@ -22,7 +22,7 @@ namespace IXVIVEL.XidML
         /// Creates an instance of M-Type IENA Package with the specified parameter values.
         /// </summary>
         /// <param name="rootElementName">Expecting 'package'</param>
-        internal IENAMTypePackage(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.kXidMLCurrentVersion)
+        internal IENAMTypePackage(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.V3_1_0)
             : base(rootElementName, componentName, version)
         {
         }
@@ -99,13 +99,13 @@ namespace IXVIVEL.XidML
         public IIENAEthernetPackageSource AddSource()
         {
             // The default source is built for the M-Type package type.
-            return AddSource(IXVIVEL.Common.DataTypes.PackageTypes.kIENAMType);//The default here 
+            return AddSource(IXVIVEL.Common.DataTypes.PackageTypes.IENAMType);//The default here 
         }
 
         public IIENAEthernetPackageDestination AddDestination()
         {
             // The M-Type package type is used to build the default destination.
-            return AddDestination(PackageTypes.kIENAMType);//The default packet type here to insert the destination as Source and Destination are mutually exclusive
+            return AddDestination(PackageTypes.IENAMType);//The default packet type here to insert the destination as Source and Destination are mutually exclusive
         }
         
         /// <summary>

@@ -22,7 +22,7 @@ namespace IXVIVEL.XidML
         /// Creates an instance of P-Type IENA Package with the specified parameter values.
         /// </summary>
         /// <param name="rootElementName">Expecting 'package'</param>
-        internal IENAPTypePackage(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.kXidMLCurrentVersion)
+        internal IENAPTypePackage(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.V3_1_0)
             : base(rootElementName, componentName, version)
         {
         }
@@ -100,13 +100,13 @@ namespace IXVIVEL.XidML
         {
             // The default source is built with the M-Type package type, the same as the M-Type
             // class.
-            return AddSource(IXVIVEL.Common.DataTypes.PackageTypes.kIENAMType);//The default here 
+            return AddSource(IXVIVEL.Common.DataTypes.PackageTypes.IENAMType);//The default here 
         }
 
         public IIENAEthernetPackageDestination AddDestination()
         {
             // The default destination is built with the M-Type package type as well.
-            return AddDestination(PackageTypes.kIENAMType);//The default packet type here to insert the destination as Source and Destination are mutually exclusive
+            return AddDestination(PackageTypes.IENAMType);//The default packet type here to insert the destination as Source and Destination are mutually exclusive
         }
         
         /// <summary>

@@ -2,7 +2,6 @@ namespace IXVIVEL.XidML
 {
     using IXVIVEL.XML;
     using IXVIVEL.Common.DataTypes;
-    using IXVIVEL.Common.Extensions;
     using IXVIVEL.XidML.Packages;
     using System.Collections.Generic;
     using System.Globalization;
@@ -93,7 +92,7 @@ namespace IXVIVEL.XidML
         /// <param name="rootElementName">The name of the root element for this package (Activity, BCU, ERM are examples)</param>
         /// <param name="componentName">The name of the component for which this package is created (for example, Tiller, BCU ).</param>
         /// <param name="version">This is not updated in the xml as it's only used by the factory to create the right package.</param>
-        internal IENADTypePackage(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.Undefined)
+        internal IENADTypePackage(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
             : base(rootElementName, componentName, version)
         {
         }
@@ -155,12 +154,12 @@ namespace IXVIVEL.XidML
         /// </summary>
         public IIENAEthernetPackageSource AddSource()
         {
-            return AddSource(PackageTypes.IENAC3678);
+            return AddSource(PackageTypes.IENAEthernetUDPBasic);
         }
 
         public IIENAEthernetPackageDestination AddDestination()
         {
-            return AddDestination(PackageTypes.IENAC3678);
+            return AddDestination(PackageTypes.IENAEthernetUDPBasic);
         }
 
         /// <summary>
@@ -305,7 +304,7 @@ namespace IXVIVEL.XidML
 
             if (properties != null)
             {
-                retVal = this.PackagePartFactory.CreateProperties(RootNodeName, properties);
+                retVal = PackagePartFactory.CreateProperties(RootNodeName, properties);
                 DoPropertiesHousekeeping(retVal);
             }
 
@@ -323,7 +322,7 @@ namespace IXVIVEL.XidML
 
             if (source != null)
             {
-                retVal = this.PackagePartFactory.CreateSource(RootNodeName, source);
+                retVal = PackagePartFactory.CreateSource(RootNodeName, source);
                 DoSourceHousekeeping(retVal);
             }
 
@@ -340,7 +339,7 @@ namespace IXVIVEL.XidML
 
             if (destination != null)
             {
-                retVal = this.PackagePartFactory.CreateDestination(RootNodeName, destination);
+                retVal = PackagePartFactory.CreateDestination(RootNodeName, destination);
                 DoDestinationHousekeeping(retVal);
             }
 
@@ -400,7 +399,7 @@ namespace IXVIVEL.XidML
         /// <param name="rootElementName">The name of the root element for this package (Activity, BCU, ERM are examples)</param>
         /// <param name="componentName">The name of the component for which this package is created (for example, Tiller, BCU ).</param>
         /// <param name="version">This is not updated in the xml as it's only used by the factory to create the right package.</param>
-        internal IENANTypePackage(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.Undefined)
+        internal IENANTypePackage(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
             : base(rootElementName, componentName, version)
         {
         }
@@ -459,12 +458,12 @@ namespace IXVIVEL.XidML
         /// </summary>
         public IIENAEthernetPackageSource AddSource()
         {
-            return AddSource(PackageTypes.IENAC3678);
+            return AddSource(PackageTypes.IENAEthernetUDPBasic);
         }
 
         public IIENAEthernetPackageDestination AddDestination()
         {
-            return AddDestination(PackageTypes.IENAC3678);
+            return AddDestination(PackageTypes.IENAEthernetUDPBasic);
         }
 
         /// <summary>
@@ -604,7 +603,7 @@ namespace IXVIVEL.XidML
 
             if (properties != null)
             {
-                retVal = this.PackagePartFactory.CreateProperties(RootNodeName, properties);
+                retVal = PackagePartFactory.CreateProperties(RootNodeName, properties);
                 DoPropertiesHousekeeping(retVal);
             }
 
@@ -621,7 +620,7 @@ namespace IXVIVEL.XidML
 
             if (source != null)
             {
-                retVal = this.PackagePartFactory.CreateSource(RootNodeName, source);
+                retVal = PackagePartFactory.CreateSource(RootNodeName, source);
                 DoSourceHousekeeping(retVal);
             }
 
@@ -635,7 +634,7 @@ namespace IXVIVEL.XidML
 
             if (destination != null)
             {
-                retVal = this.PackagePartFactory.CreateDestination(RootNodeName, destination);
+                retVal = PackagePartFactory.CreateDestination(RootNodeName, destination);
                 DoDestinationHousekeeping(retVal);
             }
 
@@ -688,7 +687,7 @@ namespace IXVIVEL.XidML
         /// <param name="rootElementName">The name of the root element for this package (Activity, BCU, ERM are examples)</param>
         /// <param name="componentName">The name of the component for which this package is created (for example, Tiller, BCU ).</param>
         /// <param name="version">This is not updated in the xml as it's only used by the factory to create the right package.</param>
-        internal IENAQTypePackage(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.Undefined)
+        internal IENAQTypePackage(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
             : base(rootElementName, componentName, version)
         {
         }
@@ -747,12 +746,12 @@ namespace IXVIVEL.XidML
         /// </summary>
         public IIENAEthernetPackageSource AddSource()
         {
-            return AddSource(PackageTypes.IENAC3678);
+            return AddSource(PackageTypes.IENAEthernetUDPBasic);
         }
 
         public IIENAEthernetPackageDestination AddDestination()
         {
-            return AddDestination(PackageTypes.IENAC3678);
+            return AddDestination(PackageTypes.IENAEthernetUDPBasic);
         }
 
         /// <summary>
@@ -893,7 +892,7 @@ namespace IXVIVEL.XidML
 
             if (properties != null)
             {
-                retVal = this.PackagePartFactory.CreateProperties(RootNodeName, properties);
+                retVal = PackagePartFactory.CreateProperties(RootNodeName, properties);
                 DoPropertiesHousekeeping(retVal);
             }
 
@@ -910,7 +909,7 @@ namespace IXVIVEL.XidML
 
             if (source != null)
             {
-                retVal = this.PackagePartFactory.CreateSource(RootNodeName, source);
+                retVal = PackagePartFactory.CreateSource(RootNodeName, source);
                 DoSourceHousekeeping(retVal);
             }
 
@@ -924,7 +923,7 @@ namespace IXVIVEL.XidML
 
             if (destination != null)
             {
-                retVal = this.PackagePartFactory.CreateDestination(RootNodeName, destination);
+                retVal = PackagePartFactory.CreateDestination(RootNodeName, destination);
                 DoDestinationHousekeeping(retVal);
             }
 

@@ -5,9 +5,6 @@ using System.Linq;
 
 using IXVIVEL.XidML.Descriptors;
 using IXVIVEL.XidML.Descriptors.Builder;
-using IXVIVEL.XidML.IDescriptors;
-using IXVIVEL.XidML.XidMLCommonDataTypes;
-using IXVIVEL.XidML.Common.DataTypes;
 
 
 using IXVIVEL.XML;
@@ -481,6 +478,35 @@ CultureInfo.InvariantCulture,
             }
             helper.ResetState(navigator);
             return offset;
+        }
+
+        /// <summary>
+        /// The coordinate's element takes the place of whichever offset Location holds, so
+        /// Location keeps a single offset unit. With no offset there, it is appended to Location.
+        /// </summary>
+        private void SetOffset(IPackageCoordinate coordinate)
+        {
+            if (coordinate == null)
+                throw new ArgumentNullException("coordinate");
+
+            IXidMLNode offsetNode = (coordinate as PackageCoordinate).GetRootXidMLNode();
+            IXidMLNode node = GetOffsetBitsNode();
+            if (node == null)
+            {
+                node = GetOffsetWordsNode();
+            }
+
+            if (node != null)
+            {
+                node.ReplaceSelf(offsetNode);
+            }
+            else
+            {
+                GetOrCreateLocationNode().AppendChild(offsetNode);
+            }
+
+            DoOffsetHousekeeping(coordinate);
+            Update();
         }
 
         private void DoOffsetHousekeeping(IPackageCoordinate coordinate)

@@ -3,7 +3,6 @@ using System.Xml.XPath;
 using IXVIVEL.Common.DataTypes;
 using IXVIVEL.XidML.Builder;
 using IXVIVEL.XidML.Descriptors;
-using IXVIVEL.XidML.IDescriptors;
 using IXVIVEL.XidML.Packages;
 
 namespace IXVIVEL.XidML
@@ -17,26 +16,26 @@ namespace IXVIVEL.XidML
         /// <summary>
         /// Starts from the descriptor's default IRIG 106 Ch4 package XML.
         /// </summary>
-        internal IRIG106Chp4Package(SupportedXidMLVersions version = SupportedXidMLVersions.Default)
+        internal IRIG106Chp4Package(SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
             : base(version)
         {
             //! Get the XidML package descriptor
             string xml = XidMLObject.mXidMLDescriptor.
                 GetPackageDescriptor().GetDescriptor(
-                            IXVIVEL.Common.DataTypes.PackageTypes.PA_IRIG106_Ch4).GetDefaultXML();
+                            IXVIVEL.Common.DataTypes.PackageTypes.IRIG106Ch4).GetDefaultXML();
 
             InitialiseWithXML(xml);
         }
-        internal IRIG106Chp4Package(string xml, SupportedXidMLVersions version = SupportedXidMLVersions.Default)
+        internal IRIG106Chp4Package(string xml, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
             : base(xml, version)
         {
         }
-        internal IRIG106Chp4Package(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.Default)
+        internal IRIG106Chp4Package(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
             :base(rootElementName,componentName, version)
         {       
         }
 
-        internal IRIG106Chp4Package(XPathNavigator RootNavigator, SupportedXidMLVersions version = SupportedXidMLVersions.Default)
+        internal IRIG106Chp4Package(XPathNavigator RootNavigator, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
             : base(RootNavigator, version)
         {
         }
@@ -78,7 +77,7 @@ namespace IXVIVEL.XidML
             // Fill-value locations come from the part factory as PA_IRIG106_Ch4 locations, using
             // the Default XidML version rather than this package's version.
             PackageFillValueMapping mapping = new PackageFillValueMapping(this, mappingNode,
-                 n => Factory.CreatePackageLocation(PackageTypes.PA_IRIG106_Ch4,n), SupportedXidMLVersions.Default);
+                 n => Factory.CreatePackageLocation(PackageTypes.IRIG106Ch4,n), SupportedXidMLVersions.V3_0_0);
 
             DoPackageFillValueMappingHouseKeeping(mapping);
 

@@ -36,7 +36,7 @@ namespace IXVIVEL.XidML
             SetLocationCoordinateCount(2);
             //Initialize with default XML parameter content location
             string xml = mXidMLPackagePartDescriptor.
-                        GetPackageContentLocationDescriptor(IXVIVEL.Common.DataTypes.PackageTypes.PA_IRIG106_Ch4)
+                        GetPackageContentLocationDescriptor(IXVIVEL.Common.DataTypes.PackageTypes.IRIG106Ch4)
                         .GetDefaultXML();
 
             InitialiseWithXML(xml);

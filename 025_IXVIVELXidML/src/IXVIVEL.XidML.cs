@@ -1,13 +1,7 @@
 using IXVIVEL.Base;
-using IXVIVEL.DataTypes;
-using IXVIVEL.IBase;
-using IXVIVEL.Services.ISampling;
-using IXVIVEL.XidML.Base;
 using IXVIVEL.XidML.Common;
 using IXVIVEL.XidML.Descriptors;
-using IXVIVEL.XidML.IDescriptors;
 using IXVIVEL.XML;
-using LocalNumConverters;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -132,9 +126,9 @@ namespace IXVIVEL.XidML {
         readonly Dictionary<string, IXidMLFile> AuxiliaryFiles;
         readonly XidMLComponentInfo ComponentInfo;
         XPathNavigator CurrentXidMLNavigator = null;
-        SupportedXidMLVersions mXidMLVersion = SupportedXidMLVersions.Undefined;
+        SupportedXidMLVersions mXidMLVersion = SupportedXidMLVersions.V3_0_0;
         #region Constructor
-        public XidMLFileReader(SupportedXidMLVersions version = SupportedXidMLVersions.Undefined) {
+        public XidMLFileReader(SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0) {
             mXidMLVersion = version;
             XidMLXPathDictionary = new Dictionary<string, XPathExpression[]>();
             ComponentInfo = new XidMLComponentInfo();
@@ -222,9 +216,9 @@ namespace IXVIVEL.XidML {
             XPathNavigator nav = root.CreateNavigator();
             // The version attribute is read before the XidMLFile is built, so the factory and the
             // component objects are created for that schema version.
-            mXidMLVersion = XidMLFile.GetVersionInfo(nav.GetAttribute("Version", nav.NamespaceURI));
+            mXidMLVersion = IXVIVEL.XidML.XidMLFile.GetVersionInfo(nav.GetAttribute("Version", nav.NamespaceURI));
             IXidMLFile XidMLFile = new XidMLFile(mXidMLVersion);
-            if (XidMLFile is XidMLFile file) {
+            if (XidMLFile is IXVIVEL.XidML.XidMLFile file) {
                 file.DocumentObject = xmlDocumentObject;
             }
 
@@ -452,13 +446,13 @@ namespace IXVIVEL.XidML {
     internal class XidMLGroup : FtiComponent, IXidMLGroup, IFtiComponent, IXidMLObject {
         ISubGroup mSubGroup;
         #region Constructor
-        public XidMLGroup(SupportedXidMLVersions version = SupportedXidMLVersions.Undefined)
-            : base(SupportedXidMLVersions.Undefined) {
+        public XidMLGroup(SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
+            : base(SupportedXidMLVersions.V3_0_0) {
         }
-        internal XidMLGroup(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.Undefined)
+        internal XidMLGroup(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
             : base(rootElementName, componentName, version) {
         }
-        internal XidMLGroup(XPathNavigator rootNavigator, SupportedXidMLVersions version = SupportedXidMLVersions.Undefined)
+        internal XidMLGroup(XPathNavigator rootNavigator, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
             : base(rootNavigator, version) {
         }
         #endregion

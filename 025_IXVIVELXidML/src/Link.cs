@@ -28,7 +28,7 @@ namespace IXVIVEL.XidML
         /// Construct a Link instance supporting supported XidML language version
         /// </summary>
         public Link()
-            : base(SupportedXidMLVersions.UNKNOWN)
+            : base(SupportedXidMLVersions.V3_0_0)
         {
             // ensure we have a basic XML tree
             IXidMLNode rootNode = GetRootXidMLNode();
@@ -42,7 +42,7 @@ namespace IXVIVEL.XidML
         /// http://www.ni.com/S1000D/2.3/xml_schema_flat/fti.xsd
         /// </remarks>
         /// <param name="xml"></param>
-        public Link(String xml, SupportedXidMLVersions version = SupportedXidMLVersions.UNKNOWN)
+        public Link(String xml, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
             : base(xml, version)
         {
         }
@@ -55,7 +55,7 @@ namespace IXVIVEL.XidML
         /// http://www.ni.com/S1000D/2.3/xml_schema_flat/fti.xsd
         /// </remarks>
         /// <param name="rootNavigator"></param>
-        internal Link(XPathNavigator rootNavigator, SupportedXidMLVersions version = SupportedXidMLVersions.UNKNOWN)
+        internal Link(XPathNavigator rootNavigator, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
             : base(rootNavigator, version)
         {
         }
@@ -65,7 +65,7 @@ namespace IXVIVEL.XidML
         /// <param name="rootElementName">base empty XML element. should be taken from the component XML schema</param>
         /// <param name="componentName">the name of the component. if null or empty a GUID is created at this point</param>
         /// <param name="version">the version of XidML being used</param>
-        internal Link(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.UNKNOWN)
+        internal Link(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
             : base(rootElementName, componentName, version)
         {
             // ensure we have a basic XML tree
@@ -626,8 +626,8 @@ namespace IXVIVEL.XidML
         {
             // UNKNOWN counts as unsupported, which includes links built with the parameterless
             // constructor unless a version is set later.
-            if ((xidMLVersion == SupportedXidMLVersions.UNKNOWN)
-                || (xidMLVersion == SupportedXidMLVersions.VERSION_1_1_1))
+            if ((xidMLVersion == SupportedXidMLVersions.V3_0_0)
+                || (xidMLVersion == SupportedXidMLVersions.V3_0_1))
             {
                 return false;
             }
@@ -1286,6 +1286,131 @@ namespace IXVIVEL.XidML
             Update();
             // Returns the same object that was passed in.
             return package;
+        }
+
+        /// <summary>
+        /// Embeds the package in the Packages group with this Mode, as AddPackage(IPackage) does
+        /// in the unmoded group. Duplicates are checked within the mode only.
+        /// </summary>
+        public IPackage AddPackage(IPackage package, string mode)
+        {
+            if (IsMethodIsSupportedInThisVersion(this.mXidMLVersion) == false)
+            {
+                throw new IncompatibleXidMLVersionException(String.Format(CultureInfo.InvariantCulture, "The method 'AddPackage(IPackage package, string mode)' was only introduced in XidML-3.1.0"));
+            }
+            if (package == null)
+            {
+                throw new ArgumentNullException("package", "Need to provide a 'package' parameter");
+            }
+            if (string.IsNullOrEmpty(mode))
+            {
+                throw new ArgumentNullException("mode", "Need to provide a 'mode' parameter");
+            }
+
+            if (GetPackageReferenceNodeUsingNameAndMode(package.Name, mode) != null)
+            {
+                throw new PackageReferenceAlreadyExistsException(String.Format(CultureInfo.InvariantCulture, "A package with the name '{0}' and mode '{1}' is already referenced", package.Name, mode));
+            }
+
+            if (PackageInstanceExists(package.Name, mode))
+            {
+                throw new DuplicateComponentNameException(String.Format(CultureInfo.InvariantCulture, "A package with the name '{0}' and mode '{1}' already exists", package.Name, mode));
+            }
+
+            IXidMLNode packagesNode = GetOrCreatePackagesNode(mode);
+            packagesNode.AppendXMLTree((package as XidMLObject).RootXidMLNode.OuterXml);
+            DoPackageHousekeeping(package);
+
+            Update();
+            return package;
+        }
+
+        /// <summary>
+        /// The offset is written to the package's own Sequencing before its XML is copied into the
+        /// link, since a package's offset is held on its Sequencing.
+        /// </summary>
+        public IPackage AddPackage(IPackage package, IMicroSecondOffset offset)
+        {
+            if (package == null)
+            {
+                throw new ArgumentNullException("package");
+            }
+            if (offset == null)
+            {
+                throw new ArgumentNullException("offset");
+            }
+            if (package.Sequencing == null)
+            {
+                package.AddSequencing();
+            }
+            package.Sequencing.SetMicroSecondOffset(offset.Value);
+            return AddPackage(package);
+        }
+
+        public IPackage AddPackage(IPackage package, IMicroSecondOffset offset, string mode)
+        {
+            if (package == null)
+            {
+                throw new ArgumentNullException("package");
+            }
+            if (offset == null)
+            {
+                throw new ArgumentNullException("offset");
+            }
+            if (package.Sequencing == null)
+            {
+                package.AddSequencing();
+            }
+            package.Sequencing.SetMicroSecondOffset(offset.Value);
+            return AddPackage(package, mode);
+        }
+
+        public IPackage AddPackage(IPackage package, ISequenceNumberOffset offset)
+        {
+            if (package == null)
+            {
+                throw new ArgumentNullException("package");
+            }
+            if (offset == null)
+            {
+                throw new ArgumentNullException("offset");
+            }
+            if (package.Sequencing == null)
+            {
+                package.AddSequencing();
+            }
+            package.Sequencing.SetSequenceNumberOffset(offset.Value);
+            return AddPackage(package);
+        }
+
+        public IPackage AddPackage(IPackage package, ISequenceNumberOffset offset, string mode)
+        {
+            if (package == null)
+            {
+                throw new ArgumentNullException("package");
+            }
+            if (offset == null)
+            {
+                throw new ArgumentNullException("offset");
+            }
+            if (package.Sequencing == null)
+            {
+                package.AddSequencing();
+            }
+            package.Sequencing.SetSequenceNumberOffset(offset.Value);
+            return AddPackage(package, mode);
+        }
+
+        /// <summary>
+        /// The package form of AddPackageReference(string packageName, string mode).
+        /// </summary>
+        public void AddPackageReference(IPackage package, string mode)
+        {
+            if (package == null)
+            {
+                throw new ArgumentNullException("package");
+            }
+            AddPackageReference(package.Name, mode);
         }
 
 
@@ -2243,7 +2368,7 @@ namespace IXVIVEL.XidML
                 {
                     // Without a parent file every child, references included, is handed to the
                     // package factory.
-                    IPackage package = XidMLPackageFactory.CreatePackage(iter.Current);
+                    IPackage package = Builder.XidMLPackageFactory.CreatePackage(iter.Current);
                     if (collection.HasPackage(package.Name))
                     {
                         continue;

@@ -68,7 +68,7 @@ namespace IXVIVEL.XidML
 
             if (remoteTerminalNode == null)
             {
-                return MILSTD1553RemoteTerminalValues.ALL_31; // 11111
+                return MILSTD1553RemoteTerminalValues.RT_31_Broadcast; // 11111
             }
 
             // A RemoteTerminal element that is present but empty is an error, not a fallback to

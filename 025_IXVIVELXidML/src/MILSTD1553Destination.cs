@@ -115,7 +115,7 @@ namespace IXVIVEL.XidML
 
             if (remoteTerminalNode == null)
             {
-                return MILSTD1553RemoteTerminalValues.Any;
+                return MILSTD1553RemoteTerminalValues.NotApplicable;
             }
             else
             {

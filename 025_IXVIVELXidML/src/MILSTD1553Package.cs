@@ -18,7 +18,7 @@ namespace IXVIVEL.XidML
         /// <summary>
         /// Constructor for a new MILSTD 1553 XidML package.
         /// </summary>
-        public MILSTD1553Package(SupportedXidMLVersions version = SupportedXidMLVersions.v1_1_0)
+        public MILSTD1553Package(SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
             : base(version)
         {
         }
@@ -26,7 +26,7 @@ namespace IXVIVEL.XidML
         /// <summary>
         /// Constructor for a new MILSTD 1553 XidML package with a specialized root name and name.
         /// </summary>
-        public MILSTD1553Package(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.v1_1_0)
+        public MILSTD1553Package(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
             : base(rootElementName, componentName, version)
         {
         }
@@ -35,7 +35,7 @@ namespace IXVIVEL.XidML
         /// Initialise the package using the specified navigator as the root for the package.
         /// </summary>
         /// <param name="RootNavigator">Root navigator for this package.</param>
-        internal MILSTD1553Package(XPathNavigator RootNavigator, SupportedXidMLVersions version = SupportedXidMLVersions.v1_1_0)
+        internal MILSTD1553Package(XPathNavigator RootNavigator, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
             : base(RootNavigator, version)
         {
         }
@@ -43,7 +43,7 @@ namespace IXVIVEL.XidML
         /// <summary>
         /// Initialise the package using the specified xml fragment as the root for the package.
         /// </summary>
-        internal MILSTD1553Package(string xmlFragment, SupportedXidMLVersions version = SupportedXidMLVersions.v1_1_0)
+        internal MILSTD1553Package(string xmlFragment, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
             : base(xmlFragment, version)
         {
         }

@@ -21,7 +21,7 @@ namespace IXVIVEL.XidML
         {
             // The parameterless form takes its starting XML from the descriptor instead of a
             // literal string.
-            string xml = this.mXidMLPackagePartDescriptor.GetPackageContentLocationDescriptor(IXVIVEL.Common.DataTypes.PackageTypes.MIL_STD_1553).GetDefaultXML();
+            string xml = this.mXidMLPackagePartDescriptor.GetPackageContentLocationDescriptor(IXVIVEL.Common.DataTypes.PackageTypes.MILSTD1553MessageBCToRT).GetDefaultXML();
             this.InitialiseWithXML(xml);
         }
 

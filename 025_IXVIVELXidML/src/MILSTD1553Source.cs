@@ -115,7 +115,7 @@ namespace IXVIVEL.XidML
 
             if (remoteTerminalNode == null)
             {
-                return MILSTD1553RemoteTerminalValues.None;
+                return MILSTD1553RemoteTerminalValues.BusController;
             }
             else
             {

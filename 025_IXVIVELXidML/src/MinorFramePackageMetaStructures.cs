@@ -3,8 +3,6 @@ using System.Xml.XPath;
 
 using IXVIVEL.XML;
 using IXVIVEL.XidML.Packages;
-using IXVIVEL.XidML.XmlDescriptors;
-using IXVIVEL.XidML.XmlDescriptors.Descriptors;
 using IXVIVEL.XidML.Descriptors;
 
 

@@ -1,7 +1,6 @@
 namespace IXVIVEL.XidML
 {
     using IXVIVEL.Base;
-    using IXVIVEL.IXidML;
     using System;
     using System.Collections.Concurrent;
     using System.Collections.Generic;

@@ -16,27 +16,27 @@ namespace IXVIVEL.XidML
         #region Construction
 
         /// <summary>
-        /// Every constructor passes SupportedXidMLVersions.None unless the caller supplies a
+        /// Every constructor passes SupportedXidMLVersions.V3_0_0 unless the caller supplies a
         /// version.
         /// </summary>
         internal NetworkTransportPackage()
-            : base(SupportedXidMLVersions.None)
+            : base(SupportedXidMLVersions.V3_0_0)
         {
 
         }
 
-        internal NetworkTransportPackage(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.None)
+        internal NetworkTransportPackage(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
             : base(rootElementName, componentName, version)
         {
         }
 
         internal NetworkTransportPackage(System.Xml.XPath.XPathNavigator RootNavigator) :
-            base(RootNavigator, SupportedXidMLVersions.None)
+            base(RootNavigator, SupportedXidMLVersions.V3_0_0)
         {
         }
 
         internal NetworkTransportPackage(string xmlFragment) :
-            base(xmlFragment, SupportedXidMLVersions.None)
+            base(xmlFragment, SupportedXidMLVersions.V3_0_0)
         {
         }
 

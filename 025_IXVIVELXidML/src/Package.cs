@@ -10,9 +10,7 @@ using System.Xml;
 using System.Xml.XPath;
 using IXVIVEL.Base;
 using IXVIVEL.Localization;
-using IXVIVEL.XidML.Factories;
 using IXVIVEL.XidML.Builder;
-using IXVIVEL.XidML.Common.DataTypes;
 using IXVIVEL.XidML.Parameters;
 using IXVIVEL.XidML.Packages;
 using IXVIVEL.XidML.SchemaDefaults;
@@ -160,7 +158,7 @@ namespace IXVIVEL.XidML
                     // after whichever of them is present, which keeps the element order the format
                     // expects.
                     string[] previousSibling = { "Documentation", "ReferencedToAbsoluteTime", "PackageRate", "PlaceParametersContiguously", "Sequencing" };
-                    InsertElementAfter(rootXidMLNode, previousSibling, "Modes");
+                    InsertElementAfter(rootXidMLNode, previousSibling, "Modes", "");
                     modeNode = GetRootModeNode();
                 }
                 else
@@ -395,6 +393,19 @@ namespace IXVIVEL.XidML
         }
 
         /// <summary>
+        /// A fill value edits its FillValue node inside this package's tree, so only the package
+        /// needs writing back.
+        /// </summary>
+        /// <param name="fillValue">The edited fill value.</param>
+        /// <exception cref="ArgumentNullException"/>
+        protected virtual void UpdateFillValue(IFillValue fillValue)
+        {
+            if (fillValue == null) throw new ArgumentNullException("fillValue");
+
+            this.Update();
+        }
+
+        /// <summary>
         /// Updates a package mapping with the given package parameter mapping data.
         /// </summary>
         /// <param name="mapping">The PackageParameterMapping to update the package with.</param>
@@ -476,7 +487,7 @@ namespace IXVIVEL.XidML
         /// Every constructor builds an interface manager for the same schema version as the base
         /// object. The IXidMLNode constructor always uses the default version.
         /// </summary>
-        internal Package(SupportedXidMLVersions version = SupportedXidMLVersions.None) : base(version)
+        internal Package(SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0) : base(version)
         {
             mInterfaceManager = new XidMLInterfaceManager(version);
         }
@@ -484,7 +495,7 @@ namespace IXVIVEL.XidML
         /// Initializes a new instance of the <see cref="Package"/> class.
         /// </summary>
         /// <param name="xml">The XML.</param>
-        internal Package(string xml, SupportedXidMLVersions version = SupportedXidMLVersions.None) : base(xml, version)
+        internal Package(string xml, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0) : base(xml, version)
         {
             mInterfaceManager = new XidMLInterfaceManager(version);
         }
@@ -494,7 +505,7 @@ namespace IXVIVEL.XidML
         /// </summary>
         /// <param name="rootElementName">Name of the root element.</param>
         /// <param name="componentName">Name of the component.</param>
-        internal Package(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.None)
+        internal Package(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
             : base(rootElementName, componentName, version)
         {
             mInterfaceManager = new XidMLInterfaceManager(version);
@@ -504,12 +515,12 @@ namespace IXVIVEL.XidML
         /// Initializes a new instance of the <see cref="Package"/> class.
         /// </summary>
         /// <param name="rootNavigator">The root navigator.</param>
-        internal Package(XPathNavigator rootNavigator, SupportedXidMLVersions version = SupportedXidMLVersions.None) : base(rootNavigator, version)
+        internal Package(XPathNavigator rootNavigator, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0) : base(rootNavigator, version)
         {
             mInterfaceManager = new XidMLInterfaceManager(version);
         }
 
-        internal Package(IXidMLNode rootXidMLNode) : base(rootXidMLNode, SupportedXidMLVersions.None)
+        internal Package(IXidMLNode rootXidMLNode) : base(rootXidMLNode, SupportedXidMLVersions.V3_0_0)
         {
             mInterfaceManager = new XidMLInterfaceManager();
         }
@@ -641,7 +652,7 @@ namespace IXVIVEL.XidML
             }
             set
             {
-                SetPlaceParametersContiguously(value);
+                SetPlaceParametersContiguously(value ? "true" : "false");
             }
         }
 
@@ -745,6 +756,21 @@ namespace IXVIVEL.XidML
             IXidMLNode sequencingNode = null;
             sequencingNode = GetNodeAtXPath("./Sequencing");
             return sequencingNode;
+        }
+
+        /// <summary>
+        /// Puts the given Sequencing in place of this package's one, or where AddSequencing puts a
+        /// new one when there is none.
+        /// </summary>
+        private void SetSequencing(ISequencing sequencing)
+        {
+            if (sequencing == null) throw new ArgumentNullException("sequencing");
+
+            DoSequencingHouseKeeping(sequencing);
+            IXidMLNode sequencingNode = ((sequencing as XidMLObject).GetRootXidMLNode());
+            string[] previousSibling = { "Documentation", "ReferencedToAbsoluteTime", "PackageRate", "PlaceParametersContiguously" };
+            InsertElementAfter(GetRootXidMLNode(), previousSibling, sequencingNode);
+            this.Update();
         }
 
         #endregion
@@ -1388,7 +1414,7 @@ namespace IXVIVEL.XidML
         // Get Fill Values
         private IFillValueCollection GetFillValues()
         {
-            IFillValueCollection retVal = new FillValueCollection();
+            FillValueCollection retVal = new FillValueCollection();
             XPathNavigator navigator = this.GetXPathNavigator();
             IXVIVEL.XML.XMLNavigatorHelper helper = new IXVIVEL.XML.XMLNavigatorHelper();
             helper.SaveState(navigator);
@@ -1401,6 +1427,7 @@ namespace IXVIVEL.XidML
                 while (valuesNodes.MoveNext())
                 {
                     IFillValue param = new FillValue();                    
+                    (param as FillValue).StoreXPathNavigator(valuesNodes.Current.Clone());
                     DoFillValueHousekeeping(param);
                     retVal.Add(param);
                 }
@@ -2306,7 +2333,7 @@ namespace IXVIVEL.XidML
                 // nodes.
                 while (parameterNodes.MoveNext())
                 {
-                    Parameter param = new Parameter(parameterNodes.Current, SupportedXidMLVersions.None);
+                    Parameter param = new Parameter(parameterNodes.Current, SupportedXidMLVersions.V3_0_0);
                     DoParameterHousekeeping(param);
                     retVal.Add(param.Name, param);
 
@@ -2446,6 +2473,37 @@ namespace IXVIVEL.XidML
         }
 
         #endregion
+
+        /// <summary>
+        /// Gets all Instance and Referenced Packages
+        /// </summary>
+        /// <returns></returns>
+        protected IPackagesCollection GetAllPackages()
+        {
+            // Instances are added first, then references, as for parameters.
+            PackagesCollection retVal = new PackagesCollection();
+
+            IPackagesCollection rootInstancePackages = GetAllInstancePackages();
+            foreach (IPackage package in rootInstancePackages)
+            {
+                retVal.Add(package);
+            }
+
+            IPackagesCollection rootReferencedPackages = GetAllReferencedPackages();
+            foreach (IPackage package in rootReferencedPackages)
+            {
+                retVal.Add(package);
+            }
+            return retVal;
+        }
+
+        /// <summary>
+        /// The packages held in this package's mappings, as the instance parameters are.
+        /// </summary>
+        protected string GetInstancePackagesXPath()
+        {
+            return ".//Content/Mapping/Package";
+        }
 
         /// <summary>
         /// Gets this packages instance packages with query as to which Package they are members of.

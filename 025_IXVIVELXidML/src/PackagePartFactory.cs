@@ -368,60 +368,60 @@ namespace IXVIVEL.XidML
             IPackageProperties result = null;
             switch (packageType)
             {
-                case PackageTypes.ARINC429_573_Block:
+                case PackageTypes.ARINC429Block:
                     throw new NotImplementedException();
-                case PackageTypes.ARINC429_Word:
+                case PackageTypes.ARINC429Word:
                     result = new ARINC429WordPackageProperties();
                     break;
                 case PackageTypes.CAIS:
                     throw new NotImplementedException();
-                case PackageTypes.CANBUS_Message:
+                case PackageTypes.CANBusMesage:
                     result = new CANBusMessagePackageProperties();
                     break;
-                case PackageTypes.CCDL_Link:
+                case PackageTypes.CCDL:
                     throw new NotImplementedException();
-                case PackageTypes.FCS_Message:
+                case PackageTypes.FCSMessage:
                     throw new NotImplementedException();
-                case PackageTypes.FireWire:
+                case PackageTypes.Firewire:
                     throw new NotImplementedException();
-                case PackageTypes.IENA_Ethernet_UDP_Basic:
+                case PackageTypes.IENAEthernetUDPBasic:
                     result = new IENAEthernetPackageProperties();
                     break;
-                case PackageTypes.iNET_X_Placed:
+                case PackageTypes.xNetPlaced:
                     throw new NotImplementedException();
                 // CompressedTime2_Time maps to the same IRIG-106 Chapter 4 properties class that
                 // the string overload uses for "IRIG-106-Ch-4".
-                case PackageTypes.CompressedTime2_Time:
+                case PackageTypes.IRIG106Ch4:
                     result = new IRIG106Ch4PackageProperties();
                     break;
                 case PackageTypes.CompressedTime3_Time:
                     result = null;
                     break;
-                case PackageTypes.MemoryPackage:
+                case PackageTypes.MemoryStorage:
                     throw new NotImplementedException();
                 // The string overload can build MIL-STD-1553 properties from a node, but most 1553
                 // transfer kinds are rejected when no node is given.
-                case PackageTypes.MF1553_BC2RT:
+                case PackageTypes.MILSTD1553MessageBCToRT:
                     throw new NotImplementedException();
-                case PackageTypes.MF1553_RT2BC:
+                case PackageTypes.MILSTD1553MessageRTToBC:
                     throw new NotImplementedException();
-                case PackageTypes.MF1553_RT2RT:
+                case PackageTypes.MILSTD1553MessageRTToRT:
                     throw new NotImplementedException();
-                case PackageTypes.MF1553_BC2ALLRT:
+                case PackageTypes.MILSTD1553MessageBCToAllRTs:
                     throw new NotImplementedException();
-                case PackageTypes.MF1553_RT2ALLRT:
+                case PackageTypes.MILSTD1553MessageRTToAllRTs:
                     throw new NotImplementedException();
-                case PackageTypes.MF1553_ModeCodeNoData:
+                case PackageTypes.MILSTD1553MessageModeNoData:
                     result = null;
                     break;
-                case PackageTypes.MF1553_ModeCode1RcvData:
+                case PackageTypes.MILSTD1553MessageModeReceiveData:
                     throw new NotImplementedException();
-                case PackageTypes.MF1553_ModeCode1TxData:
+                case PackageTypes.MILSTD1553MessageModeTransmitData:
                     result = null;
                     break;
-                case PackageTypes.MF1553_BC2ALLRT_BroadcastMode:
+                case PackageTypes.MILSTD1553MessageModeBroadcastNoData:
                     throw new NotImplementedException();
-                case PackageTypes.MF1553_RT2ALLRT_BroadcastMode:
+                case PackageTypes.MILSTD1553MessageModeBroadcastReceiveData:
                     throw new NotImplementedException();
                 case PackageTypes.NetworkTransport:
                     throw new NotImplementedException();
@@ -429,14 +429,14 @@ namespace IXVIVEL.XidML
                     return new GenericPackageProperties();
                 case PackageTypes.Calvitec:
                     throw new NotImplementedException();
-                case PackageTypes.RS2323_Basic:
+                case PackageTypes.RS232Basic:
                     return new RS232PackageProperties();
-                case PackageTypes.IRIG_B_DC:
+                case PackageTypes.IRIGTime:
                     result = null;
                     break;
-                case PackageTypes.STANAG3910_MIL8222_Messages:
+                case PackageTypes.STANAG3910:
                     throw new NotImplementedException();
-                case PackageTypes.TmNSDataMessage:
+                case PackageTypes.TmNSMessage:
                     result = new TmNSMessagePackageProperties();
                     break;
                 default:
@@ -500,60 +500,60 @@ namespace IXVIVEL.XidML
             IPackageSource result = null;
             switch (packageType)
             {
-                case PackageTypes.DARv3_A429:
+                case PackageTypes.DARv3ARINC429:
                 // This value covers the DARv3 MIL-STD-1553 source and is grouped with the other
                 // DARv3 values.
-                case PackageTypes.DARv3_MilStd155:
-                case PackageTypes.DARv3_Discrete:
-                case PackageTypes.DARv3_UART:
-                case PackageTypes.DARv3_BUS:
+                case PackageTypes.DARv3MILSTD1553:
+                case PackageTypes.DARv3ACQ:
+                case PackageTypes.DARv3UART:
+                case PackageTypes.DARv3CANBus:
                     result = new DARv3PackageSource();
                     break;
-                case PackageTypes.IENA_Ethernet_UDP_Basic:
+                case PackageTypes.IENAEthernetUDPBasic:
                     result = new IENAEthernetPackageSource();
                     break;
                 case PackageTypes.Chapter10Format0_PCM:
-                case PackageTypes.Chapter10Format1_PCM:
+                case PackageTypes.IRIG106Ch10PCMFormat1:
                 case PackageTypes.Chapter10Format2_PCM:
-                case PackageTypes.Chapter10Format1_Time:
-                case PackageTypes.Chapter10Format2_Time:
+                case PackageTypes.IRIG106Ch10TimeFormat1:
+                case PackageTypes.IRIG106Ch10TimeFormat2:
                 case PackageTypes.Chapter10Format0_ComputerGenerated:
-                case PackageTypes.Chapter10Format1_ComputerGenerated:
+                case PackageTypes.IRIG106Ch10ComputerGeneratedDataFormat1:
                 case PackageTypes.Chapter10Format2_ComputerGenerated:
                 case PackageTypes.Chapter10Format3_ComputerGenerated:
-                case PackageTypes.Chapter10Format1_MILSTD1553:
-                case PackageTypes.Chapter10Format2_MILSTD1553:
-                case PackageTypes.Chapter10Format1_Analog:
-                case PackageTypes.Chapter10Format1_Discrete:
+                case PackageTypes.IRIG106Ch10MILSTD1553Format1:
+                case PackageTypes.IRIG106Ch10MILSTD1553Format2:
+                case PackageTypes.IRIG106Ch10Analogformat1:
+                case PackageTypes.IRIG106Ch10DiscreteFormat1:
                 case PackageTypes.Chapter10Format0_Message:
-                case PackageTypes.Chapter10Format0_ARINC429:
-                case PackageTypes.Chapter10Format0_UART:
-                case PackageTypes.Chapter10Format0_Ethernet:
-                case PackageTypes.Chapter10Format0_CAN:
+                case PackageTypes.IRIG106Ch10ARINC429Format1:
+                case PackageTypes.IRIG106Ch10UARTFormat0:
+                case PackageTypes.IRIG106Ch10EthernetFormat0:
+                case PackageTypes.IRIG106Ch10CANFormat0:
                     result = new ChapterPackageSource();
                     break;
-                case PackageTypes.iNET_X_Placed:
-                case PackageTypes.iNET_X_BitStream:
-                case PackageTypes.iNET_X_Event:
-                case PackageTypes.iNET_X_ParserAligned:
-                case PackageTypes.iNET_X_Block:
-                case PackageTypes.iNET_X_Analog:
-                case PackageTypes.iNET_X_Generic:
+                case PackageTypes.xNetPlaced:
+                case PackageTypes.xNetBitStream:
+                case PackageTypes.xNetEvent:
+                case PackageTypes.xNetParserAligned:
+                case PackageTypes.xNetBlock:
+                case PackageTypes.xNetAnalog:
+                case PackageTypes.xNet:
                     result = new xNetPackageSource();
                     break;
                 case PackageTypes.NetworkTransport:
                     result = new NetworkTransportPackageSource();
                     break;
-                case PackageTypes.MF1553_BC2RT:
-                case PackageTypes.MF1553_RT2BC:
-                case PackageTypes.MF1553_RT2RT:
-                case PackageTypes.MF1553_BC2ALLRT:
-                case PackageTypes.MF1553_RT2ALLRT:
-                case PackageTypes.MF1553_ModeCodeNoData:
-                case PackageTypes.MF1553_ModeCode1RcvData:
-                case PackageTypes.MF1553_ModeCode1TxData:
-                case PackageTypes.MF1553_BC2ALLRT_BroadcastMode:
-                case PackageTypes.MF1553_RT2ALLRT_BroadcastMode:
+                case PackageTypes.MILSTD1553MessageBCToRT:
+                case PackageTypes.MILSTD1553MessageRTToBC:
+                case PackageTypes.MILSTD1553MessageRTToRT:
+                case PackageTypes.MILSTD1553MessageBCToAllRTs:
+                case PackageTypes.MILSTD1553MessageRTToAllRTs:
+                case PackageTypes.MILSTD1553MessageModeNoData:
+                case PackageTypes.MILSTD1553MessageModeReceiveData:
+                case PackageTypes.MILSTD1553MessageModeTransmitData:
+                case PackageTypes.MILSTD1553MessageModeBroadcastNoData:
+                case PackageTypes.MILSTD1553MessageModeBroadcastReceiveData:
                     result = new MILSTD1553Source();
                     break;
                 default:
@@ -573,61 +573,61 @@ namespace IXVIVEL.XidML
             IPackageDestination result = null;
             switch (packageType)
             {
-                case PackageTypes.DARv3_A429:
-                case PackageTypes.DARv3_MilStd155:
-                case PackageTypes.DARv3_Discrete:
-                case PackageTypes.DARv3_UART:
-                case PackageTypes.DARv3_BUS:
+                case PackageTypes.DARv3ARINC429:
+                case PackageTypes.DARv3MILSTD1553:
+                case PackageTypes.DARv3ACQ:
+                case PackageTypes.DARv3UART:
+                case PackageTypes.DARv3CANBus:
                     result = new DARv3PackageDestination();
                     break;
                 case PackageTypes.Chapter10Format0_PCM:
-                case PackageTypes.Chapter10Format1_PCM:
+                case PackageTypes.IRIG106Ch10PCMFormat1:
                 case PackageTypes.Chapter10Format2_PCM:
-                case PackageTypes.Chapter10Format1_Time:
-                case PackageTypes.Chapter10Format2_Time:
+                case PackageTypes.IRIG106Ch10TimeFormat1:
+                case PackageTypes.IRIG106Ch10TimeFormat2:
                 case PackageTypes.Chapter10Format0_ComputerGenerated:
-                case PackageTypes.Chapter10Format1_ComputerGenerated:
+                case PackageTypes.IRIG106Ch10ComputerGeneratedDataFormat1:
                 case PackageTypes.Chapter10Format2_ComputerGenerated:
                 case PackageTypes.Chapter10Format3_ComputerGenerated:
-                case PackageTypes.Chapter10Format1_MILSTD1553:
-                case PackageTypes.Chapter10Format2_MILSTD1553:
-                case PackageTypes.Chapter10Format1_Analog:
-                case PackageTypes.Chapter10Format1_Discrete:
+                case PackageTypes.IRIG106Ch10MILSTD1553Format1:
+                case PackageTypes.IRIG106Ch10MILSTD1553Format2:
+                case PackageTypes.IRIG106Ch10Analogformat1:
+                case PackageTypes.IRIG106Ch10DiscreteFormat1:
                 case PackageTypes.Chapter10Format0_Message:
-                case PackageTypes.Chapter10Format0_ARINC429:
-                case PackageTypes.Chapter10Format0_UART:
-                case PackageTypes.Chapter10Format0_Ethernet:
-                case PackageTypes.Chapter10Format0_CAN:
+                case PackageTypes.IRIG106Ch10ARINC429Format1:
+                case PackageTypes.IRIG106Ch10UARTFormat0:
+                case PackageTypes.IRIG106Ch10EthernetFormat0:
+                case PackageTypes.IRIG106Ch10CANFormat0:
                     result = new Chapter10PackageDestination();
                     break;
-                case PackageTypes.IENA_Ethernet_UDP_Basic:
+                case PackageTypes.IENAEthernetUDPBasic:
                     result = new IENAEthernetPackageDestination();
                     break;
                 case PackageTypes.NetworkTransport:
                     result = new NetworkTransportPackageDestination();
                     break;
-                case PackageTypes.iNET_X_Placed:
-                case PackageTypes.iNET_X_BitStream:
-                case PackageTypes.iNET_X_Event:
-                case PackageTypes.iNET_X_ParserAligned:
-                case PackageTypes.iNET_X_Block:
-                case PackageTypes.iNET_X_Analog:
-                case PackageTypes.iNET_X_Generic:
+                case PackageTypes.xNetPlaced:
+                case PackageTypes.xNetBitStream:
+                case PackageTypes.xNetEvent:
+                case PackageTypes.xNetParserAligned:
+                case PackageTypes.xNetBlock:
+                case PackageTypes.xNetAnalog:
+                case PackageTypes.xNet:
                     result = new xNetPackageDestination();
                     break;
-                case PackageTypes.MF1553_BC2RT:
-                case PackageTypes.MF1553_RT2BC:
-                case PackageTypes.MF1553_RT2RT:
-                case PackageTypes.MF1553_BC2ALLRT:
-                case PackageTypes.MF1553_RT2ALLRT:
-                case PackageTypes.MF1553_ModeCodeNoData:
-                case PackageTypes.MF1553_ModeCode1RcvData:
-                case PackageTypes.MF1553_ModeCode1TxData:
-                case PackageTypes.MF1553_BC2ALLRT_BroadcastMode:
-                case PackageTypes.MF1553_RT2ALLRT_BroadcastMode:
+                case PackageTypes.MILSTD1553MessageBCToRT:
+                case PackageTypes.MILSTD1553MessageRTToBC:
+                case PackageTypes.MILSTD1553MessageRTToRT:
+                case PackageTypes.MILSTD1553MessageBCToAllRTs:
+                case PackageTypes.MILSTD1553MessageRTToAllRTs:
+                case PackageTypes.MILSTD1553MessageModeNoData:
+                case PackageTypes.MILSTD1553MessageModeReceiveData:
+                case PackageTypes.MILSTD1553MessageModeTransmitData:
+                case PackageTypes.MILSTD1553MessageModeBroadcastNoData:
+                case PackageTypes.MILSTD1553MessageModeBroadcastReceiveData:
                     result = new MILSTD1553Destination();
                     break;
-                case PackageTypes.TmNSDataMessage:
+                case PackageTypes.TmNSMessage:
                     result = new TmNSMessagePackageDestination();
                     break;
                 default:
@@ -698,81 +698,81 @@ namespace IXVIVEL.XidML
             IPackageContentLocation result = null;
             switch (packageType)
             {
-                case PackageTypes.ARINC429_573_Block:
+                case PackageTypes.ARINC429Block:
                     result = new ARINC429BlockPackageContentLocation();
                     break;
-                case PackageTypes.ARINC429_Word:
+                case PackageTypes.ARINC429Word:
                     result = new ARINC429WordPackageContentLocation();
                     break;
                 case PackageTypes.CAIS:
                     result = new CAISPackageContentParameterLocation();
                     break;
-                case PackageTypes.CANBUS_Message:
+                case PackageTypes.CANBusMesage:
                     result = new CANBusMessagePackageContentParameterLocation();
                     break;
-                case PackageTypes.CCDL_Link:
+                case PackageTypes.CCDL:
                     result = new CCDLPackageContentLocation();
                     break;
-                case PackageTypes.FCS_Message:
+                case PackageTypes.FCSMessage:
                     result = new FCSPackageContentParameterLocation();
                     break;
-                case PackageTypes.FireWire:
+                case PackageTypes.Firewire:
                     result = new FireWirePackageContentParameterLocation();
                     break;
-                case PackageTypes.IENA_Ethernet_UDP_Basic:
+                case PackageTypes.IENAEthernetUDPBasic:
                     result = new IENAEthernetPackageContentocation();
                     break;
-                case PackageTypes.CompressedTime2_Time:
+                case PackageTypes.IRIG106Ch4:
                     result = new IRIG106Chp4PackageContentLocation();
                     break;
                 case PackageTypes.CompressedTime3_Time:
                     result = null;
                     break;
-                case PackageTypes.MemoryPackage:
+                case PackageTypes.MemoryStorage:
                     result = new MemoryStoragePackageContentParameterLocation();
                     break;
-                case PackageTypes.MF1553_BC2RT:
+                case PackageTypes.MILSTD1553MessageBCToRT:
                     result = new MILSTD1553PackageContentParameterLocation();
                     break;
-                case PackageTypes.MF1553_RT2BC:
+                case PackageTypes.MILSTD1553MessageRTToBC:
                     result = new MILSTD1553PackageContentParameterLocation();
                     break;
-                case PackageTypes.MF1553_RT2RT:
+                case PackageTypes.MILSTD1553MessageRTToRT:
                     result = new MILSTD1553PackageContentParameterLocation();
                     break;
-                case PackageTypes.MF1553_BC2ALLRT:
+                case PackageTypes.MILSTD1553MessageBCToAllRTs:
                     result = new MILSTD1553PackageContentParameterLocation();
                     break;
-                case PackageTypes.MF1553_RT2ALLRT:
+                case PackageTypes.MILSTD1553MessageRTToAllRTs:
                     result = new MILSTD1553PackageContentParameterLocation();
                     break;
                 // Mode code with no data and mode code transmit data return null, while the other
                 // 1553 transfer kinds, including receive data, share one location class.
-                case PackageTypes.MF1553_ModeCodeNoData:
+                case PackageTypes.MILSTD1553MessageModeNoData:
                     result = null;
                     break;
-                case PackageTypes.MF1553_ModeCode1RcvData:
+                case PackageTypes.MILSTD1553MessageModeReceiveData:
                     result = new MILSTD1553PackageContentParameterLocation();
                     break;
-                case PackageTypes.MF1553_ModeCode1TxData:
+                case PackageTypes.MILSTD1553MessageModeTransmitData:
                     result = null;
                     break;
-                case PackageTypes.MF1553_BC2ALLRT_BroadcastMode:
+                case PackageTypes.MILSTD1553MessageModeBroadcastNoData:
                     result = new MILSTD1553PackageContentParameterLocation();
                     break;
-                case PackageTypes.MF1553_RT2ALLRT_BroadcastMode:
+                case PackageTypes.MILSTD1553MessageModeBroadcastReceiveData:
                     result = new MILSTD1553PackageContentParameterLocation();
                     break;
                 case PackageTypes.NetworkTransport:
                     result = new NetworkTransportPackageContentParameterLocation();
                     break;
-                case PackageTypes.iNET_X_Placed:
-                case PackageTypes.iNET_X_BitStream:
-                case PackageTypes.iNET_X_Event:
-                case PackageTypes.iNET_X_ParserAligned:
-                case PackageTypes.iNET_X_Block:
-                case PackageTypes.iNET_X_Analog:
-                case PackageTypes.iNET_X_Generic:
+                case PackageTypes.xNetPlaced:
+                case PackageTypes.xNetBitStream:
+                case PackageTypes.xNetEvent:
+                case PackageTypes.xNetParserAligned:
+                case PackageTypes.xNetBlock:
+                case PackageTypes.xNetAnalog:
+                case PackageTypes.xNet:
                     result = new xNetPackageContentLocation();
                     break;
                 case PackageTypes.Generic:
@@ -781,16 +781,16 @@ namespace IXVIVEL.XidML
                 case PackageTypes.Calvitec:
                     result = new CalvitecPackageContentParameterLocation();
                     break;
-                case PackageTypes.RS2323_Basic:
+                case PackageTypes.RS232Basic:
                     result = new RS232PackageContentParameterLocation();
                     break;
-                case PackageTypes.IRIG_B_DC:
+                case PackageTypes.IRIGTime:
                     result = null;
                     break;
-                case PackageTypes.STANAG3910_MIL8222_Messages:
+                case PackageTypes.STANAG3910:
                     result = new STANAG3910PackageContentLocation();
                     break;
-                case PackageTypes.TmNSDataMessage:
+                case PackageTypes.TmNSMessage:
                     result = new TmNSMessagePackageContentParameterLocation();
                     break;
                 default:
@@ -812,82 +812,82 @@ namespace IXVIVEL.XidML
             IPackageContentLocation result = null;
             switch (packageType)
             {
-                case PackageTypes.ARINC429_573_Block:
+                case PackageTypes.ARINC429Block:
                     // The root navigator of the whole document is passed, not a navigator
                     // positioned at packageLocation, so each location class finds its own elements
                     // from the root.
                     result = new ARINC429BlockPackageContentLocation((packageLocation as XidMLNode).RootNavigator);
                     break;
-                case PackageTypes.ARINC429_Word:
+                case PackageTypes.ARINC429Word:
                     result = new ARINC429WordPackageContentLocation((packageLocation as XidMLNode).RootNavigator);
                     break;
                 case PackageTypes.CAIS:
                     result = new CAISPackageContentParameterLocation((packageLocation as XidMLNode).RootNavigator);
                     break;
-                case PackageTypes.CANBUS_Message:
+                case PackageTypes.CANBusMesage:
                     result = new CANBusMessagePackageContentParameterLocation((packageLocation as XidMLNode).RootNavigator);
                     break;
-                case PackageTypes.CCDL_Link:
+                case PackageTypes.CCDL:
                     result = new CCDLPackageContentLocation((packageLocation as XidMLNode).RootNavigator);
                     break;
-                case PackageTypes.FCS_Message:
+                case PackageTypes.FCSMessage:
                     result = new FCSPackageContentParameterLocation((packageLocation as XidMLNode).RootNavigator);
                     break;
-                case PackageTypes.FireWire:
+                case PackageTypes.Firewire:
                     result = new FireWirePackageContentParameterLocation((packageLocation as XidMLNode).RootNavigator);
                     break;
-                case PackageTypes.IENA_Ethernet_UDP_Basic:
+                case PackageTypes.IENAEthernetUDPBasic:
                     result = new IENAEthernetPackageContentocation((packageLocation as XidMLNode).RootNavigator);
                     break;
-                case PackageTypes.CompressedTime2_Time:
+                case PackageTypes.IRIG106Ch4:
                     result = new IRIG106Chp4PackageContentLocation((packageLocation as XidMLNode).RootNavigator);
                     break;
                 case PackageTypes.CompressedTime3_Time:
                     result = null;
                     break;
-                case PackageTypes.MemoryPackage:
+                case PackageTypes.MemoryStorage:
                     result = new MemoryStoragePackageContentParameterLocation((packageLocation as XidMLNode).RootNavigator);
                     break;
-                case PackageTypes.MF1553_BC2RT:
+                case PackageTypes.MILSTD1553MessageBCToRT:
                     result = new MILSTD1553PackageContentParameterLocation((packageLocation as XidMLNode).RootNavigator);
                     break;
-                case PackageTypes.MF1553_RT2BC:
+                case PackageTypes.MILSTD1553MessageRTToBC:
                     result = new MILSTD1553PackageContentParameterLocation((packageLocation as XidMLNode).RootNavigator);
                     break;
-                case PackageTypes.MF1553_RT2RT:
+                case PackageTypes.MILSTD1553MessageRTToRT:
                     result = new MILSTD1553PackageContentParameterLocation((packageLocation as XidMLNode).RootNavigator);
                     break;
-                case PackageTypes.MF1553_BC2ALLRT:
+                case PackageTypes.MILSTD1553MessageBCToAllRTs:
                     result = new MILSTD1553PackageContentParameterLocation((packageLocation as XidMLNode).RootNavigator);
                     break;
-                case PackageTypes.MF1553_RT2ALLRT:
+                case PackageTypes.MILSTD1553MessageRTToAllRTs:
                     result = new MILSTD1553PackageContentParameterLocation((packageLocation as XidMLNode).RootNavigator);
                     break;
-                case PackageTypes.MF1553_ModeCodeNoData:
+                case PackageTypes.MILSTD1553MessageModeNoData:
                     result = null;
                     break;
-                case PackageTypes.MF1553_ModeCode1RcvData:
+                case PackageTypes.MILSTD1553MessageModeReceiveData:
                     result = new MILSTD1553PackageContentParameterLocation((packageLocation as XidMLNode).RootNavigator);
                     break;
-                case PackageTypes.MF1553_ModeCode1TxData:
+                case PackageTypes.MILSTD1553MessageModeTransmitData:
                     result = null;
                     break;
-                case PackageTypes.MF1553_BC2ALLRT_BroadcastMode:
+                case PackageTypes.MILSTD1553MessageModeBroadcastNoData:
                     result = new MILSTD1553PackageContentParameterLocation((packageLocation as XidMLNode).RootNavigator);
                     break;
-                case PackageTypes.MF1553_RT2ALLRT_BroadcastMode:
+                case PackageTypes.MILSTD1553MessageModeBroadcastReceiveData:
                     result = new MILSTD1553PackageContentParameterLocation((packageLocation as XidMLNode).RootNavigator);
                     break;
                 case PackageTypes.NetworkTransport:
                     result = new NetworkTransportPackageContentParameterLocation((packageLocation as XidMLNode).RootNavigator);
                     break;
-                case PackageTypes.iNET_X_Placed:
-                case PackageTypes.iNET_X_BitStream:
-                case PackageTypes.iNET_X_Event:
-                case PackageTypes.iNET_X_ParserAligned:
-                case PackageTypes.iNET_X_Block:
-                case PackageTypes.iNET_X_Analog:
-                case PackageTypes.iNET_X_Generic:
+                case PackageTypes.xNetPlaced:
+                case PackageTypes.xNetBitStream:
+                case PackageTypes.xNetEvent:
+                case PackageTypes.xNetParserAligned:
+                case PackageTypes.xNetBlock:
+                case PackageTypes.xNetAnalog:
+                case PackageTypes.xNet:
                     result = new xNetPackageContentLocation((packageLocation as XidMLNode).RootNavigator);
                     break;
                 case PackageTypes.Generic:
@@ -896,16 +896,16 @@ namespace IXVIVEL.XidML
                 case PackageTypes.Calvitec:
                     result = new CalvitecPackageContentParameterLocation((packageLocation as XidMLNode).RootNavigator);
                     break;
-                case PackageTypes.RS2323_Basic:
+                case PackageTypes.RS232Basic:
                     result = new RS232PackageContentParameterLocation((packageLocation as XidMLNode).RootNavigator);
                     break;
-                case PackageTypes.IRIG_B_DC:
+                case PackageTypes.IRIGTime:
                     result = null;
                     break;
-                case PackageTypes.STANAG3910_MIL8222_Messages:
+                case PackageTypes.STANAG3910:
                     result = new STANAG3910PackageContentLocation((packageLocation as XidMLNode).RootNavigator);
                     break;
-                case PackageTypes.TmNSDataMessage:
+                case PackageTypes.TmNSMessage:
                     result = new TmNSMessagePackageContentParameterLocation((packageLocation as XidMLNode).RootNavigator);
                     break;
                 default:

@@ -1,6 +1,5 @@
 using IXVIVEL.XML;
 using System;
-using IXVIVEL.Exceptions;
 
 namespace IXVIVEL.XidML
 {

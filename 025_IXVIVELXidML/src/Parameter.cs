@@ -19,7 +19,7 @@ namespace IXVIVEL.XidML
 
         #region Constructors
 
-        internal Parameter(SupportedXidMLVersions version = SupportedXidMLVersions.Undefined) : base(version)
+        internal Parameter(SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0) : base(version)
 		{
             // The default descriptor XML is loaded before the mode-aware values are created,
             // because they bind to the root node that this XML produces.
@@ -28,23 +28,23 @@ namespace IXVIVEL.XidML
             InitialiseModeAwareProperties();
 		}
 
-        internal Parameter(string xml, SupportedXidMLVersions version = SupportedXidMLVersions.Undefined) : base(xml, version)
+        internal Parameter(string xml, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0) : base(xml, version)
 		{
             InitialiseModeAwareProperties();
 		}
 
-		internal Parameter(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.Undefined) 
+		internal Parameter(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0) 
             : base(rootElementName, componentName, version)
 		{
             InitialiseModeAwareProperties();
 		}
 
-		internal Parameter(XPathNavigator rootNavigator, SupportedXidMLVersions version = SupportedXidMLVersions.Undefined) : base (rootNavigator, version)
+		internal Parameter(XPathNavigator rootNavigator, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0) : base (rootNavigator, version)
 		{
             InitialiseModeAwareProperties();
 		}
 
-        internal Parameter(IXidMLNode rootNode, SupportedXidMLVersions version = SupportedXidMLVersions.Undefined): base (rootNode, version)
+        internal Parameter(IXidMLNode rootNode, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0): base (rootNode, version)
         {
             InitialiseModeAwareProperties();
         }
@@ -387,7 +387,7 @@ namespace IXVIVEL.XidML
         {
             // Undefined and version One are treated as unsupported, and every other version is
             // treated as supported.
-            if ((xidMLVersion == SupportedXidMLVersions.Undefined) || (xidMLVersion == SupportedXidMLVersions.One))
+            if ((xidMLVersion == SupportedXidMLVersions.V3_0_0) || (xidMLVersion == SupportedXidMLVersions.V3_0_1))
                 return false;
             return true;
         }
@@ -840,7 +840,7 @@ namespace IXVIVEL.XidML
 
             // Each call builds a new wrapper, so two calls return different objects over the same
             // XML node.
-            Parameter subParameter = new Parameter(parameterNode, SupportedXidMLVersions.Undefined);
+            Parameter subParameter = new Parameter(parameterNode, SupportedXidMLVersions.V3_0_0);
 
 			this.DoSubParameterHousekeeping(subParameter);
 
@@ -883,7 +883,7 @@ namespace IXVIVEL.XidML
             {
                 // With no owning file, a fresh wrapper is built over the local node, as in
                 // GetChildParameter.
-                subParameter = new Parameter(parameterNode, SupportedXidMLVersions.Undefined);
+                subParameter = new Parameter(parameterNode, SupportedXidMLVersions.V3_0_0);
             }
 
             this.DoSubParameterHousekeeping(subParameter);
@@ -1647,7 +1647,7 @@ namespace IXVIVEL.XidML
             // For XidML version Three the value comes from the mode-aware default value and the
             // RangeMaximum element is not read. Other versions read the element and return an
             // empty string when it is absent.
-            if (this.XidMLVersion == SupportedXidMLVersions.Three)
+            if (this.XidMLVersion == SupportedXidMLVersions.V3_1_0)
             {
                 return LocalNumConverters.GetInvariantString(RangeMaximumValue.DefaultValue);
             }
@@ -1662,7 +1662,7 @@ namespace IXVIVEL.XidML
         {
             // Version Three writes through the mode-aware value, which raises Update through its
             // ModeUpdated subscription. Other versions edit the element directly.
-            if (this.XidMLVersion == SupportedXidMLVersions.Three)
+            if (this.XidMLVersion == SupportedXidMLVersions.V3_1_0)
             {
                 RangeMaximumValue.DefaultValue = maximum;
             }
@@ -1733,7 +1733,7 @@ namespace IXVIVEL.XidML
         {
             // Same version split as GetRangeMaximumAsString: Three reads the mode-aware default,
             // and other versions read the RangeMinimum element or return an empty string.
-            if (this.XidMLVersion == SupportedXidMLVersions.Three)
+            if (this.XidMLVersion == SupportedXidMLVersions.V3_1_0)
             {
                 return LocalNumConverters.GetInvariantString(RangeMinimumValue.DefaultValue);
             }
@@ -1748,7 +1748,7 @@ namespace IXVIVEL.XidML
         {
             // Version Three stores the minimum on the mode-aware value. Other versions write or
             // remove the RangeMinimum element.
-            if (this.XidMLVersion == SupportedXidMLVersions.Three)
+            if (this.XidMLVersion == SupportedXidMLVersions.V3_1_0)
             {
                 RangeMinimumValue.DefaultValue = minimum;
             }
@@ -2231,7 +2231,7 @@ namespace IXVIVEL.XidML
 
             while (iterator.MoveNext())
             {
-                Parameter parameter = new Parameter(iterator.Current, SupportedXidMLVersions.Undefined);
+                Parameter parameter = new Parameter(iterator.Current, SupportedXidMLVersions.V3_0_0);
                 DoSubParameterHousekeeping(parameter);
                 childParameters.Add(parameter.Name, parameter);
             }
@@ -2289,7 +2289,7 @@ namespace IXVIVEL.XidML
                 // Undefined version.
                 while (iterator.MoveNext())
                 {
-                    Parameter parameter = new Parameter(iterator.Current, SupportedXidMLVersions.Undefined);
+                    Parameter parameter = new Parameter(iterator.Current, SupportedXidMLVersions.V3_0_0);
                     DoSubParameterHousekeeping(parameter);
                     childParameters.Add(parameter.Name, parameter);
                 }

@@ -1,5 +1,4 @@
 using IXVIVEL.Base;
-using IXVIVEL.IXidML;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;

@@ -8,8 +8,6 @@ using IXVIVEL.XidML.Utilities;
 using IXVIVEL.XidML.Descriptors;
 using System.Collections;
 using System.Globalization;
-using IXVIVEL.XidML.Databases;
-using IXVIVEL.XidML.Exceptions;
 
 
 namespace IXVIVEL.XidML
@@ -22,6 +20,11 @@ namespace IXVIVEL.XidML
     /// <seealso cref="IXVIVEL.XidML.IParameterPackageContentLocation" />
     internal class ParameterPackageContentLocation : XidMLObject, IXVIVEL.XidML.Packages.IParameterPackageContentLocation
     {
+        /// <summary>
+        /// The name of the element every parameter location is held in.
+        /// </summary>
+        protected const string commonLocationName = "Location";
+
         /// <summary>
         /// Gets the name of the parameter.
         /// </summary>
@@ -352,6 +355,54 @@ namespace IXVIVEL.XidML
                 // taken before it.
                 Update(GetCoordinates());
             }
+        }
+
+        /// <summary>
+        /// Gets the minor frame.
+        /// </summary>
+        /// <returns>The MinorFrame value, or null when there is no MinorFrame element.</returns>
+        protected int? GetMinorFrame()
+        {
+            var RootNode = GetRootXidMLNode();
+            var Node = RootNode.SelectSingleNode(@"./MinorFrame");
+            if (Node != null && !string.IsNullOrEmpty(Node.Value))
+            {
+                return int.Parse(Node.Value);
+            }
+
+            return null;
+        }
+
+        /// <summary>
+        /// Sets the minor frame. Null removes the MinorFrame element; a new one is prepended, so it
+        /// comes before the offset.
+        /// </summary>
+        /// <param name="value">The value.</param>
+        protected void SetMinorFrame(int? value)
+        {
+            // MinorFrame is one of the coordinates, so the parent is given the coordinates as they
+            // were before the change, by which it finds this location.
+            IDictionary<string, IPackageCoordinate> Original = GetCoordinates();
+
+            var RootNode = GetRootXidMLNode();
+            var Node = RootNode.SelectSingleNode(@"./MinorFrame");
+            if (value.HasValue)
+            {
+                if (Node != null)
+                {
+                    Node.Value = value.Value.ToString();
+                }
+                else
+                {
+                    RootNode.PrependChild("MinorFrame", value.Value.ToString());
+                }
+            }
+            else if (Node != null)
+            {
+                Node.DeleteSelf();
+            }
+
+            Update(Original);
         }
 
         /// <summary>

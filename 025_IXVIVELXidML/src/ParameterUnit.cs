@@ -2,7 +2,7 @@ using IXVIVEL.Common.DataTypes;
 using IXVIVEL.Common.DataTypes.XidML;
 using IXVIVEL.Localization;
 using IXVIVEL.XidML.SchemaDefaults;
-using SupportedXidMLVersions = IXVIVEL.XidML.XidMLFile.SupportedXidMLVersions;
+using SupportedXidMLVersions = IXVIVEL.XidML.SupportedXidMLVersions;
 
 namespace IXVIVEL.XidML
 {
@@ -14,7 +14,7 @@ namespace IXVIVEL.XidML
 	{
 		internal XidMLFile.ParameterUnitUpdateDelegate mParameterUnitUpdateDelegate = null;
 
-		public ParameterUnit(SupportedXidMLVersions version = SupportedXidMLVersions.XIDMLv0999x) 
+		public ParameterUnit(SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0) 
 			: base(version)
 		{
 			// The parameterless constructor starts from the descriptor's default XML, so a new
@@ -28,16 +28,16 @@ namespace IXVIVEL.XidML
 			InitialiseWithXML(defaultParameterUnitXML);
 		}
 
-		public ParameterUnit(string xml, SupportedXidMLVersions version = SupportedXidMLVersions.XIDMLv0999x) 
+		public ParameterUnit(string xml, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0) 
 			: base(xml, version)
 		{
 		}
 
-        internal ParameterUnit(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.XIDMLv0999x) : base(rootElementName, componentName, version)
+        internal ParameterUnit(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0) : base(rootElementName, componentName, version)
         {
         }
 
-		internal ParameterUnit(System.Xml.XPath.XPathNavigator rootNavigator, SupportedXidMLVersions version = SupportedXidMLVersions.XIDMLv0999x) : base(rootNavigator, version)
+		internal ParameterUnit(System.Xml.XPath.XPathNavigator rootNavigator, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0) : base(rootNavigator, version)
 		{
 		}
 

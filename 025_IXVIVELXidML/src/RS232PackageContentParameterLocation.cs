@@ -24,7 +24,7 @@ namespace IXVIVEL.XidML
             : base()
         {
             // Unlike the Calvitec location, the coordinate count stays at the base default of one.
-            var xml = mXidMLPackagePartDescriptor.GetPackageContentLocationDescriptor(PackageTypes.RS232).GetDefaultXML();
+            var xml = mXidMLPackagePartDescriptor.GetPackageContentLocationDescriptor(PackageTypes.RS232Basic).GetDefaultXML();
 
             InitialiseWithXML(xml);
         }

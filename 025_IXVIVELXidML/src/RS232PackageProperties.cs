@@ -5,10 +5,9 @@ using System.Globalization;
 
 using IXVIVEL.XML;
 using IXVIVEL.XidML.Descriptors;
-using IXVIVEL.Common.DataTypes.Helpers;
+using IXVIVEL.Common.DataTypes;
 using IXVIVEL.XidML.Packages;
 
-using IXVIVEL.XidML.Databases;
 
 namespace IXVIVEL.XidML
 {
@@ -27,7 +26,7 @@ namespace IXVIVEL.XidML
             : base()
         {
             // Default XML for the RS232 package type supplies the required Properties structure.
-            var NodeAsString = mXidMLDescriptor.GetPackageDescriptor().GetDescriptor(PackageTypes.RS232).GetDefaultXML();
+            var NodeAsString = mXidMLDescriptor.GetPackageDescriptor().GetDescriptor(PackageTypes.RS232Basic).GetDefaultXML();
 
             InitialiseWithXML(NodeAsString);
         }

@@ -6,13 +6,9 @@ namespace IXVIVEL.XidML
 
     using IXVIVEL.Base;
     using IXVIVEL.Common.DataTypes;
-    using IXVIVEL.Common.Helpers;
     using IXVIVEL.XML;
-    using IXVIVEL.XidML.ComponentBuilders;
     using IXVIVEL.XidML.Descriptors;
     using IXVIVEL.XidML.Packages;
-    using IXVIVEL.XidML.XmlDescriptors.Descriptors;
-    using IXVIVEL.XidML.XmlDescriptors.DefaultXidMLXmlDescriptors;
     using IXVIVEL.XidML.Common;
 
     /// <summary>

@@ -10,7 +10,7 @@ namespace IXVIVEL.XidML
 		/// <summary>
 		/// Initializes a new instance of the <see cref="STANAG3910Package"/> class.
 		/// </summary>
-		public STANAG3910Package(SupportedXidMLVersions version = SupportedXidMLVersions.V1_0) : base(SupportedXidMLVersions.V1_0)
+		public STANAG3910Package(SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0) : base(SupportedXidMLVersions.V3_0_0)
 		{
 
 		}
@@ -18,7 +18,7 @@ namespace IXVIVEL.XidML
 		/// <summary>
 		/// The remaining overloads forward the version they are given to the base class.
 		/// </summary>
-		internal STANAG3910Package(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.V1_0) : base(rootElementName, componentName, version)
+		internal STANAG3910Package(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0) : base(rootElementName, componentName, version)
 		{
 		}
 
@@ -26,7 +26,7 @@ namespace IXVIVEL.XidML
 		/// Initializes a new instance of the <see cref="STANAG3910Package"/> class.
 		/// </summary>
 		/// <param name="RootNavigator">The root navigator.</param>
-		internal STANAG3910Package(System.Xml.XPath.XPathNavigator RootNavigator, SupportedXidMLVersions version = SupportedXidMLVersions.V1_0) : base(RootNavigator, version)
+		internal STANAG3910Package(System.Xml.XPath.XPathNavigator RootNavigator, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0) : base(RootNavigator, version)
 		{
 		}
 
@@ -34,7 +34,7 @@ namespace IXVIVEL.XidML
 		/// Initializes a new instance of the <see cref="STANAG3910Package"/> class.
 		/// </summary>
 		/// <param name="xmlFragment">The XML fragment.</param>
-		public STANAG3910Package(string xmlFragment, SupportedXidMLVersions version = SupportedXidMLVersions.V1_0) : base(xmlFragment, version)
+		public STANAG3910Package(string xmlFragment, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0) : base(xmlFragment, version)
 		{
 		}
 

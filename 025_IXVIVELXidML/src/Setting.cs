@@ -1,12 +1,9 @@
 namespace IXVIVEL.XidML
 {
     using IXVIVEL.Base;
-    using IXVIVEL.Common.Helpers;
-    using IXVIVEL.IXidML;
     using IXVIVEL.XidML.Common;
     using IXVIVEL.XidML.Descriptors;
     using IXVIVEL.XidML.Descriptors.Builder;
-    using IXVIVEL.XidML.IDescriptors;
     using IXVIVEL.XidML.Instrumentation;
     using System;
     using System.Collections.Generic;

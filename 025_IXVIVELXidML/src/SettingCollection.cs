@@ -1,6 +1,5 @@
 namespace IXVIVEL.XidML
 {
-    using IXVIVEL.IXidML;
 
     /// <summary>
     /// Settings keyed by name; GetSettings fills it with each setting's Name.

@@ -1,8 +1,6 @@
 namespace IXVIVEL.XidML
 {
     using IXVIVEL.Base;
-    using IXVIVEL.Common.Helpers;
-    using IXVIVEL.IXidML;
     using IXVIVEL.Localization;
     using System;
     using System.Globalization;

@@ -11,7 +11,7 @@ namespace IXVIVEL.XidML
 		/// <summary>
 		/// Initializes a new instance of the <see cref="SnarferPackage"/> class.
 		/// </summary>
-		public SnarferPackage() : base(SupportedXidMLVersions.V1_0)
+		public SnarferPackage() : base(SupportedXidMLVersions.V3_0_0)
 		{
 
 		}
@@ -22,7 +22,7 @@ namespace IXVIVEL.XidML
 		/// <param name="rootElementName">Name of the root element.</param>
 		/// <param name="componentName">Name of the component.</param>
 		/// <param name="version">The version.</param>
-		public SnarferPackage(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.V1_0) : base(rootElementName, componentName, version)
+		public SnarferPackage(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0) : base(rootElementName, componentName, version)
 		{
 		}
 
@@ -30,7 +30,7 @@ namespace IXVIVEL.XidML
 		/// Initializes a new instance of the <see cref="SnarferPackage"/> class.
 		/// </summary>
 		/// <param name="RootNavigator">The root navigator.</param>
-		internal SnarferPackage(XPathNavigator RootNavigator) : base(RootNavigator, SupportedXidMLVersions.V1_0)
+		internal SnarferPackage(XPathNavigator RootNavigator) : base(RootNavigator, SupportedXidMLVersions.V3_0_0)
 		{
 		}
 
@@ -38,7 +38,7 @@ namespace IXVIVEL.XidML
 		/// Initializes a new instance of the <see cref="SnarferPackage"/> class.
 		/// </summary>
 		/// <param name="xmlFragment">The XML fragment.</param>
-		public SnarferPackage(string xmlFragment) : base(xmlFragment, SupportedXidMLVersions.V1_0)
+		public SnarferPackage(string xmlFragment) : base(xmlFragment, SupportedXidMLVersions.V3_0_0)
 		{
 		}
 	}

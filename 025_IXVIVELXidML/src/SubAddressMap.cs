@@ -2,8 +2,6 @@ using System;
 using System.Xml.XPath;
 using System.Globalization;
 
-using IXVIVEL.XidML.XmlDescriptors;
-using IXVIVEL.XidML.XmlDescriptors.Descriptors;
 using IXVIVEL.XML;
 using IXVIVEL.XidML.Packages;
 using IXVIVEL.XidML.Descriptors;

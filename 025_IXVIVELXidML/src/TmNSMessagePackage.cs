@@ -2,7 +2,6 @@ using System;
 using System.Globalization;
 using IXVIVEL.XML;
 using IXVIVEL.Common.DataTypes;
-using IXVIVEL.IXidML;
 
 namespace IXVIVEL.XidML
 {
@@ -18,27 +17,27 @@ namespace IXVIVEL.XidML
 		/// Builds a new instance
 		/// </summary>
 		internal TmNSMessagePackage()
-            : base(SupportedXidMLVersions.SchemaVersion3_0_0)
+            : base(SupportedXidMLVersions.V3_0_0)
 		{
 		}
 
-        internal TmNSMessagePackage(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.SchemaVersion3_0_0)
+        internal TmNSMessagePackage(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
             :base(rootElementName,componentName, version)
 		{
 		}
 
 		internal TmNSMessagePackage(System.Xml.XPath.XPathNavigator RootNavigator)
-			: base(RootNavigator, SupportedXidMLVersions.SchemaVersion3_0_0)
+			: base(RootNavigator, SupportedXidMLVersions.V3_0_0)
 		{
 		}
 
 		internal TmNSMessagePackage(string xmlFragment)
-			: base(xmlFragment, SupportedXidMLVersions.SchemaVersion3_0_0)
+			: base(xmlFragment, SupportedXidMLVersions.V3_0_0)
 		{
 		}
 
 		internal TmNSMessagePackage(IXidMLNode rootXidMLNode)
-			   : base(SupportedXidMLVersions.SchemaVersion3_0_0)
+			   : base(SupportedXidMLVersions.V3_0_0)
 		{
 			if (rootXidMLNode == null)
 			{
@@ -108,7 +107,7 @@ namespace IXVIVEL.XidML
 
 		public ITmNSMessagePackageSource AddSource()
 		{
-			IPackageSource packageSource = mInterfaceManager.ComponentBuilder.PackageFactory.PackagePartFactory.CreatePackageSource(PackageTypes.TmNSMessagePackageSource);
+			IPackageSource packageSource = mInterfaceManager.ComponentBuilder.PackageFactory.PackagePartFactory.CreatePackageSource(PackageTypes.TmNSMessage);
 
 			IXidMLNode newChildNode = ((XidMLObject)packageSource).GetRootXidMLNode();
 
@@ -137,7 +136,7 @@ namespace IXVIVEL.XidML
 		public ITmNSMessagePackageDestination AddDestination()
 		{
 			// The destination is requested with the source package type, TmNSMessagePackageSource.
-			IPackageDestination packageDestination = mInterfaceManager.ComponentBuilder.PackageFactory.PackagePartFactory.CreatePackageDestination(PackageTypes.TmNSMessagePackageSource);
+			IPackageDestination packageDestination = mInterfaceManager.ComponentBuilder.PackageFactory.PackagePartFactory.CreatePackageDestination(PackageTypes.TmNSMessage);
 
 			IXidMLNode newChildNode = ((XidMLObject)packageDestination).GetRootXidMLNode();
 

@@ -3,7 +3,6 @@ using System.Globalization;
 using IXVIVEL.XML;
 using IXVIVEL.Common.DataTypes;
 using IXVIVEL.Common.DataTypes.XidML;
-using IXVIVEL.IXidML;
 
 namespace IXVIVEL.XidML
 {
@@ -32,7 +31,7 @@ namespace IXVIVEL.XidML
 		{
 			// With no XML given, the instance starts from the default XML that the descriptor
 			// holds for TmNSMessagePackageProperties.
-			string s = XidMLObject.mXidMLDescriptor.GetPackageDescriptor().GetDescriptor(PackageTypes.TmNSMessagePackageProperties).GetDefaultXML();
+			string s = XidMLObject.mXidMLDescriptor.GetPackageDescriptor().GetDescriptor(PackageTypes.TmNSMessage).GetDefaultXML();
 
 			// invoke the base class to do the rest
             InitialiseWithXML(s);

@@ -281,7 +281,7 @@ namespace IXVIVEL.XidML
 			}
 			// The new element is built from the package descriptor's default XML for the default
 			// package type, not from a hard-coded string.
-			IXidMLNode newNode = GetRootXidMLNode().AppendXMLTree(XidMLObject.mXidMLDescriptor.GetPackagePartDescriptor().GetMACAddressDescriptor(PackageTypes.PackageType_Default).GetDefaultXML());
+			IXidMLNode newNode = GetRootXidMLNode().AppendXMLTree(XidMLObject.mXidMLDescriptor.GetPackagePartDescriptor().GetMACAddressDescriptor(PackageTypes.xNet).GetDefaultXML());
 			rootNode.AppendChild(newNode);
 			Update();
 			// Wraps the element's first child, for whichever of Value, Wildcard or Any the default

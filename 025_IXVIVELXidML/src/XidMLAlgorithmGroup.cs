@@ -15,7 +15,7 @@ namespace IXVIVEL.XidML
         /// </summary>
         /// <param name="version">Version of XidML to construct</param>
         /// <exception cref="System.ArgumentNullException">Thrown when XidMLVersion is null</exception>
-        public XidMLAlgorithmGroup(SupportedXidMLVersions version = SupportedXidMLVersions.DefaultVersion)
+        public XidMLAlgorithmGroup(SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
             : base (version)
 		{
 		}
@@ -25,7 +25,7 @@ namespace IXVIVEL.XidML
         /// </summary>
         /// <param name="version">Version of XidML to construct</param>
         /// <exception cref="System.ArgumentNullException">Thrown when XidMLVersion is null</exception>
-        public XidMLAlgorithmGroup(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.DefaultVersion)
+        public XidMLAlgorithmGroup(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
             : base(rootElementName, componentName, version)
         {
         }
@@ -35,7 +35,7 @@ namespace IXVIVEL.XidML
 		/// </summary>
         /// <param name="version">Version of XidML to construct</param>
 		/// <exception cref="System.ArgumentNullException">Thrown when XidMLVersion is null</exception>
-        internal XidMLAlgorithmGroup(XPathNavigator RootNavigator, SupportedXidMLVersions version = SupportedXidMLVersions.DefaultVersion)
+        internal XidMLAlgorithmGroup(XPathNavigator RootNavigator, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
             : base(RootNavigator, version)
 		{
 		}

@@ -4,8 +4,6 @@ using System.Diagnostics;
 using System.Diagnostics.CodeAnalysis;
 using System.Globalization;
 using System.Xml.XPath;
-using IXVIVEL.Common.Helpers;
-using IXVIVEL.Events;
 using IXVIVEL.Localization;
 using IXVIVEL.XML;
 using IXVIVEL.XidML.Common;

@@ -4,7 +4,6 @@ using System;
 using System.Globalization;
 using System.Collections.Generic;
 
-using IXVIVEL.XidML.Defines;
 using IXVIVEL.Base;
 
 #endregion

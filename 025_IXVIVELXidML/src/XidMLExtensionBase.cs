@@ -1,7 +1,6 @@
 using System;
 using System.Xml;
 using IXVIVEL.XidML.Common;
-using IXVIVEL.XidML.IDescriptors;
 
 namespace IXVIVEL.XidML
 {
@@ -336,7 +335,7 @@ namespace IXVIVEL.XidML
                 pExisting.ReplaceSelf(navigatorNode);
 
                 // update the component instance
-                (component as FtiComponent).Update();
+                (component as FtiComponent)?.Update();
             }
             else
             {
@@ -344,7 +343,7 @@ namespace IXVIVEL.XidML
                 componentNavigatorNode.AppendChild(navigatorNode);
 
                 //update the component instance
-                (component as FtiComponent).Update();
+                (component as FtiComponent)?.Update();
             }
         }
     }

@@ -1,12 +1,10 @@
 using IXVIVEL.Base;
 using IXVIVEL.Common.DataTypes;
-using IXVIVEL.Common.Helpers;
 using IXVIVEL.XidML.Builder;
 using IXVIVEL.XidML.Common;
 using IXVIVEL.XidML.Descriptors;
 using IXVIVEL.XidML.Descriptors.Builder;
 using IXVIVEL.XidML.Instrumentation;
-using IXVIVEL.XidML.Units;
 using IXVIVEL.XidML.Utilities;
 using IXVIVEL.XML;
 using System;
@@ -53,7 +51,7 @@ namespace IXVIVEL.XidML
 		{
 			switch (component)
 			{
-				case IXVIVEL.XidML.Units.IParameter parameter:
+				case IXVIVEL.XidML.IParameter parameter:
 					DoParameterHousekeeping(parameter);
 					break;
 				case IParameterUnit parameterUnit:
@@ -88,9 +86,9 @@ namespace IXVIVEL.XidML
 			}
 		}
 
-		private void DoParameterHousekeeping(IXVIVEL.XidML.Units.IParameter parameter)
+		private void DoParameterHousekeeping(IXVIVEL.XidML.IParameter parameter)
 		{
-			if (parameter is IXVIVEL.XidML.Units.Parameter p)
+			if (parameter is IXVIVEL.XidML.Parameter p)
 			{
 				p.UpdateDelegate = UpdateParameterDelegate;
 				p.StoreParentXidMLFile(this);
@@ -123,9 +121,9 @@ namespace IXVIVEL.XidML
 			}
 		}
 
-		internal delegate void ParameterUpdateDelegate(IXVIVEL.XidML.Units.IParameter parameter);
+		internal delegate void ParameterUpdateDelegate(IXVIVEL.XidML.IParameter parameter);
 
-		internal void UpdateParameterDelegate(IXVIVEL.XidML.Units.IParameter parameter)
+		internal void UpdateParameterDelegate(IXVIVEL.XidML.IParameter parameter)
 		{
 			UpdateComponentNavigator(parameter);
 		}
@@ -148,7 +146,7 @@ namespace IXVIVEL.XidML
 
 		private void DoLinkHousekeeping(ILink link)
 		{
-			if (link is IXVIVEL.XidML.Instrumentation.Link l)
+			if (link is IXVIVEL.XidML.Link l)
 			{
 				l.UpdateDelegate = UpdateLinkDelegate;
 				l.StoreParentXidMLFile(this);
@@ -252,6 +250,216 @@ namespace IXVIVEL.XidML
 			return RootXidMLNode;
 		}
 
+		/// <summary>
+		/// The path the document was loaded from, empty for a document that has none. A file's
+		/// name comes from where it is stored, so it cannot be set here.
+		/// </summary>
+		public string Name
+		{
+			get { return string.IsNullOrEmpty(DocumentObject.BaseURI) ? "" : FileName; }
+			set { throw new NotSupportedException("The name of a XidML file is the path it is loaded from"); }
+		}
+
+		/// <summary>
+		/// Held in an Enabled attribute of the root, as for every component; a missing attribute
+		/// reads as the schema default.
+		/// </summary>
+		public bool Enabled
+		{
+			get
+			{
+				bool enabled = SchemaDefaults.ComponentDefaults.Enabled;
+				string enabledValue = XPathNavigator.GetAttribute("Enabled", "");
+				if (enabledValue.ToUpper() == "FALSE" || enabledValue == "0")
+				{
+					enabled = false;
+				}
+				return enabled;
+			}
+			set
+			{
+				string enabledString = value ? "true" : "false";
+				IXidMLNode enabledAttribute = RootXidMLNode.SelectSingleNode("./@Enabled");
+				if (enabledAttribute != null)
+				{
+					enabledAttribute.Value = enabledString;
+				}
+				else
+				{
+					RootXidMLNode.AddAttribute("Enabled", enabledString);
+				}
+			}
+		}
+
+		public bool SupportsModes
+		{
+			get { return Version >= SupportedXidMLVersions.V3_1_0; }
+		}
+
+		/// <summary>
+		/// A deep copy: the document is written to memory and read back as a new file.
+		/// </summary>
+		public IFtiComponent Clone()
+		{
+			using (var stream = new MemoryStream())
+			{
+				DocumentObject.Save(stream);
+				stream.Position = 0;
+				return new XidMLFileReader(Version).ReadFile(stream) as IFtiComponent;
+			}
+		}
+
+		/// <summary>
+		/// A new, empty file of the same version.
+		/// </summary>
+		public IFtiComponent ShallowClone()
+		{
+			return new XidMLFile(Version);
+		}
+
+		public IFtiComponent CloneXXX()
+		{
+			return Clone();
+		}
+
+		public IXidMLExtension CreateXidMLExtension()
+		{
+			return new XidMLAddendum();
+		}
+
+		public IXidMLExtension CreateAndAddXidMLExtension()
+		{
+			IXidMLExtension addendum = CreateXidMLExtension();
+			AddExtension(addendum);
+			return addendum;
+		}
+
+		public IXidMLExtension CreateXidMLExtension(string namespaceIdentifier, string namespaceUri, string vendorName)
+		{
+			if (string.IsNullOrEmpty(namespaceIdentifier))
+				throw new ArgumentNullException("namespaceIdentifier");
+			if (string.IsNullOrEmpty(namespaceUri))
+				throw new ArgumentNullException("namespaceUri");
+			if (string.IsNullOrEmpty(vendorName))
+				throw new ArgumentNullException("vendorName");
+			return new XidMLAddendum(namespaceIdentifier, namespaceUri, vendorName);
+		}
+
+		public IXidMLExtension CreateAndAddXidMLExtension(string namespaceIdentifier, string namespaceUri, string vendorName)
+		{
+			IXidMLExtension addendum = CreateXidMLExtension(namespaceIdentifier, namespaceUri, vendorName);
+			AddExtension(addendum);
+			return addendum;
+		}
+
+		/// <summary>
+		/// As for a component, the Addendum is appended to the root, and only one per namespace is
+		/// allowed.
+		/// </summary>
+		public void AddExtension(IXidMLExtension extension)
+		{
+			if (extension is null)
+				throw new ArgumentNullException("extension");
+
+			if (ExtensionExists(extension.NamespacePrefix, extension.NamespaceURI))
+			{
+				throw new DuplicateAddendumException(string.Format(CultureInfo.InstalledUICulture,
+					"An Addendum with the namespace prefix '{0}' and namespace URI '{1}' already exists",
+					extension.NamespacePrefix, extension.NamespaceURI));
+			}
+			RootXidMLNode.AppendChild(((XidMLObject)extension).GetRootXidMLNode());
+			((XidMLObject)extension).StoreParentComponent(this);
+		}
+
+		public bool ExtensionExists(IXidMLExtension extension)
+		{
+			if (extension is null)
+				throw new ArgumentNullException("extension");
+			return ExtensionExists(extension.NamespacePrefix, extension.NamespaceURI);
+		}
+
+		public bool ExtensionExists(string namespacePrefix, string namespaceURI)
+		{
+			if (string.IsNullOrEmpty(namespacePrefix))
+				throw new ArgumentNullException("namespacePrefix");
+			if (string.IsNullOrEmpty(namespaceURI))
+				throw new ArgumentNullException("namespaceURI");
+
+			string namespaceFilter = string.Format(CultureInfo.InstalledUICulture, "./Addendum[@{0}:* or {0}:*]", namespacePrefix);
+			return RootXidMLNode.NodeExists(namespaceFilter, namespacePrefix, namespaceURI);
+		}
+
+		/// <summary>
+		/// Null when the root holds no Addendum in the IXVIVEL namespace.
+		/// </summary>
+		public IXidMLExtension GetIXVIVELXidMLExtension()
+		{
+			IXidMLAddendum xidMLExtension = null;
+			string xpathFilter = string.Format("./Addendum[@{0}:* or {0}:*]", XidMLConstants.AddendumNameSpacePrefix);
+			IXidMLNode xidMLNode = RootXidMLNode.SelectSingleNode(xpathFilter, XidMLConstants.AddendumNameSpacePrefix, XidMLConstants.AddendumNameSpaceUri);
+			if (xidMLNode != null)
+			{
+				xidMLExtension = new XidMLAddendum(xidMLNode);
+				((XidMLObject)xidMLExtension).StoreParentComponent(this);
+			}
+			return xidMLExtension;
+		}
+
+		/// <summary>
+		/// The path of the file this one is an auxiliary file of, empty for a main file or one
+		/// with no path.
+		/// </summary>
+		public string GetParentFileName()
+		{
+			var parentXidMLFile = mParentXidMLFile as XidMLFile;
+			return parentXidMLFile != null ? parentXidMLFile.Name : "";
+		}
+
+		public XPathNavigator GetXPathNavigator()
+		{
+			return XPathNavigator;
+		}
+
+		/// <summary>
+		/// The file takes the document the navigator belongs to.
+		/// </summary>
+		public void StoreXPathNavigator(XPathNavigator xPathNavigator)
+		{
+			if (xPathNavigator is null)
+				throw new ArgumentNullException("xPathNavigator");
+			XmlNode node = ((IHasXmlNode)xPathNavigator).GetNode();
+			DocumentObject = node as XmlDocument ?? node.OwnerDocument;
+		}
+
+		public XmlNode GetRootNode()
+		{
+			return RootNode;
+		}
+
+		/// <summary>
+		/// The file takes the document the node belongs to.
+		/// </summary>
+		public void StoreRootNode(XmlNode rootNode)
+		{
+			if (rootNode is null)
+				throw new ArgumentNullException("rootNode");
+			DocumentObject = rootNode as XmlDocument ?? rootNode.OwnerDocument;
+		}
+
+		public string GetValueAtXPath(string xPath)
+		{
+			if (xPath is null)
+				throw new ArgumentNullException("xPath");
+			return RootXidMLNode.SelectNodeValue(xPath);
+		}
+
+		public bool NodeExists(string xPath)
+		{
+			if (xPath is null)
+				throw new ArgumentNullException("xPath");
+			return RootXidMLNode.NodeExists(xPath);
+		}
+
 		#endregion
 
 		#region Constructors
@@ -259,7 +467,7 @@ namespace IXVIVEL.XidML
 
 		public XidMLFile()
 		{
-			mInterfaceManager = new XidMLInterfaceManager(SupportedXidMLVersions.XIDML3_0_0);
+			mInterfaceManager = new XidMLInterfaceManager(SupportedXidMLVersions.V3_0_0);
 
 			mEventManager = new XidMLEventManager();
 			mAuxiliaryFiles = new Dictionary<string, IXidMLFile>();
@@ -294,7 +502,7 @@ namespace IXVIVEL.XidML
 
 			// A new document holds only the root element carrying the version; the class and list
 			// elements are created when first needed.
-			string version = GetVersionString(SupportedXidMLVersions.XIDML3_0_0);
+			string version = GetVersionString(SupportedXidMLVersions.V3_0_0);
 			var doc = new XmlDocument();
 			var xidmlString = $"<xidml Version='{version}'/>";
 			doc.LoadXml(xidmlString);
@@ -304,7 +512,7 @@ namespace IXVIVEL.XidML
 			nav.MoveToFirstChild();
 		}
 
-		public XidMLFile(SupportedXidMLVersions xidMLVersion = SupportedXidMLVersions.XIDML3_0_0)
+		public XidMLFile(SupportedXidMLVersions xidMLVersion = SupportedXidMLVersions.V3_0_0)
 		{
             mInterfaceManager = new XidMLInterfaceManager(xidMLVersion);
 
@@ -356,8 +564,8 @@ namespace IXVIVEL.XidML
 		{
 			return xidMLVersion switch
 			{
-				SupportedXidMLVersions.XIDML3_0_1 => "3.0.1",
-				SupportedXidMLVersions.XIDML3_1_0 => "3.1.0",
+				SupportedXidMLVersions.V3_0_1 => "3.0.1",
+				SupportedXidMLVersions.V3_1_0 => "3.1.0",
 				_ => "3.0.0",
 			};
 		}
@@ -369,9 +577,9 @@ namespace IXVIVEL.XidML
 		{
 			return xidMLVersion switch
 			{
-				"3.0.1" => SupportedXidMLVersions.XIDML3_0_1,
-				"3.1.0" => SupportedXidMLVersions.XIDML3_1_0,
-				_ => SupportedXidMLVersions.XIDML3_0_0,
+				"3.0.1" => SupportedXidMLVersions.V3_0_1,
+				"3.1.0" => SupportedXidMLVersions.V3_1_0,
+				_ => SupportedXidMLVersions.V3_0_0,
 			};
 		}
 
@@ -429,15 +637,15 @@ namespace IXVIVEL.XidML
 		/// Each read returns a new read-only list including auxiliary files; an entry that is not
 		/// an IParameter becomes null.
 		/// </summary>
-		public IList<IXVIVEL.XidML.Units.IParameter> Parameters
+		public IList<IXVIVEL.XidML.IParameter> Parameters
 		{
 			get
 			{
 				IFtiComponentList list = GetParameterList();
-				var instanceList = new List<IXVIVEL.XidML.Units.IParameter>();
+				var instanceList = new List<IXVIVEL.XidML.IParameter>();
 				foreach (IFtiComponent component in list)
 				{
-					instanceList.Add(component as IXVIVEL.XidML.Units.IParameter);
+					instanceList.Add(component as IXVIVEL.XidML.IParameter);
 				}
 				return instanceList.AsReadOnly();
 			}
@@ -751,7 +959,7 @@ namespace IXVIVEL.XidML
 				throw new FileNotFoundException(string.Format(CultureInfo.InvariantCulture, "The file '{0}' cannot be found", fileURL));
 			}
 
-			var fr = new XidMLFileReader(SupportedXidMLVersions.XIDML3_0_0);
+			var fr = new XidMLFileReader(SupportedXidMLVersions.V3_0_0);
 			IXidMLFile parentXidMLFile = fr.ReadFile(fileURL);
 			parentXidMLFile.StoreParentXidMLFile(this);
 			AddAuxiliaryFile(fileURL, parentXidMLFile, null);
@@ -765,7 +973,7 @@ namespace IXVIVEL.XidML
 				throw new FileNotFoundException(string.Format(CultureInfo.InvariantCulture, "The file '{0}' cannot be found", fileURL));
 			}
 
-			var fr = new XidMLFileReader(SupportedXidMLVersions.XIDML3_0_0);
+			var fr = new XidMLFileReader(SupportedXidMLVersions.V3_0_0);
 			IXidMLFile parentXidMLFile = fr.ReadFile(fileURL);
 			parentXidMLFile.StoreParentXidMLFile(this);
 			AddAuxiliaryFile(fileURL, parentXidMLFile, handler);
@@ -789,6 +997,109 @@ namespace IXVIVEL.XidML
 		/// Searches this file and, recursively, every auxiliary file below it, so a file can be
 		/// referenced only once in the whole tree.
 		/// </summary>
+		/// <summary>
+		/// A file added with a prefix is held once per prefix; its AuxiliaryFile element carries
+		/// the prefix as its Index.
+		/// </summary>
+		public void RemoveAuxiliaryFile(string fileName, string prefix)
+		{
+			if (string.IsNullOrEmpty(fileName))
+				throw new ArgumentNullException("fileName");
+			if (string.IsNullOrEmpty(prefix))
+				throw new ArgumentNullException("prefix");
+
+			mAuxiliaryFiles.Remove(GetAuxiliaryFileKey(fileName, prefix));
+			RemoveAuxialiaryFileFromXML(fileName, prefix);
+		}
+
+		public void AddAuxiliaryFile(string fileURL, string prefix)
+		{
+			AddAuxiliaryFile(fileURL, prefix, (OnDuplicateComponentNamesInAuxiliaryFileEvent)null);
+		}
+
+		/// <summary>
+		/// Reads the file from disk as version 3.0.0, as AddAuxiliaryFile(string) does.
+		/// </summary>
+		public void AddAuxiliaryFile(string fileURL, string prefix, OnDuplicateComponentNamesInAuxiliaryFileEvent handler)
+		{
+			var fi = new FileInfo(fileURL);
+			if (!fi.Exists)
+			{
+				throw new FileNotFoundException(string.Format(CultureInfo.InvariantCulture, "The file '{0}' cannot be found", fileURL));
+			}
+
+			var fr = new XidMLFileReader(SupportedXidMLVersions.V3_0_0);
+			IXidMLFile auxiliaryFile = fr.ReadFile(fileURL);
+			auxiliaryFile.StoreParentXidMLFile(this);
+			AddAuxiliaryFile(fileURL, prefix, auxiliaryFile, handler);
+		}
+
+		public void AddAuxiliaryFile(string fileURL, string prefix, IXidMLFile xmlFile)
+		{
+			AddAuxiliaryFile(fileURL, prefix, xmlFile, null);
+		}
+
+		/// <summary>
+		/// Rejects the file when it is already referenced under this prefix anywhere in the tree,
+		/// or when any component name clashes, as the overloads without a prefix do.
+		/// </summary>
+		public void AddAuxiliaryFile(string fileURL, string prefix, IXidMLFile xmlFile, OnDuplicateComponentNamesInAuxiliaryFileEvent handler)
+		{
+			if (string.IsNullOrEmpty(fileURL))
+				throw new ArgumentNullException("fileURL");
+			if (string.IsNullOrEmpty(prefix))
+				throw new ArgumentNullException("prefix");
+			if (xmlFile is null)
+				throw new ArgumentNullException("xmlFile");
+
+			if (IsAuxiliaryFileReferenced(fileURL, prefix))
+				throw new AuxiliaryFileAlreadyReferencedException(string.Format(CultureInfo.InstalledUICulture, fileURL));
+
+			if (ContainsClashingComponentNames(fileURL, xmlFile, handler))
+				throw new DuplicateComponentNameException(string.Format(CultureInfo.InvariantCulture, "A duplicate component name was encounterd in file '{0}'", fileURL));
+
+			mAuxiliaryFiles.Add(GetAuxiliaryFileKey(fileURL, prefix), xmlFile);
+			AddAuxialiryFileToXML(fileURL, prefix);
+		}
+
+		public IAuxiliaryFile GetAuxiliaryFile(string fileURL, string prefix, ref IXidMLFile auxiliaryFile)
+		{
+			if (fileURL is null)
+				throw new ArgumentNullException("fileURL");
+			if (string.IsNullOrEmpty(prefix))
+				throw new ArgumentNullException("prefix");
+
+			if (!mAuxiliaryFiles.TryGetValue(GetAuxiliaryFileKey(fileURL, prefix), out auxiliaryFile))
+			{
+				throw new AuxiliaryFileNotLoadedException(string.Format(CultureInfo.InstalledUICulture, fileURL));
+			}
+			return new AuxiliaryFile(auxiliaryFile, new Uri(fileURL, UriKind.RelativeOrAbsolute), prefix);
+		}
+
+		/// <summary>
+		/// Searches this file and, recursively, every auxiliary file below it.
+		/// </summary>
+		public bool IsAuxiliaryFileReferenced(string fileURL, string prefix)
+		{
+			if (mAuxiliaryFiles.ContainsKey(GetAuxiliaryFileKey(fileURL, prefix)))
+				return true;
+
+			foreach (IXidMLFile auxFile in mAuxiliaryFiles.Values)
+			{
+				if (auxFile.IsAuxiliaryFileReferenced(fileURL, prefix))
+					return true;
+			}
+			return false;
+		}
+
+		/// <summary>
+		/// The key a file added with a prefix is held under.
+		/// </summary>
+		private static string GetAuxiliaryFileKey(string fileURL, string prefix)
+		{
+			return prefix + ":" + fileURL;
+		}
+
 		public bool IsAuxiliaryFileReferenced(string fileURL)
 		{
 			bool contains = false;
@@ -1179,37 +1490,37 @@ namespace IXVIVEL.XidML
 			RemoveComponent(parameterUnitName, "ParameterUnitSet");
 		}
 
-		public IXVIVEL.XidML.Units.IParameter CreateAndAddParameter(string parameterName)
+		public IXVIVEL.XidML.IParameter CreateAndAddParameter(string parameterName)
 		{
 			if (string.IsNullOrEmpty(parameterName))
 				throw new ArgumentNullException("parameterName");
 
-			IXVIVEL.XidML.Units.IParameter param = mInterfaceManager.ComponentBuilder.ParameterFactory.Create();
+			IXVIVEL.XidML.IParameter param = mInterfaceManager.ComponentBuilder.ParameterFactory.Create();
 			param.Name = parameterName;
 			DoParameterHousekeeping(param);
 			AddComponent(param, false, null);
 			return param;
 		}
 
-		public IXVIVEL.XidML.Units.IParameter CreateAndAddParameter(string parameterName, bool generateUniqueNames)
+		public IXVIVEL.XidML.IParameter CreateAndAddParameter(string parameterName, bool generateUniqueNames)
 		{
-			IXVIVEL.XidML.Units.IParameter param = mInterfaceManager.ComponentBuilder.ParameterFactory.Create();
+			IXVIVEL.XidML.IParameter param = mInterfaceManager.ComponentBuilder.ParameterFactory.Create();
 			param.Name = parameterName;
 			DoParameterHousekeeping(param);
 			AddComponent(param, generateUniqueNames, null);
 			return param;
 		}
 
-		public IXVIVEL.XidML.Units.IParameter CreateAndAddParameter(string parameterName, bool generateUniqueNames, OnRenamedComponentsEvent handler)
+		public IXVIVEL.XidML.IParameter CreateAndAddParameter(string parameterName, bool generateUniqueNames, OnRenamedComponentsEvent handler)
 		{
-			IXVIVEL.XidML.Units.IParameter param = mInterfaceManager.ComponentBuilder.ParameterFactory.Create();
+			IXVIVEL.XidML.IParameter param = mInterfaceManager.ComponentBuilder.ParameterFactory.Create();
 			param.Name = parameterName;
 			DoParameterHousekeeping(param);
 			AddComponent(param, generateUniqueNames, handler);
 			return param;
 		}
 
-		public void AddParameter(IXVIVEL.XidML.Units.IParameter parameter)
+		public void AddParameter(IXVIVEL.XidML.IParameter parameter)
 		{
 			if (parameter is null)
 				throw new ArgumentNullException("parameter");
@@ -1217,7 +1528,7 @@ namespace IXVIVEL.XidML
 			AddComponent(parameter, false, null);
 		}
 
-		public void AddParameter(IXVIVEL.XidML.Units.IParameter parameter, bool generateUniqueNames)
+		public void AddParameter(IXVIVEL.XidML.IParameter parameter, bool generateUniqueNames)
 		{
 			if (parameter is null)
 				throw new ArgumentNullException("parameter");
@@ -1225,7 +1536,7 @@ namespace IXVIVEL.XidML
 			AddComponent(parameter, generateUniqueNames, null);
 		}
 
-		public void AddParameter(IXVIVEL.XidML.Units.IParameter parameter, bool generateUniqueNames, OnRenamedComponentsEvent handler)
+		public void AddParameter(IXVIVEL.XidML.IParameter parameter, bool generateUniqueNames, OnRenamedComponentsEvent handler)
 		{
 			if (parameter is null)
 				throw new ArgumentNullException("parameter");
@@ -1233,14 +1544,14 @@ namespace IXVIVEL.XidML
 			AddComponent(parameter, generateUniqueNames, handler);
 		}
 
-		public IXVIVEL.XidML.Units.IParameter GetFirsMatchingParameter(IFilter filter)
+		public IXVIVEL.XidML.IParameter GetFirsMatchingParameter(IFilter filter)
 		{
-			return GetSingleComponent("ParameterSet", filter) as IXVIVEL.XidML.Units.IParameter;
+			return GetSingleComponent("ParameterSet", filter) as IXVIVEL.XidML.IParameter;
 		}
 
-		public IXVIVEL.XidML.Units.IParameter GetNamedParameter(string parameterName)
+		public IXVIVEL.XidML.IParameter GetNamedParameter(string parameterName)
 		{
-			return GetNamedComponent(parameterName, "ParameterSet") as IXVIVEL.XidML.Units.IParameter;
+			return GetNamedComponent(parameterName, "ParameterSet") as IXVIVEL.XidML.IParameter;
 		}
 
 		public bool ParameterExists(string componentName)
@@ -2128,7 +2439,7 @@ namespace IXVIVEL.XidML
 				throw new FileNotFoundException(string.Format(CultureInfo.InvariantCulture, "The file '{0}' cannot be found", fileURL));
 			}
 
-			var fr = new XidMLFileReader(SupportedXidMLVersions.XIDML3_0_0);
+			var fr = new XidMLFileReader(SupportedXidMLVersions.V3_0_0);
 			IXidMLFile parentXidMLFile = fr.ReadFile(fileURL);
 			IXidMLFile mainFile = this;
 			parentXidMLFile.StoreParentXidMLFile(mainFile);
@@ -2143,7 +2454,7 @@ namespace IXVIVEL.XidML
 				throw new FileNotFoundException(string.Format(CultureInfo.InvariantCulture, "The file '{0}' cannot be found", fileURL));
 			}
 
-			var fr = new XidMLFileReader(SupportedXidMLVersions.XIDML3_0_0);
+			var fr = new XidMLFileReader(SupportedXidMLVersions.V3_0_0);
 			IXidMLFile parentXidMLFile = fr.ReadFile(fileURL);
 			IXidMLFile mainFile = this;
 			parentXidMLFile.StoreParentXidMLFile(mainFile);
@@ -2239,7 +2550,7 @@ namespace IXVIVEL.XidML
 			return true;
 		}
 
-		protected IXidMLFile GetParentXidMLFile()
+		public IXidMLFile GetParentXidMLFile()
 		{
 			return mParentXidMLFile;
 		}
@@ -2530,7 +2841,7 @@ namespace IXVIVEL.XidML
 				case XidMLPackageGroup packageGroup:
 					return "PackageGroupSet";
 
-				case IXVIVEL.XidML.Units.IParameter parameter:
+				case IXVIVEL.XidML.IParameter parameter:
 					return "ParameterSet";
 
                 case IParameterUnit parameterUnit:
@@ -2561,7 +2872,7 @@ namespace IXVIVEL.XidML
 		/// later ones are appended inside it. The navigator's position is saved and restored around
 		/// the edit.
 		/// </summary>
-		private void AddAuxialiryFileToXML(string fileURL)
+		private void AddAuxialiryFileToXML(string fileURL, string prefix = null)
 		{
 			XPathNavigator navigator = null;
 			base.GetXPathNavigator(ref navigator);
@@ -2574,12 +2885,20 @@ namespace IXVIVEL.XidML
 				auxString += fileURL;
 				auxString += "</AuxiliaryFile></AuxiliaryFiles>";
 				navigator.PrependChild(auxString);
+				if (prefix != null)
+				{
+					navigator.SelectSingleNode("/xidml/AuxiliaryFiles/AuxiliaryFile[last()]").CreateAttribute("", "Index", "", prefix);
+				}
 			}
 			else
 			{
 				auxFiles.MoveNext();
 				string aux = "<AuxiliaryFile>" + fileURL + "</AuxiliaryFile>";
 				auxFiles.Current.AppendChild(aux);
+				if (prefix != null)
+				{
+					auxFiles.Current.SelectSingleNode("./AuxiliaryFile[last()]").CreateAttribute("", "Index", "", prefix);
+				}
 			}
 
 			helper.ResetState(navigator);
@@ -2588,13 +2907,15 @@ namespace IXVIVEL.XidML
 		/// <summary>
 		/// Deletes only the first AuxiliaryFile element whose text equals fileURL exactly.
 		/// </summary>
-		private void RemoveAuxialiaryFileFromXML(string fileURL)
+		private void RemoveAuxialiaryFileFromXML(string fileURL, string prefix = null)
 		{
 			XPathNavigator navigator = XPathNavigator;
 			XPathNodeIterator auxFiles = navigator.Select("/xidml/AuxiliaryFiles/AuxiliaryFile");
 			while (auxFiles.MoveNext())
 			{
-				if (auxFiles.Current.Value == fileURL)
+				// A prefix, when given, must also match the element's Index.
+				if (auxFiles.Current.Value == fileURL
+					&& (prefix == null || auxFiles.Current.GetAttribute("Index", "") == prefix))
 				{
 					auxFiles.Current.DeleteSelf();
 					break;
@@ -2698,7 +3019,7 @@ namespace IXVIVEL.XidML
 				case IPackage package:
 					return "PackageSet";
 
-				case IXVIVEL.XidML.Units.IParameter parameter:
+				case IXVIVEL.XidML.IParameter parameter:
 					return "ParameterSet";
 
                 case IParameterUnit parameterUnit:

@@ -12,7 +12,7 @@ namespace IXVIVEL.XidML
         /// Only the constructor sets this field. The static CreateComponent uses its own version
         /// argument instead.
         /// </summary>
-        private readonly SupportedXidMLVersions mXidMLVersion = SupportedXidMLVersions.Null;
+        private readonly SupportedXidMLVersions mXidMLVersion = SupportedXidMLVersions.V3_0_0;
 
 
         #region Constructors
@@ -20,7 +20,7 @@ namespace IXVIVEL.XidML
         /// <summary>
         /// Constructor method for the class.
         /// </summary>
-        public XidMLInstrumentFactory(SupportedXidMLVersions version = SupportedXidMLVersions.Null)
+        public XidMLInstrumentFactory(SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
         {
             this.mXidMLVersion = version;
         }
@@ -37,7 +37,7 @@ namespace IXVIVEL.XidML
         /// <param name="rootNode">The XML root node containing the object information to instantiate.</param>
         /// <param name="component">The object to be instantiated.</param>
         /// <param name="version">The version of XidML to create.</param>
-        public static void CreateComponent(string rootElementName, string componentType, System.Xml.XmlNode rootNode, ref IFtiComponent component, SupportedXidMLVersions version = SupportedXidMLVersions.Null)
+        public static void CreateComponent(string rootElementName, string componentType, System.Xml.XmlNode rootNode, ref IFtiComponent component, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
         {
             // The three arguments are checked in order, so the first null one is the one reported.
             if (rootElementName == null)
@@ -79,7 +79,7 @@ namespace IXVIVEL.XidML
         /// could be instantiated.</param>
         /// <param name="version">The version of XidML to create.</param>
         /// <returns>A StatusCode indicator of the results of the operation.</returns>
-        public IXVIVEL.Base.StatusCode CreateComponent(string rootElementName, string componentName, ref IFtiComponent component, SupportedXidMLVersions version = SupportedXidMLVersions.Null)
+        public IXVIVEL.Base.StatusCode CreateComponent(string rootElementName, string componentName, ref IFtiComponent component, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
         {
             if (rootElementName == null)
             {

@@ -14,7 +14,7 @@ namespace IXVIVEL.XidML
         /// <summary>
         /// Constructor method for the class.
         /// </summary>
-        public XidMLInstrumentGroup(SupportedXidMLVersions version = SupportedXidMLVersions.Null) : base("Group", "", version) { }
+        public XidMLInstrumentGroup(SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0) : base("Group", "", version) { }
 
         /// <summary>
         /// Constructor method for the class.
@@ -22,7 +22,7 @@ namespace IXVIVEL.XidML
         /// <param name="rootElementName">The name of the root element defining the object.</param>
         /// <param name="componentName">The component name of the object to instantiate.</param>
         /// <param name="version">An enumeration of the version of XidML information to include.</param>
-        public XidMLInstrumentGroup(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.Null)
+        public XidMLInstrumentGroup(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
             : base(rootElementName, componentName, version)
         {
 
@@ -34,7 +34,7 @@ namespace IXVIVEL.XidML
         /// <param name="RootNavigator">An XPathNavigator at the base node from which to
         /// load information.</param>
         /// <param name="version">A SupportedXidMLVersions enumeration specifying the version to create.</param>
-        internal XidMLInstrumentGroup(System.Xml.XPath.XPathNavigator RootNavigator, SupportedXidMLVersions version = SupportedXidMLVersions.Null) : base(RootNavigator, version) { }
+        internal XidMLInstrumentGroup(System.Xml.XPath.XPathNavigator RootNavigator, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0) : base(RootNavigator, version) { }
         #endregion
     }
 }

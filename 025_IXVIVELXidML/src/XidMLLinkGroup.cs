@@ -11,15 +11,15 @@ namespace IXVIVEL.XidML
     {
         #region Constructors
 
-        public XidMLLinkGroup(SupportedXidMLVersions version = SupportedXidMLVersions.Default) : base(version)
+        public XidMLLinkGroup(SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0) : base(version)
         {
         }
 
-        public XidMLLinkGroup(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.Default) : base(rootElementName, componentName, version)
+        public XidMLLinkGroup(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0) : base(rootElementName, componentName, version)
         {
         }
 
-        internal XidMLLinkGroup(XPathNavigator RootNavigator, SupportedXidMLVersions version = SupportedXidMLVersions.Default) : base(RootNavigator, version)
+        internal XidMLLinkGroup(XPathNavigator RootNavigator, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0) : base(RootNavigator, version)
         {
         }
         #endregion

@@ -242,7 +242,7 @@ namespace IXVIVEL.XidML
             XPathNavigator xPathNavigator = GetXPathNavigator();
             if (xPathNavigator != null)
             {
-                componentClone = new FtiComponent(SupportedXidMLVersions.v0_5);
+                componentClone = new FtiComponent(SupportedXidMLVersions.V3_0_0);
 
                 XmlNode xmlNode = GetRootNode();
                 XmlNode clonedNode = xmlNode.Clone();

@@ -14,24 +14,24 @@ namespace IXVIVEL.XidML
 		{
 			IPackageCoordinate packageCoordinate = null;
 
-            if (type == XidMLPackageCoordinateTypes.Offset_Words)
+            if (type == XidMLPackageCoordinateTypes.OffsetWords)
 			{
 				// Create Words package coordinate
 				packageCoordinate = new OffsetWordsPackageCoordinate();
 			}
-            else if (type == XidMLPackageCoordinateTypes.Offset_Bits)
+            else if (type == XidMLPackageCoordinateTypes.OffsetBits)
 			{
 				packageCoordinate = new OffsetBitsPackageCoordinate();
 			}
-            else if (type == XidMLPackageCoordinateTypes.Offset_Bytes)
+            else if (type == XidMLPackageCoordinateTypes.OffsetBytes)
 			{
 				packageCoordinate = new OffsetBytesPackageCoordinate();
 			}
-            else if (type == XidMLPackageCoordinateTypes.Offset_Address)
+            else if (type == XidMLPackageCoordinateTypes.OffsetAddress)
 			{
 				packageCoordinate = new OffsetAddressPackageCoordinate();
 			}
-            else if (type == XidMLPackageCoordinateTypes.Offset_uS)
+            else if (type == XidMLPackageCoordinateTypes.OffsetuS)
 			{
 				packageCoordinate = new OffsetMicroSecondPackageCoordinate();
 			}
@@ -43,11 +43,11 @@ namespace IXVIVEL.XidML
 			{
 				packageCoordinate = new MinorFrameIndexPackageCoordinate();
 			}
-            else if (type == XidMLPackageCoordinateTypes.MinorFrameOffset_Words)
+            else if (type == XidMLPackageCoordinateTypes.MinorFrameOffsetWords)
 			{
 				packageCoordinate = new MinorFrameOffsetWordsPackageCoordinate();
 			}
-            else if (type == XidMLPackageCoordinateTypes.MinorFrameOffset_Bits)
+            else if (type == XidMLPackageCoordinateTypes.MinorFrameOffsetBits)
 			{
 				packageCoordinate = new MinorFrameOffsetBitsPackageCoordinate();
 			}

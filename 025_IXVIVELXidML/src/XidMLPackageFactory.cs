@@ -6,6 +6,7 @@ using IXVIVEL.XML;
 using System.Xml.XPath;
 using System.Xml.Xsl;
 using IXVIVEL.Common.DataTypes;
+using IXVIVEL.XidML.Packages;
 
 namespace IXVIVEL.XidML
 {
@@ -19,7 +20,7 @@ namespace IXVIVEL.XidML
 
         // Creates a component from an XML document. 
         // The component reference will refer to the component that has been created.
-        public static void CreateComponentObsolote1(string rootElementName, string componentType, XmlNode rootNode, ref IFtiComponent component, SupportedXidMLVersions version = SupportedXidMLVersions.XidMLVer1)
+        public static void CreateComponentObsolote1(string rootElementName, string componentType, XmlNode rootNode, ref IFtiComponent component, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
         {
             if (rootNode == null)
             {
@@ -302,7 +303,7 @@ namespace IXVIVEL.XidML
         /// Chooses the MIL-STD-1553 package class from the first direct child of rootNode whose
         /// local name is one of the ten transfer types listed in the XPath.
         /// </summary>
-        private static IFtiComponent Create1553Package(string rootElementName, XmlNode rootNode, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.XidMLVer1)
+        private static IFtiComponent Create1553Package(string rootElementName, XmlNode rootNode, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
         {
             FtiComponent pkg = null;
             //
@@ -387,7 +388,7 @@ namespace IXVIVEL.XidML
         /// Chooses the iNET-X package class from the local name of the first child element under
         /// Properties/Format.
         /// </summary>
-        private static IFtiComponent CreateiNetXPackage(string rootElementName, XmlNode rootNode, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.XidMLVer1)
+        private static IFtiComponent CreateiNetXPackage(string rootElementName, XmlNode rootNode, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
         {
             IFtiComponent pkg = null;
             //
@@ -442,7 +443,7 @@ namespace IXVIVEL.XidML
         }
 
         // Creates a component from the specified(internal) xml node. 
-        public StatusCode CreateComponentObsolete2(string rootElementName, string componentName, ref IFtiComponent component, SupportedXidMLVersions version = SupportedXidMLVersions.XidMLVer1)
+        public StatusCode CreateComponentObsolete2(string rootElementName, string componentName, ref IFtiComponent component, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
         {
             StatusCode status = new StatusCode();
 

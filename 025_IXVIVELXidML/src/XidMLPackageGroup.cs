@@ -15,13 +15,13 @@ namespace IXVIVEL.XidML
         /// Constructs a new instance of the XidMLPackageGroup class.	
         /// </summary>
         /// <param name="version"></param>
-        public XidMLPackageGroup(SupportedXidMLVersions version = SupportedXidMLVersions.XidMLVer1) : base(version)
+        public XidMLPackageGroup(SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0) : base(version)
         {
             // Do nothing
         }
 
         // Public constructor.
-        public XidMLPackageGroup(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.XidMLVer1) : base(rootElementName, componentName, version)
+        public XidMLPackageGroup(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0) : base(rootElementName, componentName, version)
         {
             // Do nothing.
         }
@@ -31,7 +31,7 @@ namespace IXVIVEL.XidML
         /// </summary>
         /// <param name="version"></param>
         /// <param name="RootNavigator"></param>
-        internal XidMLPackageGroup(XPathNavigator RootNavigator , SupportedXidMLVersions version = SupportedXidMLVersions.XidMLVer1)
+        internal XidMLPackageGroup(XPathNavigator RootNavigator , SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
             : base(RootNavigator, version)
         {
         }

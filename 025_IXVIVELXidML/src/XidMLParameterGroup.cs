@@ -1,5 +1,5 @@
 using System.Xml.XPath;
-using SupportedXidMLVersions = IXVIVEL.XidML.XidMLFile.SupportedXidMLVersions;
+using SupportedXidMLVersions = IXVIVEL.XidML.SupportedXidMLVersions;
 
 namespace IXVIVEL.XidML
 {
@@ -12,11 +12,11 @@ namespace IXVIVEL.XidML
         /// Each constructor only passes its arguments to the group base; without a version argument
         /// the schema version defaults to XIDMLv0999x.
         /// </summary>
-        internal XidMLParameterGroup(SupportedXidMLVersions version = SupportedXidMLVersions.XIDMLv0999x) : base(version)
+        internal XidMLParameterGroup(SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0) : base(version)
         {
         }
 
-        internal XidMLParameterGroup(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.XIDMLv0999x) : base(rootElementName, componentName, version)
+        internal XidMLParameterGroup(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0) : base(rootElementName, componentName, version)
         {
         }
 
@@ -24,7 +24,7 @@ namespace IXVIVEL.XidML
         /// This can be used to create the representation of a quantity based os a specified node in an XML document
         /// </summary>
         /// <param name="rootNavigator"></param>
-        internal XidMLParameterGroup(XPathNavigator rootNavigator, SupportedXidMLVersions version = SupportedXidMLVersions.XIDMLv0999x) : base(rootNavigator, version)
+        internal XidMLParameterGroup(XPathNavigator rootNavigator, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0) : base(rootNavigator, version)
         {
         }
     }

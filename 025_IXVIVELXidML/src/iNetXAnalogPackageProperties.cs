@@ -16,7 +16,7 @@ namespace IXVIVEL.XidML
         {
             // The default constructor starts from the descriptor's default XML for the Analog
             // package type.
-            string defaultXml = mXidMLDescriptor.GetPackagePartDescriptor().GetPackagePropertiesDescriptor(PackageTypes.AnalogPackage).GetDefaultXML();
+            string defaultXml = mXidMLDescriptor.GetPackagePartDescriptor().GetPackagePropertiesDescriptor(PackageTypes.xNetAnalog).GetDefaultXML();
             InitialiseWithXML(defaultXml);
         }
 

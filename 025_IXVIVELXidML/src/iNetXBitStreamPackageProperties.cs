@@ -21,7 +21,7 @@ namespace IXVIVEL.XidML
     {
       // The default XML comes from the BitStream package properties descriptor, so a new object
       // starts with the Format/BitStream elements that the accessors below expect.
-      InitialiseWithXML(mXidMLDescriptor.GetPackagePartDescriptor().GetPackagePropertiesDescriptor(PackageTypes.BitStream).GetDefaultXML());
+      InitialiseWithXML(mXidMLDescriptor.GetPackagePartDescriptor().GetPackagePropertiesDescriptor(PackageTypes.xNetBitStream).GetDefaultXML());
     }
     
     /// <summary>

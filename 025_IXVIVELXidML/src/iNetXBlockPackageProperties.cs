@@ -16,7 +16,7 @@ namespace IXVIVEL.XidML
         /// </summary>
         internal iNetXBlockPackageProperties() : base()
         {
-            string defaultXml = mXidMLDescriptor.GetPackagePartDescriptor().GetPackagePropertiesDescriptor(PackageTypes.BlockPackage).GetDefaultXML();
+            string defaultXml = mXidMLDescriptor.GetPackagePartDescriptor().GetPackagePropertiesDescriptor(PackageTypes.xNetBlock).GetDefaultXML();
             InitialiseWithXML(defaultXml);
         }
 

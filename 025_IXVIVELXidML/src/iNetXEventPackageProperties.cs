@@ -13,7 +13,7 @@ namespace IXVIVEL.XidML
     {
         internal iNetXEventPackageProperties() : base()
         {
-            string defaultXml = mXidMLDescriptor.GetPackagePartDescriptor().GetPackagePropertiesDescriptor(PackageTypes.EventPackage).GetDefaultXML();
+            string defaultXml = mXidMLDescriptor.GetPackagePartDescriptor().GetPackagePropertiesDescriptor(PackageTypes.xNetEvent).GetDefaultXML();
             InitialiseWithXML(defaultXml);
         }
         internal iNetXEventPackageProperties(string xml)

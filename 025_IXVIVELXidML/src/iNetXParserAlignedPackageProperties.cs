@@ -17,7 +17,7 @@ namespace IXVIVEL.XidML
         /// </summary>
         internal iNetXParserAlignedPackageProperties() : base()
         {
-            string defaultXml = mXidMLDescriptor.GetPackagePartDescriptor().GetPackagePropertiesDescriptor(PackageTypes.ParserAlignedPackage).GetDefaultXML();
+            string defaultXml = mXidMLDescriptor.GetPackagePartDescriptor().GetPackagePropertiesDescriptor(PackageTypes.xNetParserAligned).GetDefaultXML();
             InitialiseWithXML(defaultXml);
         }
 

@@ -2,7 +2,6 @@ using System;
 using System.Xml.XPath;
 using IXVIVEL.XML;
 using IXVIVEL.Common.DataTypes;
-using IXVIVEL.Common.Helpers;
 using IXVIVEL.XidML.Packages;
 
 namespace IXVIVEL.XidML
@@ -12,7 +11,7 @@ namespace IXVIVEL.XidML
     {
         internal iNetXPlacedPackageProperties() : base()
         {
-            string defaultXml = mXidMLDescriptor.GetPackagePartDescriptor().GetPackagePropertiesDescriptor(PackageTypes.PlacedPackage).GetDefaultXML();
+            string defaultXml = mXidMLDescriptor.GetPackagePartDescriptor().GetPackagePropertiesDescriptor(PackageTypes.xNetPlaced).GetDefaultXML();
             InitialiseWithXML(defaultXml);
         }
 

@@ -13,29 +13,29 @@ namespace IXVIVEL.XidML
     /// </summary>
     internal class xNetAnalogPackage : xNetPackgeBase, IiNetXPlacedPackage
     {
-        internal xNetAnalogPackage(SupportedXidMLVersions version = SupportedXidMLVersions.XidMLVer2)
+        internal xNetAnalogPackage(SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
             : base(version)
         {
             // The default constructor starts from the descriptor's default XML for an Analog
             // package.
-            string defaultXml = mXidMLDescriptor.GetPackageDescriptor().GetDescriptor(PackageTypes.AnalogPackage).GetDefaultXML();
+            string defaultXml = mXidMLDescriptor.GetPackageDescriptor().GetDescriptor(PackageTypes.xNetAnalog).GetDefaultXML();
 
             InitialiseWithXML(defaultXml);
         }
 
-        internal xNetAnalogPackage(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.XidMLVer2) : base(rootElementName, componentName, version)
+        internal xNetAnalogPackage(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0) : base(rootElementName, componentName, version)
         {
 
         }
 
         // Constructor.
-        internal xNetAnalogPackage(XPathNavigator RootNavigator, SupportedXidMLVersions version = SupportedXidMLVersions.XidMLVer2)
+        internal xNetAnalogPackage(XPathNavigator RootNavigator, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
             : base(RootNavigator, version)
         {
         }
 
         // Constructor.
-        internal xNetAnalogPackage(string xmlFragment, SupportedXidMLVersions version = SupportedXidMLVersions.XidMLVer2) : base(xmlFragment, version)
+        internal xNetAnalogPackage(string xmlFragment, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0) : base(xmlFragment, version)
         {
         }
 
@@ -45,7 +45,7 @@ namespace IXVIVEL.XidML
         /// <returns></returns>
         public override IiNetXPackageSource AddSource()
         {
-            return AddSource(PackageTypes.AnalogPackage);
+            return AddSource(PackageTypes.xNetAnalog);
         }
     
         /// <summary>
@@ -54,7 +54,7 @@ namespace IXVIVEL.XidML
         /// <returns></returns>
         public override IiNetXPackageDestination AddDestination()
         {
-            return AddDestination(PackageTypes.AnalogPackage);
+            return AddDestination(PackageTypes.xNetAnalog);
         }
 
         /// <summary>

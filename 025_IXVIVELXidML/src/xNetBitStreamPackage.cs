@@ -20,11 +20,11 @@ namespace IXVIVEL.XidML
     /// of the client library is used.
     /// </summary>
     /// <name>iNetXBitStreamPackage</name>
-    internal xNetBitStreamPackage( SupportedXidMLVersions version = SupportedXidMLVersions.Default ) : base( version )
+    internal xNetBitStreamPackage( SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0 ) : base( version )
     {
       // Defaults come from the iNetX package descriptor, not the BitStream one, yet the accessors
       // expect Properties/Format/BitStream elements.
-      InitialiseWithXML( mXidMLDescriptor.GetPackageDescriptor().GetDescriptor( PackageTypes.iNetX ).GetDefaultXML() );
+      InitialiseWithXML( mXidMLDescriptor.GetPackageDescriptor().GetDescriptor( PackageTypes.xNet ).GetDefaultXML() );
     }
     
 
@@ -38,7 +38,7 @@ namespace IXVIVEL.XidML
     /// <param name="rootElementName"></param>
     /// <param name="componentName"></param>
     /// <name>iNetXBitStreamPackage</name>
-    internal xNetBitStreamPackage( string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.Default ) : base( rootElementName, componentName, version )
+    internal xNetBitStreamPackage( string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0 ) : base( rootElementName, componentName, version )
     {
     }
 
@@ -51,7 +51,7 @@ namespace IXVIVEL.XidML
     /// </summary>
     /// <param name="RootNavigator"></param>
     /// <name>iNetXBitStreamPackage</name>
-    internal xNetBitStreamPackage( XPathNavigator RootNavigator, SupportedXidMLVersions version = SupportedXidMLVersions.Default ) : base( RootNavigator, version )
+    internal xNetBitStreamPackage( XPathNavigator RootNavigator, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0 ) : base( RootNavigator, version )
     {
     }
 
@@ -64,7 +64,7 @@ namespace IXVIVEL.XidML
     /// </summary>
     /// <param name="xmlFragment"></param>
     /// <name>iNetXBitStreamPackage</name>
-    internal xNetBitStreamPackage( string xmlFragment, SupportedXidMLVersions version = SupportedXidMLVersions.Default ) : base( xmlFragment, version )
+    internal xNetBitStreamPackage( string xmlFragment, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0 ) : base( xmlFragment, version )
     {
     }
 
@@ -119,13 +119,13 @@ namespace IXVIVEL.XidML
     public override IiNetXPackageSource AddSource()
     {
       // Sources and destinations use the BitStream type, while construction above uses iNetX.
-      return AddSource( PackageTypes.BitStream );
+      return AddSource( PackageTypes.xNetBitStream );
     }
     
 
     public override IiNetXPackageDestination AddDestination()
     {
-      return AddDestination( PackageTypes.BitStream );
+      return AddDestination( PackageTypes.xNetBitStream );
     }
 
 

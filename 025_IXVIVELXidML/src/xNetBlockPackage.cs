@@ -20,11 +20,11 @@ namespace IXVIVEL.XidML
     /// of the client library is used.
     /// </summary>
     /// <name>iNetXBlockPackage</name>
-    internal xNetBlockPackage( SupportedXidMLVersions version = SupportedXidMLVersions.Default ) : base( version )
+    internal xNetBlockPackage( SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0 ) : base( version )
     {
       // New block packages start from the Block package descriptor's default XML, which must hold
       // Properties/Format/Block with DataType, BytesPerBlock and NumberOfBlocks.
-      InitialiseWithXML( mXidMLDescriptor.GetPackageDescriptor().GetDescriptor( PackageTypes.Block ).GetDefaultXML() );
+      InitialiseWithXML( mXidMLDescriptor.GetPackageDescriptor().GetDescriptor( PackageTypes.xNetBlock ).GetDefaultXML() );
     }
 
     /// <summary>
@@ -36,7 +36,7 @@ namespace IXVIVEL.XidML
     /// <param name="rootElementName"></param>
     /// <param name="componentName"></param>
     /// <name>iNetXBlockPackage</name>
-    internal xNetBlockPackage( string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.Default ) : base( rootElementName, componentName, version )
+    internal xNetBlockPackage( string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0 ) : base( rootElementName, componentName, version )
     {
     }
 
@@ -49,7 +49,7 @@ namespace IXVIVEL.XidML
     /// </summary>
     /// <param name="RootNavigator"></param>
     /// <name>iNetXBlockPackage</name>
-    internal xNetBlockPackage( XPathNavigator RootNavigator, SupportedXidMLVersions version = SupportedXidMLVersions.Default ) : base( RootNavigator, version )
+    internal xNetBlockPackage( XPathNavigator RootNavigator, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0 ) : base( RootNavigator, version )
     {
     }
 
@@ -61,7 +61,7 @@ namespace IXVIVEL.XidML
     /// </summary>
     /// <param name="xmlFragment"></param>
     /// <name>iNetXBlockPackage</name>
-    internal xNetBlockPackage( string xmlFragment, SupportedXidMLVersions version = SupportedXidMLVersions.Default ) : base( xmlFragment, version )
+    internal xNetBlockPackage( string xmlFragment, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0 ) : base( xmlFragment, version )
     {
     }
 
@@ -129,13 +129,13 @@ namespace IXVIVEL.XidML
     {
       // Sources and destinations are created with the Block package type, so their default XML
       // matches this package kind.
-      return AddSource( PackageTypes.Block );
+      return AddSource( PackageTypes.xNetBlock );
     }
     
 
     public override IiNetXPackageDestination AddDestination()
     {
-      return AddDestination( PackageTypes.Block );
+      return AddDestination( PackageTypes.xNetBlock );
 
     }
 

@@ -19,10 +19,10 @@ namespace IXVIVEL.XidML
     /// of the client library is used.
     /// </summary>
     /// <name>iNetXEventPackage</name>
-    internal xNetEventPackage( SupportedXidMLVersions version = SupportedXidMLVersions.Default ) : base( version )
+    internal xNetEventPackage( SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0 ) : base( version )
     {
       // New event packages start from the Event package descriptor's default XML.
-      InitialiseWithXML( mXidMLDescriptor.GetPackageDescriptor().GetDescriptor( PackageTypes.Event ).GetDefaultXML() );
+      InitialiseWithXML( mXidMLDescriptor.GetPackageDescriptor().GetDescriptor( PackageTypes.xNetEvent ).GetDefaultXML() );
     }
 
 
@@ -35,7 +35,7 @@ namespace IXVIVEL.XidML
     /// <param name="rootElementName"></param>
     /// <param name="componentName"></param>
     /// <name>iNetXEventPackage</name>
-    internal xNetEventPackage( string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.Default ) : base( rootElementName, componentName, version )
+    internal xNetEventPackage( string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0 ) : base( rootElementName, componentName, version )
     {
     }
 
@@ -48,7 +48,7 @@ namespace IXVIVEL.XidML
     /// </summary>
     /// <param name="RootNavigator"></param>
     /// <name>iNetXEventPackage</name>
-    internal xNetEventPackage( XPathNavigator RootNavigator, SupportedXidMLVersions version = SupportedXidMLVersions.Default ) : base( RootNavigator, version )
+    internal xNetEventPackage( XPathNavigator RootNavigator, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0 ) : base( RootNavigator, version )
     {
     }
 
@@ -61,7 +61,7 @@ namespace IXVIVEL.XidML
     /// </summary>
     /// <param name="xmlFragment"></param>
     /// <name>iNetXEventPackage</name>
-    internal xNetEventPackage( string xmlFragment, SupportedXidMLVersions version = SupportedXidMLVersions.Default ) : base( xmlFragment, version )
+    internal xNetEventPackage( string xmlFragment, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0 ) : base( xmlFragment, version )
     {
     }
 
@@ -97,13 +97,13 @@ namespace IXVIVEL.XidML
     {
       // Sources and destinations use the Event package type, so their default XML matches this
       // package kind.
-      return AddSource( PackageTypes.Event );
+      return AddSource( PackageTypes.xNetEvent );
     }
     
 
     public override IiNetXPackageDestination AddDestination()
     {
-      return AddDestination( PackageTypes.Event );    
+      return AddDestination( PackageTypes.xNetEvent );    
     }
 
     #endregion

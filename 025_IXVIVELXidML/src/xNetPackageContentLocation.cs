@@ -22,7 +22,7 @@ namespace IXVIVEL.XidML
     /// </summary>
     internal xNetPackageContentLocation() : base()
     {
-      InitialiseWithXML(mXidMLPackagePartDescriptor.GetPackageContentLocationDescriptor(PackageTypes.iNetX).GetDefaultXML());
+      InitialiseWithXML(mXidMLPackagePartDescriptor.GetPackageContentLocationDescriptor(PackageTypes.xNet).GetDefaultXML());
     }
     
     

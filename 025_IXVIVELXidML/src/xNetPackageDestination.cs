@@ -45,7 +45,7 @@ namespace IXVIVEL.XidML
     {
       // Default destination XML always comes from the iNetX descriptor, whatever the owning
       // package type.
-      InitialiseWithXML( mXidMLDescriptor.GetPackagePartDescriptor().GetPackageDestinationDescriptor(PackageTypes.iNetX).GetDefaultXML() );
+      InitialiseWithXML( mXidMLDescriptor.GetPackagePartDescriptor().GetPackageDestinationDescriptor(PackageTypes.xNet).GetDefaultXML() );
     }
     
     

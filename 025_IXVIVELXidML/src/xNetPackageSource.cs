@@ -22,7 +22,7 @@ namespace IXVIVEL.XidML
     internal xNetPackageSource() : base()
     {
       // Default source XML always comes from the iNetX descriptor.
-      InitialiseWithXML( mXidMLDescriptor.GetPackagePartDescriptor().GetPackageSourceDescriptor(PackageTypes.iNetX).GetDefaultXML() );
+      InitialiseWithXML( mXidMLDescriptor.GetPackagePartDescriptor().GetPackageSourceDescriptor(PackageTypes.xNet).GetDefaultXML() );
     }
 
 

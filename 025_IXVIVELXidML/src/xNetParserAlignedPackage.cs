@@ -19,10 +19,10 @@ namespace IXVIVEL.XidML
     /// of the client library is used.
     /// </summary>
     /// <name>iNetXParserAlignedPackage</name>
-    internal xNetParserAlignedPackage( SupportedXidMLVersions version = SupportedXidMLVersions.Default ) : base( version )
+    internal xNetParserAlignedPackage( SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0 ) : base( version )
     {
       // New parser-aligned packages start from the Aligned package descriptor's default XML.
-      InitialiseWithXML( mXidMLDescriptor.GetPackageDescriptor().GetDescriptor( PackageTypes.Aligned ).GetDefaultXML() );
+      InitialiseWithXML( mXidMLDescriptor.GetPackageDescriptor().GetDescriptor( PackageTypes.xNetParserAligned ).GetDefaultXML() );
     }
 
 
@@ -35,7 +35,7 @@ namespace IXVIVEL.XidML
     /// <param name="rootElementName"></param>
     /// <param name="componentName"></param>
     /// <name>iNetXParserAlignedPackage</name>
-    internal xNetParserAlignedPackage( string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.Default )
+    internal xNetParserAlignedPackage( string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0 )
       : base( rootElementName, componentName, version )
     {
     }
@@ -49,7 +49,7 @@ namespace IXVIVEL.XidML
     /// </summary>
     /// <param name="RootNavigator"></param>
     /// <name>iNetXParserAlignedPackage</name>
-    internal xNetParserAlignedPackage( XPathNavigator RootNavigator, SupportedXidMLVersions version = SupportedXidMLVersions.Default ) : base( RootNavigator, version )
+    internal xNetParserAlignedPackage( XPathNavigator RootNavigator, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0 ) : base( RootNavigator, version )
     {
     }
 
@@ -62,7 +62,7 @@ namespace IXVIVEL.XidML
     /// </summary>
     /// <param name="xmlFragment"></param>
     /// <name>iNetXParserAlignedPackage</name>
-    internal xNetParserAlignedPackage( string xmlFragment, SupportedXidMLVersions version = SupportedXidMLVersions.Default ) : base( xmlFragment, version )
+    internal xNetParserAlignedPackage( string xmlFragment, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0 ) : base( xmlFragment, version )
     {
     }
 
@@ -122,13 +122,13 @@ namespace IXVIVEL.XidML
     public override IiNetXPackageSource AddSource()
     {
       // Sources and destinations both use the Aligned package type.
-      return AddSource( PackageTypes.Aligned);
+      return AddSource( PackageTypes.xNetParserAligned);
     }
     
 
     public override IiNetXPackageDestination AddDestination()
     {
-      return AddDestination( PackageTypes.Aligned );
+      return AddDestination( PackageTypes.xNetParserAligned );
 
     }
 

@@ -18,10 +18,10 @@ namespace IXVIVEL.XidML
     /// of the client library is used.
     /// </summary>
     /// <name>iNetXPlacedPackage</name>
-    internal xNetPlacedPackage( SupportedXidMLVersions version = SupportedXidMLVersions.Default ) : base( version )
+    internal xNetPlacedPackage( SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0 ) : base( version )
     {
       // New placed packages start from the Placed package descriptor's default XML.
-      InitialiseWithXML( mXidMLDescriptor.GetPackageDescriptor().GetDescriptor( PackageTypes.Placed ).GetDefaultXML() );
+      InitialiseWithXML( mXidMLDescriptor.GetPackageDescriptor().GetDescriptor( PackageTypes.xNetPlaced ).GetDefaultXML() );
     }
 
 
@@ -34,7 +34,7 @@ namespace IXVIVEL.XidML
     /// <param name="rootElementName"></param>
     /// <param name="componentName"></param>
     /// <name>iNetXPlacedPackage</name>
-    internal xNetPlacedPackage( string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.Default ) : base( rootElementName, componentName, version )
+    internal xNetPlacedPackage( string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0 ) : base( rootElementName, componentName, version )
     {
     }
 
@@ -47,7 +47,7 @@ namespace IXVIVEL.XidML
     /// </summary>
     /// <param name="RootNavigator"></param>
     /// <name>iNetXPlacedPackage</name>
-    internal xNetPlacedPackage( XPathNavigator RootNavigator, SupportedXidMLVersions version = SupportedXidMLVersions.Default ) : base( RootNavigator, version )
+    internal xNetPlacedPackage( XPathNavigator RootNavigator, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0 ) : base( RootNavigator, version )
     {
     }
 
@@ -60,7 +60,7 @@ namespace IXVIVEL.XidML
     /// </summary>
     /// <param name="xmlFragment"></param>
     /// <name>iNetXPlacedPackage</name>
-    internal xNetPlacedPackage( string xmlFragment, SupportedXidMLVersions version = SupportedXidMLVersions.Default ) : base( xmlFragment, version )
+    internal xNetPlacedPackage( string xmlFragment, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0 ) : base( xmlFragment, version )
     {
     }
 
@@ -73,14 +73,14 @@ namespace IXVIVEL.XidML
     /// </summary>
     public override IiNetXPackageSource AddSource()
     {
-      return AddSource( PackageTypes.Placed );
+      return AddSource( PackageTypes.xNetPlaced );
     }
     
 
     public override IiNetXPackageDestination AddDestination()
     {
       // Destinations are created from the Aligned package type, not Placed.
-      return AddDestination( PackageTypes.Aligned );
+      return AddDestination( PackageTypes.xNetParserAligned );
     }
 
     #endregion

@@ -60,7 +60,7 @@ namespace IXVIVEL.XidML.Utilities
         public IXidMLFile InstantiateFile(string xdefmlFilePath, bool instantiateLinks = false,
             bool instantiateGenericPackages = false, bool flattenParameters = true)
         {
-            return InstantiateFile(_xdefmlFileManager.LoadFile(new Uri(xdefmlFilePath)), instantiateLinks, instantiateGenericPackages, flattenParameters);
+            return InstantiateFile(_xdefmlFileManager.LoadFile(new Uri(Path.GetFullPath(xdefmlFilePath))), instantiateLinks, instantiateGenericPackages, flattenParameters);
         }
 
         /// <summary>
@@ -171,7 +171,7 @@ namespace IXVIVEL.XidML.Utilities
         {
             foreach (var location in xdefmlLocations)
             {
-                foreach (var vendorName in _xdefMLServices.GenerateVendorNames(location.Name, location.Number))
+                foreach (var vendorName in _xdefMLServices.GenerateVendorNames(location.Name, location.Number, null))
                 {
                     xidmlInstrument.AddInstrumentLocation(vendorName);
                 }
@@ -191,7 +191,7 @@ namespace IXVIVEL.XidML.Utilities
         /// Each channel definition is expanded into one channel per generated vendor-name instance.
         /// The link and the package are made once per definition, after all of its instances.
         /// </summary>
-        private void GenerateChannels(IChannels xidmlChannelContainer, IChannelCollection channelCollection, bool flattenParameters = false)
+        private void GenerateChannels(IChannels xidmlChannelContainer, IXVIVEL.XdefML.IChannelCollection channelCollection, bool flattenParameters = false)
         {
 			foreach (IXVIVEL.XdefML.IChannel channel in channelCollection)
 			{
@@ -372,7 +372,7 @@ namespace IXVIVEL.XidML.Utilities
         /// <returns>new instrument and a list of all parameters</returns>
         public IXidmlInstrumentContainer InstantiateInstrument(string xdefmlFilePath, bool flattenParameters = false)
         {
-            return InstantiateInstrument(_xdefmlFileManager.LoadFile(new Uri(xdefmlFilePath)), flattenParameters);
+            return InstantiateInstrument(_xdefmlFileManager.LoadFile(new Uri(Path.GetFullPath(xdefmlFilePath))), flattenParameters);
         }
 
         /// <summary>
@@ -401,7 +401,7 @@ namespace IXVIVEL.XidML.Utilities
         public IGenericPackage InstantiateGenericPackage(IGenericPackageDefinition xdefmlGenericPackage)
         {
             var package =
-                _xidmlInterfaceManager.ComponentBuilder.PackageFactory.CreatePackage(PackageTypes.GenericPackage) as
+                _xidmlInterfaceManager.ComponentBuilder.PackageFactory.CreatePackage(PackageTypes.Generic) as
                     IGenericPackage;
             
             package.Name = string.IsNullOrEmpty(xdefmlGenericPackage.ExampleName) ? 

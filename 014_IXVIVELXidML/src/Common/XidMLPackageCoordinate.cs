@@ -42,7 +42,7 @@ namespace IXVIVEL.XidML.Common
             else if (type == XidMLPackageCoordinateTypes.OffsetBits) { _packageCoordinateName = "Offset_Bits"; }
             else if (type == XidMLPackageCoordinateTypes.OffsetBytes) { _packageCoordinateName = "Offset_Bytes"; }
             else if (type == XidMLPackageCoordinateTypes.OffsetAddress) { _packageCoordinateName = "Offset_uS"; }
-            else if (type == XidMLPackageCoordinateTypes.OffsetMicroSeconds) { _packageCoordinateName = "Offset_uS"; }
+            else if (type == XidMLPackageCoordinateTypes.OffsetuS) { _packageCoordinateName = "Offset_uS"; }
             /// Non-absolute Offsets
             else if (type == XidMLPackageCoordinateTypes.MinorFrameNumber) { _packageCoordinateName = "MinorFrameNumber"; }
             else if (type == XidMLPackageCoordinateTypes.MinorFrameIndex) { _packageCoordinateName = "MinorFrameIndex"; }
@@ -70,7 +70,7 @@ namespace IXVIVEL.XidML.Common
             else if (xidMLType.Equals("Offset_Bits")) { _packageCoordinateType = XidMLPackageCoordinateTypes.OffsetBits; }
             else if (xidMLType.Equals("Offset_Bytes")) { _packageCoordinateType = XidMLPackageCoordinateTypes.OffsetBytes; }
             else if (xidMLType.Equals("Offset_Address")) { _packageCoordinateType = XidMLPackageCoordinateTypes.OffsetAddress; }
-            else if (xidMLType.Equals("Offset_uS")) { _packageCoordinateType = XidMLPackageCoordinateTypes.OffsetMicroSeconds; }
+            else if (xidMLType.Equals("Offset_uS")) { _packageCoordinateType = XidMLPackageCoordinateTypes.OffsetuS; }
             else if (xidMLType.Equals("MinorFrameNumber")) { _packageCoordinateType = XidMLPackageCoordinateTypes.MinorFrameNumber; }
             else if (xidMLType.Equals("MinorFrameIndex")) { _packageCoordinateType = XidMLPackageCoordinateTypes.MinorFrameIndex; }
             else if (xidMLType.Equals("MinorFrameOffset_Words")) { _packageCoordinateType = XidMLPackageCoordinateTypes.MinorFrameOffsetWords; }

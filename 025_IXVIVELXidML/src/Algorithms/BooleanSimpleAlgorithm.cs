@@ -1,4 +1,3 @@
-using IXVIVEL.XidML.IDescriptors;
 using System;
 using System.Globalization;
 using System.Xml.XPath;
@@ -18,7 +17,7 @@ namespace IXVIVEL.XidML.Algorithms
         /// </summary>
         internal delegate void OperatorUpdateDelegate(IBooleanOperator booleanOperator);
 
-        internal BooleanSimpleAlgorithm(SupportedXidMLVersions version = SupportedXidMLVersions.None)
+        internal BooleanSimpleAlgorithm(SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
             : base(version)
         {
             // The default XML comes from the algorithm descriptor for the BooleanSimple type, so a
@@ -26,13 +25,13 @@ namespace IXVIVEL.XidML.Algorithms
             var defaultXML = mXidMLDescriptor.GetAlgorithmDescriptor().GetDescriptor(XidMLAlgorithmTypes.BooleanSimple).GetDefaultXML();
             this.InitialiseWithXML(defaultXML);
         }
-        internal BooleanSimpleAlgorithm(string xml, SupportedXidMLVersions version = SupportedXidMLVersions.None)
+        internal BooleanSimpleAlgorithm(string xml, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
             : base(xml, version)
         { }
-        internal BooleanSimpleAlgorithm(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.None)
+        internal BooleanSimpleAlgorithm(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
             : base(rootElementName, componentName, version)
         { }
-        internal BooleanSimpleAlgorithm(XPathNavigator rootNavigator, SupportedXidMLVersions version = SupportedXidMLVersions.None)
+        internal BooleanSimpleAlgorithm(XPathNavigator rootNavigator, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
             : base(rootNavigator, version)
         { }
 
@@ -293,7 +292,7 @@ namespace IXVIVEL.XidML.Algorithms
     /// </summary>
     internal class ANDBooleanOperator : BooleanOperator, IANDBooleanOperator
     {
-        internal ANDBooleanOperator(SupportedXidMLVersions version = SupportedXidMLVersions.None) : base(version)
+        internal ANDBooleanOperator(SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0) : base(version)
         {
             var defaultXml = "<AND>" +
                                  "<Input>" +
@@ -304,83 +303,83 @@ namespace IXVIVEL.XidML.Algorithms
                              "</AND>";
             this.InitialiseWithXML(defaultXml);
         }
-        internal ANDBooleanOperator(string xml, SupportedXidMLVersions version = SupportedXidMLVersions.None)
+        internal ANDBooleanOperator(string xml, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
             : base(xml, version)
         { }
-        internal ANDBooleanOperator(XPathNavigator rootNavigator, SupportedXidMLVersions version = SupportedXidMLVersions.None)
+        internal ANDBooleanOperator(XPathNavigator rootNavigator, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
             : base(rootNavigator, version)
         { }
-        internal ANDBooleanOperator(IXidMLNode rootNode, SupportedXidMLVersions version = SupportedXidMLVersions.None)
+        internal ANDBooleanOperator(IXidMLNode rootNode, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
             : base(rootNode, version)
         { }
     }
 
     internal class XNORBooleanOperator : BooleanOperator, IXNORBooleanOperator
     {
-        internal XNORBooleanOperator(SupportedXidMLVersions version = SupportedXidMLVersions.None) : base(version) { }
-        internal XNORBooleanOperator(string xml, SupportedXidMLVersions version = SupportedXidMLVersions.None)
+        internal XNORBooleanOperator(SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0) : base(version) { }
+        internal XNORBooleanOperator(string xml, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
             : base(xml, version)
         { }
-        internal XNORBooleanOperator(XPathNavigator rootNavigator, SupportedXidMLVersions version = SupportedXidMLVersions.None)
+        internal XNORBooleanOperator(XPathNavigator rootNavigator, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
             : base(rootNavigator, version)
         { }
-        internal XNORBooleanOperator(IXidMLNode rootNode, SupportedXidMLVersions version = SupportedXidMLVersions.None)
+        internal XNORBooleanOperator(IXidMLNode rootNode, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
             : base(rootNode, version)
         { }
     }
 
     internal class XORBooleanOperator : BooleanOperator, IXORBooleanOperator
     {
-        internal XORBooleanOperator(SupportedXidMLVersions version = SupportedXidMLVersions.None) : base(version) { }
-        internal XORBooleanOperator(string xml, SupportedXidMLVersions version = SupportedXidMLVersions.None)
+        internal XORBooleanOperator(SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0) : base(version) { }
+        internal XORBooleanOperator(string xml, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
             : base(xml, version)
         { }
-        internal XORBooleanOperator(XPathNavigator rootNavigator, SupportedXidMLVersions version = SupportedXidMLVersions.None)
+        internal XORBooleanOperator(XPathNavigator rootNavigator, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
             : base(rootNavigator, version)
         { }
-        internal XORBooleanOperator(IXidMLNode rootNode, SupportedXidMLVersions version = SupportedXidMLVersions.None)
+        internal XORBooleanOperator(IXidMLNode rootNode, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
             : base(rootNode, version)
         { }
     }
 
     internal class NORBooleanOperator : BooleanOperator, INORBooleanOperator
     {
-        internal NORBooleanOperator(SupportedXidMLVersions version = SupportedXidMLVersions.None) : base(version) { }
-        internal NORBooleanOperator(string xml, SupportedXidMLVersions version = SupportedXidMLVersions.None)
+        internal NORBooleanOperator(SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0) : base(version) { }
+        internal NORBooleanOperator(string xml, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
             : base(xml, version)
         { }
-        internal NORBooleanOperator(XPathNavigator rootNavigator, SupportedXidMLVersions version = SupportedXidMLVersions.None)
+        internal NORBooleanOperator(XPathNavigator rootNavigator, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
             : base(rootNavigator, version)
         { }
-        internal NORBooleanOperator(IXidMLNode rootNode, SupportedXidMLVersions version = SupportedXidMLVersions.None)
+        internal NORBooleanOperator(IXidMLNode rootNode, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
             : base(rootNode, version)
         { }
     }
 
     internal class NANDBooleanOperator : BooleanOperator, INANDBooleanOperator
     {
-        internal NANDBooleanOperator(SupportedXidMLVersions version = SupportedXidMLVersions.None) : base(version) { }
-        internal NANDBooleanOperator(string xml, SupportedXidMLVersions version = SupportedXidMLVersions.None)
+        internal NANDBooleanOperator(SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0) : base(version) { }
+        internal NANDBooleanOperator(string xml, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
             : base(xml, version)
         { }
-        internal NANDBooleanOperator(XPathNavigator rootNavigator, SupportedXidMLVersions version = SupportedXidMLVersions.None)
+        internal NANDBooleanOperator(XPathNavigator rootNavigator, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
             : base(rootNavigator, version)
         { }
-        internal NANDBooleanOperator(IXidMLNode rootNode, SupportedXidMLVersions version = SupportedXidMLVersions.None)
+        internal NANDBooleanOperator(IXidMLNode rootNode, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
             : base(rootNode, version)
         { }
     }
 
     internal class ORBooleanOperator : BooleanOperator, IORBooleanOperator
     {
-        internal ORBooleanOperator(SupportedXidMLVersions version = SupportedXidMLVersions.None) : base(version) { }
-        internal ORBooleanOperator(string xml, SupportedXidMLVersions version = SupportedXidMLVersions.None)
+        internal ORBooleanOperator(SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0) : base(version) { }
+        internal ORBooleanOperator(string xml, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
             : base(xml, version)
         { }
-        internal ORBooleanOperator(XPathNavigator rootNavigator, SupportedXidMLVersions version = SupportedXidMLVersions.None)
+        internal ORBooleanOperator(XPathNavigator rootNavigator, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
             : base(rootNavigator, version)
         { }
-        internal ORBooleanOperator(IXidMLNode rootNode, SupportedXidMLVersions version = SupportedXidMLVersions.None)
+        internal ORBooleanOperator(IXidMLNode rootNode, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
             : base(rootNode, version)
         { }
     }

@@ -1,5 +1,4 @@
 using IXVIVEL.XidML.Common;
-using IXVIVEL.XidML.IDescriptors;
 using System;
 using System.Xml.XPath;
 
@@ -10,20 +9,20 @@ namespace IXVIVEL.XidML.Algorithms
     /// </summary>
     internal class UrlDefinedAlgorithm : Algorithm, IUrlDefinedAlgorithm
     {
-        internal UrlDefinedAlgorithm(SupportedXidMLVersions version = SupportedXidMLVersions.None)
+        internal UrlDefinedAlgorithm(SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
             : base(version)
         {
             var defaultXML = mXidMLDescriptor.GetAlgorithmDescriptor().GetDescriptor(XidMLAlgorithmTypes.UrlDefined).GetDefaultXML();
             this.InitialiseWithXML(defaultXML);
         }
 
-        internal UrlDefinedAlgorithm(string xml, SupportedXidMLVersions version = SupportedXidMLVersions.None)
+        internal UrlDefinedAlgorithm(string xml, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
             :base(xml, version)
         { }
-        internal UrlDefinedAlgorithm(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.None)
+        internal UrlDefinedAlgorithm(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
             : base(rootElementName, componentName, version)
         { }
-        internal UrlDefinedAlgorithm(XPathNavigator rootNavigator, SupportedXidMLVersions version = SupportedXidMLVersions.None)
+        internal UrlDefinedAlgorithm(XPathNavigator rootNavigator, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
             : base(rootNavigator, version)
         { }
 

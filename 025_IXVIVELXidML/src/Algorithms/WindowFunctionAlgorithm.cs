@@ -24,7 +24,7 @@ namespace IXVIVEL.XidML.Algorithms
         /// Starts from the default XML that the algorithm descriptor gives for the WindowFunction
         /// type, so a new instance already has its standard structure before any window is added.
         /// </summary>
-        internal WindowFunctionAlgorithm(SupportedXidMLVersions version = SupportedXidMLVersions.IXVIVELXidML)
+        internal WindowFunctionAlgorithm(SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
             : base(version)
         {
             string xml = XidMLObject.mXidMLDescriptor.GetAlgorithmDescriptor().GetDescriptor(XidMLAlgorithmTypes.WindowFunction).GetDefaultXML();
@@ -34,7 +34,7 @@ namespace IXVIVEL.XidML.Algorithms
         /// <summary>
         /// The given XML is handed to the base class as it stands; no default windows are added.
         /// </summary>
-        internal WindowFunctionAlgorithm(string xml, SupportedXidMLVersions version = SupportedXidMLVersions.IXVIVELXidML)
+        internal WindowFunctionAlgorithm(string xml, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
             : base(xml, version)
         {
         }
@@ -45,7 +45,7 @@ namespace IXVIVEL.XidML.Algorithms
         /// <param name="rootElementName">Name of the root element.</param>
         /// <param name="componentName">Name of the component.</param>
         /// <param name="version">The version.</param>
-        internal WindowFunctionAlgorithm(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.IXVIVELXidML)
+        internal WindowFunctionAlgorithm(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
             : base(rootElementName, componentName, version)
         {
         }
@@ -55,7 +55,7 @@ namespace IXVIVEL.XidML.Algorithms
         /// </summary>
         /// <param name="rootNavigator">XPath navigator pointing to the root node of the computer system.</param>
         /// <param name="version">The version.</param>
-        internal WindowFunctionAlgorithm(XPathNavigator rootNavigator, SupportedXidMLVersions version = SupportedXidMLVersions.IXVIVELXidML)
+        internal WindowFunctionAlgorithm(XPathNavigator rootNavigator, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
             : base(rootNavigator, version)
         {
         }

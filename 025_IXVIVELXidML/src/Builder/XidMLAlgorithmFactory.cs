@@ -9,9 +9,9 @@ namespace IXVIVEL.XidML.Builder
     public class XidMLAlgorithmFactory: IAlgorithmFactory
     {
         private readonly IXidMLAlgorithmDescriptor AlgorithmDescriptor;
-        private readonly SupportedXidMLVersions mXidMLVersion = SupportedXidMLVersions.Unknown;
+        private readonly SupportedXidMLVersions mXidMLVersion = SupportedXidMLVersions.V3_0_0;
 
-        public XidMLAlgorithmFactory(SupportedXidMLVersions version = SupportedXidMLVersions.Unknown)
+        public XidMLAlgorithmFactory(SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
         {
             mXidMLVersion = version;
             AlgorithmDescriptor = XidMLDescriptorFactory.Create().GetAlgorithmDescriptor();
@@ -37,7 +37,7 @@ namespace IXVIVEL.XidML.Builder
             {
                 return new BitmapAlgorithm(mXidMLVersion);
             }
-            if (algorithmType == XidMLAlgorithmTypes.Boolean)
+            if (algorithmType == XidMLAlgorithmTypes.BooleanSimple)
             {
                 return new BooleanSimpleAlgorithm(mXidMLVersion);
             }
@@ -94,7 +94,7 @@ namespace IXVIVEL.XidML.Builder
         /// Mirrors the public Create branch for branch, so a type supported in one must be added to
         /// both.
         /// </summary>
-        internal static IAlgorithm Create(XidMLAlgorithmTypes algorithmType, XPathNavigator componentRootNavigator, SupportedXidMLVersions version = SupportedXidMLVersions.Unknown)
+        internal static IAlgorithm Create(XidMLAlgorithmTypes algorithmType, XPathNavigator componentRootNavigator, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
         {
             if (algorithmType == XidMLAlgorithmTypes.Arithmetic)
             {
@@ -108,7 +108,7 @@ namespace IXVIVEL.XidML.Builder
             {
                 return new BitmapAlgorithm(componentRootNavigator, version);
             }
-            if (algorithmType == XidMLAlgorithmTypes.Boolean)
+            if (algorithmType == XidMLAlgorithmTypes.BooleanSimple)
             {
                 return new BooleanSimpleAlgorithm(componentRootNavigator, version);
             }

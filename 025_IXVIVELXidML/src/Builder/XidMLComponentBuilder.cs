@@ -6,8 +6,8 @@ namespace IXVIVEL.XidML.Builder
     /// </summary>
     public class XidMLComponentBuilder : IFtiComponentBuilder
     {
-        private readonly SupportedXidMLVersions mXidMLVersion = SupportedXidMLVersions.Unknown;
-        public XidMLComponentBuilder(SupportedXidMLVersions version = SupportedXidMLVersions.Unknown)
+        private readonly SupportedXidMLVersions mXidMLVersion = SupportedXidMLVersions.V3_0_0;
+        public XidMLComponentBuilder(SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
         {
             mXidMLVersion = version;
         }

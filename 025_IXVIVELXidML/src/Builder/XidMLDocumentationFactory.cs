@@ -6,11 +6,11 @@ namespace IXVIVEL.XidML.Builder
     internal class XidMLDocumentationFactory : IDocumentationFactory
     {
         private readonly IXidMLDocumentationDescriptor DocumentationDescriptor;
-        private readonly SupportedXidMLVersions mXidMLVersion = SupportedXidMLVersions.Unknown;
+        private readonly SupportedXidMLVersions mXidMLVersion = SupportedXidMLVersions.V3_0_0;
         /// <summary>
         /// The version is stored but not passed to XidMLDocumentation, unlike the other factories.
         /// </summary>
-        public XidMLDocumentationFactory(SupportedXidMLVersions version = SupportedXidMLVersions.Unknown)
+        public XidMLDocumentationFactory(SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
         {
             mXidMLVersion = version;
             DocumentationDescriptor = XidMLDescriptorFactory.Create().GetDocumentationDescriptor();

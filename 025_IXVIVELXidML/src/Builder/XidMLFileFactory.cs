@@ -9,9 +9,9 @@ namespace IXVIVEL.XidML.Builder
 	public class XidMLFileFactory : IXidMLFileFactory
     {
         // XidMLVersion
-        private readonly SupportedXidMLVersions mXidMLVersion = SupportedXidMLVersions.v2_1_42;
+        private readonly SupportedXidMLVersions mXidMLVersion = SupportedXidMLVersions.V3_0_0;
 
-        public XidMLFileFactory(SupportedXidMLVersions version = SupportedXidMLVersions.v2_1_42)
+        public XidMLFileFactory(SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
         {
             mXidMLVersion = version;
         }
@@ -25,7 +25,7 @@ namespace IXVIVEL.XidML.Builder
         /// Ignores the stored version; a call passing no argument binds to the parameterless
         /// overload, not this one.
         /// </summary>
-        public IXidMLFile Create(SupportedXidMLVersions version = SupportedXidMLVersions.v2_1_42)
+        public IXidMLFile Create(SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
         {
             return new XidMLFile(version);
         }

@@ -6,9 +6,9 @@ namespace IXVIVEL.XidML.Builder
 	public class XidMLFileReaderFactory : IXidMLFileReaderFactory
     {
         // XidMLVersion
-        private readonly SupportedXidMLVersions mXidMLVersion = SupportedXidMLVersions.v2_1_42;
+        private readonly SupportedXidMLVersions mXidMLVersion = SupportedXidMLVersions.V3_0_0;
 
-        internal XidMLFileReaderFactory(SupportedXidMLVersions version = SupportedXidMLVersions.v2_1_42)
+        internal XidMLFileReaderFactory(SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
         {
             mXidMLVersion = version;
         }

@@ -8,14 +8,14 @@ namespace IXVIVEL.XidML.Builder
 	public class XidMLInstrumentFactory : IInstrumentFactory
     {
         // XidMLVersion
-        private readonly SupportedXidMLVersions mXidMLVersion = SupportedXidMLVersions.v2_1_42;
+        private readonly SupportedXidMLVersions mXidMLVersion = SupportedXidMLVersions.V3_0_0;
 
         /// <summary>
         /// Descriptor supplying the default XML for new instruments
         /// </summary>
         private readonly IXidMLInstrumentDescriptor InstrumentDescriptor;
 
-        internal XidMLInstrumentFactory(SupportedXidMLVersions version = SupportedXidMLVersions.v2_1_42)
+        internal XidMLInstrumentFactory(SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
         {
             mXidMLVersion = version;
             // The descriptor is fetched once here and shared by every instrument this factory
@@ -34,7 +34,7 @@ namespace IXVIVEL.XidML.Builder
         /// Wraps an existing XML component instead of the default template; the version must be
         /// passed explicitly.
         /// </summary>
-        internal static IInstrument Create(XPathNavigator componentRootNavigator, SupportedXidMLVersions version = SupportedXidMLVersions.v2_1_42)
+        internal static IInstrument Create(XPathNavigator componentRootNavigator, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
         {
             return new Instrument(componentRootNavigator, version);
         }

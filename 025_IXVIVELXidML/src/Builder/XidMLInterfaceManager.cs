@@ -7,7 +7,7 @@ namespace IXVIVEL.XidML.Builder
 	public class XidMLInterfaceManager : IXidMLInterfaceManager
     {
         // XidMLVersion
-        private readonly SupportedXidMLVersions mXidMLVersion = SupportedXidMLVersions.v2_1_42;
+        private readonly SupportedXidMLVersions mXidMLVersion = SupportedXidMLVersions.V3_0_0;
 
         // XidMLInterfaceManager Interfaces
         private IXidMLFileFactory mXidMLFileFactory;
@@ -19,7 +19,7 @@ namespace IXVIVEL.XidML.Builder
 
         private IFtiComponentBuilder mXidMLComponentBuilder;
 
-        public XidMLInterfaceManager(SupportedXidMLVersions version = SupportedXidMLVersions.v2_1_42)
+        public XidMLInterfaceManager(SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
         {
             mXidMLVersion = version;
         }
@@ -29,7 +29,7 @@ namespace IXVIVEL.XidML.Builder
 	    /// exists; it resolves to the default version.
 	    /// </summary>
 	    public XidMLInterfaceManager()
-            : this(SupportedXidMLVersions.v2_1_42)
+            : this(SupportedXidMLVersions.V3_0_0)
         {
         }
 
@@ -38,7 +38,7 @@ namespace IXVIVEL.XidML.Builder
         /// version constructor.
         /// </summary>
         public XidMLInterfaceManager(bool supportsModes)
-            : this(supportsModes ? SupportedXidMLVersions.Mode : SupportedXidMLVersions.v2_1_42)
+            : this(supportsModes ? SupportedXidMLVersions.V3_1_0 : SupportedXidMLVersions.V3_0_0)
         {
         }
 

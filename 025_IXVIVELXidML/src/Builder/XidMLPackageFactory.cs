@@ -17,14 +17,14 @@ namespace IXVIVEL.XidML.Builder
         /// Only some package constructors take this value (ARINC-429 word and block, CAIS, Generic,
         /// IRIG-106 Chapter 4 and the iNET-X kinds); every other package type is built without it.
         /// </summary>
-        private readonly SupportedXidMLVersions mXidMLVersion=SupportedXidMLVersions.V2_x ;
+        private readonly SupportedXidMLVersions mXidMLVersion=SupportedXidMLVersions.V3_0_0 ;
         private IPackagePartFactory packagePartFactory;
 
         /// <summary>
         /// Initialises a new instance of the XidMLPackageFactory class.
         /// </summary>
         /// <param name="version">The version of XidML for package instance creation.</param>
-        public XidMLPackageFactory(SupportedXidMLVersions version= SupportedXidMLVersions.V2_x)
+        public XidMLPackageFactory(SupportedXidMLVersions version= SupportedXidMLVersions.V3_0_0)
         {
             // This overwrites the field initializer, so the V2_x default on the field only matters
             // if another constructor is added that skips this assignment.
@@ -56,7 +56,7 @@ namespace IXVIVEL.XidML.Builder
                 case PackageTypes.CAIS:
                     package = new CAISPackage(PackageDescriptor.GetDescriptor(packageType).GetDefaultXML(), mXidMLVersion);
                     break;
-                case PackageTypes.CANBusMessage:
+                case PackageTypes.CANBusMesage:
                     package = new CANBusMessagePackage(PackageDescriptor.GetDescriptor(packageType).GetDefaultXML());
                     break;
                 case PackageTypes.CCDL:
@@ -68,49 +68,48 @@ namespace IXVIVEL.XidML.Builder
                 case PackageTypes.DARv3ARINC429:
                     package = new DARv3ARINC429Package(PackageDescriptor.GetDescriptor(packageType).GetDefaultXML());
                     break;
-                case PackageTypes.DARv3MIL1553:
+                case PackageTypes.DARv3MILSTD1553:
                     package = new DARv3MILSTD1553Package(PackageDescriptor.GetDescriptor(packageType).GetDefaultXML());
                     break;
                 case PackageTypes.DARv3UART:
                     package = new DARv3UARTPackage(PackageDescriptor.GetDescriptor(packageType).GetDefaultXML());
                     break;
-                case PackageTypes.DARv3BUS:
+                case PackageTypes.DARv3CANBus:
                     package = new DARv3BusPackage(PackageDescriptor.GetDescriptor(packageType).GetDefaultXML()){Datatype="CAN"};
                     break;
-                case PackageTypes.Chapter10CanFormat0:
+                case PackageTypes.IRIG106Ch10CANFormat0:
                     package = new Chapter10CANFormat0Package(PackageDescriptor.GetDescriptor(packageType).GetDefaultXML());
                     break;
-                case PackageTypes.Chapter10Arinc429Format1:
+                case PackageTypes.IRIG106Ch10ARINC429Format1:
                     package = new Chapter10ARINC429Format1Package(PackageDescriptor.GetDescriptor(packageType).GetDefaultXML());
                     break;
-                case PackageTypes.Chapter10AnalogFormat1:
+                case PackageTypes.IRIG106Ch10Analogformat1:
                     package = new Chapter10AnalogFormat1Package(PackageDescriptor.GetDescriptor(packageType).GetDefaultXML());
                     break;
-                case PackageTypes.Chapter10UartFormat0:
+                case PackageTypes.IRIG106Ch10UARTFormat0:
                     package = new Chapter10UARTFormat0Package(PackageDescriptor.GetDescriptor(packageType).GetDefaultXML());
                     break;
-                case PackageTypes.Chapter10Format1_1553:
+                case PackageTypes.IRIG106Ch10MILSTD1553Format1:
                     package = new Chapter10MILSTD1553Format1Package(PackageDescriptor.GetDescriptor(packageType).GetDefaultXML());
                     break;
-                case PackageTypes.PCMFormat1:
+                case PackageTypes.IRIG106Ch10PCMFormat1:
                     package = new Chapter10PCMFormat1Package(PackageDescriptor.GetDescriptor(packageType).GetDefaultXML());
                     break;
                 // All of these Chapter 10 Format 1 variants share Chapter10TimeFormat1Package.
                 // They differ only in the default XML the descriptor returns for each packageType.
-                case PackageTypes.Chapter10VideoFormat0:
-                case PackageTypes.Chapter10VideoFormat1:
-                case PackageTypes.Chapter10VideoFormat2:
+                case PackageTypes.IRIG106Ch10VideoFormat0:
+                case PackageTypes.IRIG106Ch10VideoFormat1:
+                case PackageTypes.IRIG106Ch10VideoFormat2:
                 case PackageTypes.Chapter10Format1_424:
-                case PackageTypes.Chapter10Format1_FiberChannel:
+                case PackageTypes.IRIG106Ch10FibreChannelFormat1:
                 case PackageTypes.Chapter10Format1_708:
-                case PackageTypes.Chapter10Format1_1394:
-                case PackageTypes.Chapter10Format1_IEEE1394:
-                case PackageTypes.Chapter10Format1_Ethernet:
+                case PackageTypes.IRIG106Ch10FireWireFormat1:
+                case PackageTypes.IRIG106Ch10EthernetFormat1:
                 case PackageTypes.Chapter10Format1_ARINC664:
                 case PackageTypes.Chapter10Format1_TSPI_CTS:
                     package = new Chapter10TimeFormat1Package(PackageDescriptor.GetDescriptor(packageType).GetDefaultXML());
                     break;
-                case PackageTypes.Chapter10Format2Format1:
+                case PackageTypes.IRIG106Ch10TimeFormat2:
                     package = new Chapter10TimeFormat2Package(PackageDescriptor.GetDescriptor(packageType).GetDefaultXML());
                     break;
                 // For these four types no package is produced, and the method returns null rather
@@ -121,58 +120,58 @@ namespace IXVIVEL.XidML.Builder
                 case PackageTypes.Chapter10Format2_NTP_Time:
                     package = null;
                     break;
-                case PackageTypes.FCS:
+                case PackageTypes.FCSMessage:
                     package = new FCSPackage(PackageDescriptor.GetDescriptor(packageType).GetDefaultXML());
                     break;
-                case PackageTypes.FireWire:
+                case PackageTypes.Firewire:
                     package = new FireWirePackage(PackageDescriptor.GetDescriptor(packageType).GetDefaultXML());
                     break;
                 case PackageTypes.Generic:
                     package = new GenericPackage(PackageDescriptor.GetDescriptor(packageType).GetDefaultXML(), mXidMLVersion);
                     break;
-                case PackageTypes.IENAEthernetUdpBasic:
+                case PackageTypes.IENAEthernetUDPBasic:
                     package = new IENAEthernetPackage(PackageDescriptor.GetDescriptor(packageType).GetDefaultXML());
                     break;
-                case PackageTypes.IRIG106Chapter4:
+                case PackageTypes.IRIG106Ch4:
                     package = new IRIG106Chp4Package(PackageDescriptor.GetDescriptor(packageType).GetDefaultXML(), mXidMLVersion);
                     break;
                 case PackageTypes.IRIGTime:
                     package = new IRIGTimePackage(PackageDescriptor.GetDescriptor(packageType).GetDefaultXML());
                     break;
-                case PackageTypes.Memory:
+                case PackageTypes.MemoryStorage:
                     package = new MemoryStoragePackage(PackageDescriptor.GetDescriptor(packageType).GetDefaultXML());
                     break;
-                case PackageTypes.MIL1553BusControllerToRemoteTerminal:
+                case PackageTypes.MILSTD1553MessageBCToRT:
                     package = new MILSTD1553BusControllerToRemoteTerminalPackage(PackageDescriptor.GetDescriptor(packageType).GetDefaultXML());
                     break;
-                case PackageTypes.MIL1553BusControllerToAllRemoteTerminals:
+                case PackageTypes.MILSTD1553MessageBCToAllRTs:
                     package = new MILSTD1553BusControllerToAllRemoteTerminalsPackage(PackageDescriptor.GetDescriptor(packageType).GetDefaultXML());
                     break;
-                case PackageTypes.MIL1553RemoteTerminalToRemoteTerminal:
+                case PackageTypes.MILSTD1553MessageRTToRT:
                     package = new MILSTD1553RemoteTerminalToRemoteTerminalPackage(PackageDescriptor.GetDescriptor(packageType).GetDefaultXML());
                     break;
-                case PackageTypes.MIL1553RemoteTerminalToAllRemoteTerminals:
+                case PackageTypes.MILSTD1553MessageRTToAllRTs:
                     package = new MILSTD1553RemoteTerminalToAllRemoteTerminalsPackage(PackageDescriptor.GetDescriptor(packageType).GetDefaultXML());
                     break;
-                case PackageTypes.MIL1553RemoteTerminalToBusController:
+                case PackageTypes.MILSTD1553MessageRTToBC:
                     package = new MILSTD1553RemoteTerminalToBusControllerPackage(PackageDescriptor.GetDescriptor(packageType).GetDefaultXML());
                     break;
-                case PackageTypes.MIL1553BroadcastModeNoData:
+                case PackageTypes.MILSTD1553MessageModeBroadcastNoData:
                     // This is the same default-XML lookup as the other cases, held in a local
                     // before the constructor call.
                     string x = PackageDescriptor.GetDescriptor(packageType).GetDefaultXML();
                     package = new MILSTD1553BroadcastModeNoDataPackage(x);
                     break;
-                case PackageTypes.MIL1553BroadcastModeReceiveData:
+                case PackageTypes.MILSTD1553MessageModeBroadcastReceiveData:
                     package = new MILSTD1553BroadcastModeReceiveDataPackage(PackageDescriptor.GetDescriptor(packageType).GetDefaultXML());
                     break;
-                case PackageTypes.MIL1553ModeNoData:
+                case PackageTypes.MILSTD1553MessageModeNoData:
                     package = new MILSTD1553ModeNoDataPackage(PackageDescriptor.GetDescriptor(packageType).GetDefaultXML());
                     break;
-                case PackageTypes.MIL1553ModeReceiveData:
+                case PackageTypes.MILSTD1553MessageModeReceiveData:
                     package = new MILSTD1553ModeReceiveDataPackage(PackageDescriptor.GetDescriptor(packageType).GetDefaultXML());
                     break;
-                case PackageTypes.MIL1553ModeTransmitData:
+                case PackageTypes.MILSTD1553MessageModeTransmitData:
                     package = new MILSTD1553ModeTransmitDataPackage(PackageDescriptor.GetDescriptor(packageType).GetDefaultXML());
                     break;
                 case PackageTypes.NetworkTransport:
@@ -193,19 +192,19 @@ namespace IXVIVEL.XidML.Builder
                 case PackageTypes.TmNSMessage:
                     package = new TmNSMessagePackage(PackageDescriptor.GetDescriptor(packageType).GetDefaultXML());
                     break;
-                case PackageTypes.XNetBitStream:
+                case PackageTypes.xNetBitStream:
                     package = new xNetBitStreamPackage(PackageDescriptor.GetDescriptor(packageType).GetDefaultXML(), mXidMLVersion);
                     break;
-                case PackageTypes.XNetBlock:
+                case PackageTypes.xNetBlock:
                     package = new xNetBlockPackage(PackageDescriptor.GetDescriptor(packageType).GetDefaultXML(), mXidMLVersion);
                     break;
-                case PackageTypes.XNetEvent:
+                case PackageTypes.xNetEvent:
                     package = new xNetEventPackage(PackageDescriptor.GetDescriptor(packageType).GetDefaultXML(), mXidMLVersion);
                     break;
-                case PackageTypes.XNetParserAligned:
+                case PackageTypes.xNetParserAligned:
                     package = new xNetParserAlignedPackage(PackageDescriptor.GetDescriptor(packageType).GetDefaultXML(), mXidMLVersion);
                     break;
-                case PackageTypes.XNetPlaced:
+                case PackageTypes.xNetPlaced:
                     package = new xNetPlacedPackage(PackageDescriptor.GetDescriptor(packageType).GetDefaultXML(), mXidMLVersion);
                     break;
                 // Any enum value without a case, including values cast from integers, throws
@@ -241,61 +240,61 @@ namespace IXVIVEL.XidML.Builder
                 case PackageTypes.CAIS:
                     package = new CAISPackage(componentRootNavigator);
                     break;
-                case PackageTypes.CANBusMessage:
+                case PackageTypes.CANBusMesage:
                     package = new CANBusMessagePackage(componentRootNavigator);
                     break;
                 case PackageTypes.CCDL:
                     package = new CCDLPackage(componentRootNavigator);
                     break;
-                case PackageTypes.FCS:
+                case PackageTypes.FCSMessage:
                     package = new FCSPackage(componentRootNavigator);
                     break;
-                case PackageTypes.FireWire:
+                case PackageTypes.Firewire:
                     package = new FireWirePackage(componentRootNavigator);
                     break;
                 case PackageTypes.Generic:
                     package = new GenericPackage(componentRootNavigator);
                     break;
-                case PackageTypes.IENAEthernetUdpBasic:
+                case PackageTypes.IENAEthernetUDPBasic:
                     package = new IENAEthernetPackage(componentRootNavigator);
                     break;
-                case PackageTypes.IRIG106Chapter4:
+                case PackageTypes.IRIG106Ch4:
                     package = new IRIG106Chp4Package(componentRootNavigator);
                     break;
                 case PackageTypes.IRIGTime:
                     package = new IRIGTimePackage(componentRootNavigator);
                     break;
-                case PackageTypes.Memory:
+                case PackageTypes.MemoryStorage:
                     package = new MemoryStoragePackage(componentRootNavigator);
                     break;
-                case PackageTypes.MIL1553BusControllerToRemoteTerminal:
+                case PackageTypes.MILSTD1553MessageBCToRT:
                     package = new MILSTD1553BusControllerToRemoteTerminalPackage(componentRootNavigator);
                     break;
-                case PackageTypes.MIL1553BusControllerToAllRemoteTerminals:
+                case PackageTypes.MILSTD1553MessageBCToAllRTs:
                     package = new MILSTD1553BusControllerToAllRemoteTerminalsPackage(componentRootNavigator);
                     break;
-                case PackageTypes.MIL1553RemoteTerminalToRemoteTerminal:
+                case PackageTypes.MILSTD1553MessageRTToRT:
                     package = new MILSTD1553RemoteTerminalToRemoteTerminalPackage(componentRootNavigator);
                     break;
-                case PackageTypes.MIL1553RemoteTerminalToAllRemoteTerminals:
+                case PackageTypes.MILSTD1553MessageRTToAllRTs:
                     package = new MILSTD1553RemoteTerminalToAllRemoteTerminalsPackage(componentRootNavigator);
                     break;
-                case PackageTypes.MIL1553RemoteTerminalToBusController:
+                case PackageTypes.MILSTD1553MessageRTToBC:
                     package = new MILSTD1553RemoteTerminalToBusControllerPackage(componentRootNavigator);
                     break;
-                case PackageTypes.MIL1553BroadcastModeNoData:
+                case PackageTypes.MILSTD1553MessageModeBroadcastNoData:
                     package = new MILSTD1553BroadcastModeNoDataPackage(componentRootNavigator);
                     break;
-                case PackageTypes.MIL1553BroadcastModeReceiveData:
+                case PackageTypes.MILSTD1553MessageModeBroadcastReceiveData:
                     package = new MILSTD1553BroadcastModeReceiveDataPackage(componentRootNavigator);
                     break;
-                case PackageTypes.MIL1553ModeNoData:
+                case PackageTypes.MILSTD1553MessageModeNoData:
                     package = new MILSTD1553ModeNoDataPackage(componentRootNavigator);
                     break;
-                case PackageTypes.MIL1553ModeReceiveData:
+                case PackageTypes.MILSTD1553MessageModeReceiveData:
                     package = new MILSTD1553ModeReceiveDataPackage(componentRootNavigator);
                     break;
-                case PackageTypes.MIL1553ModeTransmitData:
+                case PackageTypes.MILSTD1553MessageModeTransmitData:
                     package = new MILSTD1553ModeTransmitDataPackage(componentRootNavigator);
                     break;
                 case PackageTypes.NetworkTransport:
@@ -313,19 +312,19 @@ namespace IXVIVEL.XidML.Builder
                 case PackageTypes.STANAG3910:
                     package = new STANAG3910Package(componentRootNavigator);
                     break;
-                case PackageTypes.XNetBitStream:
+                case PackageTypes.xNetBitStream:
                     package = new xNetBitStreamPackage(componentRootNavigator);
                     break;
-                case PackageTypes.XNetBlock:
+                case PackageTypes.xNetBlock:
                     package = new xNetBlockPackage(componentRootNavigator);
                     break;
-                case PackageTypes.XNetEvent:
+                case PackageTypes.xNetEvent:
                     package = new xNetEventPackage(componentRootNavigator);
                     break;
-                case PackageTypes.XNetParserAligned:
+                case PackageTypes.xNetParserAligned:
                     package = new xNetParserAlignedPackage(componentRootNavigator);
                     break;
-                case PackageTypes.XNetPlaced:
+                case PackageTypes.xNetPlaced:
                     package = new xNetPlacedPackage(componentRootNavigator);
                     break;
                 default:

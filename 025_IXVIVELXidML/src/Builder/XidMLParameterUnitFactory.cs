@@ -6,12 +6,12 @@ namespace IXVIVEL.XidML.Builder
     public class XidMLParameterUnitFactory : IParameterUnitFactory
     {
         private readonly IXidMLParameterUnitDescriptor ParameterUnitDescriptor;
-        private readonly SupportedXidMLVersions mXidMLVersion = SupportedXidMLVersions.Unknown;
+        private readonly SupportedXidMLVersions mXidMLVersion = SupportedXidMLVersions.V3_0_0;
         /// <summary>
         /// The version is stored and passed to each ParameterUnit built. The descriptor that
         /// supplies the default XML is chosen without it.
         /// </summary>
-        public XidMLParameterUnitFactory(SupportedXidMLVersions version = SupportedXidMLVersions.Unknown)
+        public XidMLParameterUnitFactory(SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
         {
             mXidMLVersion = version;
             ParameterUnitDescriptor = XidMLDescriptorFactory.Create().GetParameterUnitDescriptor();
@@ -32,7 +32,7 @@ namespace IXVIVEL.XidML.Builder
         /// Wraps existing XML at the navigator's position instead of building from the default
         /// template.
         /// </summary>
-        internal static IParameterUnit Create(XPathNavigator componentRootNavigator, SupportedXidMLVersions version = SupportedXidMLVersions.Unknown)
+        internal static IParameterUnit Create(XPathNavigator componentRootNavigator, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
         {
             return new ParameterUnit(componentRootNavigator, version);
         }

@@ -11,14 +11,14 @@ namespace IXVIVEL.XidML.Builder
 	public class XidMLlinkFactory : ILinkFactory
     {
         // XidMLVersion
-        private readonly SupportedXidMLVersions mXidMLVersion = SupportedXidMLVersions.v2_1_42;
+        private readonly SupportedXidMLVersions mXidMLVersion = SupportedXidMLVersions.V3_0_0;
 
         /// <summary>
         /// Descriptor supplying the default XML for new links
         /// </summary>
         private readonly ILinkDescriptor LinkDescriptor;
 
-        public XidMLlinkFactory(SupportedXidMLVersions version = SupportedXidMLVersions.v2_1_42)
+        public XidMLlinkFactory(SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
         {
             mXidMLVersion = version;
             // Fetched once; all links from this factory share the descriptor.
@@ -34,7 +34,7 @@ namespace IXVIVEL.XidML.Builder
         /// Static, so it uses only the passed version, never the instance's.
         /// </summary>
         internal static ILink Create(XPathNavigator componentRootNavigator,
-                                     SupportedXidMLVersions version = SupportedXidMLVersions.v2_1_42)
+                                     SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
         {
             return new Link(componentRootNavigator, version);
         }

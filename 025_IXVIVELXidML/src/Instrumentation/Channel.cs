@@ -30,7 +30,7 @@ namespace IXVIVEL.XidML.Instrumentation {
             get
             {
                 // Modes are available only from XidML 2.0 onwards.
-                return mXidMLVersion >= SupportedXidMLVersions.v2_0 ? true : false;
+                return mXidMLVersion >= SupportedXidMLVersions.V3_1_0 ? true : false;
             }
         }
         #endregion
@@ -635,7 +635,7 @@ namespace IXVIVEL.XidML.Instrumentation {
 
             // New parameters are always created as version 1.0, whatever version this channel
             // uses.
-            IXVIVEL.XidML.Parameter parameter = new IXVIVEL.XidML.Parameter(SupportedXidMLVersions.v1_0)
+            IXVIVEL.XidML.Parameter parameter = new IXVIVEL.XidML.Parameter(SupportedXidMLVersions.V3_0_0)
             {
                 Name = parameterName
             };
@@ -791,6 +791,44 @@ namespace IXVIVEL.XidML.Instrumentation {
 
             // Only references stored in this channel are checked, not the parent file.
             return (this.GetParameterReferenceNodeUsingName(parameterName) != null) ? true : false;
+        }
+
+        /// <summary>
+        /// Returns the text of the first ParameterReference whose VendorName matches. Throws when
+        /// there is no match, rather than returning null.
+        /// </summary>
+        public string GetParameterReferenceUsingVendorName(string vendorName)
+        {
+            if (string.IsNullOrEmpty(vendorName))
+            {
+                throw new ArgumentNullException("vendorName");
+            }
+
+            IXidMLNode node = this.GetRootXidMLNode().SelectSingleNode(
+                string.Format(
+                    @"./Parameters/ParameterReference[@VendorName=""{0}""]", vendorName));
+
+            if (node == null)
+            {
+                throw new NonExistentParameterReferenceException(
+                    string.Format(
+                        CultureInfo.InvariantCulture,
+                        "A parameter reference with vendor name '{0}' does not exist", vendorName));
+            }
+
+            return node.Value;
+        }
+
+        public bool ParameterReferenceWithVendorNameExists(string vendorName)
+        {
+            if (string.IsNullOrEmpty(vendorName))
+            {
+                throw new ArgumentNullException("vendorName");
+            }
+
+            return this.GetRootXidMLNode().NodeExists(
+                string.Format(
+                    @"./Parameters/ParameterReference[@VendorName=""{0}""]", vendorName));
         }
 
 
@@ -1406,11 +1444,11 @@ namespace IXVIVEL.XidML.Instrumentation {
             {
                 directionNode.Value = "Bidirectional";
             }
-            else if (direction == ChannelDirection.InputOnly)
+            else if (direction == ChannelDirection.Input)
             {
                 directionNode.Value = "Input";
             }
-            else if (direction == ChannelDirection.OutputOnly)
+            else if (direction == ChannelDirection.Output)
             {
                 directionNode.Value = "Output";
             }
@@ -1432,11 +1470,11 @@ namespace IXVIVEL.XidML.Instrumentation {
 
             if (directionString.Equals("Input"))
             {
-                result = ChannelDirection.InputOnly;
+                result = ChannelDirection.Input;
             }
             else if (directionString.Equals("Output"))
             {
-                result = ChannelDirection.OutputOnly;
+                result = ChannelDirection.Output;
             }
 
             return result;
@@ -1550,7 +1588,7 @@ namespace IXVIVEL.XidML.Instrumentation {
             while (nodes.MoveNext())
             {
                 // Local Parameter elements are always read as version 1.0.
-                IXVIVEL.XidML.Parameter param = new IXVIVEL.XidML.Parameter(nodes.Current.OuterXml, SupportedXidMLVersions.v1_0);
+                IXVIVEL.XidML.Parameter param = new IXVIVEL.XidML.Parameter(nodes.Current.OuterXml, SupportedXidMLVersions.V3_0_0);
                 this.DoParameterHousekeeping(param);
                 // The key is the parameter's Name.
                 parameters.Add(param.Name, param);
@@ -1629,7 +1667,7 @@ namespace IXVIVEL.XidML.Instrumentation {
                 // The Link object is built from the outer XML of the Link node as version 1.0.
                 // Edits to it reach this tree only through UpdateLinkDelegate, which replaces the
                 // node.
-                result = new Link((linkNode as XidMLNode).OuterXml, SupportedXidMLVersions.v1_0);
+                result = new Link((linkNode as XidMLNode).OuterXml, SupportedXidMLVersions.V3_0_0);
                 // Housekeeping makes edits to this link replace the Link node in this channel.
                 this.DoLinkHousekeeping(result);
             }
@@ -1653,6 +1691,32 @@ namespace IXVIVEL.XidML.Instrumentation {
                 }
             }
             return result;
+        }
+
+        /// <summary>
+        /// Whichever Link or LinkReference the channel holds is removed, and the link is then
+        /// added as AddLink adds it.
+        /// </summary>
+        protected void SetLink(ILink link)
+        {
+            if (link == null)
+            {
+                throw new ArgumentNullException("link");
+            }
+
+            IXidMLNode linkNode = this.GetLinkNode();
+
+            if (linkNode == null)
+            {
+                linkNode = this.GetLinkReferenceNode();
+            }
+
+            if (linkNode != null)
+            {
+                linkNode.DeleteSelf();
+            }
+
+            this.AddLink(link);
         }
         #endregion
 

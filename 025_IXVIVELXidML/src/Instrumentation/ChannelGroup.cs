@@ -6,7 +6,6 @@ using IXVIVEL.Localization;
 using IXVIVEL.XML;
 using IXVIVEL.XidML;
 using IXVIVEL.XidML.Parameters;
-using IXVIVEL.Common.Helpers;
 using IXVIVEL.Common.DataTypes;
 
 
@@ -30,12 +29,12 @@ namespace IXVIVEL.XidML.Instrumentation
         /// Passed on to the channels and nested groups this group creates or reads, so children
         /// share its schema version.
         /// </summary>
-        private readonly SupportedXidMLVersions mXidMLVersion = SupportedXidMLVersions.XidML1_2_5;
+        private readonly SupportedXidMLVersions mXidMLVersion = SupportedXidMLVersions.V3_0_0;
         #endregion Fields
 
         #region Constructors
 
-        internal ChannelGroup(SupportedXidMLVersions version = SupportedXidMLVersions.XidML1_2_5)
+        internal ChannelGroup(SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
         {
             mXidMLVersion = version;
             // A new group starts with an empty Name attribute, and callers are expected to set
@@ -44,13 +43,13 @@ namespace IXVIVEL.XidML.Instrumentation
 			this.InitialiseWithXML(emptyXml);
 		}
 
-        public ChannelGroup(string xml, SupportedXidMLVersions version = SupportedXidMLVersions.XidML1_2_5)
+        public ChannelGroup(string xml, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
 		{
             mXidMLVersion = version;
             this.InitialiseWithXML(xml);
 		}
 
-        internal ChannelGroup(IXidMLNode rootXidMLNode, SupportedXidMLVersions version = SupportedXidMLVersions.XidML1_2_5)
+        internal ChannelGroup(IXidMLNode rootXidMLNode, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
 		{
             mXidMLVersion = version;
 			if (rootXidMLNode == null)
@@ -454,7 +453,7 @@ namespace IXVIVEL.XidML.Instrumentation
             return newParameter;
         }
 
-        public IParameter AddParameter(string parameterName)
+        public IParameter CreateAndAddParameter(string parameterName)
         {
             if ((String.IsNullOrEmpty(parameterName)))
             {
@@ -632,6 +631,111 @@ namespace IXVIVEL.XidML.Instrumentation
 
             return this.GetParameterNodeUsingName(parameterName) != null;
         }
+
+        /// <summary>
+        /// Only embedded parameters are held as instances, so this is the same test as
+        /// ParameterExists.
+        /// </summary>
+        public bool ParameterInstanceExists(string parameterName)
+        {
+            if (string.IsNullOrEmpty(parameterName))
+            {
+                throw new ArgumentNullException("parameterName");
+            }
+
+            return this.GetParameterNodeUsingName(parameterName) != null;
+        }
+
+        public bool ParameterReferenceExists(string parameterName)
+        {
+            if (string.IsNullOrEmpty(parameterName))
+            {
+                throw new ArgumentNullException("parameterName");
+            }
+
+            return this.GetParameterReferenceNodeUsingName(parameterName) != null;
+        }
+
+        /// <summary>
+        /// The parameter forms of AddParameterReference(string) and
+        /// AddParameterReference(string, string).
+        /// </summary>
+        public void AddParameterReference(IParameter parameter)
+        {
+            if (parameter == null)
+            {
+                throw new ArgumentNullException("parameter");
+            }
+
+            this.AddParameterReference(parameter.Name);
+        }
+
+        public void AddParameterReference(IParameter parameter, string vendorName)
+        {
+            if (parameter == null)
+            {
+                throw new ArgumentNullException("parameter");
+            }
+
+            this.AddParameterReference(parameter.Name, vendorName);
+        }
+
+        public void RemoveParameterReference(string parameterName)
+        {
+            if (string.IsNullOrEmpty(parameterName))
+            {
+                throw new ArgumentNullException("parameterName");
+            }
+
+            IXidMLNode parameterReferenceNode = this.GetParameterReferenceNodeUsingName(parameterName);
+            if (parameterReferenceNode == null)
+            {
+                throw new NonExistentParameterReferenceException(
+                    string.Format(
+                        CultureInfo.InvariantCulture, "Paramater reference'{0}' does not exist",
+                        parameterName));
+            }
+
+            parameterReferenceNode.DeleteSelf();
+            this.Update();
+        }
+
+        /// <summary>
+        /// Returns the text of the first ParameterReference whose VendorName matches. Throws when
+        /// there is no match, rather than returning null.
+        /// </summary>
+        public string GetParameterReferenceUsingVendorName(string vendorName)
+        {
+            if (string.IsNullOrEmpty(vendorName))
+            {
+                throw new ArgumentNullException("vendorName");
+            }
+
+            IXidMLNode node = this.GetRootXidMLNode().SelectSingleNode(
+                string.Format(
+                    "./Parameters/ParameterReference[@VendorName=\"{0}\"]", vendorName));
+            if (node == null)
+            {
+                throw new NonExistentParameterReferenceException(
+                    string.Format(
+                        CultureInfo.InvariantCulture, "A parameter reference with vendor name '{0}' does not exist",
+                        vendorName));
+            }
+
+            return node.Value;
+        }
+
+        public bool ParameterReferenceWithVendorNameExists(string vendorName)
+        {
+            if (string.IsNullOrEmpty(vendorName))
+            {
+                throw new ArgumentNullException("vendorName");
+            }
+
+            return this.GetRootXidMLNode().NodeExists(
+                string.Format(
+                    "./Parameters/ParameterReference[@VendorName=\"{0}\"]", vendorName));
+        }
 		#endregion Methods (IParameterHolder)
 
 		#region Methods (IChannelHolder)
@@ -696,6 +800,30 @@ namespace IXVIVEL.XidML.Instrumentation
             {
                 return GetChannels();
             }
+        }
+
+        /// <summary>
+        /// Built from a copy of the channel's XML, as each channel in Channels is.
+        /// </summary>
+        public IChannel GetChannel(string channelName)
+        {
+            if (string.IsNullOrEmpty(channelName))
+            {
+                throw new ArgumentNullException("channelName");
+            }
+
+            IXidMLNode channelNode = this.GetChannelNodeUsingName(channelName);
+            if (channelNode == null)
+            {
+                throw new NonExistentChannelException(
+                    string.Format(
+                        CultureInfo.InvariantCulture, "Nonexistent channel '{0}'",
+                        channelName));
+            }
+
+            Channel channel = new Channel(channelNode.OuterXml, mXidMLVersion);
+            channel.StoreParentComponent(this.GetParentComponent());
+            return channel;
         }
 		#endregion Methods (IChannelHolder)
 
@@ -945,7 +1073,7 @@ namespace IXVIVEL.XidML.Instrumentation
             {
                 // Parameters are always parsed as version 1.2.5, whatever version this group was
                 // created with.
-                Parameter parameter = new Parameter(iterator.Current.OuterXml, SupportedXidMLVersions.XidML1_2_5);
+                Parameter parameter = new Parameter(iterator.Current.OuterXml, SupportedXidMLVersions.V3_0_0);
                 parameter.StoreParentComponent(this.GetParentComponent());
                 parameters.Add(parameter.Name, parameter);
             }
@@ -963,7 +1091,7 @@ namespace IXVIVEL.XidML.Instrumentation
             XPathNodeIterator iterator = root.Select(xpath);
             while (iterator.MoveNext())
             {
-                Parameter parameter = new Parameter(iterator.Current.OuterXml, SupportedXidMLVersions.XidML1_2_5);
+                Parameter parameter = new Parameter(iterator.Current.OuterXml, SupportedXidMLVersions.V3_0_0);
                 // Unlike GetParameters, instance parameters are given the update delegate, so
                 // edits to them call back into this group.
                 DoParameterHousekeeping(parameter);

@@ -20,7 +20,7 @@ namespace IXVIVEL.XidML.Instrumentation
 		/// <summary>
 		/// Create a new instrument
 		/// </summary>
-		internal Instrument(SupportedXidMLVersions version = SupportedXidMLVersions.UNDEFINED)
+		internal Instrument(SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
 			: base("Instrument", "", version)
 		{
 		}
@@ -29,7 +29,7 @@ namespace IXVIVEL.XidML.Instrumentation
 		/// Create a new instrument from an XML string
 		/// </summary>
 		/// <param name="xml"></param>
-		internal Instrument(string xml, SupportedXidMLVersions version = SupportedXidMLVersions.UNDEFINED)
+		internal Instrument(string xml, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
 			: base(xml, version)
 		{
 		}
@@ -38,7 +38,7 @@ namespace IXVIVEL.XidML.Instrumentation
 		/// Create a new instrument from an XPath navigator
 		/// </summary>
 		/// <param name="rootNavigator"></param>
-		internal Instrument(XPathNavigator rootNavigator, SupportedXidMLVersions version = SupportedXidMLVersions.UNDEFINED)
+		internal Instrument(XPathNavigator rootNavigator, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
 			: base(rootNavigator,version)
 		{
 		}
@@ -47,7 +47,7 @@ namespace IXVIVEL.XidML.Instrumentation
 		/// Create a new instrument from a XidML node
 		/// </summary>
 		/// <param name="rootXidMLNode"></param>
-		internal Instrument(IXidMLNode rootXidMLNode, SupportedXidMLVersions version = SupportedXidMLVersions.UNDEFINED)
+		internal Instrument(IXidMLNode rootXidMLNode, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
 			: base(rootXidMLNode,version)
 		{
 			// Checked after the base constructor has already run with the same argument, so a null
@@ -388,7 +388,7 @@ namespace IXVIVEL.XidML.Instrumentation
         {
             // Only UNDEFINED and VER_V300 are rejected; every other version value counts as
             // supporting the mode-aware lookup.
-            if (xidMLVersion == SupportedXidMLVersions.UNDEFINED || xidMLVersion == SupportedXidMLVersions.VER_V300)
+            if (xidMLVersion == SupportedXidMLVersions.V3_0_0 || xidMLVersion == SupportedXidMLVersions.V3_0_1)
             {
                 return false;
             }
@@ -757,7 +757,7 @@ namespace IXVIVEL.XidML.Instrumentation
 			{
 				throw new DuplicateComponentNameException(string.Format(CultureInfo.InvariantCulture, "A parameter with the name '{0}' already exists", parameterName));
 			}
-			Parameter parameter = new Parameter(SupportedXidMLVersions.UNDEFINED) { Name = parameterName };
+			Parameter parameter = new Parameter(SupportedXidMLVersions.V3_0_0) { Name = parameterName };
 			DoParameterHousekeeping(parameter);
 			IXidMLNode parametersNode = GetInstrumentParametersNode();
 			parametersNode.AppendXMLTree((parameter.RootXidMLNode as IGenericXMLNode).OuterXml);
@@ -854,7 +854,34 @@ namespace IXVIVEL.XidML.Instrumentation
 			return GetInstrumentParameterReferenceNodeUsingName(parameterName) != null;
 		}
 
-		public bool ParameterReferenceExistsAnywhereOnInstrument(string parameterName)
+		/// <summary>
+		/// Returns the text of the first ParameterReference whose VendorName matches. Throws when
+		/// there is no match, rather than returning null.
+		/// </summary>
+		public string GetParameterReferenceUsingVendorName(string vendorName)
+		{
+			if (string.IsNullOrEmpty(vendorName))
+			{
+				throw new ArgumentNullException("vendorName");
+			}
+			IXidMLNode node = GetRootXidMLNode().SelectSingleNode(string.Format(@"./Parameters/ParameterReference[@VendorName=""{0}""]", vendorName));
+			if (node == null)
+			{
+				throw new NonExistentParameterReferenceException(string.Format(CultureInfo.InvariantCulture, "A parameter reference with vendor name '{0}' does not exist", vendorName));
+			}
+			return node.Value;
+		}
+
+		public bool ParameterReferenceWithVendorNameExists(string vendorName)
+		{
+			if (string.IsNullOrEmpty(vendorName))
+			{
+				throw new ArgumentNullException("vendorName");
+			}
+			return GetRootXidMLNode().NodeExists(string.Format(@"./Parameters/ParameterReference[@VendorName=""{0}""]", vendorName));
+		}
+
+		public bool ParameterExistsAnywhereOnInstrument(string parameterName)
 		{
 			if (string.IsNullOrEmpty(parameterName))
 			{

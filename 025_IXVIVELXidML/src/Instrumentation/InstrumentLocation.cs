@@ -3,12 +3,8 @@ using System.Xml.XPath;
 using System.Xml.Schema;
 using System.Globalization;
 using IXVIVEL.XML;
-using IXVIVEL.Common.XML;
 using IXVIVEL.Common.DataTypes;
-using IXVIVEL.Common.Helpers;
 using IXVIVEL.XidML.Common;
-using IXVIVEL.IXidML.Common;
-using IXVIVEL.XidML.IDescriptors;
 
 namespace IXVIVEL.XidML.Instrumentation
 {

@@ -1,5 +1,4 @@
 using IXVIVEL.XidML.Builder;
-using IXVIVEL.XidML.IDescriptors;
 using IXVIVEL.XidML.Packages;
 using IXVIVEL.XidML.Parameters;
 using IXVIVEL.XML;
@@ -20,8 +19,8 @@ namespace IXVIVEL.XidML.Instrumentation
 	internal class Process : XidMLObject, IProcess, ISettings, IParameters
 	{
         internal Instrument.ProcessUpdateDelegate mProcessUpdateDelegate = null;
-        private readonly SupportedXidMLVersions mXidMLVersion = SupportedXidMLVersions.Default;
-		internal Process(SupportedXidMLVersions version = SupportedXidMLVersions.Default)
+        private readonly SupportedXidMLVersions mXidMLVersion = SupportedXidMLVersions.V3_0_0;
+		internal Process(SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
 		{
             mXidMLVersion = version;
 			// A new Process starts with a VendorName attribute whose value is the literal text
@@ -30,7 +29,7 @@ namespace IXVIVEL.XidML.Instrumentation
 			InitialiseWithXML(xml);
 		}
 
-        public Process(string xml, SupportedXidMLVersions version = SupportedXidMLVersions.Default)
+        public Process(string xml, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
         {
             mXidMLVersion = version;
             InitialiseWithXML(xml);
@@ -152,7 +151,7 @@ namespace IXVIVEL.XidML.Instrumentation
         protected bool IsMethodIsSupportedInThisVersion(SupportedXidMLVersions xidMLVersion)
         {
             {
-                if (xidMLVersion == SupportedXidMLVersions.Default || xidMLVersion == SupportedXidMLVersions.Version211)
+                if (xidMLVersion == SupportedXidMLVersions.V3_0_0 || xidMLVersion == SupportedXidMLVersions.V3_0_1)
                     return false;
                 else
                     return true;
@@ -489,7 +488,7 @@ namespace IXVIVEL.XidML.Instrumentation
                 throw new ArgumentNullException("vendorName");
 
             IXidMLNode node = GetRootXidMLNode().SelectSingleNode(
-                string.Format("./ParameterReference[@VendorName.='{0}']", vendorName));
+                string.Format("./Parameters/ParameterReference[@VendorName='{0}']", vendorName));
 
             if (node != null)
             {
@@ -509,7 +508,7 @@ namespace IXVIVEL.XidML.Instrumentation
                 throw new ArgumentNullException("vendorName");
 
             return GetRootXidMLNode().NodeExists(
-                string.Format("./ParameterReference/@VendorName.='{0}'", vendorName));
+                string.Format("./Parameters/ParameterReference[@VendorName='{0}']", vendorName));
         }
 
 		/// <summary>
@@ -1411,6 +1410,44 @@ namespace IXVIVEL.XidML.Instrumentation
         }
 
         /// <summary>
+        /// Deletes the Input that holds the argument, under the Algorithm with no Mode that holds
+        /// this reference.
+        /// </summary>
+        public void RemoveAlgorithmInputArgumentWithNoMode(string algorithmName, string argumentName)
+        {
+            if (!IsMethodIsSupportedInThisVersion(mXidMLVersion))
+                throw new IncompatibleXidMLVersionException(
+                    string.Format(CultureInfo.InvariantCulture,
+                    "This method was only introduced in XidML-3.1.0"));
+
+            IXidMLNode inputArgumentNode = GetInputArgumentNameNodeUsingAlgorithmNameOnly(algorithmName, argumentName);
+            if (inputArgumentNode == null)
+                throw new NonExistentAlgorithmInputArgumentException(
+                    string.Format("Input argument '{0}' does not exist", argumentName));
+
+            ProcessLocationContext locationContext = GetProcessLocationContext(this);
+            inputArgumentNode.ParentNode.DeleteSelf();
+            Update(locationContext);
+        }
+
+        /// <summary>
+        /// Deletes the Input that holds the argument, under the Algorithm with this Mode that holds
+        /// this reference.
+        /// </summary>
+        public void RemoveAlgorithmInputArgumentWithMode(string algorithmName, string mode, string argumentName)
+        {
+            IXidMLNode inputArgumentNode = GetInputArgumentNameNodeUsingAlgorithmNameAndMode(algorithmName, mode, argumentName);
+            if (inputArgumentNode == null)
+                throw new NonExistentAlgorithmInputArgumentException(
+                    string.Format("Input argument '{0}' on algorithm '{1}' with mode '{2}' does not exist",
+                    argumentName, algorithmName, mode));
+
+            ProcessLocationContext locationContext = GetProcessLocationContext(this);
+            inputArgumentNode.ParentNode.DeleteSelf();
+            Update(locationContext);
+        }
+
+        /// <summary>
         /// Unlike the mode overload, parameterReference is not checked for null or empty here.
         /// </summary>
         public void AddAlgorithmOutputArgument(string algorithmName, string argumentName, string parameterReference)
@@ -1763,7 +1800,7 @@ namespace IXVIVEL.XidML.Instrumentation
         {
             get
             {
-                return GetAlgorithmReferences();
+                return GetAlgorithmReferencesWithMode();
             }
         }
 
@@ -1771,7 +1808,7 @@ namespace IXVIVEL.XidML.Instrumentation
         /// The property calls this with no mode, so it lists every algorithm reference under every
         /// mode, duplicates included.
         /// </summary>
-        private IList<string> GetAlgorithmReferences(string mode ="")
+        public IList<string> GetAlgorithmReferencesWithMode(string mode ="")
         {
             IList<string> list = new List<string>();
             XMLNavigatorHelper navigatorHelper = new XMLNavigatorHelper();
@@ -1798,7 +1835,7 @@ namespace IXVIVEL.XidML.Instrumentation
 		/// True from Version310 on. This can differ from IsMethodIsSupportedInThisVersion for
 		/// versions that are neither Default nor Version211 but still lie below Version310.
 		/// </summary>
-		public bool SupportsModes => mXidMLVersion >= SupportedXidMLVersions.Version310;
+		public bool SupportsModes => mXidMLVersion >= SupportedXidMLVersions.V3_1_0;
   
         #endregion implementation of IAlgorithms Methods
 

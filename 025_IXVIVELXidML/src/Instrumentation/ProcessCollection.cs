@@ -42,6 +42,54 @@ namespace IXVIVEL.XidML.Instrumentation
             }
         }
 
+        /// <summary>
+        /// Throws NonExistentProcessException when no process references the package.
+        /// </summary>
+        public void ProcessExists(string packageName)
+        {
+            if (GetProcess(packageName) == null)
+            {
+                throw new NonExistentProcessException(string.Format(System.Globalization.CultureInfo.InvariantCulture, "No process references the package '{0}'", packageName));
+            }
+        }
+
+        /// <summary>
+        /// The first process with no package reference. A collection cannot add a process to the
+        /// XML, so with none it throws NonExistentProcessException, as
+        /// ProcessesHelper.GetDefaultProcess does.
+        /// </summary>
+        public IProcess GetDefaultProcess()
+        {
+            foreach (IProcess process in mProcesses)
+            {
+                if (process.PackageReferences.Count == 0)
+                {
+                    return process;
+                }
+            }
+            throw new NonExistentProcessException("No process with zero package references exists");
+        }
+
+        /// <summary>
+        /// The first process that references the package, with or without a mode, or null.
+        /// </summary>
+        public IProcess GetProcess(string packageName)
+        {
+            if (string.IsNullOrEmpty(packageName))
+            {
+                throw new ArgumentNullException("packageName");
+            }
+
+            foreach (IProcess process in mProcesses)
+            {
+                if (process.PackageReferences.Contains(packageName))
+                {
+                    return process;
+                }
+            }
+            return null;
+        }
+
         #endregion
 
         #region IEnumerable Members

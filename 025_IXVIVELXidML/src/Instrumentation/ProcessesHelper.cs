@@ -13,7 +13,7 @@ namespace IXVIVEL.XidML.Instrumentation
         /// Each Process wraps its node under the Processes element, and the navigator position is
         /// saved and restored so the caller's navigator is left where it was.
         /// </summary>
-        internal static IProcessCollection GetProcesses(IXidMLNode rootNode, SupportedXidMLVersions version = SupportedXidMLVersions.Unknown)
+        internal static IProcessCollection GetProcesses(IXidMLNode rootNode, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
         {
             XPathNavigator navigator = (rootNode as XidMLNode).RootNavigator;
             XMLNavigatorHelper Helper = new XMLNavigatorHelper();
@@ -52,7 +52,7 @@ namespace IXVIVEL.XidML.Instrumentation
         /// Throws NonExistentProcessException instead of returning null when no default process
         /// exists; with several, the first in document order is returned.
         /// </summary>
-        internal static IProcess GetDefaultProcess(IXidMLNode rootNode, SupportedXidMLVersions version = SupportedXidMLVersions.Unknown)
+        internal static IProcess GetDefaultProcess(IXidMLNode rootNode, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
         {
             IProcess Process = null;
             string defaultProcessXPath = string.Format("./Processes/Process[count(PackageReference)=0]");
@@ -135,7 +135,7 @@ namespace IXVIVEL.XidML.Instrumentation
         /// An empty name is rejected with ArgumentNullException as well as null, and a missing
         /// process throws rather than returning null.
         /// </summary>
-        internal static IProcess GetProcessUsingPackageName(IXidMLNode rootNode, string packageName, SupportedXidMLVersions version = SupportedXidMLVersions.Unknown)
+        internal static IProcess GetProcessUsingPackageName(IXidMLNode rootNode, string packageName, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
         {
             if (string.IsNullOrEmpty(packageName))
             {
@@ -156,7 +156,7 @@ namespace IXVIVEL.XidML.Instrumentation
             return Process;
         }
 
-        internal static IProcess GetProcessUsingPackageName(IXidMLNode rootNode, string packageName, string mode, SupportedXidMLVersions version = SupportedXidMLVersions.Unknown)
+        internal static IProcess GetProcessUsingPackageName(IXidMLNode rootNode, string packageName, string mode, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
         {
             if (string.IsNullOrEmpty(packageName))
             {
@@ -177,7 +177,7 @@ namespace IXVIVEL.XidML.Instrumentation
             return Process;
         }
 
-        internal static IProcess GetProcessUsingVendorName(IXidMLNode rootNode, string vendorName, SupportedXidMLVersions version = SupportedXidMLVersions.Unknown)
+        internal static IProcess GetProcessUsingVendorName(IXidMLNode rootNode, string vendorName, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
         {
             if (string.IsNullOrEmpty(vendorName))
             {
@@ -201,7 +201,7 @@ namespace IXVIVEL.XidML.Instrumentation
         /// <summary>
         /// The lookup goes by parameter reference, not by an owned Parameter's Name attribute.
         /// </summary>
-        internal static IProcess GetProcessUsingParameterName(IXidMLNode rootNode, string parameterName, SupportedXidMLVersions version = SupportedXidMLVersions.Unknown)
+        internal static IProcess GetProcessUsingParameterName(IXidMLNode rootNode, string parameterName, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
         {
             if (string.IsNullOrEmpty(parameterName))
             {
@@ -325,7 +325,7 @@ namespace IXVIVEL.XidML.Instrumentation
         /// The new process is built from the version's default XML and appended with no duplicate
         /// check.
         /// </summary>
-        internal static IProcess AddProcess(IXidMLNode rootNode, SupportedXidMLVersions version = SupportedXidMLVersions.Unknown)
+        internal static IProcess AddProcess(IXidMLNode rootNode, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
         {
             IProcess Process = new Process(version);
 
@@ -335,7 +335,7 @@ namespace IXVIVEL.XidML.Instrumentation
             return Process;
         }
 
-        internal static IProcess AddProcess(IXidMLNode rootNode, IList<IPackage> pacakges, SupportedXidMLVersions version = SupportedXidMLVersions.Unknown)
+        internal static IProcess AddProcess(IXidMLNode rootNode, IList<IPackage> pacakges, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
         {
             if(pacakges == null)
             {

@@ -3,12 +3,10 @@ using System.Linq;
 using System.Xml.XPath;
 
 using IXVIVEL.XidML.Common;
-using IXVIVEL.XidML.Descriptor;
 using IXVIVEL.XidML.Descriptors.Builder;
-using IXVIVEL.XidML.Schema;
 
 using IXVIVEL.Common.DataTypes;
-using IXVIVEL.Common.Helpers;
+using IXVIVEL.XML;
 using System.Globalization;
 using IXVIVEL.Localization;
 

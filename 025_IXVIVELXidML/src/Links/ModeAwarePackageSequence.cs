@@ -4,10 +4,8 @@ using System.Linq;
 using System.Xml.XPath;
 
 using IXVIVEL.XML;
-using IXVIVEL.XidML.Descriptor;
 using IXVIVEL.XidML.Descriptors.Builder;
 
-using IXVIVEL.XidML.Schema;
 using IXVIVEL.Common.DataTypes;
 using System.Collections;
 

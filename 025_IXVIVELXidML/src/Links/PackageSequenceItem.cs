@@ -3,10 +3,8 @@ using System.Collections.Generic;
 using System.Xml.XPath;
 
 using IXVIVEL.XML;
-using IXVIVEL.XidML.Descriptor;
 using IXVIVEL.XidML.Descriptors.Builder;
 
-using IXVIVEL.XidML.Schema;
 using IXVIVEL.Common.DataTypes;
 using System.Globalization;
 

@@ -14,14 +14,14 @@ namespace IXVIVEL.XidML.Packages
 	internal class ARINC429BlockPackageParameterMapping : PackageParameterMapping
 	{
 		#region Constructors / Distructors
-		internal ARINC429BlockPackageParameterMapping(IPackage parentPackage, string xml, SupportedXidMLVersions version = SupportedXidMLVersions.Earliest)
+		internal ARINC429BlockPackageParameterMapping(IPackage parentPackage, string xml, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
 			:
 			base(parentPackage, xml, version)
 		{
 
 		}
 
-		internal ARINC429BlockPackageParameterMapping(IPackage parentPackage, IXidMLNode rootXidMLNode, SupportedXidMLVersions version = SupportedXidMLVersions.Earliest)
+		internal ARINC429BlockPackageParameterMapping(IPackage parentPackage, IXidMLNode rootXidMLNode, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
 			: 
 			base(parentPackage, rootXidMLNode, version)
 		{
@@ -45,7 +45,7 @@ namespace IXVIVEL.XidML.Packages
 			// The "as" cast gives null if the factory is a different type, and the next line would
 			// then throw NullReferenceException.
 			XidMLPackagePartFactory objPartFactory = mInterfaceManager.ComponentBuilder.PackageFactory.PackagePartFactory as XidMLPackagePartFactory;
-			IPackageContentLocation scl = objPartFactory.CreatePackageLocation(PackageTypes.ARINC429_Block_Package, packageLocation);
+			IPackageContentLocation scl = objPartFactory.CreatePackageLocation(PackageTypes.ARINC429Block, packageLocation);
 			return scl;
 		}
 		#endregion

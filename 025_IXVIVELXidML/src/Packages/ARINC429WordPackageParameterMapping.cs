@@ -14,14 +14,14 @@ namespace IXVIVEL.XidML.Packages
 	internal class ARINC429WordPackageParameterMapping : PackageParameterMapping
 	{
 		#region Constructors / Distructors
-		internal ARINC429WordPackageParameterMapping(IPackage parentPackage, string xml, SupportedXidMLVersions version = SupportedXidMLVersions.Earliest)
+		internal ARINC429WordPackageParameterMapping(IPackage parentPackage, string xml, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
 			:
 			base(parentPackage, xml, version)
 		{
 
 		}
 
-		internal ARINC429WordPackageParameterMapping(IPackage parentPackage, IXidMLNode rootXidMLNode, SupportedXidMLVersions version = SupportedXidMLVersions.Earliest)
+		internal ARINC429WordPackageParameterMapping(IPackage parentPackage, IXidMLNode rootXidMLNode, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
 			: 
 			base(parentPackage, rootXidMLNode, version)
 		{
@@ -46,7 +46,7 @@ namespace IXVIVEL.XidML.Packages
 			// The "as" cast gives null for any other factory type, and the following call would
 			// then throw.
 			XidMLPackagePartFactory objPartFactory = mInterfaceManager.ComponentBuilder.PackageFactory.PackagePartFactory as XidMLPackagePartFactory;
-			IPackageContentLocation scl = objPartFactory.CreatePackageLocation(PackageTypes.ARINC429_Word_Package, packageLocation);
+			IPackageContentLocation scl = objPartFactory.CreatePackageLocation(PackageTypes.ARINC429Word, packageLocation);
 			return scl;
 		}
 		#endregion

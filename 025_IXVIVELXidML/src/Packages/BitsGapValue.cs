@@ -1,6 +1,5 @@
 using System;
 using System.Xml.XPath;
-using IXVIVEL.Common.Globalisation;
 using IXVIVEL.XML;
 using IXVIVEL.Localization;
 

@@ -14,14 +14,14 @@ namespace IXVIVEL.XidML.Packages
 	internal class CAISPackageParameterMapping : PackageParameterMapping
 	{
 		#region Constructors / Distructors
-		internal CAISPackageParameterMapping(IPackage parentPackage, string xml, SupportedXidMLVersions version = SupportedXidMLVersions.Earliest)
+		internal CAISPackageParameterMapping(IPackage parentPackage, string xml, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
 			:
 			base(parentPackage, xml, version)
 		{
 
 		}
 
-		internal CAISPackageParameterMapping(IPackage parentPackage, IXidMLNode rootXidMLNode, SupportedXidMLVersions version = SupportedXidMLVersions.Earliest)
+		internal CAISPackageParameterMapping(IPackage parentPackage, IXidMLNode rootXidMLNode, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
 			: 
 			base(parentPackage, rootXidMLNode, version)
 		{
@@ -44,7 +44,7 @@ namespace IXVIVEL.XidML.Packages
 			// The "as" cast gives null for other factory types, and the next call would then
 			// throw.
 			XidMLPackagePartFactory objPartFactory = mInterfaceManager.ComponentBuilder.PackageFactory.PackagePartFactory as XidMLPackagePartFactory;
-			IPackageContentLocation scl = objPartFactory.CreatePackageLocation(PackageTypes.CAIS_Package, packageLocation);
+			IPackageContentLocation scl = objPartFactory.CreatePackageLocation(PackageTypes.CAIS, packageLocation);
 			return scl;
 		}
 		#endregion

@@ -1,7 +1,5 @@
 using System;
 using IXVIVEL.XidML.Builder;
-using IXVIVEL.XidML.Common.DataTypes;
-using XML = IXVIVEL.XidML.Common.DataTypes;
 
 
 namespace IXVIVEL.XidML.Packages
@@ -23,7 +21,7 @@ namespace IXVIVEL.XidML.Packages
 		/// version of the XidML PackageParameterMappings schema.</param>
 		/// <param name="version">The version of the XidML. All elements required to be
 		/// contained in v2.x of the XidML will be included in the XidML object model.</param>
-		internal CalvitecPackageParameterMapping(IPackage parentPackage, string xml, SupportedXidMLVersions version = SupportedXidMLVersions.XidMLv2)
+		internal CalvitecPackageParameterMapping(IPackage parentPackage, string xml, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
 			: base(parentPackage, xml, version)
 		{
 		}
@@ -36,7 +34,7 @@ namespace IXVIVEL.XidML.Packages
 		/// valid against the version of the XidML Package Parameter Mappings schema described by <paramref name="version"/></param>
 		/// <param name="version">The version of the XidML. All elements required to be
 		/// contained in v2.x of the XidML will be included in the XidML object model.</param>
-		internal CalvitecPackageParameterMapping(IPackage parentPackage, IXidMLNode rootXidMLNode, SupportedXidMLVersions version = SupportedXidMLVersions.XidMLv2)
+		internal CalvitecPackageParameterMapping(IPackage parentPackage, IXidMLNode rootXidMLNode, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
 			: base(parentPackage, rootXidMLNode, version)
 		{
 		}

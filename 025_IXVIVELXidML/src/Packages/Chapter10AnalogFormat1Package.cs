@@ -16,11 +16,11 @@ namespace IXVIVEL.XidML.Packages
 		/// Creates an Chapter 10 Analog Format 1 package using default settings
 		/// </summary>
 		/// <param name="version">The XidML version to adhere to</param>
-		internal Chapter10AnalogFormat1Package(SupportedXidMLVersions version = SupportedXidMLVersions.Earliest)
+		internal Chapter10AnalogFormat1Package(SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
 			: base(version)
 		{
 			// Get the xbdl xml from the custom data descriptors 
-			string defaultXml = mXidMLDescriptor.GetPackageDescriptor().GetDescriptor(PackageTypes.IRIG_106_Ch_10_Analog_Format_1).GetDefaultXML();
+			string defaultXml = mXidMLDescriptor.GetPackageDescriptor().GetDescriptor(PackageTypes.IRIG106Ch10Analogformat1).GetDefaultXML();
 
 			// The base constructor has already run its own initialisation; this call then
 			// initialises from the Analog Format 1 descriptor XML.
@@ -30,7 +30,7 @@ namespace IXVIVEL.XidML.Packages
 		/// <summary>
 		/// Creates a package using the specified root element name and component name
 		/// </summary>
-		internal Chapter10AnalogFormat1Package(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.Earliest)
+		internal Chapter10AnalogFormat1Package(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
 			: 
 			base(rootElementName, componentName, version)
 		{
@@ -41,7 +41,7 @@ namespace IXVIVEL.XidML.Packages
 		/// </summary>
 		/// <param name="RootNavigator">The root navigator</param>
 		/// <param name="version">The XidML version to adhere to</param>
-		internal Chapter10AnalogFormat1Package(XPathNavigator RootNavigator, SupportedXidMLVersions version = SupportedXidMLVersions.Earliest)
+		internal Chapter10AnalogFormat1Package(XPathNavigator RootNavigator, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
 			: base(RootNavigator, version)
 		{
 		}
@@ -51,7 +51,7 @@ namespace IXVIVEL.XidML.Packages
 		/// </summary>
 		/// <param name="version">The XidML version to adhere to</param>
 		/// <param name="xmlFragment">The XML to base this package on</param>
-		internal Chapter10AnalogFormat1Package(string xmlFragment, SupportedXidMLVersions version = SupportedXidMLVersions.Earliest)
+		internal Chapter10AnalogFormat1Package(string xmlFragment, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
 			: base(xmlFragment, version)
 		{
 		}

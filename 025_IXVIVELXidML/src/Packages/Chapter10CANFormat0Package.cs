@@ -15,11 +15,11 @@ namespace IXVIVEL.XidML.Packages
 		/// Creates an Chapter 10 CAN Format 0 package using default settings
 		/// </summary>
 		/// <param name="version">The XidML version to adhere to</param>
-		internal Chapter10CANFormat0Package(SupportedXidMLVersions version = SupportedXidMLVersions.Earliest)
+		internal Chapter10CANFormat0Package(SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
 			: base(version)
 		{
 			//Get the xbdl xml from the custom data descriptors 
-			string defaultXML = mXidMLDescriptor.GetPackageDescriptor().GetDescriptor(PackageTypes.IRIG_106_Ch_10_ARINC_429_Format_1).GetDefaultXML();
+			string defaultXML = mXidMLDescriptor.GetPackageDescriptor().GetDescriptor(PackageTypes.IRIG106Ch10ARINC429Format1).GetDefaultXML();
 
 			// The base constructor runs first; this call then initialises from the descriptor XML
 			// fetched above.
@@ -29,7 +29,7 @@ namespace IXVIVEL.XidML.Packages
 		/// <summary>
 		/// Creates a package using the specified root element name and component name
 		/// </summary>
-		internal Chapter10CANFormat0Package(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.Earliest)
+		internal Chapter10CANFormat0Package(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
 			: 
 			base(rootElementName, componentName, version)
 		{
@@ -40,7 +40,7 @@ namespace IXVIVEL.XidML.Packages
 		/// </summary>
 		/// <param name="RootNavigator">The root navigator</param>
 		/// <param name="version">The XidML version to adhere to</param>
-		internal Chapter10CANFormat0Package(XPathNavigator RootNavigator, SupportedXidMLVersions version = SupportedXidMLVersions.Earliest)
+		internal Chapter10CANFormat0Package(XPathNavigator RootNavigator, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
 			: base(RootNavigator, version)
 		{
 		}
@@ -50,7 +50,7 @@ namespace IXVIVEL.XidML.Packages
 		/// </summary>
 		/// <param name="version">The XidML version to adhere to</param>
 		/// <param name="xmlFragment">The XML to base this package on</param>
-		internal Chapter10CANFormat0Package(string xmlFragment, SupportedXidMLVersions version = SupportedXidMLVersions.Earliest)
+		internal Chapter10CANFormat0Package(string xmlFragment, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
 			: base(xmlFragment, version)
 		{
 		}

@@ -15,11 +15,11 @@ namespace IXVIVEL.XidML.Packages
 		/// Creates an Chapter 10 ComputerGenerated Format 1 package using default settings
 		/// </summary>
 		/// <param name="version">The XidML version to adhere to</param>
-		internal Chapter10ComputerGeneratedFormat1Package(SupportedXidMLVersions version = SupportedXidMLVersions.IRIG213)
+		internal Chapter10ComputerGeneratedFormat1Package(SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
 			: base(version)
 		{
 			//Get the xbdl xml from the custom data descriptors 
-			string defaultXML = mXidMLDescriptor.GetPackageDescriptor().GetDescriptor(PackageTypes.Computer_Generated_Format_1).GetDefaultXML();
+			string defaultXML = mXidMLDescriptor.GetPackageDescriptor().GetDescriptor(PackageTypes.IRIG106Ch10ComputerGeneratedDataFormat1).GetDefaultXML();
 
 			// The base constructor runs first; this call then initialises from the Computer
 			// Generated Format 1 descriptor. This class defaults to the IRIG213 version rather
@@ -30,7 +30,7 @@ namespace IXVIVEL.XidML.Packages
 		/// <summary>
 		/// Creates a package using the specified root element name and component name
 		/// </summary>
-		internal Chapter10ComputerGeneratedFormat1Package(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.IRIG213)
+		internal Chapter10ComputerGeneratedFormat1Package(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
 			: 
 			base(rootElementName, componentName, version)
 		{
@@ -41,7 +41,7 @@ namespace IXVIVEL.XidML.Packages
 		/// </summary>
 		/// <param name="RootNavigator">The root navigator</param>
 		/// <param name="version">The XidML version to adhere to</param>
-		internal Chapter10ComputerGeneratedFormat1Package(XPathNavigator RootNavigator, SupportedXidMLVersions version = SupportedXidMLVersions.IRIG213)
+		internal Chapter10ComputerGeneratedFormat1Package(XPathNavigator RootNavigator, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
 			: base(RootNavigator, version)
 		{
 		}
@@ -51,7 +51,7 @@ namespace IXVIVEL.XidML.Packages
 		/// </summary>
 		/// <param name="version">The XidML version to adhere to</param>
 		/// <param name="xmlFragment">The XML to base this package on</param>
-		internal Chapter10ComputerGeneratedFormat1Package(string xmlFragment, SupportedXidMLVersions version = SupportedXidMLVersions.IRIG213)
+		internal Chapter10ComputerGeneratedFormat1Package(string xmlFragment, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
 			: base(xmlFragment, version)
 		{
 		}

@@ -52,7 +52,7 @@ namespace IXVIVEL.XidML.Packages
 		/// </returns>
 		protected override string GetXmlString()
 		{
-			return mXidMLDescriptor.GetPackagePartDescriptor().GetPackagePropertiesDescriptor(Common.DataTypes.PackageTypes.Chapter10_TimeFormat1).GetDefaultXML();
+			return mXidMLDescriptor.GetPackagePartDescriptor().GetPackagePropertiesDescriptor(IXVIVEL.Common.DataTypes.PackageTypes.IRIG106Ch10TimeFormat1).GetDefaultXML();
 		}
 
 
@@ -77,13 +77,13 @@ namespace IXVIVEL.XidML.Packages
         /// The time format.
         /// </value>
         /// <exception cref="XidMLProcessingException">'TimeFormat' element expected</exception>
-        public Common.DataTypes.Chapter10TimeFormat1 TimeFormat
+        public IXVIVEL.Common.DataTypes.Chapter10TimeFormat1 TimeFormat
         {
             get 
             {
 				// The parse is case-sensitive, so a stored "NONE" or any text with no exact member
 				// name throws.
-				return (Common.DataTypes.Chapter10TimeFormat1)Enum.Parse(typeof(Common.DataTypes.Chapter10TimeFormat1), GetTimeFormat()); 
+				return (IXVIVEL.Common.DataTypes.Chapter10TimeFormat1)Enum.Parse(typeof(IXVIVEL.Common.DataTypes.Chapter10TimeFormat1), GetTimeFormat()); 
             }
             set
             {

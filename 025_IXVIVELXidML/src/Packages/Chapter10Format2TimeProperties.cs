@@ -52,13 +52,13 @@ namespace IXVIVEL.XidML.Packages
         /// The time format.
         /// </value>
         /// <exception cref="XidMLProcessingException">'TimeFormat' element expected</exception>
-        public Common.DataTypes.Chapter10TimeFormat2 TimeFormat
+        public IXVIVEL.Common.DataTypes.Chapter10TimeFormat2 TimeFormat
         {
             get 
             {
 				// The parse ignores case, so text written as "NONE" still reads back as the None
 				// member.
-				return (Common.DataTypes.Chapter10TimeFormat2)Enum.Parse(typeof(Common.DataTypes.Chapter10TimeFormat2), GetTimeFormat(), true); 
+				return (IXVIVEL.Common.DataTypes.Chapter10TimeFormat2)Enum.Parse(typeof(IXVIVEL.Common.DataTypes.Chapter10TimeFormat2), GetTimeFormat(), true); 
             }
             set
             {
@@ -70,7 +70,7 @@ namespace IXVIVEL.XidML.Packages
 
 		protected override string GetXmlString()
 		{
-			return mXidMLDescriptor.GetPackagePartDescriptor().GetPackagePropertiesDescriptor(Common.DataTypes.PackageTypes.Chapter10_TimeFormat2).GetDefaultXML();
+			return mXidMLDescriptor.GetPackagePartDescriptor().GetPackagePropertiesDescriptor(IXVIVEL.Common.DataTypes.PackageTypes.IRIG106Ch10TimeFormat2).GetDefaultXML();
 		}
 
 

@@ -2,7 +2,6 @@ using System.Xml.XPath;
 
 
 using IXVIVEL.Common.DataTypes;
-using IXVIVEL.Common.Helpers;
 using IXVIVEL.XidML.SchemaDefaults;
 
 namespace IXVIVEL.XidML.Packages
@@ -17,11 +16,11 @@ namespace IXVIVEL.XidML.Packages
 		/// Creates an Chapter 10 MIL-STD 1553 Format 1 package using default settings
 		/// </summary>
 		/// <param name="version">The XidML version to adhere to</param>
-		internal Chapter10MILSTD1553Format1Package(SupportedXidMLVersions version = SupportedXidMLVersions.Earliest)
+		internal Chapter10MILSTD1553Format1Package(SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
 			: base(version)
 		{
 			// Get the xbdl xml from the custom data descriptors 
-			string defaultXml = mXidMLDescriptor.GetPackageDescriptor().GetDescriptor(PackageTypes.IRIG_106_Ch_10_Analog_Format_1).GetDefaultXML();
+			string defaultXml = mXidMLDescriptor.GetPackageDescriptor().GetDescriptor(PackageTypes.IRIG106Ch10Analogformat1).GetDefaultXML();
 
 			// Initialise with the default XML
 			InitialiseWithXML(defaultXml);
@@ -30,7 +29,7 @@ namespace IXVIVEL.XidML.Packages
 		/// <summary>
 		/// Creates a package using the specified root element name and component name
 		/// </summary>
-		internal Chapter10MILSTD1553Format1Package(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.Earliest)
+		internal Chapter10MILSTD1553Format1Package(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
 			: 
 			base(rootElementName, componentName, version)
 		{
@@ -41,7 +40,7 @@ namespace IXVIVEL.XidML.Packages
 		/// </summary>
 		/// <param name="RootNavigator">The root navigator</param>
 		/// <param name="version">The XidML version to adhere to</param>
-		internal Chapter10MILSTD1553Format1Package(XPathNavigator RootNavigator, SupportedXidMLVersions version = SupportedXidMLVersions.Earliest)
+		internal Chapter10MILSTD1553Format1Package(XPathNavigator RootNavigator, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
 			: base(RootNavigator, version)
 		{
 		}
@@ -51,7 +50,7 @@ namespace IXVIVEL.XidML.Packages
 		/// </summary>
 		/// <param name="version">The XidML version to adhere to</param>
 		/// <param name="xmlFragment">The XML to base this package on</param>
-		internal Chapter10MILSTD1553Format1Package(string xmlFragment, SupportedXidMLVersions version = SupportedXidMLVersions.Earliest)
+		internal Chapter10MILSTD1553Format1Package(string xmlFragment, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
 			: base(xmlFragment, version)
 		{
 		}

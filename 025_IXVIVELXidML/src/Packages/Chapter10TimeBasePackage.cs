@@ -20,7 +20,7 @@ namespace IXVIVEL.XidML.Packages
 		/// Creates an Chapter 10 TimeBase package using default settings
 		/// </summary>
 		/// <param name="version">The XidML version to adhere to</param>
-		internal Chapter10TimeBasePackage(SupportedXidMLVersions version = SupportedXidMLVersions.Earliest)
+		internal Chapter10TimeBasePackage(SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
 			: base(version)
 		{
 			//Get the xml from the derived class
@@ -33,7 +33,7 @@ namespace IXVIVEL.XidML.Packages
 		/// <summary>
 		/// Creates a package using the specified root element name and component name
 		/// </summary>
-		internal Chapter10TimeBasePackage(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.Earliest)
+		internal Chapter10TimeBasePackage(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
 			: 
 			base(rootElementName, componentName, version)
 		{
@@ -44,7 +44,7 @@ namespace IXVIVEL.XidML.Packages
 		/// </summary>
 		/// <param name="RootNavigator">The root navigator</param>
 		/// <param name="version">The XidML version to adhere to</param>
-		internal Chapter10TimeBasePackage(XPathNavigator RootNavigator, SupportedXidMLVersions version = SupportedXidMLVersions.Earliest)
+		internal Chapter10TimeBasePackage(XPathNavigator RootNavigator, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
 			: base(RootNavigator, version)
 		{
 		}
@@ -54,7 +54,7 @@ namespace IXVIVEL.XidML.Packages
 		/// </summary>
 		/// <param name="version">The XidML version to adhere to</param>
 		/// <param name="xmlFragment">The XML to base this package on</param>
-		internal Chapter10TimeBasePackage(string xmlFragment, SupportedXidMLVersions version = SupportedXidMLVersions.Earliest)
+		internal Chapter10TimeBasePackage(string xmlFragment, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
 			: base(xmlFragment, version)
 		{
 		}

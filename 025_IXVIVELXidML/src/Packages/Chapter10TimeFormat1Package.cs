@@ -15,7 +15,7 @@ namespace IXVIVEL.XidML.Packages
         /// Initializes a new instance of the <see cref="Chapter10TimeFormat1Package"/> class.
         /// </summary>
         /// <param name="version">SupportedXidMLVersion enumeration value.</param>
-        internal Chapter10TimeFormat1Package(SupportedXidMLVersions version = SupportedXidMLVersions.Default)
+        internal Chapter10TimeFormat1Package(SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
 			: base(version)
 		{
 		}
@@ -27,7 +27,7 @@ namespace IXVIVEL.XidML.Packages
         /// <param name="rootElementName">Name of the root element. Should be eitherChapter10_TimeFormat1 or Chapter10_TimeFormat2</param>
 		/// <param name="componentName">Name of the component.</param>
         /// <param name="version">SupportedXidMLVersions enumeration value.</param>
-		internal Chapter10TimeFormat1Package(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.Default)
+		internal Chapter10TimeFormat1Package(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
 			: base(rootElementName, componentName, version)
 		{
 		}
@@ -37,7 +37,7 @@ namespace IXVIVEL.XidML.Packages
 		/// </summary>
         /// <param name="RootNavigator">Base xpath navigator to root of Chapter10_TimeFormat1 or Chapter10_TimeFormat2 element.</param>
         /// <param name="version">SupportedXidMLVersions enumeration value.</param>
-        internal Chapter10TimeFormat1Package(XPathNavigator RootNavigator, SupportedXidMLVersions version = SupportedXidMLVersions.Default)
+        internal Chapter10TimeFormat1Package(XPathNavigator RootNavigator, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
 			: base(RootNavigator, version)
 		{
 		}
@@ -47,7 +47,7 @@ namespace IXVIVEL.XidML.Packages
 		/// </summary>
         /// <param name="xmlFragment">string value of Chapter10_TimeFormat1 or Chapter10_TimeFormat2 element.</param>
         /// <param name="version">SupportedXidMLVersions enumeration value.</param>
-        internal Chapter10TimeFormat1Package(string xmlFragment, SupportedXidMLVersions version = SupportedXidMLVersions.Default)
+        internal Chapter10TimeFormat1Package(string xmlFragment, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
 			: base(xmlFragment, version)
 		{
 		}
@@ -66,7 +66,7 @@ namespace IXVIVEL.XidML.Packages
         {
             // A fresh package always starts from the Chapter10_TimeFormat1 template, whatever root
             // element name is used.
-            return mXidMLDescriptor.GetPackageDescriptor().GetDescriptor(Common.DataTypes.PackageTypes.Chapter10_TimeFormat1).GetDefaultXML();
+            return mXidMLDescriptor.GetPackageDescriptor().GetDescriptor(IXVIVEL.Common.DataTypes.PackageTypes.IRIG106Ch10TimeFormat1).GetDefaultXML();
         }
 
         #endregion

@@ -11,12 +11,12 @@ namespace IXVIVEL.XidML.Packages
 		/// Initializes a new instance of the <see cref="Chapter10UARTFormat0Package"/> class.
 		/// </summary>
         /// <param name="version">SupportedXidMLVersion enumeration value.</param>
-        internal Chapter10UARTFormat0Package(SupportedXidMLVersions version = SupportedXidMLVersions.Default)
+        internal Chapter10UARTFormat0Package(SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
 			: base(version)
 		{
 			// The base constructor has already run, so this loads the XML a second time and
 			// replaces whatever the base set up.
-			var xml = mXidMLDescriptor.GetPackageDescriptor().GetDescriptor(Common.DataTypes.PackageTypes.DARv3_Bus).GetDefaultXML();
+			var xml = mXidMLDescriptor.GetPackageDescriptor().GetDescriptor(IXVIVEL.Common.DataTypes.PackageTypes.DARv3CANBus).GetDefaultXML();
 			InitialiseWithXML(xml);
 
 		}
@@ -27,7 +27,7 @@ namespace IXVIVEL.XidML.Packages
 		/// <param name="rootElementName">Name of the root element.</param>
 		/// <param name="componentName">Name of the component.</param>
         /// <param name="version">SupportedXidMLVersion enumeration value.</param>
-        internal Chapter10UARTFormat0Package(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.Default)
+        internal Chapter10UARTFormat0Package(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
 			: base(rootElementName, componentName, version)
 		{
 		}
@@ -37,7 +37,7 @@ namespace IXVIVEL.XidML.Packages
 		/// </summary>
 		/// <param name="RootNavigator">The root navigator.</param>
         /// <param name="version">SupportedXidMLVersion enumeration value.</param>
-        internal Chapter10UARTFormat0Package(XPathNavigator RootNavigator, SupportedXidMLVersions version = SupportedXidMLVersions.Default)
+        internal Chapter10UARTFormat0Package(XPathNavigator RootNavigator, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
 			: base(RootNavigator, version)
 		{
 		}
@@ -46,7 +46,7 @@ namespace IXVIVEL.XidML.Packages
 		/// </summary>
 		/// <param name="xmlFragment">The XML fragment.</param>
         /// <param name="version">SupportedXidMLVersion enumeration value.</param>
-        internal Chapter10UARTFormat0Package(string xmlFragment, SupportedXidMLVersions version = SupportedXidMLVersions.Default)
+        internal Chapter10UARTFormat0Package(string xmlFragment, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
 			: base(xmlFragment, version)
 		{
 

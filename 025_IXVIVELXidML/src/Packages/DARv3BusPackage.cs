@@ -14,12 +14,12 @@ namespace IXVIVEL.XidML.Packages
         /// Initializes a new instance of the <see cref="DARv3BusPackage"/> class.
         /// </summary>
         /// <param name="version">SupportedXidMLVersion enumeration value.</param>
-        internal DARv3BusPackage(SupportedXidMLVersions version = SupportedXidMLVersions.Default)
+        internal DARv3BusPackage(SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
             : base(version)
         {
             // This loads the same template again after the base did, so the package ends up with
             // one fresh copy of it.
-            var xml = mXidMLDescriptor.GetPackageDescriptor().GetDescriptor(Common.DataTypes.PackageTypes.DARv3_Bus).GetDefaultXML();
+            var xml = mXidMLDescriptor.GetPackageDescriptor().GetDescriptor(IXVIVEL.Common.DataTypes.PackageTypes.DARv3CANBus).GetDefaultXML();
             InitialiseWithXML(xml);
         }
 
@@ -29,7 +29,7 @@ namespace IXVIVEL.XidML.Packages
         /// <param name="rootElementName">Name of the root element.</param>
         /// <param name="componentName">Name of the component.</param>
         /// <param name="version">SupportedXidMLVersion enumeration value.</param>
-        internal DARv3BusPackage(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.Default)
+        internal DARv3BusPackage(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
             : base(rootElementName, componentName, version)
         {
         }
@@ -39,7 +39,7 @@ namespace IXVIVEL.XidML.Packages
         /// </summary>
         /// <param name="RootNavigator">The root navigator.</param>
         /// <param name="version">SupportedXidMLVersion enumeration value.</param>
-        internal DARv3BusPackage(XPathNavigator RootNavigator, SupportedXidMLVersions version = SupportedXidMLVersions.Default)
+        internal DARv3BusPackage(XPathNavigator RootNavigator, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
             : base(RootNavigator, version)
         {
         }
@@ -49,7 +49,7 @@ namespace IXVIVEL.XidML.Packages
         /// </summary>
         /// <param name="xmlFragment">The XML fragment.</param>
         /// <param name="version">SupportedXidMLVersion enumeration value.</param>
-        internal DARv3BusPackage(string xmlFragment, SupportedXidMLVersions version = SupportedXidMLVersions.Default)
+        internal DARv3BusPackage(string xmlFragment, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
             : base(xmlFragment, version)
         {
 

@@ -15,11 +15,11 @@ namespace IXVIVEL.XidML.Packages
 		/// Initializes a new instance of the <see cref="DARv3PackageBase"/> class.
 		/// </summary>
 		/// <param name="version">SupportedXidMLVersion enumeration value.</param>
-		internal DARv3PackageBase(SupportedXidMLVersions version = SupportedXidMLVersions.Default)
+		internal DARv3PackageBase(SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
 			: base(version)
 		{
             //initilise with xml descriptor
-            var xml = mXidMLDescriptor.GetPackageDescriptor().GetDescriptor(Common.DataTypes.PackageTypes.DARv3_Bus).GetDefaultXML();
+            var xml = mXidMLDescriptor.GetPackageDescriptor().GetDescriptor(IXVIVEL.Common.DataTypes.PackageTypes.DARv3CANBus).GetDefaultXML();
             // Derived default constructors load their template again after this one.
             InitialiseWithXML(xml);
         }
@@ -30,7 +30,7 @@ namespace IXVIVEL.XidML.Packages
         /// <param name="rootElementName">Name of the root element.</param>
         /// <param name="componentName">Name of the component.</param>
         /// <param name="version">SupportedXidMLVersion enumeration value.</param>
-        internal DARv3PackageBase(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.Default)
+        internal DARv3PackageBase(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
             : base(rootElementName, componentName, version)
         {
         }
@@ -40,7 +40,7 @@ namespace IXVIVEL.XidML.Packages
         /// </summary>
         /// <param name="RootNavigator">The root navigator.</param>
         /// <param name="version">SupportedXidMLVersion enumeration value.</param>
-        internal DARv3PackageBase(XPathNavigator RootNavigator, SupportedXidMLVersions version = SupportedXidMLVersions.Default)
+        internal DARv3PackageBase(XPathNavigator RootNavigator, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
             : base(RootNavigator, version)
         {
         }
@@ -50,7 +50,7 @@ namespace IXVIVEL.XidML.Packages
         /// </summary>
         /// <param name="xmlFragment">The XML fragment.</param>
         /// <param name="version">SupportedXidMLVersion enumeration value.</param>
-        internal DARv3PackageBase(string xmlFragment, SupportedXidMLVersions version = SupportedXidMLVersions.Default)
+        internal DARv3PackageBase(string xmlFragment, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
             : base(xmlFragment, version)
         {
 
@@ -131,18 +131,18 @@ namespace IXVIVEL.XidML.Packages
 		public IDARv3PackageSource AddSource()
 		{
 			// Adding a second source throws PackageSourceAlreadyExistsException from the helper.
-			return AddSource(Common.DataTypes.PackageTypes.DARv3_Source);
+			return AddSource(IXVIVEL.Common.DataTypes.PackageTypes.DARv3ACQ);
 		}
 		/// <summary>
 		/// Adds the source.
 		/// </summary>
 		/// <param name="packageType">Type of the package.</param>
 		/// <returns></returns>
-		internal IDARv3PackageSource AddSource(Common.DataTypes.PackageTypes packageType)
+		internal IDARv3PackageSource AddSource(IXVIVEL.Common.DataTypes.PackageTypes packageType)
 		{
 			IDARv3PackageSource sourceBase = null;
 			// This always passes DARv3_Source, whatever packageType the caller gives.
-			sourceBase = NetworkEndpointHelper.AddSource(GetRootXidMLNode(), Common.DataTypes.PackageTypes.DARv3_Source) as IDARv3PackageSource;
+			sourceBase = NetworkEndpointHelper.AddSource(GetRootXidMLNode(), IXVIVEL.Common.DataTypes.PackageTypes.DARv3ACQ) as IDARv3PackageSource;
 			if (sourceBase != null)
 			{
 				// Housekeeping wires the new source back to this package so its later edits reach
@@ -160,18 +160,18 @@ namespace IXVIVEL.XidML.Packages
 		public IDARv3PackageDestination AddDestination()
 		{
 			// Destinations are also created with DARv3_Source, the same type used for sources.
-			return AddDestination(Common.DataTypes.PackageTypes.DARv3_Source);
+			return AddDestination(IXVIVEL.Common.DataTypes.PackageTypes.DARv3ACQ);
 		}
 		/// <summary>
 		/// Adds the destination.
 		/// </summary>
 		/// <param name="packageType">Type of the package.</param>
 		/// <returns></returns>
-		internal IDARv3PackageDestination AddDestination(Common.DataTypes.PackageTypes packageType)
+		internal IDARv3PackageDestination AddDestination(IXVIVEL.Common.DataTypes.PackageTypes packageType)
 		{
 			IDARv3PackageDestination destinationBase = null;
 			// This always passes DARv3_Source, whatever packageType the caller gives.
-			destinationBase = NetworkEndpointHelper.AddDestination(GetRootXidMLNode(), Common.DataTypes.PackageTypes.DARv3_Source) as IDARv3PackageDestination;
+			destinationBase = NetworkEndpointHelper.AddDestination(GetRootXidMLNode(), IXVIVEL.Common.DataTypes.PackageTypes.DARv3ACQ) as IDARv3PackageDestination;
 			if (destinationBase != null)
 			{
 				DoDestinationHousekeeping(destinationBase);

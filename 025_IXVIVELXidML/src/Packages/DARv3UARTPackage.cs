@@ -13,25 +13,25 @@ namespace IXVIVEL.XidML.Packages
         /// Initializes a new instance of the <see cref="DARv3UARTPackage"/> class.
         /// </summary>
         /// <param name="version">SupportedXidMLVersion enumeration value.</param>
-        internal DARv3UARTPackage(SupportedXidMLVersions version = SupportedXidMLVersions.Default)
+        internal DARv3UARTPackage(SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
             : base(version)
         {
             // Replaces the XML the base constructor already loaded with the same template.
-            var xml = mXidMLDescriptor.GetPackageDescriptor().GetDescriptor(Common.DataTypes.PackageTypes.DARv3_Bus).GetDefaultXML();
+            var xml = mXidMLDescriptor.GetPackageDescriptor().GetDescriptor(IXVIVEL.Common.DataTypes.PackageTypes.DARv3CANBus).GetDefaultXML();
             InitialiseWithXML(xml);
         }
 
-        internal DARv3UARTPackage(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.Default)
+        internal DARv3UARTPackage(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
             : base(rootElementName, componentName, version)
         {
         }
 
-        internal DARv3UARTPackage(XPathNavigator RootNavigator, SupportedXidMLVersions version = SupportedXidMLVersions.Default)
+        internal DARv3UARTPackage(XPathNavigator RootNavigator, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
             : base(RootNavigator, version)
         {
         }
 
-        internal DARv3UARTPackage(string xmlFragment, SupportedXidMLVersions version = SupportedXidMLVersions.Default)
+        internal DARv3UARTPackage(string xmlFragment, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
             : base(xmlFragment, version)
         {
 

@@ -11,7 +11,7 @@ namespace IXVIVEL.XidML.Packages
             this.InitialiseWithXML(xml);
         }
 
-        internal EmbeddedPackageMapping(IPackage parentPackage, IXidMLNode rootXidMLNode, SupportedXidMLVersions version = SupportedXidMLVersions.XidML10)
+        internal EmbeddedPackageMapping(IPackage parentPackage, IXidMLNode rootXidMLNode, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
         {
             mParentComponent = parentPackage;
             this.InitialiseWithNavigator(((XidMLNode)rootXidMLNode).RootNavigator);
@@ -63,6 +63,31 @@ namespace IXVIVEL.XidML.Packages
             }
             packageName = packageNode.Value;
             return packageName;
+        }
+
+        /// <summary>
+        /// An inline Package is built from a copy of its element. A PackageReference is resolved
+        /// through the parent package's file; without a file, or when the file does not define the
+        /// package, the result is null.
+        /// </summary>
+        IPackage GetPackage()
+        {
+            IPackage package = null;
+            IXidMLNode packageNode = this.GetRootXidMLNode().SelectSingleNode("./Package");
+            if (packageNode != null)
+            {
+                package = new Package((packageNode as XidMLNode).OuterXml);
+            }
+            else
+            {
+                IXidMLFile parentXidMLFile = mParentComponent.GetParentXidMLFile();
+                string packageName = this.GetPackageName();
+                if (parentXidMLFile != null && parentXidMLFile.PackageExists(packageName))
+                {
+                    package = parentXidMLFile.GetNamedPackage(packageName) as IPackage;
+                }
+            }
+            return package;
         }
     }
 }

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Collections.ObjectModel;
 using IXVIVEL.Common.DataTypes;
-using IXVIVEL.Common.Helpers;
 
 namespace IXVIVEL.XidML.Packages
 {

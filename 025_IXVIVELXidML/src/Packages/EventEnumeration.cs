@@ -102,6 +102,34 @@ namespace IXVIVEL.XidML.Packages
 		{
 			return GetValueAtXPath("./Value");
 		}
+
+		/// <summary>
+		/// Label comes before Value, so a missing Label is prepended and a missing Value appended.
+		/// </summary>
+		private void SetLabel(string label)
+		{
+			IXidMLNode labelNode = GetNodeAtXPath("./Label");
+			if (labelNode != null)
+			{
+				labelNode.Value = label;
+			}
+			else
+			{
+				GetRootXidMLNode().PrependChild("Label", label);
+			}
+		}
+		private void SetValue(string value)
+		{
+			IXidMLNode valueNode = GetNodeAtXPath("./Value");
+			if (valueNode != null)
+			{
+				valueNode.Value = value;
+			}
+			else
+			{
+				GetRootXidMLNode().AppendChild("Value", value);
+			}
+		}
 		#endregion
 	}
 }

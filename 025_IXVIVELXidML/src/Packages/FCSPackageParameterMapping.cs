@@ -16,7 +16,7 @@ namespace IXVIVEL.XidML.Packages
 		/// <param name="parentPackage">Parent FTI component.</param>
 		/// <param name="xml">XML describing the component.</param>
 		/// <param name="version">XidML version to create against.</param>
-		internal FCSPackageParameterMapping(IPackage parentPackage, string xml, SupportedXidMLVersions version = SupportedXidMLVersions.Latest)
+		internal FCSPackageParameterMapping(IPackage parentPackage, string xml, SupportedXidMLVersions version = SupportedXidMLVersions.V3_1_0)
 			: base(parentPackage, xml, version)
 		{
 		}
@@ -27,7 +27,7 @@ namespace IXVIVEL.XidML.Packages
 		/// <param name="parentPackage">Parent FTI component.</param>
 		/// <param name="rootXidMLNode">Navigator to the xml defining this parameter.</param>
 		/// <param name="version">XidML version to create against.</param>
-		internal FCSPackageParameterMapping(IPackage parentPackage, IXidMLNode rootXidMLNode, SupportedXidMLVersions version = SupportedXidMLVersions.Latest)
+		internal FCSPackageParameterMapping(IPackage parentPackage, IXidMLNode rootXidMLNode, SupportedXidMLVersions version = SupportedXidMLVersions.V3_1_0)
 			: base(parentPackage, rootXidMLNode, version)
 		{
 		}
@@ -45,7 +45,7 @@ namespace IXVIVEL.XidML.Packages
 			// The cast must succeed; if the factory is another type, factoryPart is null and the
 			// next line throws.
 			var factoryPart = mInterfaceManager.ComponentBuilder.PackageFactory.PackagePartFactory as XidMLPackagePartFactory;
-			var location = factoryPart.CreatePackageLocation(PackageTypes.FCS, packageLocation);
+			var location = factoryPart.CreatePackageLocation(PackageTypes.FCSMessage, packageLocation);
 
 			return location;
 		}

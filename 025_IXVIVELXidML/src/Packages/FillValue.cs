@@ -77,6 +77,7 @@ namespace IXVIVEL.XidML.Packages
 
 			// The caller's text is stored as given, so "ff" and "FF" both stay as written.
 			GetNodeAtXPath(".").Value = value;
+			Update();
 		}
 
 		private string GetValueAsString()

@@ -16,7 +16,7 @@ namespace IXVIVEL.XidML.Packages
 		/// <param name="parentPackage">Parent FTI component.</param>
 		/// <param name="xml">XML describing the component.</param>
 		/// <param name="version">XidML version to create against.</param>
-		internal FireWirePackageParameterMapping(IPackage parentPackage, string xml, SupportedXidMLVersions version = SupportedXidMLVersions.Latest)
+		internal FireWirePackageParameterMapping(IPackage parentPackage, string xml, SupportedXidMLVersions version = SupportedXidMLVersions.V3_1_0)
 			: base(parentPackage, xml, version)
 		{
 		}
@@ -27,7 +27,7 @@ namespace IXVIVEL.XidML.Packages
 		/// <param name="parentPackage">Parent FTI component.</param>
 		/// <param name="rootXidMLNode">Navigator to the xml defining this parameter.</param>
 		/// <param name="version">XidML version to create against.</param>
-		internal FireWirePackageParameterMapping(IPackage parentPackage, IXidMLNode rootXidMLNode, SupportedXidMLVersions version = SupportedXidMLVersions.Latest)
+		internal FireWirePackageParameterMapping(IPackage parentPackage, IXidMLNode rootXidMLNode, SupportedXidMLVersions version = SupportedXidMLVersions.V3_1_0)
 			: base(parentPackage, rootXidMLNode, version)
 		{
 		}
@@ -44,7 +44,7 @@ namespace IXVIVEL.XidML.Packages
 			}
 			// The cast must succeed, or factoryPart is null and the next line throws.
 			var factoryPart = mInterfaceManager.ComponentBuilder.PackageFactory.PackagePartFactory as XidMLPackagePartFactory;
-			var location = factoryPart.CreatePackageLocation(PackageTypes.FireWire, packageLocation);
+			var location = factoryPart.CreatePackageLocation(PackageTypes.Firewire, packageLocation);
 
 			return location;
 		}

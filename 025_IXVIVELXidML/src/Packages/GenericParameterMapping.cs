@@ -6,10 +6,10 @@ namespace IXVIVEL.XidML.Packages
     /// </summary>
     internal class GenericParameterMapping : PackageParameterMapping
     {
-        internal GenericParameterMapping(IPackage parentPackage, string xml, SupportedXidMLVersions version = SupportedXidMLVersions.XidML10) : base(parentPackage, xml, version)
+        internal GenericParameterMapping(IPackage parentPackage, string xml, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0) : base(parentPackage, xml, version)
         {
         }
-        internal GenericParameterMapping(IPackage parentPackage, IXidMLNode rootXidMLNode, SupportedXidMLVersions version = SupportedXidMLVersions.XidML10) : base(parentPackage, rootXidMLNode, version)
+        internal GenericParameterMapping(IPackage parentPackage, IXidMLNode rootXidMLNode, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0) : base(parentPackage, rootXidMLNode, version)
         {
         }
 
@@ -22,7 +22,7 @@ namespace IXVIVEL.XidML.Packages
             // A part factory that is not an XidMLPackagePartFactory gives null here, so the next
             // call fails.
             IXVIVEL.XidML.Builder.XidMLPackagePartFactory xidMLPackagePartFactory = mInterfaceManager.ComponentBuilder.PackageFactory.PackagePartFactory as IXVIVEL.XidML.Builder.XidMLPackagePartFactory;
-            IPackageContentLocation packageContentLocation = xidMLPackagePartFactory.CreatePackageLocation(IXVIVEL.Common.DataTypes.PackageTypes.eXidMLGeneric, packageLocation);
+            IPackageContentLocation packageContentLocation = xidMLPackagePartFactory.CreatePackageLocation(IXVIVEL.Common.DataTypes.PackageTypes.Generic, packageLocation);
             return (packageContentLocation);
         }
     }

@@ -7,12 +7,12 @@ namespace IXVIVEL.XidML.Packages
     /// <summary>
     /// Parameter mapping that resolves package locations as IENA Ethernet locations.
     /// </summary>
-    internal class IENAEthernetPackageParameterMapping : PackageParameterMapping
+    internal class IENAEthernetPackageParameterMapping : PackageParameterMapping, IIENAEthernetPackageParameterMapping
     {
-        internal IENAEthernetPackageParameterMapping(IPackage parentPackage, string xml, SupportedXidMLVersions version = SupportedXidMLVersions.XidML10) : base(parentPackage, xml, version)
+        internal IENAEthernetPackageParameterMapping(IPackage parentPackage, string xml, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0) : base(parentPackage, xml, version)
         {
         }
-        internal IENAEthernetPackageParameterMapping(IPackage parentPackage, IXidMLNode rootXidMLNode, SupportedXidMLVersions version = SupportedXidMLVersions.XidML10) : base(parentPackage, rootXidMLNode, version)
+        internal IENAEthernetPackageParameterMapping(IPackage parentPackage, IXidMLNode rootXidMLNode, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0) : base(parentPackage, rootXidMLNode, version)
         {
         }
 
@@ -25,7 +25,7 @@ namespace IXVIVEL.XidML.Packages
             // A part factory that is not an XidMLPackagePartFactory gives null here, so the next
             // call fails.
             XidMLPackagePartFactory xidMLPackagePartFactory = mInterfaceManager.ComponentBuilder.PackageFactory.PackagePartFactory as IXVIVEL.XidML.Builder.XidMLPackagePartFactory;
-            IPackageContentLocation packageContentLocation = xidMLPackagePartFactory.CreatePackageLocation(IXVIVEL.Common.DataTypes.PackageTypes.eIENAEthernet, packageLocation);
+            IPackageContentLocation packageContentLocation = xidMLPackagePartFactory.CreatePackageLocation(IXVIVEL.Common.DataTypes.PackageTypes.IENAEthernetUDPBasic, packageLocation);
             return (packageContentLocation);
         }
     }

@@ -5,10 +5,10 @@ namespace IXVIVEL.XidML.Packages
     /// </summary>
     internal class IRIG106Chp4PackageParameterMapping : PackageParameterMapping
     {
-        internal IRIG106Chp4PackageParameterMapping(IPackage parentPackage, string xml, SupportedXidMLVersions version = SupportedXidMLVersions.XidML10) : base(parentPackage, xml, version)
+        internal IRIG106Chp4PackageParameterMapping(IPackage parentPackage, string xml, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0) : base(parentPackage, xml, version)
         {
         }
-        internal IRIG106Chp4PackageParameterMapping(IPackage parentPackage, IXidMLNode rootXidMLNode, SupportedXidMLVersions version = SupportedXidMLVersions.XidML10) : base(parentPackage, rootXidMLNode, version)
+        internal IRIG106Chp4PackageParameterMapping(IPackage parentPackage, IXidMLNode rootXidMLNode, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0) : base(parentPackage, rootXidMLNode, version)
         {
         }
 
@@ -21,7 +21,7 @@ namespace IXVIVEL.XidML.Packages
             // A part factory that is not an XidMLPackagePartFactory gives null here, so the next
             // call fails.
             IXVIVEL.XidML.Builder.XidMLPackagePartFactory xidMLPackagePartFactory = mInterfaceManager.ComponentBuilder.PackageFactory.PackagePartFactory as IXVIVEL.XidML.Builder.XidMLPackagePartFactory;
-            IXVIVEL.XidML.IPackageContentLocation packageContentLocation = xidMLPackagePartFactory.CreatePackageLocation(IXVIVEL.Common.DataTypes.PackageTypes.eIRIG106Ch4, packageLocation);
+            IXVIVEL.XidML.IPackageContentLocation packageContentLocation = xidMLPackagePartFactory.CreatePackageLocation(IXVIVEL.Common.DataTypes.PackageTypes.IRIG106Ch4, packageLocation);
             return packageContentLocation;
         }
     }

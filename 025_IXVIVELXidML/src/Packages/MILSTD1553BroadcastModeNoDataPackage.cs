@@ -7,16 +7,16 @@ namespace IXVIVEL.XidML.Packages
     /// </summary>
     internal class MILSTD1553BroadcastModeNoDataPackage : IXVIVEL.XidML.MILSTD1553Package, IXVIVEL.XidML.IMILSTD1553BroadcastModeNoDataPackage
     {
-        public MILSTD1553BroadcastModeNoDataPackage() : base(SupportedXidMLVersions.XidML10)
+        public MILSTD1553BroadcastModeNoDataPackage() : base(SupportedXidMLVersions.V3_0_0)
         {
         }
-        public MILSTD1553BroadcastModeNoDataPackage(string rootElementName, string componentName, IXVIVEL.XidML.SupportedXidMLVersions version = IXVIVEL.XidML.SupportedXidMLVersions.XidML10) : base(rootElementName, componentName, version)
+        public MILSTD1553BroadcastModeNoDataPackage(string rootElementName, string componentName, IXVIVEL.XidML.SupportedXidMLVersions version = IXVIVEL.XidML.SupportedXidMLVersions.V3_0_0) : base(rootElementName, componentName, version)
         {
         }
-        internal MILSTD1553BroadcastModeNoDataPackage(XPathNavigator RootNavigator) : base(RootNavigator, SupportedXidMLVersions.XidML10)
+        internal MILSTD1553BroadcastModeNoDataPackage(XPathNavigator RootNavigator) : base(RootNavigator, SupportedXidMLVersions.V3_0_0)
         {
         }
-        internal MILSTD1553BroadcastModeNoDataPackage(string xmlFragment) : base(xmlFragment, SupportedXidMLVersions.XidML10)
+        internal MILSTD1553BroadcastModeNoDataPackage(string xmlFragment) : base(xmlFragment, SupportedXidMLVersions.V3_0_0)
         {
         }
     }

@@ -1,4 +1,3 @@
-using IXVIVEL.XidML.Attributes;
 
 namespace IXVIVEL.XidML.Packages
 {
@@ -12,20 +11,20 @@ namespace IXVIVEL.XidML.Packages
         /// <summary>
         /// The version argument is accepted but never used. The base is always given 2.0.0.
         /// </summary>
-        public MILSTD1553BusControllerToRemoteTerminalPackage(SupportedXidMLVersions version = SupportedXidMLVersions.v2_0_0) : base(SupportedXidMLVersions.v2_0_0)
+        public MILSTD1553BusControllerToRemoteTerminalPackage(SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0) : base(SupportedXidMLVersions.V3_0_0)
         {}
 
-        public MILSTD1553BusControllerToRemoteTerminalPackage(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.v2_0_0) : base(rootElementName, componentName, version)
+        public MILSTD1553BusControllerToRemoteTerminalPackage(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0) : base(rootElementName, componentName, version)
 	    {}
 
 		/// <summary>
 		/// These constructors load existing XML and assume version 2.0.0 rather than reading it
 		/// from the XML.
 		/// </summary>
-		internal MILSTD1553BusControllerToRemoteTerminalPackage(System.Xml.XPath.XPathNavigator RootNavigator) : base(RootNavigator, SupportedXidMLVersions.v2_0_0)
+		internal MILSTD1553BusControllerToRemoteTerminalPackage(System.Xml.XPath.XPathNavigator RootNavigator) : base(RootNavigator, SupportedXidMLVersions.V3_0_0)
 		{}
 
-		internal MILSTD1553BusControllerToRemoteTerminalPackage(string xmlFragment) : base(xmlFragment, SupportedXidMLVersions.v2_0_0)
+		internal MILSTD1553BusControllerToRemoteTerminalPackage(string xmlFragment) : base(xmlFragment, SupportedXidMLVersions.V3_0_0)
 		{}
 		#endregion
 	}

@@ -2,7 +2,6 @@ using System;
 using System.Globalization;
 using IXVIVEL.Common.DataTypes;
 using IXVIVEL.Common.DataTypes.XidML;
-using IXVIVEL.XidML.Attributes;
 
 namespace IXVIVEL.XidML.Packages
 {
@@ -99,6 +98,52 @@ namespace IXVIVEL.XidML.Packages
 		}
 
 		/// <summary>
+		/// Gets the 'SubAddressMap', or null when there is none.
+
+		///	XPath: SubAddressMap
+		/// </summary>
+		public ISubAddressMap SubAddressMap
+		{
+			get { return GetSubAddressMap(); }
+		}
+
+		/// <summary>
+		/// Appends a 'SubAddressMap' holding Any when there is none, and returns the map.
+		/// </summary>
+		public ISubAddressMap AddSubAddressMap()
+		{
+			if (!GetHasValueSubAddressMap())
+			{
+				GetRootXidMLNode().AppendChild(new IXVIVEL.XidML.SubAddressMap().GetRootXidMLNode());
+				Update();
+			}
+			return GetSubAddressMap();
+		}
+
+		/// <summary>
+		/// Gets the 'CycleNumber', or null when there is none.
+
+		///	XPath: CycleNumber
+		/// </summary>
+		public ICycleNumber CycleNumber
+		{
+			get { return GetCycleNumber(); }
+		}
+
+		/// <summary>
+		/// Appends a 'CycleNumber' holding Any when there is none, and returns it.
+		/// </summary>
+		public ICycleNumber AddCycleNumber()
+		{
+			if (!GetHasValueCycleNumber())
+			{
+				GetRootXidMLNode().AppendChild(new Streams.CycleNumber().GetRootXidMLNode());
+				Update();
+			}
+			return GetCycleNumber();
+		}
+
+		/// <summary>
 		/// Indicates whether a 'CycleNumber' has a value.
 		/// This property will return false if the implementing class cannot have a value for 'CycleNumber'.
 		/// </summary>
@@ -124,7 +169,7 @@ namespace IXVIVEL.XidML.Packages
             {
                 // This default is never written back, so reading a fresh endpoint leaves the XML
                 // unchanged.
-                return MILSTD1553RemoteTerminalValues.RT1;
+                return MILSTD1553RemoteTerminalValues.RT_1;
             }
             else if (string.IsNullOrEmpty(remoteTerminalNode.Value))
             {
@@ -146,14 +191,14 @@ namespace IXVIVEL.XidML.Packages
 
             if (RemoteTerminalNode == null)
 			{
-                if (value != MILSTD1553RemoteTerminalValues.NA)
+                if (value != MILSTD1553RemoteTerminalValues.NotApplicable)
                 {
                     GetRootXidMLNode().AppendChild("RemoteTerminal", xvalue);
                 }
             }
             else
             {
-                if (value != MILSTD1553RemoteTerminalValues.NA)
+                if (value != MILSTD1553RemoteTerminalValues.NotApplicable)
 				{
 					RemoteTerminalNode.Value = xvalue;
 				}
@@ -195,7 +240,7 @@ namespace IXVIVEL.XidML.Packages
             {
                 if (subAddressChildNode.NodeName.Equals("Address"))
                 {
-                    if (value != MILSTD1553SubAddressValues.Any)
+                    if (value != MILSTD1553SubAddressValues.SubAddress_Any)
                     {
                         subAddressChildNode.Value = xvalue;
                     }
@@ -209,7 +254,7 @@ namespace IXVIVEL.XidML.Packages
                 }
                 else
                 {
-                    if (value == MILSTD1553SubAddressValues.Any)
+                    if (value == MILSTD1553SubAddressValues.SubAddress_Any)
                     {
                         // If the first child is not Address, it is taken to be Any and is given
                         // the converted string as its text.
@@ -224,7 +269,7 @@ namespace IXVIVEL.XidML.Packages
             }
             else
             {
-                if (value != MILSTD1553SubAddressValues.Any)
+                if (value != MILSTD1553SubAddressValues.SubAddress_Any)
                 {
                     subAddressNode.AppendChild("Address", xvalue);
                 }
@@ -254,7 +299,7 @@ namespace IXVIVEL.XidML.Packages
                     return MILSTD1553SubAddressValueHelper.ConvertNumberOfDataWordsStringValueToEnumeratedValue(AnyNode.Value);
                 }
 
-                return MILSTD1553SubAddressValues.Any;
+                return MILSTD1553SubAddressValues.SubAddress_Any;
             }
             if (string.IsNullOrEmpty(AddressNode.Value))
             {
@@ -288,6 +333,26 @@ namespace IXVIVEL.XidML.Packages
 		private bool GetHasValueSubAddressMap()
 		{
 			return NodeExists("./SubAddressMap");
+		}
+
+		private ISubAddressMap GetSubAddressMap()
+		{
+			IXidMLNode subAddressMapNode = GetNodeAtXPath("./SubAddressMap");
+			if (subAddressMapNode == null)
+			{
+				return null;
+			}
+			return new IXVIVEL.XidML.SubAddressMap(subAddressMapNode);
+		}
+
+		private ICycleNumber GetCycleNumber()
+		{
+			IXidMLNode cycleNumberNode = GetNodeAtXPath("./CycleNumber");
+			if (cycleNumberNode == null)
+			{
+				return null;
+			}
+			return new Streams.CycleNumber(cycleNumberNode);
 		}
 		#endregion
 	}

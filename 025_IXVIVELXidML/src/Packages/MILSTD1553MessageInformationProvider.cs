@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using IXVIVEL.Common.DataTypes;
-using IXVIVEL.XML.Navigation;
 
 namespace IXVIVEL.XidML.Packages
 {
@@ -79,20 +78,20 @@ namespace IXVIVEL.XidML.Packages
             // Arguments are source RT, whether it can change, source sub-address, whether it can
             // change, then the same four for the destination. None means there is no endpoint on
             // that side.
-            messageInfromation.Add("BusControllerToRemoteTerminal", new MILSTD1553MessageInformation(MILSTD1553RemoteTerminalValues.None, false, MILSTD1553SubAddressValues.None, false, MILSTD1553RemoteTerminalValues.RT02, true, MILSTD1553SubAddressValues.Any, true));
-            messageInfromation.Add("RemoteTerminalToBusController", new MILSTD1553MessageInformation(MILSTD1553RemoteTerminalValues.RT01, true, MILSTD1553SubAddressValues.Any, true, MILSTD1553RemoteTerminalValues.None, false, MILSTD1553SubAddressValues.None, false));
-            messageInfromation.Add("RemoteTerminalToRemoteTerminal", new MILSTD1553MessageInformation(MILSTD1553RemoteTerminalValues.RT01, true, MILSTD1553SubAddressValues.Any, true, MILSTD1553RemoteTerminalValues.RT02, true, MILSTD1553SubAddressValues.Any, true));
+            messageInfromation.Add("BusControllerToRemoteTerminal", new MILSTD1553MessageInformation(MILSTD1553RemoteTerminalValues.BusController, false, MILSTD1553SubAddressValues.NotApplicable, false, MILSTD1553RemoteTerminalValues.RT_2, true, MILSTD1553SubAddressValues.SubAddress_Any, true));
+            messageInfromation.Add("RemoteTerminalToBusController", new MILSTD1553MessageInformation(MILSTD1553RemoteTerminalValues.RT_1, true, MILSTD1553SubAddressValues.SubAddress_Any, true, MILSTD1553RemoteTerminalValues.BusController, false, MILSTD1553SubAddressValues.NotApplicable, false));
+            messageInfromation.Add("RemoteTerminalToRemoteTerminal", new MILSTD1553MessageInformation(MILSTD1553RemoteTerminalValues.RT_1, true, MILSTD1553SubAddressValues.SubAddress_Any, true, MILSTD1553RemoteTerminalValues.RT_2, true, MILSTD1553SubAddressValues.SubAddress_Any, true));
             // Broadcast kinds fix the destination terminal at RT31, which cannot be changed; only
             // the sub-address may change.
-            messageInfromation.Add("BusControllerToAllRemoteTerminals", new MILSTD1553MessageInformation(MILSTD1553RemoteTerminalValues.None, false, MILSTD1553SubAddressValues.None, false, MILSTD1553RemoteTerminalValues.RT31, false, MILSTD1553SubAddressValues.Any, true));
-            messageInfromation.Add("RemoteTerminalToAllRemoteTerminals", new MILSTD1553MessageInformation(MILSTD1553RemoteTerminalValues.RT01, true, MILSTD1553SubAddressValues.Any, true, MILSTD1553RemoteTerminalValues.RT31, false, MILSTD1553SubAddressValues.Any, true));
+            messageInfromation.Add("BusControllerToAllRemoteTerminals", new MILSTD1553MessageInformation(MILSTD1553RemoteTerminalValues.BusController, false, MILSTD1553SubAddressValues.NotApplicable, false, MILSTD1553RemoteTerminalValues.RT_31_Broadcast, false, MILSTD1553SubAddressValues.SubAddress_Any, true));
+            messageInfromation.Add("RemoteTerminalToAllRemoteTerminals", new MILSTD1553MessageInformation(MILSTD1553RemoteTerminalValues.RT_1, true, MILSTD1553SubAddressValues.SubAddress_Any, true, MILSTD1553RemoteTerminalValues.RT_31_Broadcast, false, MILSTD1553SubAddressValues.SubAddress_Any, true));
 
             // Mode kinds share the defaults of the plain transfer going the same way.
-            messageInfromation.Add("ModeNoData", new MILSTD1553MessageInformation(MILSTD1553RemoteTerminalValues.None, false, MILSTD1553SubAddressValues.None, false, MILSTD1553RemoteTerminalValues.RT02, true, MILSTD1553SubAddressValues.Any, true));
-            messageInfromation.Add("ModeTransmitData", new MILSTD1553MessageInformation(MILSTD1553RemoteTerminalValues.RT01, true, MILSTD1553SubAddressValues.Any, true, MILSTD1553RemoteTerminalValues.None, false, MILSTD1553SubAddressValues.None, false));
-            messageInfromation.Add("ModeReceiveData", new MILSTD1553MessageInformation(MILSTD1553RemoteTerminalValues.None, false, MILSTD1553SubAddressValues.None, false, MILSTD1553RemoteTerminalValues.RT02, true, MILSTD1553SubAddressValues.Any, true));
-            messageInfromation.Add("BroadcastModeNoData", new MILSTD1553MessageInformation(MILSTD1553RemoteTerminalValues.None, false, MILSTD1553SubAddressValues.None, false, MILSTD1553RemoteTerminalValues.RT31, false, MILSTD1553SubAddressValues.Any, true));
-            messageInfromation.Add("BroadcastModeReceiveData", new MILSTD1553MessageInformation(MILSTD1553RemoteTerminalValues.None, false, MILSTD1553SubAddressValues.None, false, MILSTD1553RemoteTerminalValues.RT31, false, MILSTD1553SubAddressValues.Any, true));
+            messageInfromation.Add("ModeNoData", new MILSTD1553MessageInformation(MILSTD1553RemoteTerminalValues.BusController, false, MILSTD1553SubAddressValues.NotApplicable, false, MILSTD1553RemoteTerminalValues.RT_2, true, MILSTD1553SubAddressValues.SubAddress_Any, true));
+            messageInfromation.Add("ModeTransmitData", new MILSTD1553MessageInformation(MILSTD1553RemoteTerminalValues.RT_1, true, MILSTD1553SubAddressValues.SubAddress_Any, true, MILSTD1553RemoteTerminalValues.BusController, false, MILSTD1553SubAddressValues.NotApplicable, false));
+            messageInfromation.Add("ModeReceiveData", new MILSTD1553MessageInformation(MILSTD1553RemoteTerminalValues.BusController, false, MILSTD1553SubAddressValues.NotApplicable, false, MILSTD1553RemoteTerminalValues.RT_2, true, MILSTD1553SubAddressValues.SubAddress_Any, true));
+            messageInfromation.Add("BroadcastModeNoData", new MILSTD1553MessageInformation(MILSTD1553RemoteTerminalValues.BusController, false, MILSTD1553SubAddressValues.NotApplicable, false, MILSTD1553RemoteTerminalValues.RT_31_Broadcast, false, MILSTD1553SubAddressValues.SubAddress_Any, true));
+            messageInfromation.Add("BroadcastModeReceiveData", new MILSTD1553MessageInformation(MILSTD1553RemoteTerminalValues.BusController, false, MILSTD1553SubAddressValues.NotApplicable, false, MILSTD1553RemoteTerminalValues.RT_31_Broadcast, false, MILSTD1553SubAddressValues.SubAddress_Any, true));
         }
         #endregion
 

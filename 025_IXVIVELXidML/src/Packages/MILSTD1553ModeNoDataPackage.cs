@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Globalization;
-using IXVIVEL.XidML.Attributes;
 
 namespace IXVIVEL.XidML.Packages
 {
@@ -15,21 +14,21 @@ namespace IXVIVEL.XidML.Packages
         /// A mode-code package that carries no parameter data, so every content operation of the
         /// base package is turned off.
         /// </summary>
-        public MILSTD1553ModeNoDataPackage() : base(SupportedXidMLVersions.v2_0_0)
+        public MILSTD1553ModeNoDataPackage() : base(SupportedXidMLVersions.V3_0_0)
         {}
 
-        public MILSTD1553ModeNoDataPackage(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.v2_0_0) : base(rootElementName, componentName, version)
+        public MILSTD1553ModeNoDataPackage(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0) : base(rootElementName, componentName, version)
 	    {}
 
         /// <summary>
         /// These constructors load existing XML and assume version 2.0.0. Any content already
         /// present in that XML is not checked.
         /// </summary>
-        internal MILSTD1553ModeNoDataPackage(System.Xml.XPath.XPathNavigator RootNavigator) : base(RootNavigator, SupportedXidMLVersions.v2_0_0)
+        internal MILSTD1553ModeNoDataPackage(System.Xml.XPath.XPathNavigator RootNavigator) : base(RootNavigator, SupportedXidMLVersions.V3_0_0)
 
 	    {}
 
-        internal MILSTD1553ModeNoDataPackage(string xmlFragment) : base(xmlFragment, SupportedXidMLVersions.v2_0_0)
+        internal MILSTD1553ModeNoDataPackage(string xmlFragment) : base(xmlFragment, SupportedXidMLVersions.V3_0_0)
 	    {}
 
         /// <summary>

@@ -1,7 +1,6 @@
 using System;
 using System.Globalization;
 using IXVIVEL.XidML;
-using IXVIVEL.XidML.Attributes;
 using IXVIVEL.Common.DataTypes;
 using IXVIVEL.Common.DataTypes.XidML;
 
@@ -24,12 +23,12 @@ namespace IXVIVEL.XidML.Packages
 			
             if (NumberOfDataWordsNode == null)
 			{
-                if (value != MILSTD1553NumberOfDataWordsValues.Any)
+                if (value != MILSTD1553NumberOfDataWordsValues.Words_All)
                 {
                     GetRootXidMLNode().AppendChild("NumberOfDataWords", MILSTD1553NumberOfDataWordsValueHelper.ConvertNumberOfDataWordsEnumeratedValueToAString(value));
                 }
             }
-            else if (value == MILSTD1553NumberOfDataWordsValues.Any)
+            else if (value == MILSTD1553NumberOfDataWordsValues.Words_All)
             {
 				// The parent is captured before DeleteSelf, because the node can no longer lead
 				// back to its parent once it has been removed.
@@ -54,7 +53,7 @@ namespace IXVIVEL.XidML.Packages
             IXidMLNode NumberOfDataWordsNode = GetNodeAtXPath("./NumberOfDataWords");
             if (NumberOfDataWordsNode == null)
             {
-                return MILSTD1553NumberOfDataWordsValues.Any;
+                return MILSTD1553NumberOfDataWordsValues.Words_All;
             }
 
             if (string.IsNullOrEmpty(NumberOfDataWordsNode.Value))
@@ -95,7 +94,7 @@ namespace IXVIVEL.XidML.Packages
 				ModeCodeChildNode.DeleteSelf();
 				// Both branches append the same thing. The only difference between them is whether
 				// a first child existed to delete.
-				if (modecode == MILSTD1553ModeCodeValues.Any)
+				if (modecode == MILSTD1553ModeCodeValues.ModeCode_Any)
 				{
 					GetRootXidMLNode().AppendChild("Any");
 				}
@@ -106,7 +105,7 @@ namespace IXVIVEL.XidML.Packages
 			}
 			else
 			{
-				if (modecode == MILSTD1553ModeCodeValues.Any)
+				if (modecode == MILSTD1553ModeCodeValues.ModeCode_Any)
 				{
 					GetRootXidMLNode().AppendChild("Any");
 				}
@@ -134,7 +133,7 @@ namespace IXVIVEL.XidML.Packages
 					throw new XidMLProcessingException(string.Format(CultureInfo.InvariantCulture, "Value expected for 'ModeCode' or 'Any' expected"));
 				}
 
-				return MILSTD1553ModeCodeValues.Any;
+				return MILSTD1553ModeCodeValues.ModeCode_Any;
 			}
 
             if (string.IsNullOrEmpty(ModeCodeNode.Value))

@@ -1,4 +1,3 @@
-using IXVIVEL.XidML.Attributes;
 
 namespace IXVIVEL.XidML.Packages
 {
@@ -12,18 +11,18 @@ namespace IXVIVEL.XidML.Packages
 		/// <summary>
 		/// The parameterless constructor targets version 2.0.0.
 		/// </summary>
-		public MILSTD1553RemoteTerminalToAllRemoteTerminalsPackage() : base(SupportedXidMLVersions.v2_0_0)
+		public MILSTD1553RemoteTerminalToAllRemoteTerminalsPackage() : base(SupportedXidMLVersions.V3_0_0)
 		{}
 
-        public MILSTD1553RemoteTerminalToAllRemoteTerminalsPackage(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.v2_0_0) : base(rootElementName, componentName, version)
+        public MILSTD1553RemoteTerminalToAllRemoteTerminalsPackage(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0) : base(rootElementName, componentName, version)
 	    {}
 		/// <summary>
 		/// These constructors load existing XML and always assume version 2.0.0, without reading
 		/// the version from it.
 		/// </summary>
-		internal MILSTD1553RemoteTerminalToAllRemoteTerminalsPackage(System.Xml.XPath.XPathNavigator RootNavigator) : base(RootNavigator, SupportedXidMLVersions.v2_0_0)
+		internal MILSTD1553RemoteTerminalToAllRemoteTerminalsPackage(System.Xml.XPath.XPathNavigator RootNavigator) : base(RootNavigator, SupportedXidMLVersions.V3_0_0)
 		{}
-		internal MILSTD1553RemoteTerminalToAllRemoteTerminalsPackage(string xmlFragment) : base(xmlFragment, SupportedXidMLVersions.v2_0_0)
+		internal MILSTD1553RemoteTerminalToAllRemoteTerminalsPackage(string xmlFragment) : base(xmlFragment, SupportedXidMLVersions.V3_0_0)
 		{}
 		#endregion
 	}

@@ -1,4 +1,3 @@
-using IXVIVEL.XidML.Attributes;
 
 namespace IXVIVEL.XidML.Packages
 {
@@ -12,23 +11,23 @@ namespace IXVIVEL.XidML.Packages
 	    /// <summary>
 	    /// The parameterless constructor always targets version 2.0.0.
 	    /// </summary>
-	    public MILSTD1553RemoteTerminalToBusControllerPackage() : base(SupportedXidMLVersions.v2_0_0)
+	    public MILSTD1553RemoteTerminalToBusControllerPackage() : base(SupportedXidMLVersions.V3_0_0)
         {}
 
         /// <summary>
         /// The root element name and component name are passed through to the MILSTD1553Package
         /// base.
         /// </summary>
-        public MILSTD1553RemoteTerminalToBusControllerPackage(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.v2_0_0) : base(rootElementName, componentName, version)
+        public MILSTD1553RemoteTerminalToBusControllerPackage(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0) : base(rootElementName, componentName, version)
 	    {}
 
         /// <summary>
         /// These constructors wrap existing XML and assume version 2.0.0 whatever the XML contains.
         /// </summary>
-        internal MILSTD1553RemoteTerminalToBusControllerPackage(System.Xml.XPath.XPathNavigator RootNavigator) : base(RootNavigator, SupportedXidMLVersions.v2_0_0)
+        internal MILSTD1553RemoteTerminalToBusControllerPackage(System.Xml.XPath.XPathNavigator RootNavigator) : base(RootNavigator, SupportedXidMLVersions.V3_0_0)
 	    {}
 
-        internal MILSTD1553RemoteTerminalToBusControllerPackage(string xmlFragment) : base(xmlFragment, SupportedXidMLVersions.v2_0_0)
+        internal MILSTD1553RemoteTerminalToBusControllerPackage(string xmlFragment) : base(xmlFragment, SupportedXidMLVersions.V3_0_0)
 	    {}
 		#endregion
 	}

@@ -1,4 +1,3 @@
-using IXVIVEL.XidML.Attributes;
 
 namespace IXVIVEL.XidML.Packages
 {
@@ -13,20 +12,20 @@ namespace IXVIVEL.XidML.Packages
 	    /// The parameterless constructor targets version 2.0.0, the same default the named-root
 	    /// constructor uses.
 	    /// </summary>
-	    public MILSTD1553RemoteTerminalToRemoteTerminalPackage() : base(SupportedXidMLVersions.v2_0_0)
+	    public MILSTD1553RemoteTerminalToRemoteTerminalPackage() : base(SupportedXidMLVersions.V3_0_0)
         {}
 
-        public MILSTD1553RemoteTerminalToRemoteTerminalPackage(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.v2_0_0) : base(rootElementName, componentName, version)
+        public MILSTD1553RemoteTerminalToRemoteTerminalPackage(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0) : base(rootElementName, componentName, version)
 	    {}
 
         /// <summary>
         /// These constructors load from a navigator or from a fragment and always assume version
         /// 2.0.0, without reading the version from the XML.
         /// </summary>
-        internal MILSTD1553RemoteTerminalToRemoteTerminalPackage(System.Xml.XPath.XPathNavigator rootNavigator) : base(rootNavigator, SupportedXidMLVersions.v2_0_0)
+        internal MILSTD1553RemoteTerminalToRemoteTerminalPackage(System.Xml.XPath.XPathNavigator rootNavigator) : base(rootNavigator, SupportedXidMLVersions.V3_0_0)
 	    {}
 
-        internal MILSTD1553RemoteTerminalToRemoteTerminalPackage(string xmlFragment) : base(xmlFragment, SupportedXidMLVersions.v2_0_0)
+        internal MILSTD1553RemoteTerminalToRemoteTerminalPackage(string xmlFragment) : base(xmlFragment, SupportedXidMLVersions.V3_0_0)
 	    {}
 		#endregion
 	}

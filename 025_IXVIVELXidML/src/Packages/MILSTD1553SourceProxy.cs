@@ -56,7 +56,7 @@ namespace IXVIVEL.XidML.Packages
 			{
 				// Setting None removes the whole Source element, sub-address included. mEndpoint
 				// still points at the removed node.
-				if(value != MILSTD1553RemoteTerminalValues.None)
+				if(value != MILSTD1553RemoteTerminalValues.BusController)
 				{
 					mEndpoint.RemoteTerminal = value;
 				}
@@ -73,7 +73,7 @@ namespace IXVIVEL.XidML.Packages
 			{
 				// With no Source, None writes nothing. The endpoint is looked up again anyway and
 				// stays null.
-				if(value != MILSTD1553RemoteTerminalValues.None)
+				if(value != MILSTD1553RemoteTerminalValues.BusController)
 				{
 					var xidMLSource = string.Format(
 						"<Source><RemoteTerminal>{0}</RemoteTerminal></Source>",
@@ -125,7 +125,7 @@ namespace IXVIVEL.XidML.Packages
 
 				// Any is written as an empty Any element; other values are written as a numbered
 				// Address.
-				if(value == MILSTD1553SubAddressValues.Any)
+				if(value == MILSTD1553SubAddressValues.SubAddress_Any)
 				{
 					xmlSourceValue += "<Any/>";
 				}

@@ -45,7 +45,7 @@ namespace IXVIVEL.XidML.Packages
             {
                 // Clearing the remote terminal removes the whole Destination element, not just the
                 // RemoteTerminal child.
-                if (value == MILSTD1553RemoteTerminalValues.NoValuesSet)
+                if (value == MILSTD1553RemoteTerminalValues.NotApplicable)
                 {
                     IXVIVEL.XidML.IXidMLNode destinationNode = this.GetMessageNode().SelectSingleNode("./Destination");
                     if (destinationNode != null)
@@ -62,7 +62,7 @@ namespace IXVIVEL.XidML.Packages
             {
                 // With no endpoint and NoValuesSet, nothing is appended, so GetEndpoint below
                 // finds no Destination and mEndpoint stays null.
-                if (value != MILSTD1553RemoteTerminalValues.NoValuesSet)
+                if (value != MILSTD1553RemoteTerminalValues.NotApplicable)
                 {
                     string xmlFragment = string.Format("<Destination><RemoteTerminal>{0}</RemoteTerminal></Destination>", MILSTD1553RemoteTerminalValueHelper.ConvertRemoteTerminalValueToAString(value));
                     this.GetMessageNode().AppendXMLTree(xmlFragment);
@@ -113,7 +113,7 @@ namespace IXVIVEL.XidML.Packages
             {
                 // An unset sub-address is written as an Any element instead of an Address value.
                 string xmlFragment = "<Destination><SubAddress>";
-                if (value == MILSTD1553SubAddressValues.NoValuesSet)
+                if (value == MILSTD1553SubAddressValues.NotApplicable)
                 {
                     xmlFragment = xmlFragment + "<Any/>";
                 }

@@ -131,7 +131,7 @@ namespace IXVIVEL.XidML.Packages
 			}
 			// Defaults used when no endpoint exists: terminal None, sub-address Any, and every
 			// HasValue false.
-			return MILSTD1553RemoteTerminalValues.None;
+			return MILSTD1553RemoteTerminalValues.BusController;
 		}
 
 		protected bool GetHasValueRemoteTerminal()
@@ -156,7 +156,7 @@ namespace IXVIVEL.XidML.Packages
 			{
 				return mEndpoint.SubAddress;
 			}
-			return MILSTD1553SubAddressValues.Any;
+			return MILSTD1553SubAddressValues.SubAddress_Any;
 		}
 
 		protected bool GetHasValueSubAddress()

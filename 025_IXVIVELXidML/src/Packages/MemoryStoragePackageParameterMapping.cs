@@ -16,7 +16,7 @@ namespace IXVIVEL.XidML.Packages
 		/// <param name="parentPackage">Parent FTI component.</param>
 		/// <param name="xml">XML describing the component.</param>
 		/// <param name="version">XidML version to create against.</param>
-		internal MemoryStoragePackageParameterMapping(IPackage parentPackage, string xml, SupportedXidMLVersions version = SupportedXidMLVersions.Latest)
+		internal MemoryStoragePackageParameterMapping(IPackage parentPackage, string xml, SupportedXidMLVersions version = SupportedXidMLVersions.V3_1_0)
 			: base(parentPackage, xml, version)
 		{
 		}
@@ -27,7 +27,7 @@ namespace IXVIVEL.XidML.Packages
 		/// <param name="parentPackage">Parent FTI component.</param>
 		/// <param name="rootXidMLNode">Navigator to the xml defining this parameter.</param>
 		/// <param name="version">XidML version to create against.</param>
-		internal MemoryStoragePackageParameterMapping(IPackage parentPackage, IXidMLNode rootXidMLNode, SupportedXidMLVersions version = SupportedXidMLVersions.Latest)
+		internal MemoryStoragePackageParameterMapping(IPackage parentPackage, IXidMLNode rootXidMLNode, SupportedXidMLVersions version = SupportedXidMLVersions.V3_1_0)
 			: base(parentPackage, rootXidMLNode, version)
 		{
 		}

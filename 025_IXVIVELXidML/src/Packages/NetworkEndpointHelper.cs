@@ -1,6 +1,5 @@
 using System;
 using IXVIVEL.Common.DataTypes;
-using IXVIVEL.Common.Helpers;
 using System.Globalization;
 
 namespace IXVIVEL.XidML.Packages
@@ -20,7 +19,7 @@ namespace IXVIVEL.XidML.Packages
         /// <returns>IPackageSource object created</returns>
         /// <exception cref="System.ArgumentNullException">'endpointNode' argument expected</exception>
         /// <exception cref="PackageSourceAlreadyExistsException">Source cannot be added due to existing sources</exception>
-        internal static IPackageSource AddSource(IXidMLNode endpointNode, PackageTypes type, SupportedXidMLVersions version = SupportedXidMLVersions.Default)
+        internal static IPackageSource AddSource(IXidMLNode endpointNode, PackageTypes type, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
         {
             if (endpointNode == null)
             {
@@ -62,7 +61,7 @@ namespace IXVIVEL.XidML.Packages
         /// <returns>IPacckageDestination object created</returns>
         /// <exception cref="System.ArgumentNullException">'endpointNode' argument expected</exception>
         /// <exception cref="PackageDestinationAlreadyExistsException">destination cannot be added due to existing destinations</exception>
-        internal static IPackageDestination AddDestination(IXidMLNode endpointNode, PackageTypes type, SupportedXidMLVersions version = SupportedXidMLVersions.Default)
+        internal static IPackageDestination AddDestination(IXidMLNode endpointNode, PackageTypes type, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
         {
             if (endpointNode == null)
             {

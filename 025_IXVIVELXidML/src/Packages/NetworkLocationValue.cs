@@ -54,6 +54,10 @@ namespace IXVIVEL.XidML.Packages
             {
                 return GetValueType();
             }
+            set
+            {
+                SetValueType(value);
+            }
         }
 
         string GetValueAsString()
@@ -102,15 +106,15 @@ namespace IXVIVEL.XidML.Packages
             {
                 if (nodeName.Equals("Value"))
                 {
-                    return (NetworkLocationValueTypes.eValue);
+                    return (NetworkLocationValueTypes.Value);
                 }
                 else if (nodeName.Equals("Wildcard"))
                 {
-                    return (NetworkLocationValueTypes.eWildcard);
+                    return (NetworkLocationValueTypes.Wildcard);
                 }
                 else if (nodeName.Equals("Any"))
                 {
-                    return (NetworkLocationValueTypes.eAny);
+                    return (NetworkLocationValueTypes.Any);
                 }
                 else
                 {
@@ -118,6 +122,29 @@ namespace IXVIVEL.XidML.Packages
                 }
             }
             throw new XidMLProcessingException(String.Format(CultureInfo.InvariantCulture, "'Value', 'Wildcard' or 'Any' element expected"));
+        }
+
+        /// <summary>
+        /// The element is rebuilt under the name of the type, keeping its text; Any holds no text.
+        /// </summary>
+        void SetValueType(NetworkLocationValueTypes type)
+        {
+            string nodeName = "Any";
+            if (type == NetworkLocationValueTypes.Value)
+            {
+                nodeName = "Value";
+            }
+            else if (type == NetworkLocationValueTypes.Wildcard)
+            {
+                nodeName = "Wildcard";
+            }
+
+            string value = (type == NetworkLocationValueTypes.Any) ? "" : this.GetValueAsString();
+            var document = new System.Xml.XmlDocument();
+            System.Xml.XmlElement element = document.CreateElement(nodeName);
+            element.InnerText = value ?? "";
+            document.AppendChild(element);
+            this.InitialiseWithXmlNode(document.DocumentElement);
         }
 
         public virtual string ValueAsString

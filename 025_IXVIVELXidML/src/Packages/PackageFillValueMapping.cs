@@ -26,7 +26,7 @@ namespace IXVIVEL.XidML.Packages
 		/// <param name="parentPackage">Parent FTI component.</param>
 		/// <param name="xml">XML describing the component.</param>
 		/// <param name="version">XidML version to create against.</param>
-		internal PackageFillValueMapping(IPackage parentPackage, string xml, SupportedXidMLVersions version = SupportedXidMLVersions.Latest)
+		internal PackageFillValueMapping(IPackage parentPackage, string xml, SupportedXidMLVersions version = SupportedXidMLVersions.V3_1_0)
 		{
 			mParentComponent = parentPackage;
 			mInterfaceManager = new XidMLInterfaceManager(version);
@@ -41,7 +41,7 @@ namespace IXVIVEL.XidML.Packages
 		/// <param name="rootXidMLNode">Navigator to the xml defining this parameter.</param>
 		/// <param name="locationMaker">A function used to create <see cref="IPackageContentLocation" /> instances.</param>
 		/// <param name="version">XidML version to create against.</param>
-		internal PackageFillValueMapping(IPackage parentPackage, IXidMLNode rootXidMLNode, Func<IXidMLNode, IPackageContentLocation> locationMaker = null, SupportedXidMLVersions version = SupportedXidMLVersions.Latest)
+		internal PackageFillValueMapping(IPackage parentPackage, IXidMLNode rootXidMLNode, Func<IXidMLNode, IPackageContentLocation> locationMaker = null, SupportedXidMLVersions version = SupportedXidMLVersions.V3_1_0)
 		{
 			mParentComponent = parentPackage;
 			_locationMaker = locationMaker;

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Xml.XPath;
 
-using IXVIVEL.XidML.Package;
+using static IXVIVEL.XidML.Package;
 
 
 namespace IXVIVEL.XidML.Packages
@@ -102,6 +102,18 @@ namespace IXVIVEL.XidML.Packages
 				xpath += String.Format("[{0}=\"{1}\"]", coordinate.Name, coordinate.Value);
 			}
 			return xpath;
+		}
+
+		/// <summary>
+		/// Does a location exist in this mapping? A Location element matches when it has every
+		/// coordinate of the given location with the same value.
+		/// </summary>
+		/// <param name="location">The location.</param>
+		public virtual bool LocationExists(IPackageContentLocation location)
+		{
+			if (location == null) throw new ArgumentNullException("location");
+			string xpath = "./Location" + GetLocationSpecificXPath(location);
+			return GetRootXidMLNode().NodeExists(xpath);
 		}
 
 		internal PackageMappingUpdateDelegate UpdateDelegate

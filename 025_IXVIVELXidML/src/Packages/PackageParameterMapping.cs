@@ -5,7 +5,6 @@ using IXVIVEL.Common.DataTypes;
 using IXVIVEL.Common.DataTypes.XidML;
 using IXVIVEL.XidML.Builder;
 using IXVIVEL.XidML.SchemaDefaults;
-using XML = IXVIVEL.XidML.Common.DataTypes;
 
 
 namespace IXVIVEL.XidML.Packages
@@ -27,7 +26,7 @@ namespace IXVIVEL.XidML.Packages
 		/// version of the XidML PackageParameterMappings schema.</param>
 		/// <param name="version">The version of the XidML. All elements required to be
 		/// contained in v2.x of the XidML will be included in the XidML object model.</param>
-		internal PackageParameterMapping(IPackage parentPackage, string xml, SupportedXidMLVersions version = SupportedXidMLVersions.XidMLv2) : base()
+		internal PackageParameterMapping(IPackage parentPackage, string xml, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0) : base()
 		{
 			mParentComponent = parentPackage;
 			mInterfaceManager = new XidMLInterfaceManager(version);
@@ -46,7 +45,7 @@ namespace IXVIVEL.XidML.Packages
 		/// valid against the version of the XidML Package Parameter Mappings schema described by <paramref name="version"/></param>
 		/// <param name="version">The version of the XidML. All elements required to be
 		/// contained in v2.x of the XidML will be included in the XidML object model.</param>
-		internal PackageParameterMapping(IPackage parentPackage, IXidMLNode rootXidMLNode, SupportedXidMLVersions version = SupportedXidMLVersions.XidMLv2) : base()
+		internal PackageParameterMapping(IPackage parentPackage, IXidMLNode rootXidMLNode, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0) : base()
 		{
 			mParentComponent = parentPackage;
 			mInterfaceManager = new XidMLInterfaceManager(version);

@@ -257,7 +257,7 @@ namespace IXVIVEL.XidML.Packages
             }
             // The default MAC XML always comes from the IENA Ethernet descriptor, whatever the
             // package type.
-            this.GetRootXidMLNode().AppendXMLTree(mXidMLDescriptor.GetPackagePartDescriptor().GetMACAddressDescriptor(IXVIVEL.Common.DataTypes.PackageTypes.eIENAEthernet).GetDefaultXML());
+            this.GetRootXidMLNode().AppendXMLTree(mXidMLDescriptor.GetPackagePartDescriptor().GetMACAddressDescriptor(IXVIVEL.Common.DataTypes.PackageTypes.IENAEthernetUDPBasic).GetDefaultXML());
             this.Update();
         }
 

@@ -133,6 +133,54 @@ namespace IXVIVEL.XidML.Packages
 			return GetValueAtXPath("./SizeInBits");
 		}
 
+		/// <summary>
+		/// Offset_Bits is the first child, so a missing one is prepended.
+		/// </summary>
+		private void SetOffsetBits(int value)
+		{
+			IXidMLNode offsetBitsNode = GetNodeAtXPath("./Offset_Bits");
+
+			if (offsetBitsNode != null)
+			{
+				offsetBitsNode.Value = value.ToString();
+			}
+			else
+			{
+				GetRootXidMLNode().PrependChild("Offset_Bits", value.ToString());
+			}
+
+			Update();
+		}
+
+		/// <summary>
+		/// SizeInBits follows Offset_Bits, so a missing one goes after it, or first when there is
+		/// no Offset_Bits either.
+		/// </summary>
+		private void SetSizeInBits(int value)
+		{
+			IXidMLNode sizeInBitsNode = GetNodeAtXPath("./SizeInBits");
+
+			if (sizeInBitsNode != null)
+			{
+				sizeInBitsNode.Value = value.ToString();
+			}
+			else
+			{
+				IXidMLNode offsetBitsNode = GetNodeAtXPath("./Offset_Bits");
+
+				if (offsetBitsNode != null)
+				{
+					offsetBitsNode.InsertAfter("SizeInBits", value.ToString());
+				}
+				else
+				{
+					GetRootXidMLNode().PrependChild("SizeInBits", value.ToString());
+				}
+			}
+
+			Update();
+		}
+
 		private void SetValue(IPatternValue pattern)
 		{
 			if (pattern == null)

@@ -3,7 +3,6 @@ using System.Xml;
 using System.Xml.XPath;
 using IXVIVEL.Common.DataTypes;
 using IXVIVEL.Common.DataTypes.XidML;
-using IXVIVEL.Common.Globalisation;
 using IXVIVEL.XidML.Builder;
 using IXVIVEL.XML;
 using IXVIVEL.Localization;
@@ -23,7 +22,7 @@ namespace IXVIVEL.XidML.Packages
 		/// <param name="parentPackage">Parent package</param>
 		/// <param name="xml">packet xml</param>   
 		/// <param name="version">version</param>
-		internal RS232PackageParameterMapping(IPackage parentPackage, string xml, SupportedXidMLVersions version = SupportedXidMLVersions.LATEST)
+		internal RS232PackageParameterMapping(IPackage parentPackage, string xml, SupportedXidMLVersions version = SupportedXidMLVersions.V3_1_0)
 			: base(parentPackage, xml, version)
 		{
 
@@ -38,7 +37,7 @@ namespace IXVIVEL.XidML.Packages
 		///  <param name="version">version</param>
 		/// <exception cref="System.ArgumentNullException"></exception>
 		/// <exception cref="System.Xml.XmlException"> thrown if the xml does not have a root node</exception>
-		internal RS232PackageParameterMapping(IPackage parentPackage, IXidMLNode rootXidMLNode, SupportedXidMLVersions version = SupportedXidMLVersions.LATEST)
+		internal RS232PackageParameterMapping(IPackage parentPackage, IXidMLNode rootXidMLNode, SupportedXidMLVersions version = SupportedXidMLVersions.V3_1_0)
 			: base(parentPackage, rootXidMLNode, version)
 		{
 		}
@@ -65,7 +64,7 @@ namespace IXVIVEL.XidML.Packages
 			// type throws InvalidCastException.
 			XidMLPackagePartFactory packagePartFactory = (XidMLPackagePartFactory)mInterfaceManager.ComponentBuilder.PackageFactory.PackagePartFactory;
 			// Locations under this mapping are always built as RS232 package locations.
-			IPackageContentLocation packageLoc = packagePartFactory.CreatePackageLocation(PackageTypes.RS232, packageLocation);
+			IPackageContentLocation packageLoc = packagePartFactory.CreatePackageLocation(PackageTypes.RS232Basic, packageLocation);
 			return packageLoc;
 		}
 		#endregion

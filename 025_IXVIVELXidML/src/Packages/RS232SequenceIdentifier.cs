@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Xml.XPath;
-using IXVIVEL.Common.Globalisation;
 using IXVIVEL.XML;
 using IXVIVEL.Localization;
 using IXVIVEL.XidML;

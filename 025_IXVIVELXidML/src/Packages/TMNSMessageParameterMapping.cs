@@ -13,7 +13,7 @@ namespace IXVIVEL.XidML.Packages
 		/// <param name="parentPackage">Parent package</param>
 		/// <param name="xml">packet xml</param>   
 		/// <param name="version">version</param>
-		internal TmNSMessageParameterMapping(IPackage parentPackage, string xml, SupportedXidMLVersions version = SupportedXidMLVersions.LATEST)
+		internal TmNSMessageParameterMapping(IPackage parentPackage, string xml, SupportedXidMLVersions version = SupportedXidMLVersions.V3_1_0)
 			: base(parentPackage, xml, version)
 		{
 
@@ -27,7 +27,7 @@ namespace IXVIVEL.XidML.Packages
 		/// <param name="rootXidMLNode">Root node</param>
 		///  <param name="version">version</param>
 		/// <exception cref="System.ArgumentNullException"></exception>
-		internal TmNSMessageParameterMapping(IPackage parentPackage, IXidMLNode rootXidMLNode, SupportedXidMLVersions version = SupportedXidMLVersions.LATEST)
+		internal TmNSMessageParameterMapping(IPackage parentPackage, IXidMLNode rootXidMLNode, SupportedXidMLVersions version = SupportedXidMLVersions.V3_1_0)
 			: base(parentPackage, rootXidMLNode, version)
 		{
 		}
@@ -43,7 +43,7 @@ namespace IXVIVEL.XidML.Packages
 			// The cast assumes the builder's part factory is an XidMLPackagePartFactory.
 			XidMLPackagePartFactory packagePartFactory = (XidMLPackagePartFactory)mInterfaceManager.ComponentBuilder.PackageFactory.PackagePartFactory;
             // This uses the RS232 package type, so message locations are built as RS232 locations.
-            IPackageContentLocation packageLoc = packagePartFactory.CreatePackageLocation(PackageTypes.RS232, packageLocation);
+            IPackageContentLocation packageLoc = packagePartFactory.CreatePackageLocation(PackageTypes.RS232Basic, packageLocation);
 			return packageLoc;
 		}
 	}

@@ -2,13 +2,10 @@ using System;
 using System.Xml.XPath;
 
 using IXVIVEL.XidML.Common;
-using IXVIVEL.XidML.Descriptor;
 using IXVIVEL.XidML.Descriptors.Builder;
 
 using IXVIVEL.Common.DataTypes;
 using IXVIVEL.Common.DataTypes.XidML;
-using IXVIVEL.Common.Helpers;
-using IXVIVEL.Common.Exceptions;
 using System.Globalization;
 
 
@@ -25,12 +22,12 @@ namespace IXVIVEL.XidML.Packages
     /// Create a default packetge...
     /// </summary>
     /// <param name="version">The directed version</param>
-    internal xNetPackgeBase(SupportedXidMLVersions version = SupportedXidMLVersions.Unknown)
+    internal xNetPackgeBase(SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
       : base(version)
     {
       // The default header package XML comes from the descriptor, so a new package starts from the
       // schema's default rather than an empty element.
-      String packageDefinition = mXidMLDescriptor.GetPackageDescriptor().GetDescriptor(PackageTypes.Header).GetDefaultXML();
+      String packageDefinition = mXidMLDescriptor.GetPackageDescriptor().GetDescriptor(PackageTypes.xNet).GetDefaultXML();
       this.InitialiseWithXML(packageDefinition);
     }
 
@@ -40,7 +37,7 @@ namespace IXVIVEL.XidML.Packages
     /// <param name="rootElementName">RootXMLElementName like TmsPackage, TcPackages etc.</param>
     /// <param name="componentName">The name of the component</param>
     /// <param name="version">The directed version</param>
-    internal xNetPackgeBase(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.Unknown)
+    internal xNetPackgeBase(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
       : base(rootElementName, componentName, version)
     { }
 
@@ -49,7 +46,7 @@ namespace IXVIVEL.XidML.Packages
     /// </summary>
     /// <param name="RootNavigator">The navigator pointing to theroot node of a package definition</param>
     /// <param name="version">The directed version</param>
-    internal xNetPackgeBase(XPathNavigator RootNavigator, SupportedXidMLVersions version = SupportedXidMLVersions.Unknown)
+    internal xNetPackgeBase(XPathNavigator RootNavigator, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
       : base(RootNavigator, version)
     { }
 
@@ -58,7 +55,7 @@ namespace IXVIVEL.XidML.Packages
     /// </summary>
     /// <param name="xmlFragment">the xml fragment</param>
     /// <param name="version">The directed version</param>
-    internal xNetPackgeBase(string xmlFragment, SupportedXidMLVersions version = SupportedXidMLVersions.Unknown)
+    internal xNetPackgeBase(string xmlFragment, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
       : base(xmlFragment, version)
     { }
 

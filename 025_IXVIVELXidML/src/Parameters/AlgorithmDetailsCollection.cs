@@ -1,14 +1,10 @@
 using System.Xml.XPath;
 
 using IXVIVEL.XidML.Common;
-using IXVIVEL.XidML.Common.EquationParameters;
 
-using IXVIVEL.XidML.Descriptor;
 using IXVIVEL.XidML.Descriptors.Builder;
 
-using IXVIVEL.XidML.Schema;
 using IXVIVEL.Common.DataTypes;
-using IXVIVEL.XidML.Schema.XMLUpdater;
 
 
 namespace IXVIVEL.XidML.Parameters

@@ -1,13 +1,10 @@
 using System;
 using IXVIVEL.XML;
 using System.Xml.XPath;
-using IXVIVEL.XidML.Schema;
 using IXVIVEL.XidML.Common;
-using IXVIVEL.XidML.Descriptor;
 using IXVIVEL.XidML.Descriptors.Builder;
 using System.Globalization;
 using System.Text.RegularExpressions;
-using IXVIVEL.Common.Helpers;
 
 namespace IXVIVEL.XidML.Parameters
 {

@@ -2,9 +2,7 @@ using System;
 using System.Xml.XPath;
 
 using IXVIVEL.XidML.Common;
-using IXVIVEL.XidML.Descriptor;
 using IXVIVEL.XidML.Descriptors.Builder;
-using IXVIVEL.XidML.Schema;
 
 using IXVIVEL.XML;
 

@@ -4,7 +4,6 @@ using System.Xml.XPath;
 using IXVIVEL.Common.DataTypes;
 using IXVIVEL.Common.DataTypes.XidML;
 using IXVIVEL.XidML.Descriptors.Builder;
-using IXVIVEL.XidML.IDescriptors;
 
 namespace IXVIVEL.XidML.Parameters
 {

@@ -13,9 +13,9 @@ namespace IXVIVEL.XidML.SchemaDefaults
 		/// <summary>
 		/// These are the values a parameter takes when the schema attribute is absent.
 		/// </summary>
-		internal static ParameterDirection Orientation { get { return ParameterDirection.Input; } }
-		internal static DataFormat DataFormat { get { return DataFormat.Input; } }
-		internal static Unit BaseUnit { get { return Unit.Unspecified; } }
+		internal static ParameterDirection Orientation { get { return ParameterDirection.Read; } }
+		internal static DataFormat DataFormat { get { return DataFormat.OffsetBinary; } }
+		internal static Unit BaseUnit { get { return Unit.Unitless; } }
 		/// <summary>
 		/// A parameter with no size given is taken as 16 bits wide.
 		/// </summary>

@@ -1,6 +1,3 @@
-using IXVIVEL.XidML.Instruments.Instrument.Packet;
-using IXVIVEL.XidML.Instruments.Instrument.Parameter;
-using IXVIVEL.XidML.Instruments.Instrument.Specification;
 
 namespace IXVIVEL.XidML.Instruments.Instrument
 {

@@ -1,12 +1,9 @@
 using System.Xml.XPath;
 
 using IXVIVEL.XidML.Common;
-using IXVIVEL.XidML.Descriptor;
 using IXVIVEL.XidML.Descriptors.Builder;
-using IXVIVEL.XidML.Schema;
 
 using IXVIVEL.Common.DataTypes;
-using IXVIVEL.Common.Helpers;
 using IXVIVEL.XML;
 using System.Globalization;
 

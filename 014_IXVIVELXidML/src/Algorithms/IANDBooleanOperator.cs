@@ -1,0 +1,9 @@
+namespace IXVIVEL.XidML.Algorithms
+{
+    /// <summary>
+    /// Combines its inputs with AND.
+    /// </summary>
+    public interface IANDBooleanOperator : IBooleanOperator
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace IXVIVEL.XidML.Algorithms
+{
+    /// <summary>
+    /// Combines its inputs with XOR.
+    /// </summary>
+    public interface IXORBooleanOperator : IBooleanOperator
+    {
+    }
+}

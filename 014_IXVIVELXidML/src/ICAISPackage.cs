@@ -1,0 +1,9 @@
+namespace IXVIVEL.XidML
+{
+    /// <summary>
+    /// A CAIS package.
+    /// </summary>
+    public interface ICAISPackage : IPackage
+    {
+    }
+}

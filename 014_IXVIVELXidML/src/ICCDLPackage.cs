@@ -1,0 +1,9 @@
+namespace IXVIVEL.XidML
+{
+    /// <summary>
+    /// A CCDL package.
+    /// </summary>
+    public interface ICCDLPackage : IPackage
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace IXVIVEL.XidML
+{
+    /// <summary>
+    /// A Calvitec package.
+    /// </summary>
+    public interface ICalvitecPackage : IPackage
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace IXVIVEL.XidML
+{
+    /// <summary>
+    /// An FCS package.
+    /// </summary>
+    public interface IFCSPackage : IPackage
+    {
+    }
+}

@@ -1,0 +1,23 @@
+namespace IXVIVEL.XidML
+{
+    /// <summary>
+    /// An IENA P-type package, with a destination as well as a source.
+    /// </summary>
+    public interface IIENAPTypePackage : IIENAEthernetPackage
+    {
+        /// <summary>
+        /// Creates a new IENAEthernetPackageDestination
+        /// </summary>
+        IIENAEthernetPackageDestination AddDestination();
+
+        /// <summary>
+        /// Removes the destination from the Package
+        /// </summary>
+        void RemoveDestination();
+
+        /// <summary>
+        /// Replaces the current source with the given one, or inserts it after Properties.
+        /// </summary>
+        void AddSource(IIENAEthernetPackageSource source);
+    }
+}

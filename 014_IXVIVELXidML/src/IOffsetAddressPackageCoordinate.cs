@@ -1,0 +1,9 @@
+namespace IXVIVEL.XidML
+{
+    /// <summary>
+    /// An offset given as an address.
+    /// </summary>
+    public interface IOffsetAddressPackageCoordinate : IPackageCoordinate
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace IXVIVEL.XidML
+{
+    /// <summary>
+    /// An offset given in words.
+    /// </summary>
+    public interface IOffsetWordsPackageCoordinate : IPackageCoordinate
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace IXVIVEL.XidML
+{
+    /// <summary>
+    /// A snarfer package.
+    /// </summary>
+    public interface ISnarferPackage : IPackage
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace IXVIVEL.XidML.Parameters
+{
+    /// <summary>
+    /// Parameters looked up by name.
+    /// </summary>
+    public interface IParameterCollection : INamedItemCollection<IParameter>
+    {
+    }
+}
