@@ -11,6 +11,10 @@ using IXVIVEL.ExceptionHandling;
 using IXVIVEL.Logging;
 using IXVIVEL.Messages;
 using IXVIVEL.StandardApplicationFramework;
+using IXVIVEL.XidML;
+using IXVIVEL.XidML.Builder;
+using IXVIVEL.XidML.Instrumentation;
+using IXVIVEL.XidML.Utilities;
 
 namespace IXVIVEL.Example
 {
@@ -62,7 +66,8 @@ namespace IXVIVEL.Example
     }
 
     /// <summary>
-    /// Logs each CmdML option (message 1) and prints it.
+    /// Logs each CmdML option (message 1) and prints it. When the Task option names an XdefML
+    /// file, instantiates it and writes the XidML file beside it.
     /// </summary>
     public class ExampleShell : IShell
     {
@@ -77,6 +82,16 @@ namespace IXVIVEL.Example
             {
                 logger.Log(OptionMessageId, new object[] { option.Key, option.Value });
                 Console.WriteLine(option.Key + " = " + option.Value);
+            }
+
+            string task;
+            if (cmdML.GetOptions().TryGetValue("Task", out task) && task.EndsWith(".xdefml", StringComparison.OrdinalIgnoreCase))
+            {
+                IXidMLFile file = XidmlUtilitiesFactory.Instance.XidmlInstantiatorUtility.InstantiateFile(task, true, true);
+                new XidMLFileWriterFactory().Create().WriteFile(file, Path.ChangeExtension(task, ".xidml"));
+                IInstrument instrument = file.Instruments[0];
+                Console.WriteLine(instrument.Name + ": " + file.Parameters.Count + " parameters, " + instrument.Channels.Count + " channels, "
+                    + file.Links.Count + " links, " + file.Packages.Count + " packages");
             }
         }
     }
