@@ -796,7 +796,7 @@ namespace IXVIVEL.XidML
 			get { return GetDocumentation(); }
 		}
 
-		internal IEventManager GetEventManager()
+		public IEventManager GetEventManager()
 		{ return mEventManager; }
 		#endregion
 
@@ -2379,7 +2379,11 @@ namespace IXVIVEL.XidML
 					// Only the name in this component is changed. The old-to-new pair is handed to
 					// the rename handler so callers can fix their own references.
 					string newName = XidMLHelper.GenerateUniqueComponentName(this, componentType, oldName);
+					// Detached while renamed, so the rename does not re-key or overwrite the
+					// component already stored under oldName.
+					((IXidMLObject)component).StoreParentXidMLFile(null);
 					component.Name = newName;
+					((IXidMLObject)component).StoreParentXidMLFile(this);
 					dNamesDict.Add(oldName, newName);
 				}
 			}
@@ -2419,6 +2423,11 @@ namespace IXVIVEL.XidML
 
 					if (component is FtiComponent vComponent)
 						vComponent.EventManager = mEventManager;
+
+					// Subscribers to this file's event manager are told of the new component.
+					var changedInfo = new ComponentChangedInfo { ComponentName = component.Name, ComponentType = componentType };
+					changedInfo.SetDataChangeType(XidMLDataChangeType.Insert);
+					ComponentChangedNotify(changedInfo);
 				}
 			}
 

@@ -1,0 +1,308 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Xml;
+using IXVIVEL.Common.DataTypes;
+using IXVIVEL.XidML;
+using IXVIVEL.XidML.Algorithms;
+using IXVIVEL.XidML.Builder;
+using IXVIVEL.XidML.Instrumentation;
+using IXVIVEL.XidML.Packages;
+using Xunit;
+
+namespace IXVIVEL.Tests
+{
+    public class XidMLTests
+    {
+        private static XmlDocument Save(IXidMLInterfaceManager manager, IXidMLFile file)
+        {
+            string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xidml");
+            try
+            {
+                manager.XidMLFileWriterFactory.Create().WriteFile(file, path);
+                var doc = new XmlDocument();
+                doc.Load(path);
+                return doc;
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+
+        [Theory]
+        [InlineData(SupportedXidMLVersions.V3_0_0, "3.0.0")]
+        [InlineData(SupportedXidMLVersions.V3_0_1, "3.0.1")]
+        [InlineData(SupportedXidMLVersions.V3_1_0, "3.1.0")]
+        public void NewDocumentIsSavedWithItsVersion(SupportedXidMLVersions version, string text)
+        {
+            var manager = new XidMLInterfaceManager(version);
+            IXidMLFile file = manager.XidMLFileFactory.Create();
+
+            XmlDocument doc = Save(manager, file);
+
+            Assert.Equal("xidml", doc.DocumentElement.Name);
+            Assert.Equal(text, doc.DocumentElement.GetAttribute("Version"));
+            Assert.Equal(version, file.Version);
+        }
+
+        [Fact]
+        public void ParametersAndUnitsAreAddedFoundRenamedAndRemoved()
+        {
+            var manager = new XidMLInterfaceManager();
+            var file = (XidMLFile)manager.XidMLFileFactory.Create();
+            IParameterUnit unit = manager.ComponentBuilder.ParameterUnitFactory.Create();
+            unit.Name = "Volts";
+            file.AddParameterUnit(unit);
+            IParameter p = manager.ComponentBuilder.ParameterFactory.Create();
+            p.Name = "P1";
+            p.ParameterUnitReference = "Volts";
+            file.AddParameter(p);
+            Dictionary<string, string> renamed = null;
+            IParameter again = manager.ComponentBuilder.ParameterFactory.Create();
+            again.Name = "P1";
+            file.AddParameter(again, true, names => renamed = names);
+            file.CreateAndAddParameter("P2");
+
+            Assert.True(file.ParameterExists("P1"));
+            Assert.Equal("Volts", file.GetNamedParameter("P1").ParameterUnitReference);
+            Assert.Same(unit, file.GetNamedParameterUnit("Volts"));
+            Assert.Equal("P1_1", renamed["P1"]);
+            Assert.True(file.ParameterExists("P1_1"));
+            file.RemoveParameter("P2");
+            Assert.False(file.ParameterExists("P2"));
+
+            XmlDocument doc = Save(manager, file);
+            Assert.Equal(new[] { "P1", "P1_1" }, doc.SelectNodes("//Parameter/@Name").Cast<XmlNode>().Select(n => n.Value));
+            Assert.NotNull(doc.SelectSingleNode("//ParameterUnit[@Name='Volts']"));
+        }
+
+        [Fact]
+        public void InstrumentsWithChannelsAndSettingsAreAddedFoundRenamedAndRemoved()
+        {
+            var manager = new XidMLInterfaceManager();
+            var file = (XidMLFile)manager.XidMLFileFactory.Create();
+            IInstrument dau = file.CreateAndAddInstrument("DAU");
+            dau.AddSetting("SampleRate", "1024");
+            IChannel ch = dau.AddChannel("Ch1", ChannelDirection.Input);
+            ch.AddSetting("Gain", "2");
+            dau.SerialNumber = "SN1";
+            Dictionary<string, string> renamed = null;
+            file.CreateAndAddInstrument("DAU", true, names => renamed = names);
+            file.CreateAndAddInstrument("Spare");
+
+            Assert.True(file.GetNamedInstrument("DAU").ChannelExists("Ch1"));
+            Assert.True(file.GetNamedInstrument("DAU").SettingExists("SampleRate"));
+            Assert.Equal("DAU_1", renamed["DAU"]);
+            file.RemoveInstrument("Spare");
+            Assert.False(file.InstrumentExists("Spare"));
+
+            XmlDocument doc = Save(manager, file);
+            Assert.Equal(new[] { "DAU", "DAU_1" }, doc.SelectNodes("//Instrument/@Name").Cast<XmlNode>().Select(n => n.Value));
+            XmlNode saved = doc.SelectSingleNode("//Instrument[@Name='DAU']");
+            Assert.Equal("SN1", saved.SelectSingleNode(".//SerialNumber")?.InnerText);
+            Assert.Equal("1024", saved.SelectSingleNode("./Settings/Setting[Name='SampleRate']/Value")?.InnerText);
+            Assert.Equal("2", saved.SelectSingleNode("./Channels/Channel[@VendorName='Ch1']/Settings/Setting[Name='Gain']/Value")?.InnerText);
+        }
+
+        [Fact]
+        public void PackagesOfSeveralTypesAreAddedWithTheirPartsFoundRenamedAndRemoved()
+        {
+            var manager = new XidMLInterfaceManager();
+            var file = (XidMLFile)manager.XidMLFileFactory.Create();
+            file.CreateAndAddParameter("P1");
+            IPackageFactory factory = manager.ComponentBuilder.PackageFactory;
+            IPackagePartFactory parts = factory.PackagePartFactory;
+
+            var iena = (IIENAEthernetPackage)factory.CreatePackage(PackageTypes.IENAEthernetUDPBasic);
+            iena.Name = "Iena";
+            ((IIENAEthernetPackageProperties)iena.Properties).Key = "AB";
+            iena.AddSource().IPAddressAsString = "192.168.1.1";
+            ((IIENAEthernetPackageDestination)iena.Destination).Port = "1024";
+            var words = (IIENAEthernetPackageContentLocation)parts.CreatePackageLocation(PackageTypes.IENAEthernetUDPBasic);
+            words.SetOffsetInWords(3);
+            iena.AddParameterReference("P1", words);
+            file.AddPackage(iena);
+
+            var inetx = (IiNetXPackage)factory.CreatePackage(PackageTypes.xNetBlock);
+            inetx.Name = "Inetx";
+            inetx.AddSource().SetIPAddressValue("192.168.1.2");
+            inetx.AddDestination().SetPortValue(8010);
+            var bytes = (IiNetXPackageContentLocation)parts.CreatePackageLocation(PackageTypes.xNetBlock);
+            bytes.SetOffset(4);
+            inetx.AddParameterReference("P1", bytes);
+            file.AddPackage(inetx);
+            ((IiNetXPackageProperties)file.GetNamedPackage("Inetx").Properties).StreamID = "0x0A";
+
+            var generic = (IGenericPackage)factory.CreatePackage(PackageTypes.Generic);
+            generic.Name = "Iena";
+            ((IGenericPackageProperties)generic.Properties).TotalSizeInBits = 64;
+            IPackageCoordinate bits = parts.Create(XidMLPackageCoordinateTypes.OffsetBits);
+            bits.Value = "8";
+            IPackageContentLocation location = parts.CreatePackageLocation(PackageTypes.Generic);
+            location.Offset = bits;
+            generic.AddParameterReference("P1", location);
+            Dictionary<string, string> renamed = null;
+            file.AddPackage(generic, true, names => renamed = names);
+            file.CreateAndAddPackage("Spare", PackageTypes.FCSMessage);
+            file.RemovePackage("Spare");
+
+            Assert.Equal("Iena_1", renamed["Iena"]);
+            Assert.True(file.GetNamedPackage("Inetx").ParameterReferenceExists("P1"));
+            Assert.False(file.PackageExists("Spare"));
+            XmlDocument doc = Save(manager, file);
+            XmlNode set = doc.SelectSingleNode("/xidml/Packages/PackageSet");
+            Assert.Equal(new[] { "Iena", "Inetx", "Iena_1" }, set.SelectNodes("*/@Name").Cast<XmlNode>().Select(n => n.Value));
+            Assert.Equal("AB", set.SelectSingleNode("*[@Name='Iena']/Properties/Key").InnerText);
+            Assert.Equal("192.168.1.1", set.SelectSingleNode("*[@Name='Iena']/Source/IPAddress").InnerText);
+            Assert.Equal("1024", set.SelectSingleNode("*[@Name='Iena']/Destination/Port").InnerText);
+            Assert.Equal("3", set.SelectSingleNode("*[@Name='Iena']/Content/Mapping[ParameterReference='P1']/Location/Offset_Words").InnerText);
+            Assert.Equal("0x0A", set.SelectSingleNode("*[@Name='Inetx']/Properties/StreamID").InnerText);
+            Assert.Equal("192.168.1.2", set.SelectSingleNode("*[@Name='Inetx']/Source/IPAddress/Value").InnerText);
+            Assert.Equal("8010", set.SelectSingleNode("*[@Name='Inetx']/Destination/Port/Value").InnerText);
+            Assert.Equal("4", set.SelectSingleNode("*[@Name='Inetx']/Content/Mapping/Location/Offset_Bytes").InnerText);
+            Assert.Equal("64", set.SelectSingleNode("*[@Name='Iena_1']/Properties/TotalSizeInBits")?.InnerText);
+            Assert.Equal("8", set.SelectSingleNode("*[@Name='Iena_1']/Content/Mapping/Location/Offset_Bits").InnerText);
+        }
+
+        [Fact]
+        public void LinksWithPackageReferencesAreAddedFoundRenamedAndRemoved()
+        {
+            var manager = new XidMLInterfaceManager();
+            var file = (XidMLFile)manager.XidMLFileFactory.Create();
+            file.CreateAndAddPackage("Pk1", PackageTypes.xNetBlock);
+            file.CreateAndAddPackage("Pk2", PackageTypes.IENAEthernetUDPBasic);
+            file.CreateAndAddLink("L1").AddPackageReference("Pk1");
+            file.GetNamedLink("L1").AddPackageReference("Pk2");
+            ILink again = manager.ComponentBuilder.LinkFactory.Create();
+            again.Name = "L1";
+            again.AddPackageReference("Pk2");
+            Dictionary<string, string> renamed = null;
+            file.AddLink(again, true, names => renamed = names);
+            file.CreateAndAddLink("Spare");
+            file.RemoveLink("Spare");
+
+            Assert.Equal("L1_1", renamed["L1"]);
+            Assert.True(file.GetNamedLink("L1").PackageReferenceExists("Pk2"));
+            Assert.False(file.LinkExists("Spare"));
+            XmlDocument doc = Save(manager, file);
+            Assert.Equal(new[] { "Pk1", "Pk2" }, doc.SelectNodes("//Link[@Name='L1']/Packages/PackageReference").Cast<XmlNode>().Select(n => n.InnerText));
+            Assert.Equal(new[] { "Pk2" }, doc.SelectNodes("//Link[@Name='L1_1']/Packages/PackageReference").Cast<XmlNode>().Select(n => n.InnerText));
+            Assert.Equal(2, doc.SelectNodes("//Link").Count);
+        }
+
+        [Fact]
+        public void AlgorithmsOfEachBuiltTypeAreAddedFoundRenamedAndRemoved()
+        {
+            var manager = new XidMLInterfaceManager();
+            var file = (XidMLFile)manager.XidMLFileFactory.Create();
+            file.CreateAndAddParameter("In");
+            file.CreateAndAddParameter("Out");
+            var boolean = (IBooleanSimpleAlgorithm)file.CreateAndAddAlgorithm("Alg", XidMLAlgorithmTypes.BooleanSimple);
+            boolean.AddInputParameter("In");
+            boolean.AddOutputParameter("Out");
+            boolean.CreateAndAddOROperator().CreateAndAddInput("In", 3, true);
+            Dictionary<string, string> renamed = null;
+            IAlgorithm bitmap = file.CreateAndAddAlgorithm("Alg", XidMLAlgorithmTypes.Bitmap, true, names => renamed = names);
+            bitmap.AddInputParameter("In");
+            var url = (IUrlDefinedAlgorithm)manager.ComponentBuilder.AlgorithmFactory.Create(XidMLAlgorithmTypes.UrlDefined);
+            url.Name = "Url";
+            url.Url = new Uri("http://example.com/algorithm");
+            file.AddAlgorithm(url);
+            file.CreateAndAddAlgorithm("Spare", XidMLAlgorithmTypes.Bitmap);
+            file.RemoveAlgorithm("Spare");
+
+            Assert.Equal("Alg_1", renamed["Alg"]);
+            Assert.True(file.GetNamedAlgorithm("Alg").InputParameterExists("In"));
+            Assert.True(((IBooleanSimpleAlgorithm)file.GetNamedAlgorithm("Alg")).GetOperator().InputExists("In", 3));
+            Assert.False(file.AlgorithmExists("Spare"));
+            XmlDocument doc = Save(manager, file);
+            XmlNode set = doc.SelectSingleNode("/xidml/Algorithms/AlgorithmSet");
+            Assert.Equal(new[] { "Boolean-Simple:Alg", "Bitmap:Alg_1", "URL-Defined-Algorithm:Url" }, set.ChildNodes.Cast<XmlNode>().Select(n => n.Name + ":" + n.Attributes["Name"].Value));
+            Assert.Equal("true", set.SelectSingleNode("*[@Name='Alg']/OR/Input[ParameterReference='In' and BitIndex=3]/@Invert")?.Value);
+            Assert.Equal("Out", set.SelectSingleNode("*[@Name='Alg']/Output/ParameterReference").InnerText);
+            Assert.Equal("In", set.SelectSingleNode("*[@Name='Alg_1']/Input/ParameterReference").InnerText);
+            Assert.Equal("http://example.com/algorithm", set.SelectSingleNode("*[@Name='Url']/URL").InnerText);
+        }
+
+        [Fact]
+        public void DocumentationIsAddedToTheFileAndToAComponent()
+        {
+            var manager = new XidMLInterfaceManager();
+            IXidMLFile file = manager.XidMLFileFactory.Create();
+            IDocumentation documentation = file.AddDocumentation();
+            documentation.CreatedBy = "Tester";
+            documentation.ShortDescription = "Flight 1";
+            file.CreateAndAddParameter("P1").AddDocumentation().LongDescription = "Airspeed";
+
+            Assert.Equal("Tester", file.Documentation.CreatedBy);
+            file.AddDocumentation();
+            XmlDocument doc = Save(manager, file);
+            Assert.Equal("Tester", doc.SelectSingleNode("/xidml/Documentation/CreatedBy").InnerText);
+            Assert.Equal("Flight 1", doc.SelectSingleNode("/xidml/Documentation/ShortDescription").InnerText);
+            Assert.Single(doc.SelectNodes("/xidml/Documentation"));
+            Assert.Equal("Airspeed", doc.SelectSingleNode("//Parameter[@Name='P1']/Documentation/LongDescription").InnerText);
+        }
+
+        [Fact]
+        public void FilteredListHoldsTheComponentsMatchingTheXPath()
+        {
+            var manager = new XidMLInterfaceManager();
+            IXidMLFile file = manager.XidMLFileFactory.Create();
+            file.CreateAndAddParameter("Narrow").SizeInBits = 8;
+            file.CreateAndAddParameter("Wide").SizeInBits = 32;
+            file.CreateAndAddParameter("Narrow2").SizeInBits = 8;
+            file.CreateAndAddPackage("Iena", PackageTypes.IENAEthernetUDPBasic);
+            file.CreateAndAddPackage("Inetx", PackageTypes.xNetBlock);
+
+            IFtiComponentList parameters = file.GetFilteredParameterList(new XPathListFilter { XPath = "./SizeInBits[.='8']" });
+            IFtiComponentList packages = file.GetFilteredPackageList(new XPathListFilter { XPath = "self::iNET-X" });
+
+            Assert.Equal(new[] { "Narrow", "Narrow2" }, parameters.ComponentNames.OrderBy(n => n));
+            Assert.Equal(new[] { "Inetx" }, packages.ComponentNames);
+            Assert.Equal("Wide", file.GetFirsMatchingParameter(new XPathListFilter { XPath = "./SizeInBits[.='32']" }).Name);
+        }
+
+        [Fact]
+        public void EventManagerTellsASubscriberOfAComponentAddedToTheFile()
+        {
+            var manager = new XidMLInterfaceManager();
+            var file = (XidMLFile)manager.XidMLFileFactory.Create();
+            var told = new List<ComponentChangedInfo>();
+            OnComponentChangedEvent handler = info => told.Add(info);
+            file.GetEventManager().Subscribe(handler);
+
+            file.CreateAndAddParameter("P1");
+            file.CreateAndAddInstrument("DAU");
+            file.GetEventManager().UnSubscribe(handler);
+            file.CreateAndAddParameter("P2");
+
+            Assert.Equal(new[] { "ParameterSet:P1", "InstrumentSet:DAU" }, told.Select(i => i.ComponentType + ":" + i.ComponentName));
+            Assert.All(told, i => Assert.Equal(XidMLDataChangeType.Insert, i.DataChangeType));
+        }
+
+        [Fact]
+        public void DuplicateUnnamedUnknownAndMissingComponentsAreRefusedOrIgnored()
+        {
+            var manager = new XidMLInterfaceManager();
+            var file = (XidMLFile)manager.XidMLFileFactory.Create();
+            file.CreateAndAddParameter("P1");
+            IParameter duplicate = manager.ComponentBuilder.ParameterFactory.Create();
+            duplicate.Name = "P1";
+
+            var error = Assert.Throws<DuplicateComponentNameException>(() => file.AddParameter(duplicate));
+            Assert.Equal("P1", error.ComponentName);
+            Assert.Throws<DuplicateComponentNameException>(() => file.CreateAndAddParameter("P1"));
+            Assert.Throws<InvalidComponentNameException>(() => file.AddPackage(manager.ComponentBuilder.PackageFactory.CreatePackage(PackageTypes.FCSMessage)));
+            Assert.Throws<NonExistingXidMLTypeException>(() => file.GetComponentList("Bogus"));
+            file.CreateAndAddPackage("P1", PackageTypes.FCSMessage);
+            file.RemoveParameter("Missing");
+            Assert.Null(file.GetNamedParameter("Missing"));
+
+            XmlDocument doc = Save(manager, file);
+            Assert.Single(doc.SelectNodes("//Parameter"));
+            Assert.Single(doc.SelectNodes("//FCS-Message[@Name='P1']"));
+        }
+    }
+}
