@@ -297,7 +297,7 @@ namespace IXVIVEL.XidML
         /// </summary> 
         public static string GetAuxiliaryFileXPath()
         {
-            return "//AuxiliaryFiles/AuxiliaryFile/Reference";
+            return "//AuxiliaryFiles/AuxiliaryFile";
         }
 
         /// <summary>
