@@ -35,8 +35,6 @@ namespace IXVIVEL.Common.DataTypes.XidML {
                         result = "OffsetBinary";
                         break;
                     case DataFormat.SignedMagnitude:
-                        // The enum member is SignMagnitude but the text is "SignedMagnitude"; keep
-                        // the two spellings paired with the parser.
                         result = "SignedMagnitude";
                         break;
                     case DataFormat.TwosComplement:

@@ -2,13 +2,13 @@ namespace IXVIVEL.Common.DataTypes.XidML
 {
     /// <summary>
     /// Converts a MIL-STD-1553 mode code between its five-bit enum value and its decimal text. For
-    /// example, b01111 becomes "15".
+    /// example, ModeCode_15 becomes "15".
     /// </summary>
     public class MILSTD1553ModeCodeValuesHelper
     {
         /// <summary>
         /// Unlike the sub-address and terminal writers, this one has a default that throws. A null
-        /// input does not match EmptyValue, so it reaches the default and throws with an empty
+        /// input does not match ModeCode_Any, so it reaches the default and throws with an empty
         /// message value.
         /// </summary>
         public static string ConvertModeCodeEnumeratedValueToAString(MILSTD1553ModeCodeValues? modeCode)
@@ -112,7 +112,7 @@ namespace IXVIVEL.Common.DataTypes.XidML
                 case MILSTD1553ModeCodeValues.ModeCode_31:
                     modeCodeAsAString = "31";
                     break;
-                // EmptyValue is written as "", but the reader below does not accept "", so this
+                // ModeCode_Any is written as "", but the reader below does not accept "", so this
                 // value does not read back.
                 case MILSTD1553ModeCodeValues.ModeCode_Any:
                     modeCodeAsAString = "";

@@ -1,18 +1,18 @@
 namespace IXVIVEL.Common.DataTypes.XidML {
     /// <summary>
-    /// Converts between the bus word-count enumeration and its decimal text, covering N1 through
-    /// N32 in both directions.
+    /// Converts between the bus word-count enumeration and its decimal text, covering Words_1 through
+    /// Words_32 in both directions.
     /// </summary>
     public class MILSTD1553NumberOfDataWordsValueHelper {
 
         /// <summary>
-        /// A null argument, or any value outside N1..N32 such as UNUSED, matches no case and
+        /// A null argument, or any value outside Words_1..Words_32 such as Words_All, matches no case and
         /// returns an empty string rather than throwing, unlike the other helpers here.
         /// </summary>
         public static string ConvertNumberOfDataWordsEnumeratedValueToAString(MILSTD1553NumberOfDataWordsValues? numberOfDataWords) {
             string result = "";
             switch (numberOfDataWords) {
-                // Each member maps to its plain decimal number with no padding, so N7 becomes "7"
+                // Each member maps to its plain decimal number with no padding, so Words_7 becomes "7"
                 // and never "07"; the parser below expects exactly this form.
                 case MILSTD1553NumberOfDataWordsValues.Words_1:
                     result = "1";
@@ -115,8 +115,8 @@ namespace IXVIVEL.Common.DataTypes.XidML {
         }
 
         /// <summary>
-        /// Text that matches no case falls back to UNUSED instead of throwing, so a caller cannot
-        /// tell a missing value from a malformed one without checking for UNUSED.
+        /// Text that matches no case falls back to Words_All instead of throwing, so a caller cannot
+        /// tell a missing value from a malformed one without checking for Words_All.
         /// </summary>
         public static MILSTD1553NumberOfDataWordsValues ConvertNumberOfDataWordsStringValueToEnumeratedValue(string numberOfDataWords) {
             // This default also covers null, "0", "33", " 5" and "05", because the switch compares
@@ -124,7 +124,7 @@ namespace IXVIVEL.Common.DataTypes.XidML {
             MILSTD1553NumberOfDataWordsValues result = MILSTD1553NumberOfDataWordsValues.Words_All;
             // The strings here must stay identical to those written by
             // ConvertNumberOfDataWordsEnumeratedValueToAString, or a value written out will read
-            // back as UNUSED.
+            // back as Words_All.
             switch (numberOfDataWords) {
                 case "1":
                     result = MILSTD1553NumberOfDataWordsValues.Words_1;

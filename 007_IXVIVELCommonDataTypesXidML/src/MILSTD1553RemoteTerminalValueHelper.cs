@@ -7,7 +7,7 @@ namespace IXVIVEL.Common.DataTypes.XidML
     public class MILSTD1553RemoteTerminalValueHelper
     {
         /// <summary>
-        /// b11111 has no case here, so it is written as an empty string, the same as a null input
+        /// RT_31_Broadcast has no case here, so it is written as an empty string, the same as a null input
         /// or any unlisted value. No branch throws.
         /// </summary>
         public static string ConvertRemoteTerminalValueToAString(MILSTD1553RemoteTerminalValues? remoteTerminal)
@@ -218,8 +218,8 @@ namespace IXVIVEL.Common.DataTypes.XidML
                 case "30":
                     remoteTerminalEnumeratedValue = MILSTD1553RemoteTerminalValues.RT_30;
                     break;
-                // The empty string reads back as b11111. This is the counterpart of the writer
-                // emitting "" for b11111, so that value survives a round trip.
+                // The empty string reads back as RT_31_Broadcast. This is the counterpart of the writer
+                // emitting "" for RT_31_Broadcast, so that value survives a round trip.
                 case "":
                     remoteTerminalEnumeratedValue = MILSTD1553RemoteTerminalValues.RT_31_Broadcast;
                     break;

@@ -2,12 +2,12 @@ namespace IXVIVEL.Common.DataTypes.XidML
 {
     /// <summary>
     /// Converts a MIL-STD-1553 sub-address between its five-bit enum value and its decimal text.
-    /// For example, b10110 becomes "22". The method names are used as they stand.
+    /// For example, SubAddress_22 becomes "22". The method names are used as they stand.
     /// </summary>
     public class MILSTD1553SubAddressValueHelper
     {
         /// <summary>
-        /// There is no default branch. A null input, EmptyValue or any unlisted value all yield an
+        /// There is no default branch. A null input, NotApplicable or any unlisted value all yield an
         /// empty string; nothing here throws.
         /// </summary>
         public static string ConvertNumberOfDataWordsEnumeratedValueToAString(MILSTD1553SubAddressValues? subAddress)
@@ -122,7 +122,7 @@ namespace IXVIVEL.Common.DataTypes.XidML
 
         /// <summary>
         /// The input must be decimal "0" to "31" with no leading zeros or spaces. For example, "05"
-        /// throws. An empty string maps to EmptyValue, mirroring the writer.
+        /// throws. An empty string maps to NotApplicable, mirroring the writer.
         /// </summary>
         public static MILSTD1553SubAddressValues ConvertNumberOfDataWordsStringValueToEnumeratedValue(string subAddress)
         {

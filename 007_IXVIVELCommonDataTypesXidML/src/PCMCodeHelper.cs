@@ -36,9 +36,6 @@ namespace IXVIVEL.Common.DataTypes.XidML
                 case PCMCodeValues.RZ:  
                     codeValueAsAString = "RZ"; 
                     break;
-                // The numbered RNRZ-L members map to suffixes that do not follow their own
-                // numbers. For example, RNRZL1 gives "RNRZ-L-11", RNRZL2 gives "RNRZ-L-13" and
-                // RNRZL5 gives "RNRZ-L-23", so a new member needs its suffix chosen explicitly.
                 case PCMCodeValues.RNRZL11: 
                     codeValueAsAString = "RNRZ-L-11"; 
                     break;
@@ -112,7 +109,7 @@ namespace IXVIVEL.Common.DataTypes.XidML
                     code = PCMCodeValues.RZ;  
                     break;
                 // This is the reverse of the suffix mapping in the method above. "RNRZ-L-11"
-                // returns RNRZL1, not a member named after 11.
+                // returns RNRZL11.
                 case "RNRZ-L-11": 
                     code = PCMCodeValues.RNRZL11; 
                     break;

@@ -10,32 +10,9 @@ namespace IXVIVEL.Utilities.CommandLine
   public class FlagInvalidException : IXVIVELException
   {
     /// <summary>
-    /// Initializes a new instance of the <see cref="FlagInvalidException"/> class.
-    /// </summary>
-    public FlagInvalidException() : base() { }
-
-    /// <summary>
     /// Initializes a new instance of the <see cref="FlagInvalidException"/> class with a specified error message.
     /// </summary>
     /// <param name="message">The message.</param>
     public FlagInvalidException(string message) : base(message) { }
-
-    /// <summary>
-    /// Initializes a new instance of the <see cref="FlagInvalidException"/> class  with a specified error message 
-    /// and a reference to the inner exception that is the cause of this exception.
-    /// </summary>
-    /// <param name="message">The message.</param>
-    /// <param name="inner">The inner Exception that is the cause of this exception.</param>
-    public FlagInvalidException(string message, Exception inner) : base(message, inner) { }
-
-    /// <summary>
-    /// Initializes a new instance of the <see cref="FlagInvalidException"/> class  with serialized data.
-    /// </summary>
-    /// <param name="info">The serialization info.</param>
-    /// <param name="context">The context.</param>
-    protected FlagInvalidException(
-      System.Runtime.Serialization.SerializationInfo info,
-      System.Runtime.Serialization.StreamingContext context)
-      : base(info, context) { }
   }
 }

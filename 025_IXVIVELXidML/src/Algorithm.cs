@@ -720,7 +720,7 @@ namespace IXVIVEL.XidML
         {
             switch (xidMLVersion)
             {
-                // XidML 1.0.0 and 1.1.4 are the versions where argument methods are refused; every
+                // V3_0_0 and V3_0_1 are the versions where argument methods are refused; every
                 // other version is accepted.
                 case SupportedXidMLVersions.V3_0_0:
                 case SupportedXidMLVersions.V3_0_1:

@@ -18,7 +18,7 @@ namespace IXVIVEL.XidML
         #region Construction/Initialisation
         /// <summary>
         /// The default form is FCC with an empty MinorFrameNumber, so SynchWordComplementType
-        /// reports SyncWordComplementMatch until a strategy is set.
+        /// reports FCC until a strategy is set.
         /// </summary>
         internal SyncWordComplement()
         {
@@ -76,8 +76,8 @@ namespace IXVIVEL.XidML
 
         protected IXVIVEL.Common.DataTypes.SynchWordComplementTypes GetSynchWordComplementType()
         {
-            // The first child element decides the type: FCC maps to SyncWordComplementMatch and
-            // FAC to SyncWordComplementSame. With no child at all, or any other name, this throws
+            // The first child element decides the type: an FCC or FAC element gives the member of
+            // the same name. With no child at all, or any other name, this throws
             // instead of returning a default.
             string name = GetNodeNameAtXPath("./*");
             if (string.IsNullOrEmpty(name))

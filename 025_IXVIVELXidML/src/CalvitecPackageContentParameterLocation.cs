@@ -30,7 +30,7 @@ namespace IXVIVEL.XidML
             // the minor frame index.
             SetLocationCoordinateCount(2);
 
-            // Default XML comes from the descriptor for the Calvitec429 package type, so a fresh
+            // Default XML comes from the descriptor for the Calvitec package type, so a fresh
             // location matches the schema for that type.
             var xml = mXidMLPackagePartDescriptor.GetPackageContentLocationDescriptor(PackageTypes.Calvitec).GetDefaultXML();
 

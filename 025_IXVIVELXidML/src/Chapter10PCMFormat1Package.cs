@@ -58,7 +58,7 @@ namespace IXVIVEL.XidML
 		}
 
 		/// <summary>
-		/// The packageType argument is ignored; the endpoint is always created as IRIG106Chp10PCME.
+		/// The packageType argument is ignored; the endpoint is always created as IRIG106Ch10PCMFormat1.
 		/// </summary>
 		internal IChapter10PackageSource AddSource(PackageTypes packageType)
 		{

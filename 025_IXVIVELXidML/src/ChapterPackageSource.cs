@@ -20,7 +20,7 @@ namespace IXVIVEL.XidML
 		internal Package.SourceUpdateDelegate mSourceUpdateDelegate = null;
 
 		/// <summary>
-		/// Defaults come from the package source descriptor for IRIG106Chp10, not an empty element
+		/// Defaults come from the package source descriptor for IRIG106Ch10, not an empty element
 		/// as for the destination.
 		/// </summary>
 		internal ChapterPackageSource()

@@ -7,7 +7,7 @@ using IXVIVEL.XML;
 namespace IXVIVEL.XidML
 {
 	/// <summary>
-	/// Starts from the IRIG106Chp10PCMFormat1 default XML, while its endpoints are DARv3 types.
+	/// Starts from the IRIG106Ch10PCMFormat1 default XML, while its endpoints are DARv3 types.
 	/// </summary>
 	internal class DARv3ACQPackage : IRIG106Chp4Package,
 	                                 IDARv3ACQPackage
@@ -92,7 +92,7 @@ namespace IXVIVEL.XidML
 		}
 
 		/// <summary>
-		/// The packageType argument is ignored; IRIG106Chp4DARv3ACQ is always used.
+		/// The packageType argument is ignored; DARv3ACQ is always used.
 		/// </summary>
 		internal IDARv3PackageSource AddSource(PackageTypes packageType)
 		{

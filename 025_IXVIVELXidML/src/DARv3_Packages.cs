@@ -136,7 +136,7 @@ namespace IXVIVEL.XidML
         internal DARv3PackageSource()
             : base()
         {
-            // A new source's default XML always comes from the IENAC3678 source descriptor.
+            // A new source's default XML always comes from the IENAEthernetUDPBasic source descriptor.
             PackageTypes mPackageType = PackageTypes.IENAEthernetUDPBasic;
 
             // New packages will start off with no connections  

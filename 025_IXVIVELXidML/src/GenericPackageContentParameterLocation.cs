@@ -26,7 +26,7 @@ namespace IXVIVEL.XidML
         #region Constructors
         internal GenericPackageContentParameterLocation()
         {
-            // The default XML comes from the OtherUser18Format3 package type's content location
+            // The default XML comes from the Generic package type's content location
             // descriptor, so a new generic location starts with that layout.
             string xml = mXidMLPackagePartDescriptor.GetPackageContentLocationDescriptor(PackageTypes.Generic).GetDefaultXML();
             InitialiseWithXML(xml);

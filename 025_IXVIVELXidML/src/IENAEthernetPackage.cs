@@ -19,8 +19,8 @@ namespace IXVIVEL.XidML
         internal IENAEthernetPackage()
             : base(SupportedXidMLVersions.V3_0_0)
         {
-            // The default package XML comes from the IENAEthernet package descriptor, and the
-            // package is fixed at XidML version 1.3.
+            // The default package XML comes from the IENAEthernetUDPBasic package descriptor, and the
+            // package is fixed at XidML version V3_0_0.
             string xml = XidMLObject.mXidMLDescriptor.GetPackageDescriptor().GetDescriptor(PackageTypes.IENAEthernetUDPBasic).GetDefaultXML();
             InitialiseWithXML(xml);
         }
@@ -78,7 +78,7 @@ namespace IXVIVEL.XidML
         }
 
         /// <summary>
-        /// The packageType argument is ignored; IENAEthernet is always used. Housekeeping runs only
+        /// The packageType argument is ignored; IENAEthernetUDPBasic is always used. Housekeeping runs only
         /// when the created endpoint has the IENA source interface.
         /// </summary>
         internal IIENAEthernetPackageSource AddSource(PackageTypes packageType)

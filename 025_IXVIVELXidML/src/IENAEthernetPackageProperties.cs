@@ -27,7 +27,7 @@ namespace IXVIVEL.XidML
         /// </summary>
         internal IENAEthernetPackageProperties()
         {
-            // The default Properties XML comes from the IENAEthernet package properties
+            // The default Properties XML comes from the IENAEthernetUDPBasic package properties
             // descriptor.
             string xml = XidMLObject.mXidMLDescriptor.GetPackagePartDescriptor().GetPackagePropertiesDescriptor(PackageTypes.IENAEthernetUDPBasic).GetDefaultXML();
             InitialiseWithXML(xml);

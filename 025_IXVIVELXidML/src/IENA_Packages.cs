@@ -150,7 +150,7 @@ namespace IXVIVEL.XidML
         }
 
         /// <summary>
-        /// With no type given, the source is created as IENAC3678.
+        /// With no type given, the source is created as IENAEthernetUDPBasic.
         /// </summary>
         public IIENAEthernetPackageSource AddSource()
         {
@@ -454,7 +454,7 @@ namespace IXVIVEL.XidML
         }
 
         /// <summary>
-        /// The default source type is IENAC3678.
+        /// The default source type is IENAEthernetUDPBasic.
         /// </summary>
         public IIENAEthernetPackageSource AddSource()
         {
@@ -742,7 +742,7 @@ namespace IXVIVEL.XidML
         }
 
         /// <summary>
-        /// The default source type is IENAC3678.
+        /// The default source type is IENAEthernetUDPBasic.
         /// </summary>
         public IIENAEthernetPackageSource AddSource()
         {

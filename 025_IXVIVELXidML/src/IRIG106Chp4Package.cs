@@ -74,8 +74,8 @@ namespace IXVIVEL.XidML
             //Get the package part factory
             XidMLPackagePartFactory Factory = mInterfaceManager.ComponentBuilder.PackageFactory.PackagePartFactory as XidMLPackagePartFactory;
 
-            // Fill-value locations come from the part factory as PA_IRIG106_Ch4 locations, using
-            // the Default XidML version rather than this package's version.
+            // Fill-value locations come from the part factory as IRIG106Ch4 locations, using
+            // the V3_0_0 XidML version rather than this package's version.
             PackageFillValueMapping mapping = new PackageFillValueMapping(this, mappingNode,
                  n => Factory.CreatePackageLocation(PackageTypes.IRIG106Ch4,n), SupportedXidMLVersions.V3_0_0);
 

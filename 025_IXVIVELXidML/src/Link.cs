@@ -141,7 +141,7 @@ namespace IXVIVEL.XidML
         /// <returns>an IPackageDetailsCollection</returns>
         public IPackageDetailsCollection GetPackageDetails(string mode)
         {
-            // Versions UNKNOWN and 1.1.1 are rejected before any XML is read, so callers on those
+            // Versions V3_0_0 and V3_0_1 are rejected before any XML is read, so callers on those
             // versions get no partial result.
             if (IsMethodIsSupportedInThisVersion(this.mXidMLVersion) == false)
             {
@@ -238,7 +238,7 @@ namespace IXVIVEL.XidML
         public IPackageReferenceCollection GetPackageReferences(string mode = "")
         {
             // Only the moded form is version-gated; an empty mode works on every version, which
-            // keeps the PackageReferences property usable on 1.1.1.
+            // keeps the PackageReferences property usable on V3_0_0 and V3_0_1.
             if (string.IsNullOrEmpty(mode) == false && IsMethodIsSupportedInThisVersion(this.mXidMLVersion) == false)
             {
                 throw new IncompatibleXidMLVersionException(String.Format(CultureInfo.InvariantCulture, "The method 'GetPackageReferences(string mode)' was only introduced in XidML-3.1.0"));
@@ -287,7 +287,7 @@ namespace IXVIVEL.XidML
         public IModeAwarePackageSequence GetPackageSequence(string mode)
         {
             // Gated for every call, even with an empty mode, so the PackageSequence property path
-            // (GetSequences) is the only sequence read available on 1.1.1.
+            // (GetSequences) is the only sequence read available on V3_0_0 and V3_0_1.
             if(IsMethodIsSupportedInThisVersion(this.mXidMLVersion) == false)
             {
                 throw new IncompatibleXidMLVersionException(String.Format(CultureInfo.InvariantCulture, "The method 'GetPackageSequence(string mode)' was only introduced in XidML-3.1.0"));
@@ -624,7 +624,7 @@ namespace IXVIVEL.XidML
         /// <returns>'true' if supported; otherwise 'false'</returns>
         protected bool IsMethodIsSupportedInThisVersion(SupportedXidMLVersions xidMLVersion)
         {
-            // UNKNOWN counts as unsupported, which includes links built with the parameterless
+            // V3_0_0 counts as unsupported, which includes links built with the parameterless
             // constructor unless a version is set later.
             if ((xidMLVersion == SupportedXidMLVersions.V3_0_0)
                 || (xidMLVersion == SupportedXidMLVersions.V3_0_1))
@@ -1331,14 +1331,6 @@ namespace IXVIVEL.XidML
         /// </summary>
         public IPackage AddPackage(IPackage package, IMicroSecondOffset offset)
         {
-            if (package == null)
-            {
-                throw new ArgumentNullException("package");
-            }
-            if (offset == null)
-            {
-                throw new ArgumentNullException("offset");
-            }
             if (package.Sequencing == null)
             {
                 package.AddSequencing();
@@ -1349,14 +1341,6 @@ namespace IXVIVEL.XidML
 
         public IPackage AddPackage(IPackage package, IMicroSecondOffset offset, string mode)
         {
-            if (package == null)
-            {
-                throw new ArgumentNullException("package");
-            }
-            if (offset == null)
-            {
-                throw new ArgumentNullException("offset");
-            }
             if (package.Sequencing == null)
             {
                 package.AddSequencing();
@@ -1367,14 +1351,6 @@ namespace IXVIVEL.XidML
 
         public IPackage AddPackage(IPackage package, ISequenceNumberOffset offset)
         {
-            if (package == null)
-            {
-                throw new ArgumentNullException("package");
-            }
-            if (offset == null)
-            {
-                throw new ArgumentNullException("offset");
-            }
             if (package.Sequencing == null)
             {
                 package.AddSequencing();
@@ -1385,14 +1361,6 @@ namespace IXVIVEL.XidML
 
         public IPackage AddPackage(IPackage package, ISequenceNumberOffset offset, string mode)
         {
-            if (package == null)
-            {
-                throw new ArgumentNullException("package");
-            }
-            if (offset == null)
-            {
-                throw new ArgumentNullException("offset");
-            }
             if (package.Sequencing == null)
             {
                 package.AddSequencing();
@@ -1487,7 +1455,7 @@ namespace IXVIVEL.XidML
 
         /// <summary>
         /// Remove XidML TASK or PATH XML element that match the name and mode supplied.
-        /// The mode parameter can only be used on XidML version > 1.1.1.
+        /// The mode parameter can only be used on XidML version 3.1.0.
         /// </summary>
         /// <param name="package">the package to be removed from the link, excludes the ParameterReferences</param>
         /// <param name="mode">The mode that the package will be used in</param>
@@ -1540,7 +1508,7 @@ namespace IXVIVEL.XidML
 
         /// <summary>
         /// Remove XidML TASK or PATH XML element that match the name and mode supplied.
-        /// The mode parameter can only be used on XidML version > 1.1.1.
+        /// The mode parameter can only be used on XidML version 3.1.0.
         /// </summary>
         /// <param name="packageName">the name of the package to be removed from the link, excludes the ParameterReferences</param>
         /// <param name="mode">The mode that the package will be used in</param>
@@ -1602,7 +1570,7 @@ namespace IXVIVEL.XidML
 
         /// <summary>
         /// Remove XidML TASK or PATH XML element with same name. The mode parameter can only be used on XidML
-        /// version > 1.1.1, if invalid an exception is raised..
+        /// version 3.1.0, if invalid an exception is raised..
         /// </summary>
         /// <param name="packageModeList">the packages to be removed</param>
         /// <exception cref="IncompatibleXidMLVersionException">if the version of XidML does not support the passed parameters</exception>

@@ -397,11 +397,8 @@ namespace IXVIVEL.XidML
         /// needs writing back.
         /// </summary>
         /// <param name="fillValue">The edited fill value.</param>
-        /// <exception cref="ArgumentNullException"/>
         protected virtual void UpdateFillValue(IFillValue fillValue)
         {
-            if (fillValue == null) throw new ArgumentNullException("fillValue");
-
             this.Update();
         }
 

@@ -359,8 +359,8 @@ namespace IXVIVEL.XidML
 
         /// <summary>
         /// Creates empty properties for a new package of the given type. Several types are rejected
-        /// with NotImplementedException. CompressedTime3_Time, MF1553_ModeCodeNoData,
-        /// MF1553_ModeCode1TxData and IRIG_B_DC return null. Any value not listed also throws,
+        /// with NotImplementedException. CompressedTime3_Time, MILSTD1553MessageModeNoData,
+        /// MILSTD1553MessageModeTransmitData and IRIGTime return null. Any value not listed also throws,
         /// including the DARv3, Chapter 10 and most iNET-X values.
         /// </summary>
         public static IPackageProperties CreateProperties(PackageTypes packageType)
@@ -389,7 +389,7 @@ namespace IXVIVEL.XidML
                     break;
                 case PackageTypes.xNetPlaced:
                     throw new NotImplementedException();
-                // CompressedTime2_Time maps to the same IRIG-106 Chapter 4 properties class that
+                // IRIG106Ch4 maps to the same IRIG-106 Chapter 4 properties class that
                 // the string overload uses for "IRIG-106-Ch-4".
                 case PackageTypes.IRIG106Ch4:
                     result = new IRIG106Ch4PackageProperties();
@@ -566,7 +566,7 @@ namespace IXVIVEL.XidML
 
         /// <summary>
         /// Destination for a new package. Families map the same way as in CreateSource, and
-        /// TmNSDataMessage also has a destination. Types not listed return null.
+        /// TmNSMessage also has a destination. Types not listed return null.
         /// </summary>
         public static IPackageDestination CreateDestination(PackageTypes packageType)
         {
@@ -689,7 +689,7 @@ namespace IXVIVEL.XidML
 
         /// <summary>
         /// Creates an empty content location for a new package. Unlike CreateProperties, it returns
-        /// an object for many types that CreateProperties rejects. CompressedTime3_Time, IRIG_B_DC
+        /// an object for many types that CreateProperties rejects. CompressedTime3_Time, IRIGTime
         /// and two 1553 mode-code types return null. Values not listed, such as the DARv3 and
         /// Chapter 10 values, throw.
         /// </summary>

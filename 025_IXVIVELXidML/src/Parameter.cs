@@ -385,7 +385,7 @@ namespace IXVIVEL.XidML
 
         protected bool IsMethodIsSupportedInThisVersion(SupportedXidMLVersions xidMLVersion)
         {
-            // Undefined and version One are treated as unsupported, and every other version is
+            // V3_0_0 and V3_0_1 are treated as unsupported, and every other version is
             // treated as supported.
             if ((xidMLVersion == SupportedXidMLVersions.V3_0_0) || (xidMLVersion == SupportedXidMLVersions.V3_0_1))
                 return false;

@@ -135,7 +135,7 @@ namespace IXVIVEL.XidML
 
 		public ITmNSMessagePackageDestination AddDestination()
 		{
-			// The destination is requested with the source package type, TmNSMessagePackageSource.
+			// The destination is requested with the package type, TmNSMessage.
 			IPackageDestination packageDestination = mInterfaceManager.ComponentBuilder.PackageFactory.PackagePartFactory.CreatePackageDestination(PackageTypes.TmNSMessage);
 
 			IXidMLNode newChildNode = ((XidMLObject)packageDestination).GetRootXidMLNode();

@@ -1,4 +1,3 @@
-using System;
 using System.Xml.XPath;
 using IXVIVEL.XidML.Common;
 
@@ -37,11 +36,6 @@ namespace IXVIVEL.XidML
         /// </summary>
         internal XidMLAddendum(IXidMLNode xidMLNode)
         {
-            if (xidMLNode == null)
-            {
-                throw new ArgumentNullException("xidMLNode");
-            }
-
             InitialiseWithNavigator((xidMLNode as XidMLNode).RootNavigator);
 
             // A clone is walked so the stored navigator stays on the root element.

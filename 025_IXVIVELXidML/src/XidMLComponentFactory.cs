@@ -87,11 +87,6 @@ namespace IXVIVEL.XidML
         /// </summary>
         public void CreateComponent(string rootName, IFtiComponent source, XmlNode clonedNode, string name, ref IFtiComponent component)
         {
-            if (source == null)
-            {
-                throw new ArgumentNullException("source");
-            }
-
             CreateComponentObsolete5(rootName, XidMLComponentInfo.GetComponentTypeForComponent(source), clonedNode, name, ref component);
             ((IXidMLObject)component).StoreRootNode(clonedNode);
         }

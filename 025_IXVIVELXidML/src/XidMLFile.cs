@@ -425,8 +425,6 @@ namespace IXVIVEL.XidML
 		/// </summary>
 		public void StoreXPathNavigator(XPathNavigator xPathNavigator)
 		{
-			if (xPathNavigator is null)
-				throw new ArgumentNullException("xPathNavigator");
 			XmlNode node = ((IHasXmlNode)xPathNavigator).GetNode();
 			DocumentObject = node as XmlDocument ?? node.OwnerDocument;
 		}
@@ -441,8 +439,6 @@ namespace IXVIVEL.XidML
 		/// </summary>
 		public void StoreRootNode(XmlNode rootNode)
 		{
-			if (rootNode is null)
-				throw new ArgumentNullException("rootNode");
 			DocumentObject = rootNode as XmlDocument ?? rootNode.OwnerDocument;
 		}
 
@@ -557,7 +553,7 @@ namespace IXVIVEL.XidML
 		}
 
         /// <summary>
-        /// Any version not listed maps to "3.0.0", so XIDML3_0_0 and unknown values give the same
+        /// Any version not listed maps to "3.0.0", so V3_0_0 and unknown values give the same
         /// string.
         /// </summary>
         internal static string GetVersionString(SupportedXidMLVersions xidMLVersion)
@@ -571,7 +567,7 @@ namespace IXVIVEL.XidML
 		}
 
         /// <summary>
-        /// Reverse of GetVersionString. An unknown string such as "2.0" maps to XIDML3_0_0.
+        /// Reverse of GetVersionString. An unknown string such as "2.0" maps to V3_0_0.
         /// </summary>
         internal static SupportedXidMLVersions GetVersionInfo(string xidMLVersion)
 		{
@@ -994,10 +990,6 @@ namespace IXVIVEL.XidML
 		}
 
 		/// <summary>
-		/// Searches this file and, recursively, every auxiliary file below it, so a file can be
-		/// referenced only once in the whole tree.
-		/// </summary>
-		/// <summary>
 		/// A file added with a prefix is held once per prefix; its AuxiliaryFile element carries
 		/// the prefix as its Index.
 		/// </summary>
@@ -1100,6 +1092,10 @@ namespace IXVIVEL.XidML
 			return prefix + ":" + fileURL;
 		}
 
+		/// <summary>
+		/// Searches this file and, recursively, every auxiliary file below it, so a file can be
+		/// referenced only once in the whole tree.
+		/// </summary>
 		public bool IsAuxiliaryFileReferenced(string fileURL)
 		{
 			bool contains = false;

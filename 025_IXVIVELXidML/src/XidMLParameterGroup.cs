@@ -10,7 +10,7 @@ namespace IXVIVEL.XidML
     {
         /// <summary>
         /// Each constructor only passes its arguments to the group base; without a version argument
-        /// the schema version defaults to XIDMLv0999x.
+        /// the schema version defaults to V3_0_0.
         /// </summary>
         internal XidMLParameterGroup(SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0) : base(version)
         {

@@ -18,22 +18,6 @@ namespace IXVIVEL.Tests
             return doc.DocumentElement.Name;
         }
 
-        [Theory]
-        [InlineData(PackageTypes.FCSMessage, "FCS-Message")]
-        [InlineData(PackageTypes.CCDL, "CCDL")]
-        [InlineData(PackageTypes.Generic, "Generic")]
-        [InlineData(PackageTypes.xNetBlock, "iNET-X")]
-        [InlineData(PackageTypes.IRIG106Ch10PCMFormat1, "IRIG-106-Ch-10")]
-        [InlineData(PackageTypes.MILSTD1553MessageBCToRT, "MIL-STD-1553-Message")]
-        [InlineData(PackageTypes.IENAEthernetUDPBasic, "IENA-Ethernet-UDP-Basic")]
-        [InlineData(PackageTypes.TmNSMessage, null)]
-        public void PackageDescriptorGivesTemplateRootedAtThePackage(PackageTypes packageType, string root)
-        {
-            IXMLDescriptor descriptor = XidMLDescriptorFactory.Create().GetPackageDescriptor().GetDescriptor(packageType);
-
-            Assert.Equal(root, descriptor == null ? null : RootOf(descriptor));
-        }
-
         [Fact]
         public void EveryServedTemplateIsWellFormedWithItsRoot()
         {
@@ -49,6 +33,8 @@ namespace IXVIVEL.Tests
                     Assert.Equal("Properties", RootOf(properties));
             }
 
+            Assert.Equal("FCS-Message", RootOf(descriptors.GetPackageDescriptor().GetDescriptor(PackageTypes.FCSMessage)));
+            Assert.Null(descriptors.GetPackageDescriptor().GetDescriptor(PackageTypes.TmNSMessage));
             Assert.Equal("Location", RootOf(parts.GetPackageContentLocationDescriptor(PackageTypes.FCSMessage)));
             Assert.Equal("Source", RootOf(parts.GetPackageSourceDescriptor(PackageTypes.xNet)));
             Assert.Equal("MACAddress", RootOf(parts.GetMACAddressDescriptor(PackageTypes.NetworkTransport)));

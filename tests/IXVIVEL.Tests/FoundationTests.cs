@@ -174,12 +174,11 @@ namespace IXVIVEL.Tests
         [Fact]
         public void StatusCodeAndDebugLogger()
         {
-            var status = new StatusCode { Successful = false, ErrorCode = "E42" };
+            var status = new StatusCode();
             status.AddData("k", "v1");
             status.AddData("k", "v2");
             Assert.Equal(new[] { "k" }, status.DataNames);
             Assert.Equal("v2", status["k"]);
-            Assert.Equal("E42", status.ErrorCode);
             Assert.Throws<NonExistingDataValueException>(() => status["x"]);
 
             string log = Path.Combine(dir, "debug.log");

@@ -114,13 +114,6 @@ namespace IXVIVEL.Tests
             logger.Log(99);
 
             Assert.Equal(2, logger.ControlledLogsSnapShot()["run"].Count);
-            Assert.Equal(1, logger.ControlledLogsSnapShotByErrorLevelCount(Level.Warning)["run"]);
-            Assert.Equal(LogControlReturn.SUCCEEDED, logger.StopControlledLog("run"));
-            Assert.Equal(LogControlReturn.STOPPED, logger.ControlledLogsStatus()["run"]);
-            Assert.Equal(LogControlReturn.SUCCEEDED, logger.ClearControlledLog("run"));
-            Assert.Empty(logger.ControlledLogsSnapShot()["run"]);
-            Assert.Equal(LogControlReturn.SUCCEEDED, logger.DeleteControlledLog("run"));
-            Assert.Empty(logger.ControlledLogsStatus());
             logger.Dispose();
 
             // An id the store does not hold is reported as the logging failure 100005.

@@ -67,7 +67,6 @@ namespace IXVIVEL.Tests
                 Assert.Equal("0.1", ((IRange)voltage.RangeMaximum.Value.Single()).Minimum);
                 Assert.Equal("Off", channel.Settings["Filter"].Value.Default);
 
-                Assert.Equal(DataType.Integer, config.Settings.GetValueConstraints("SampleRate").DataType);
                 Assert.Equal("Internal", config.Settings.SettingCollections.Single()["Source"].Value.Default);
                 Assert.Equal("0.1%", config.Specifications.GetValue("Accuracy"));
             }

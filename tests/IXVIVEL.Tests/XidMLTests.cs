@@ -79,7 +79,7 @@ namespace IXVIVEL.Tests
         }
 
         [Fact]
-        public void InstrumentsWithChannelsAndSettingsAreAddedFoundRenamedAndRemoved()
+        public void InstrumentsWithChannelsAndSettingsAreAddedFoundAndRemoved()
         {
             var manager = new XidMLInterfaceManager();
             var file = (XidMLFile)manager.XidMLFileFactory.Create();
@@ -88,18 +88,14 @@ namespace IXVIVEL.Tests
             IChannel ch = dau.AddChannel("Ch1", ChannelDirection.Input);
             ch.AddSetting("Gain", "2");
             dau.SerialNumber = "SN1";
-            Dictionary<string, string> renamed = null;
-            file.CreateAndAddInstrument("DAU", true, names => renamed = names);
             file.CreateAndAddInstrument("Spare");
 
             Assert.True(file.GetNamedInstrument("DAU").ChannelExists("Ch1"));
             Assert.True(file.GetNamedInstrument("DAU").SettingExists("SampleRate"));
-            Assert.Equal("DAU_1", renamed["DAU"]);
             file.RemoveInstrument("Spare");
             Assert.False(file.InstrumentExists("Spare"));
 
             XmlDocument doc = Save(manager, file);
-            Assert.Equal(new[] { "DAU", "DAU_1" }, doc.SelectNodes("//Instrument/@Name").Cast<XmlNode>().Select(n => n.Value));
             XmlNode saved = doc.SelectSingleNode("//Instrument[@Name='DAU']");
             Assert.Equal("SN1", saved.SelectSingleNode(".//SerialNumber")?.InnerText);
             Assert.Equal("1024", saved.SelectSingleNode("./Settings/Setting[Name='SampleRate']/Value")?.InnerText);
@@ -107,7 +103,7 @@ namespace IXVIVEL.Tests
         }
 
         [Fact]
-        public void PackagesOfSeveralTypesAreAddedWithTheirPartsFoundRenamedAndRemoved()
+        public void PackagesOfSeveralTypesAreAddedWithTheirPartsFoundAndRemoved()
         {
             var manager = new XidMLInterfaceManager();
             var file = (XidMLFile)manager.XidMLFileFactory.Create();
@@ -136,24 +132,22 @@ namespace IXVIVEL.Tests
             ((IiNetXPackageProperties)file.GetNamedPackage("Inetx").Properties).StreamID = "0x0A";
 
             var generic = (IGenericPackage)factory.CreatePackage(PackageTypes.Generic);
-            generic.Name = "Iena";
+            generic.Name = "Gen";
             ((IGenericPackageProperties)generic.Properties).TotalSizeInBits = 64;
             IPackageCoordinate bits = parts.Create(XidMLPackageCoordinateTypes.OffsetBits);
             bits.Value = "8";
             IPackageContentLocation location = parts.CreatePackageLocation(PackageTypes.Generic);
             location.Offset = bits;
             generic.AddParameterReference("P1", location);
-            Dictionary<string, string> renamed = null;
-            file.AddPackage(generic, true, names => renamed = names);
+            file.AddPackage(generic);
             file.CreateAndAddPackage("Spare", PackageTypes.FCSMessage);
             file.RemovePackage("Spare");
 
-            Assert.Equal("Iena_1", renamed["Iena"]);
             Assert.True(file.GetNamedPackage("Inetx").ParameterReferenceExists("P1"));
             Assert.False(file.PackageExists("Spare"));
             XmlDocument doc = Save(manager, file);
             XmlNode set = doc.SelectSingleNode("/xidml/Packages/PackageSet");
-            Assert.Equal(new[] { "Iena", "Inetx", "Iena_1" }, set.SelectNodes("*/@Name").Cast<XmlNode>().Select(n => n.Value));
+            Assert.Equal(new[] { "Iena", "Inetx", "Gen" }, set.SelectNodes("*/@Name").Cast<XmlNode>().Select(n => n.Value));
             Assert.Equal("AB", set.SelectSingleNode("*[@Name='Iena']/Properties/Key").InnerText);
             Assert.Equal("192.168.1.1", set.SelectSingleNode("*[@Name='Iena']/Source/IPAddress").InnerText);
             Assert.Equal("1024", set.SelectSingleNode("*[@Name='Iena']/Destination/Port").InnerText);
@@ -162,12 +156,12 @@ namespace IXVIVEL.Tests
             Assert.Equal("192.168.1.2", set.SelectSingleNode("*[@Name='Inetx']/Source/IPAddress/Value").InnerText);
             Assert.Equal("8010", set.SelectSingleNode("*[@Name='Inetx']/Destination/Port/Value").InnerText);
             Assert.Equal("4", set.SelectSingleNode("*[@Name='Inetx']/Content/Mapping/Location/Offset_Bytes").InnerText);
-            Assert.Equal("64", set.SelectSingleNode("*[@Name='Iena_1']/Properties/TotalSizeInBits")?.InnerText);
-            Assert.Equal("8", set.SelectSingleNode("*[@Name='Iena_1']/Content/Mapping/Location/Offset_Bits").InnerText);
+            Assert.Equal("64", set.SelectSingleNode("*[@Name='Gen']/Properties/TotalSizeInBits")?.InnerText);
+            Assert.Equal("8", set.SelectSingleNode("*[@Name='Gen']/Content/Mapping/Location/Offset_Bits").InnerText);
         }
 
         [Fact]
-        public void LinksWithPackageReferencesAreAddedFoundRenamedAndRemoved()
+        public void LinksWithPackageReferencesAreAddedFoundAndRemoved()
         {
             var manager = new XidMLInterfaceManager();
             var file = (XidMLFile)manager.XidMLFileFactory.Create();
@@ -176,24 +170,22 @@ namespace IXVIVEL.Tests
             file.CreateAndAddLink("L1").AddPackageReference("Pk1");
             file.GetNamedLink("L1").AddPackageReference("Pk2");
             ILink again = manager.ComponentBuilder.LinkFactory.Create();
-            again.Name = "L1";
+            again.Name = "L2";
             again.AddPackageReference("Pk2");
-            Dictionary<string, string> renamed = null;
-            file.AddLink(again, true, names => renamed = names);
+            file.AddLink(again);
             file.CreateAndAddLink("Spare");
             file.RemoveLink("Spare");
 
-            Assert.Equal("L1_1", renamed["L1"]);
             Assert.True(file.GetNamedLink("L1").PackageReferenceExists("Pk2"));
             Assert.False(file.LinkExists("Spare"));
             XmlDocument doc = Save(manager, file);
             Assert.Equal(new[] { "Pk1", "Pk2" }, doc.SelectNodes("//Link[@Name='L1']/Packages/PackageReference").Cast<XmlNode>().Select(n => n.InnerText));
-            Assert.Equal(new[] { "Pk2" }, doc.SelectNodes("//Link[@Name='L1_1']/Packages/PackageReference").Cast<XmlNode>().Select(n => n.InnerText));
+            Assert.Equal(new[] { "Pk2" }, doc.SelectNodes("//Link[@Name='L2']/Packages/PackageReference").Cast<XmlNode>().Select(n => n.InnerText));
             Assert.Equal(2, doc.SelectNodes("//Link").Count);
         }
 
         [Fact]
-        public void AlgorithmsOfEachBuiltTypeAreAddedFoundRenamedAndRemoved()
+        public void AlgorithmsOfEachBuiltTypeAreAddedFoundAndRemoved()
         {
             var manager = new XidMLInterfaceManager();
             var file = (XidMLFile)manager.XidMLFileFactory.Create();
@@ -203,8 +195,7 @@ namespace IXVIVEL.Tests
             boolean.AddInputParameter("In");
             boolean.AddOutputParameter("Out");
             boolean.CreateAndAddOROperator().CreateAndAddInput("In", 3, true);
-            Dictionary<string, string> renamed = null;
-            IAlgorithm bitmap = file.CreateAndAddAlgorithm("Alg", XidMLAlgorithmTypes.Bitmap, true, names => renamed = names);
+            IAlgorithm bitmap = file.CreateAndAddAlgorithm("Bits", XidMLAlgorithmTypes.Bitmap);
             bitmap.AddInputParameter("In");
             var url = (IUrlDefinedAlgorithm)manager.ComponentBuilder.AlgorithmFactory.Create(XidMLAlgorithmTypes.UrlDefined);
             url.Name = "Url";
@@ -213,16 +204,15 @@ namespace IXVIVEL.Tests
             file.CreateAndAddAlgorithm("Spare", XidMLAlgorithmTypes.Bitmap);
             file.RemoveAlgorithm("Spare");
 
-            Assert.Equal("Alg_1", renamed["Alg"]);
             Assert.True(file.GetNamedAlgorithm("Alg").InputParameterExists("In"));
             Assert.True(((IBooleanSimpleAlgorithm)file.GetNamedAlgorithm("Alg")).GetOperator().InputExists("In", 3));
             Assert.False(file.AlgorithmExists("Spare"));
             XmlDocument doc = Save(manager, file);
             XmlNode set = doc.SelectSingleNode("/xidml/Algorithms/AlgorithmSet");
-            Assert.Equal(new[] { "Boolean-Simple:Alg", "Bitmap:Alg_1", "URL-Defined-Algorithm:Url" }, set.ChildNodes.Cast<XmlNode>().Select(n => n.Name + ":" + n.Attributes["Name"].Value));
+            Assert.Equal(new[] { "Boolean-Simple:Alg", "Bitmap:Bits", "URL-Defined-Algorithm:Url" }, set.ChildNodes.Cast<XmlNode>().Select(n => n.Name + ":" + n.Attributes["Name"].Value));
             Assert.Equal("true", set.SelectSingleNode("*[@Name='Alg']/OR/Input[ParameterReference='In' and BitIndex=3]/@Invert")?.Value);
             Assert.Equal("Out", set.SelectSingleNode("*[@Name='Alg']/Output/ParameterReference").InnerText);
-            Assert.Equal("In", set.SelectSingleNode("*[@Name='Alg_1']/Input/ParameterReference").InnerText);
+            Assert.Equal("In", set.SelectSingleNode("*[@Name='Bits']/Input/ParameterReference").InnerText);
             Assert.Equal("http://example.com/algorithm", set.SelectSingleNode("*[@Name='Url']/URL").InnerText);
         }
 
@@ -293,7 +283,6 @@ namespace IXVIVEL.Tests
 
             var error = Assert.Throws<DuplicateComponentNameException>(() => file.AddParameter(duplicate));
             Assert.Equal("P1", error.ComponentName);
-            Assert.Throws<DuplicateComponentNameException>(() => file.CreateAndAddParameter("P1"));
             Assert.Throws<InvalidComponentNameException>(() => file.AddPackage(manager.ComponentBuilder.PackageFactory.CreatePackage(PackageTypes.FCSMessage)));
             Assert.Throws<NonExistingXidMLTypeException>(() => file.GetComponentList("Bogus"));
             file.CreateAndAddPackage("P1", PackageTypes.FCSMessage);

@@ -26,7 +26,7 @@ namespace IXVIVEL.XidML.Builder
         /// <param name="version">The version of XidML for package instance creation.</param>
         public XidMLPackageFactory(SupportedXidMLVersions version= SupportedXidMLVersions.V3_0_0)
         {
-            // This overwrites the field initializer, so the V2_x default on the field only matters
+            // This overwrites the field initializer, so the V3_0_0 default on the field only matters
             // if another constructor is added that skips this assignment.
             mXidMLVersion = version;
             // The descriptor is fetched once here and reused by every CreatePackage(PackageTypes)
@@ -591,7 +591,7 @@ namespace IXVIVEL.XidML.Builder
                 else if (messageFormat.LocalName.Equals("BUS"))
                 {
                     // For BUS, the DataType element's text becomes the package Datatype, matching
-                    // the read path to the "CAN" value that the template-built DARv3BUS package
+                    // the read path to the "CAN" value that the template-built DARv3CANBus package
                     // gets.
                     XPathNavigator messageSubFormat = componentRootNavigator.SelectSingleNode("./Properties/DataSourceType/BUS/DataType");
                     if (messageSubFormat != null)

@@ -386,7 +386,7 @@ namespace IXVIVEL.XidML.Instrumentation
 
         protected bool IsMethodIsSupportedInThisVersion(SupportedXidMLVersions xidMLVersion)
         {
-            // Only UNDEFINED and VER_V300 are rejected; every other version value counts as
+            // Only V3_0_0 and V3_0_1 are rejected; every other version value counts as
             // supporting the mode-aware lookup.
             if (xidMLVersion == SupportedXidMLVersions.V3_0_0 || xidMLVersion == SupportedXidMLVersions.V3_0_1)
             {

@@ -145,8 +145,8 @@ namespace IXVIVEL.XidML.Instrumentation
         #region Modes Method Availabilty
 
         /// <summary>
-        /// Mode-aware operations are rejected for Default and Version211 and allowed for every
-        /// other version. SupportsModes uses a different test (&gt;= Version310).
+        /// Mode-aware operations are rejected for V3_0_0 and V3_0_1 and allowed for every
+        /// other version. SupportsModes uses a different test (&gt;= V3_1_0).
         /// </summary>
         protected bool IsMethodIsSupportedInThisVersion(SupportedXidMLVersions xidMLVersion)
         {
@@ -1832,8 +1832,7 @@ namespace IXVIVEL.XidML.Instrumentation
         }
 
 		/// <summary>
-		/// True from Version310 on. This can differ from IsMethodIsSupportedInThisVersion for
-		/// versions that are neither Default nor Version211 but still lie below Version310.
+		/// True from V3_1_0 on.
 		/// </summary>
 		public bool SupportsModes => mXidMLVersion >= SupportedXidMLVersions.V3_1_0;
   

@@ -22,8 +22,7 @@ namespace IXVIVEL.XidML.Packages
 			string defaultXML = mXidMLDescriptor.GetPackageDescriptor().GetDescriptor(PackageTypes.IRIG106Ch10ComputerGeneratedDataFormat1).GetDefaultXML();
 
 			// The base constructor runs first; this call then initialises from the Computer
-			// Generated Format 1 descriptor. This class defaults to the IRIG213 version rather
-			// than Earliest.
+			// Generated Format 1 descriptor. This class defaults to V3_0_0.
 			InitialiseWithXML(defaultXML);
 		}
 

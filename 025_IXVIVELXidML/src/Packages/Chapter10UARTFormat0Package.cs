@@ -3,7 +3,7 @@ using System.Xml.XPath;
 namespace IXVIVEL.XidML.Packages
 {
 	/// <summary>
-	/// A Chapter 10 UART package whose default constructor loads the DARv3_Bus template.
+	/// A Chapter 10 UART package whose default constructor loads the DARv3CANBus template.
 	/// </summary>
 	internal class Chapter10UARTFormat0Package : Chapter10PackageBase, IChapter10UARTFormat0Package
 	{

@@ -3,7 +3,7 @@ using System.Xml.XPath;
 namespace IXVIVEL.XidML.Packages
 {
     /// <summary>
-    /// A DARv3 ARINC 429 package built from the DARv3_Bus template.
+    /// A DARv3 ARINC 429 package built from the DARv3CANBus template.
     /// </summary>
     internal class DARv3ARINC429Package : DARv3PackageBase, IDARv3ARINC429Package
     {

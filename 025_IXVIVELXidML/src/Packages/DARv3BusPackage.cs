@@ -3,7 +3,7 @@ using System.Xml.XPath;
 namespace IXVIVEL.XidML.Packages
 {
     /// <summary>
-    /// A DARv3 bus package; the base class has already loaded the DARv3_Bus template before this
+    /// A DARv3 bus package; the base class has already loaded the DARv3CANBus template before this
     /// constructor body runs.
     /// </summary>
     internal class DARv3BusPackage : DARv3PackageBase, IDARv3BusPackage

@@ -3,7 +3,7 @@ using System.Xml.XPath;
 namespace IXVIVEL.XidML.Packages
 {
     /// <summary>
-    /// A DARv3 MIL-STD-1553 package built from the DARv3_Bus template.
+    /// A DARv3 MIL-STD-1553 package built from the DARv3CANBus template.
     /// </summary>
     internal class DARv3MILSTD1553Package : DARv3PackageBase, IDARv3MILSTD1553Package
     {

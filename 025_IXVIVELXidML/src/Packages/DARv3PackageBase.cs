@@ -141,7 +141,7 @@ namespace IXVIVEL.XidML.Packages
 		internal IDARv3PackageSource AddSource(IXVIVEL.Common.DataTypes.PackageTypes packageType)
 		{
 			IDARv3PackageSource sourceBase = null;
-			// This always passes DARv3_Source, whatever packageType the caller gives.
+			// This always passes DARv3ACQ, whatever packageType the caller gives.
 			sourceBase = NetworkEndpointHelper.AddSource(GetRootXidMLNode(), IXVIVEL.Common.DataTypes.PackageTypes.DARv3ACQ) as IDARv3PackageSource;
 			if (sourceBase != null)
 			{
@@ -159,7 +159,7 @@ namespace IXVIVEL.XidML.Packages
 		/// <returns></returns>
 		public IDARv3PackageDestination AddDestination()
 		{
-			// Destinations are also created with DARv3_Source, the same type used for sources.
+			// Destinations are also created with DARv3ACQ, the same type used for sources.
 			return AddDestination(IXVIVEL.Common.DataTypes.PackageTypes.DARv3ACQ);
 		}
 		/// <summary>
@@ -170,7 +170,7 @@ namespace IXVIVEL.XidML.Packages
 		internal IDARv3PackageDestination AddDestination(IXVIVEL.Common.DataTypes.PackageTypes packageType)
 		{
 			IDARv3PackageDestination destinationBase = null;
-			// This always passes DARv3_Source, whatever packageType the caller gives.
+			// This always passes DARv3ACQ, whatever packageType the caller gives.
 			destinationBase = NetworkEndpointHelper.AddDestination(GetRootXidMLNode(), IXVIVEL.Common.DataTypes.PackageTypes.DARv3ACQ) as IDARv3PackageDestination;
 			if (destinationBase != null)
 			{

@@ -3,7 +3,7 @@ using System.Xml.XPath;
 namespace IXVIVEL.XidML.Packages
 {
     /// <summary>
-    /// A DARv3 UART package built from the DARv3_Bus template.
+    /// A DARv3 UART package built from the DARv3CANBus template.
     /// </summary>
     internal class DARv3UARTPackage : DARv3PackageBase, IDARv3UARTPackage
     {
