@@ -1331,42 +1331,38 @@ namespace IXVIVEL.XidML
         /// </summary>
         public IPackage AddPackage(IPackage package, IMicroSecondOffset offset)
         {
-            if (package.Sequencing == null)
-            {
-                package.AddSequencing();
-            }
-            package.Sequencing.SetMicroSecondOffset(offset.Value);
+            GetOrAddSequencing(package).SetMicroSecondOffset(offset.Value);
             return AddPackage(package);
         }
 
         public IPackage AddPackage(IPackage package, IMicroSecondOffset offset, string mode)
         {
-            if (package.Sequencing == null)
-            {
-                package.AddSequencing();
-            }
-            package.Sequencing.SetMicroSecondOffset(offset.Value);
+            GetOrAddSequencing(package).SetMicroSecondOffset(offset.Value);
             return AddPackage(package, mode);
         }
 
         public IPackage AddPackage(IPackage package, ISequenceNumberOffset offset)
         {
-            if (package.Sequencing == null)
-            {
-                package.AddSequencing();
-            }
-            package.Sequencing.SetSequenceNumberOffset(offset.Value);
+            GetOrAddSequencing(package).SetSequenceNumberOffset(offset.Value);
             return AddPackage(package);
         }
 
         public IPackage AddPackage(IPackage package, ISequenceNumberOffset offset, string mode)
         {
+            GetOrAddSequencing(package).SetSequenceNumberOffset(offset.Value);
+            return AddPackage(package, mode);
+        }
+
+        /// <summary>
+        /// A package's offset is held on its Sequencing, which is added when it has none.
+        /// </summary>
+        private static ISequencing GetOrAddSequencing(IPackage package)
+        {
             if (package.Sequencing == null)
             {
                 package.AddSequencing();
             }
-            package.Sequencing.SetSequenceNumberOffset(offset.Value);
-            return AddPackage(package, mode);
+            return package.Sequencing;
         }
 
         /// <summary>

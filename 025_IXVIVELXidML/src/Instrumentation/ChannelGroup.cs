@@ -706,35 +706,12 @@ namespace IXVIVEL.XidML.Instrumentation
         /// </summary>
         public string GetParameterReferenceUsingVendorName(string vendorName)
         {
-            if (string.IsNullOrEmpty(vendorName))
-            {
-                throw new ArgumentNullException("vendorName");
-            }
-
-            IXidMLNode node = this.GetRootXidMLNode().SelectSingleNode(
-                string.Format(
-                    "./Parameters/ParameterReference[@VendorName=\"{0}\"]", vendorName));
-            if (node == null)
-            {
-                throw new NonExistentParameterReferenceException(
-                    string.Format(
-                        CultureInfo.InvariantCulture, "A parameter reference with vendor name '{0}' does not exist",
-                        vendorName));
-            }
-
-            return node.Value;
+            return ParameterReferencesHelper.GetParameterReferenceUsingVendorName(GetRootXidMLNode(), vendorName);
         }
 
         public bool ParameterReferenceWithVendorNameExists(string vendorName)
         {
-            if (string.IsNullOrEmpty(vendorName))
-            {
-                throw new ArgumentNullException("vendorName");
-            }
-
-            return this.GetRootXidMLNode().NodeExists(
-                string.Format(
-                    "./Parameters/ParameterReference[@VendorName=\"{0}\"]", vendorName));
+            return ParameterReferencesHelper.ParameterReferenceWithVendorNameExists(GetRootXidMLNode(), vendorName);
         }
 		#endregion Methods (IParameterHolder)
 
