@@ -60,7 +60,7 @@ namespace IXVIVEL.CmdMLApi
             }
             else
             {
-                result = new CmdML(toolName, cmdMLDocument, fileName, cmdMLNode.CreateNavigator());
+                result = new CmdML(toolName, cmdMLDocument, cmdMLFileInfo.FullName, cmdMLNode.CreateNavigator());
             }
 
             return result;

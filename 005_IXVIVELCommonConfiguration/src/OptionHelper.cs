@@ -5,7 +5,6 @@ using System.Configuration;
 
 using IXVIVEL.Common.FP;
 
-using static IXVIVEL.Common.FP.DataConverter;
 using static IXVIVEL.Common.FP.DataConverterExtensionsWithDefaults;
 
 #endregion

@@ -274,9 +274,8 @@ namespace IXVIVEL.Localization
                     return GetInvariantString((double)data);
                 }
 
-                // Other numeric types have no culture-dependent decimal separator, so ToString()
-                // gives the same text.
-                return data.ToString();
+                // Other numeric types, float included, are formatted with the invariant culture too.
+                return String.Format(CultureInfo.InvariantCulture, "{0}", data);
             }
             else
             {

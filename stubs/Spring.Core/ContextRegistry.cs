@@ -1,6 +1,7 @@
 // Stands in for Spring.NET's Spring.Context.Support.ContextRegistry (Spring.Core), which NuGet does
 // not serve. The application's context is the objects file named in its configuration file by
-// <configuration><spring><context><resource uri="..."/></context></spring></configuration>.
+// <configuration><spring><context><resource uri="..."/></context></spring></configuration>; a relative
+// uri is taken from the configuration file's folder.
 
 using System;
 using System.Collections.Generic;
@@ -49,7 +50,7 @@ namespace Spring.Context.Support
                         throw new ApplicationContextException("No Spring context is declared in " + configurationFile + ".");
                     }
 
-                    contexts.Add(RootContextName, new XmlApplicationContext(resource.GetAttribute("uri")));
+                    contexts.Add(RootContextName, new XmlApplicationContext(new Uri(new Uri(configurationFile), resource.GetAttribute("uri")).AbsoluteUri));
                 }
 
                 return contexts[RootContextName];

@@ -54,6 +54,11 @@ namespace IXVIVEL.Tests
             Assert.Equal(file, fromFile.FileName);
             Assert.Equal("1", fromFile.GetOptionValue("Extra"));
             Assert.Equal("Medium", fromFile.GetOptionValue("Verbosity"));
+
+            // An empty CmdML file named relative to the current folder.
+            string empty = DefaultCmdMLFileCreator.CreateCmdMLFile(dir, "Other");
+            string relative = Uri.UnescapeDataString(new Uri(Environment.CurrentDirectory + Path.DirectorySeparatorChar).MakeRelativeUri(new Uri(empty)).ToString());
+            Assert.Equal(empty, controller.GetCmdML(new[] { "-C:" + relative, "-V:L" }).FileName);
         }
 
         [Fact]
@@ -156,6 +161,7 @@ namespace IXVIVEL.Tests
                 Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
                 Assert.Equal("1234,5", LocalNumConverters.GetLocalStringFromInvariant("1234.5"));
                 Assert.Equal("1234.5", LocalNumConverters.GetInvariantFromLocalString("1234,5", typeof(double)));
+                Assert.Equal("0.75", LocalNumConverters.GetInvariantStringFromObject(0.75f));
 
                 var date = new DateTime(2024, 3, 1, 13, 5, 0);
                 string local = DateTimeConverter.ConvertInvariantTimeToLocal(date.ToString(CultureInfo.InvariantCulture));

@@ -4,7 +4,6 @@ using System.Configuration;
 using System.Globalization;
 using System.IO;
 using System.Resources;
-using System.Xml;
 using IXVIVEL.Common.Configuration;
 using IXVIVEL.DependencyInjection;
 using IXVIVEL.LicenseManagerAPI;
@@ -14,11 +13,29 @@ using Xunit;
 namespace IXVIVEL.Tests
 {
     /// <summary>
-    /// Hands the spring/objects section of App.config to ConfigHelper as an XmlElement.
+    /// Creates the container, whose context App.config names by a relative uri, from another working
+    /// folder before any test of the collection runs.
     /// </summary>
-    public class XmlSectionHandler : IConfigurationSectionHandler
+    public class StaticStateFixture
     {
-        public object Create(object parent, object configContext, XmlNode section) { return section; }
+        public StaticStateFixture()
+        {
+            string folder = Environment.CurrentDirectory;
+            Environment.CurrentDirectory = Path.GetTempPath();
+            try
+            {
+                Assert.NotNull(DependencyInjectionContainer.Instance);
+            }
+            finally
+            {
+                Environment.CurrentDirectory = folder;
+            }
+        }
+    }
+
+    [CollectionDefinition("Static state")]
+    public class StaticStateCollection : ICollectionFixture<StaticStateFixture>
+    {
     }
 
     /// <summary>
@@ -58,6 +75,7 @@ namespace IXVIVEL.Tests
             Assert.Throws<InstanceTypeNotRegisteredException>(() => container.Resolve<InfrastructureSample>("named"));
             container.UnregisterAll();
             Assert.Throws<InstanceTypeNotRegisteredException>(() => container.Resolve<InfrastructureSample>());
+            Assert.IsType<InfrastructureSample>(container.Resolve<InfrastructureSample>("ConfiguredSample"));
 
             string dir = NewFolder();
             try
