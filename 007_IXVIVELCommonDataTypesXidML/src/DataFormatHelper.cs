@@ -37,6 +37,9 @@ namespace IXVIVEL.Common.DataTypes.XidML {
                     case DataFormat.SignedMagnitude:
                         result = "SignedMagnitude";
                         break;
+                    case DataFormat.String:
+                        result = "String";
+                        break;
                     case DataFormat.TwosComplement:
                         result = "TwosComplement";
                         break;
@@ -86,6 +89,9 @@ namespace IXVIVEL.Common.DataTypes.XidML {
                     break;
                 case "SignedMagnitude":
                     result = DataFormat.SignedMagnitude;
+                    break;
+                case "String":
+                    result = DataFormat.String;
                     break;
                 case "TwosComplement":
                     result = DataFormat.TwosComplement;

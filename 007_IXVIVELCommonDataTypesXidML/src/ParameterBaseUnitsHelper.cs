@@ -89,6 +89,9 @@ namespace IXVIVEL.Common.DataTypes.XidML
                     case Unit.FaradPerMeter:
                         unitValueAsString = "FaradPerMeter"; 
                         break;
+                    case Unit.Foot:
+                        unitValueAsString = "Foot"; 
+                        break;
                     case Unit.Gray:
                         unitValueAsString = "Gray"; 
                         break;
@@ -320,6 +323,9 @@ namespace IXVIVEL.Common.DataTypes.XidML
                     break;
                 case "FaradPerMeter": 
                     base_unit = Unit.FaradPerMeter; 
+                    break;
+                case "Foot": 
+                    base_unit = Unit.Foot; 
                     break;
                 case "Gray": 
                     base_unit = Unit.Gray; 

@@ -9,7 +9,7 @@ namespace IXVIVEL.XidML
 {
     /// <summary>
     /// Builds a new XidML file that holds instruments of a file together with the parameters,
-    /// packages and links they use.
+    /// units, packages and links they use.
     /// </summary>
     internal static class ModuleXidMLExtractor
     {
@@ -20,6 +20,7 @@ namespace IXVIVEL.XidML
         private static readonly string[,] References =
         {
             { "ParameterReference", "ParameterSet", "//Parameter/@Name" },
+            { "ParameterUnitReference", "ParameterUnitSet", "//ParameterUnit/@Name" },
             { "PackageReference", "PackageSet", "//PackageSet/*/@Name | //Link/Packages/*/@Name" },
             { "LinkReference", "DataLinkSet", "//Link/@Name" },
         };
@@ -79,12 +80,22 @@ namespace IXVIVEL.XidML
         private static IXidMLFile CreateModuleFile(XidMLFile xidMLFile, List<string> instruments)
         {
             XidMLComponentInfo componentInfo = new XidMLComponentInfo();
-            string[] componentTypes = { "ParameterSet", "InstrumentSet", "PackageSet", "DataLinkSet" };
+            string[] componentTypes = { "ParameterSet", "ParameterUnitSet", "InstrumentSet", "PackageSet", "DataLinkSet" };
             XmlDocument document = new XmlDocument();
             document.LoadXml(string.Format("<xidml Version='{0}'/>", xidMLFile.XidMLVersion));
             foreach (string componentType in componentTypes)
             {
-                document.DocumentElement.CreateNavigator().AppendChild(componentInfo.GetBaseComponentXMLString(componentType));
+                // Lists of one class, such as parameters and units, share its element.
+                string listXPath = componentInfo.GetBaseComponentListXPath(componentType);
+                XmlNode classNode = document.SelectSingleNode(listXPath.Substring(0, listXPath.LastIndexOf('/')));
+                if (classNode == null)
+                {
+                    document.DocumentElement.CreateNavigator().AppendChild(componentInfo.GetBaseComponentXMLString(componentType));
+                }
+                else
+                {
+                    classNode.CreateNavigator().AppendChild(componentInfo.GetComponentSubclassXMLString(componentType));
+                }
             }
 
             XPathNavigator instrumentList = document.SelectSingleNode(componentInfo.GetBaseComponentListXPath("InstrumentSet")).CreateNavigator();
@@ -123,7 +134,12 @@ namespace IXVIVEL.XidML
                 XmlNode list = document.SelectSingleNode(componentInfo.GetBaseComponentListXPath(componentType));
                 if (!list.HasChildNodes)
                 {
-                    document.DocumentElement.RemoveChild(list.ParentNode);
+                    XmlNode classNode = list.ParentNode;
+                    classNode.RemoveChild(list);
+                    if (!classNode.HasChildNodes)
+                    {
+                        document.DocumentElement.RemoveChild(classNode);
+                    }
                 }
             }
 

@@ -310,11 +310,11 @@ namespace IXVIVEL.XidML
 		}
 
 		/// <summary>
-		/// A new, empty file of the same version.
+		/// A copy of the file, as Clone gives it.
 		/// </summary>
 		public IFtiComponent ShallowClone()
 		{
-			return new XidMLFile(Version);
+			return Clone();
 		}
 
 		public IFtiComponent CloneXXX()
@@ -800,7 +800,7 @@ namespace IXVIVEL.XidML
 
 		public bool IsMainXidMLFile()
 		{
-			return mParentXidMLFile != null;
+			return mParentXidMLFile == null;
 		}
 
 		/// <summary>
@@ -2232,6 +2232,11 @@ namespace IXVIVEL.XidML
 						}
 					}
 					cDictionary.Remove(componentName);
+
+					// Subscribers to this file's event manager are told of the removal.
+					var changedInfo = new ComponentChangedInfo { ComponentName = componentName, ComponentType = componentType };
+					changedInfo.SetDataChangeType(XidMLDataChangeType.Remove);
+					ComponentChangedNotify(changedInfo);
 				}
 				else
 				// need to go up a level
@@ -2333,7 +2338,7 @@ namespace IXVIVEL.XidML
 		}
 
 		/// <summary>
-		/// Core add path. It runs housekeeping, then the duplicate check with optional rename, then
+		/// Core add path. It runs the duplicate check with optional rename, then housekeeping, then
 		/// writes the XML and finally the dictionary entry. The rename has to come before the XML
 		/// is written so the appended markup carries the new name.
 		/// </summary>
@@ -2348,9 +2353,6 @@ namespace IXVIVEL.XidML
 			if (!mComponentTypes.TryGetValue(componentType, out Dictionary<string, IFtiComponent> components))
 				throw new NonExistingXidMLTypeException(string.Format(CultureInfo.InstalledUICulture, "{0}", componentType));
 
-			// Housekeeping runs before anything else, so even a component later rejected as a
-			// duplicate already has its update delegate and parent file pointing at this file.
-			DoComponentHouskeeping(component);
 			XPathNavigator cNav = ((IXidMLObject)component).GetXPathNavigator();
 			var navHelper = new XMLNavigatorHelper();
 			navHelper.SaveState(cNav);
@@ -2375,14 +2377,14 @@ namespace IXVIVEL.XidML
 					// Only the name in this component is changed. The old-to-new pair is handed to
 					// the rename handler so callers can fix their own references.
 					string newName = XidMLHelper.GenerateUniqueComponentName(this, componentType, oldName);
-					// Detached while renamed, so the rename does not re-key or overwrite the
-					// component already stored under oldName.
-					((IXidMLObject)component).StoreParentXidMLFile(null);
 					component.Name = newName;
-					((IXidMLObject)component).StoreParentXidMLFile(this);
 					dNamesDict.Add(oldName, newName);
 				}
 			}
+
+			// Housekeeping runs once the component is accepted, so a refused duplicate does not
+			// point at this file.
+			DoComponentHouskeeping(component);
 
 			Dictionary<string, IFtiComponent> list = null;
 			GetComponentListForXidMLFile(componentType, ref list);
@@ -2562,7 +2564,7 @@ namespace IXVIVEL.XidML
 
 		protected IXidMLFile GetMainXidMLFile()
 		{
-			return mParentXidMLFile != null ? mParentXidMLFile.ParentXidMLFile : this;
+			return mParentXidMLFile != null ? mParentXidMLFile.MainXidMLFile : this;
 		}
 
 		protected IList<string> GetAuxiliaryFileList()

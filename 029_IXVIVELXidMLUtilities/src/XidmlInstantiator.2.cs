@@ -10,14 +10,18 @@ namespace IXVIVEL.XidML.Utilities
         /// <summary>
         /// Adds one parameter to the file for each vendor name of the definition and references it
         /// from the xidml component under that vendor name. A definition without its own Number in
-        /// a repeated owner occurs once per owner instance and takes that instance's index.
+        /// a repeated owner occurs once per owner instance: the n-th instance takes the n-th of the
+        /// names the parameter's own naming strategy gives, as ResolveParameterVendorNames lists them.
         /// </summary>
         private void BuildParameter(IParameters xidmlComponent, IParameterBase parameterDefinition, bool isOccurrences,
             int? number, int? parentIndex, IHasParameterDefinitions xdefmlParametersContainer, string parentName,
             ParameterDirection? orientation)
         {
+            var ownerName = (xdefmlParametersContainer as IXVIVEL.XdefML.IChannel)?.VendorName;
+            var instance = ownerName == null ? parentIndex ?? 0 : ((parentIndex ?? 0) - (ownerName.StartIndex ?? 0)) / (ownerName.Increment ?? 1);
+            var ownerNames = _xdefMLServices.GenerateVendorNames(parameterDefinition.VendorName, null, number).ToList();
             var vendorNames = isOccurrences && (number ?? 1) > 1 && !parameterDefinition.Number.HasValue
-                ? new[] { _xdefMLServices.ConstructVendorName(parameterDefinition.VendorName, parentIndex ?? 0) }
+                ? new[] { ownerNames[System.Math.Min(instance, ownerNames.Count - 1)] }
                 : _xdefMLServices.GenerateVendorNames(parameterDefinition.VendorName, parameterDefinition.Number, null);
 
             var count = parentIndex ?? 0;

@@ -56,6 +56,10 @@ namespace IXVIVEL.Tests
                 Assert.Equal(sdi, ARINC429SDIValuesHelper.ConvertSDIStringValueToEnumeratedValue(ARINC429SDIValuesHelper.ConvertSDIEnumeratedValueToAString(sdi)));
             foreach (PCMCodeValues code in Enum.GetValues(typeof(PCMCodeValues)))
                 Assert.Equal(code, PCMCodeHelper.ConvertPCMCodeStringValueToEnumeratedValue(PCMCodeHelper.ConvertPCMCodeValueToAString(code)));
+            foreach (DataFormat format in Enum.GetValues(typeof(DataFormat)))
+                Assert.Equal(format, DataFormatHelper.ConvertDataFormatStringValueToEnumeratedValue(DataFormatHelper.ConvertDataFormatValueToAString(format)));
+            Assert.Equal("String", DataFormatHelper.ConvertDataFormatValueToAString(DataFormat.String));
+            Assert.Equal(Unit.Foot, ParameterBaseUnitsHelper.ConvertParameterUnitStringValueToEnumeratedValue(ParameterBaseUnitsHelper.ConvertParameterUnitValueToAString(Unit.Foot)));
             foreach (ParameterDirection direction in Enum.GetValues(typeof(ParameterDirection)))
                 Assert.Equal(direction, ParameterDirectionHelper.ConvertParameterDirectionStringValueToEnumeratedValue(ParameterDirectionHelper.ConvertParameterDirectionValueToAString(direction)));
             Assert.Equal("RNRZ-L-11", PCMCodeHelper.ConvertPCMCodeValueToAString(PCMCodeValues.RNRZL11));

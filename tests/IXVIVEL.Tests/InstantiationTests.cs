@@ -86,6 +86,12 @@ namespace IXVIVEL.Tests
             Assert.Equal("MyAnalogLink", link.Name);
             Assert.Equal("Analog", link.Type);
 
+            // Channels numbered from 1 still take the parameter's names from its own start index.
+            var definition = XdefMLDomainFactorySingleton.Instance.XdefMLFileManager.LoadFile(new Uri(DefinitionPath));
+            definition.InstrumentConfiguration.Channels.Single().VendorName.StartIndex = 1;
+            Assert.Equal(new[] { "Voltage(0)", "Voltage(1)", "Voltage(2)", "Voltage(3)" },
+                Instantiator.InstantiateFile(definition, false, false).Instruments.Single().Channels.Select(c => c.ParameterReferences.Single().VendorName));
+
             var package = Instantiator.InstantiateGenericPackage(channel.GenericPackageDefinition);
             Assert.Equal("MyAnalog-SamplesPackage", package.Name);
             Assert.Equal("Analog", package.Type);

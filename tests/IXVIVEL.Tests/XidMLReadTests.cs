@@ -93,6 +93,10 @@ namespace IXVIVEL.Tests
                 Assert.IsAssignableFrom<IBitmapAlgorithm>(read.GetNamedAlgorithm("Alg"));
                 Assert.True(read.GetNamedAlgorithm("Alg").InputParameterExists("P1"));
                 Assert.Equal(new[] { auxPath }, read.AuxiliaryFileNames);
+                IXidMLFile readAux = read.AuxiliaryFiles[auxPath];
+                Assert.True(read.IsMainXidMLFile());
+                Assert.False(readAux.IsMainXidMLFile());
+                Assert.Same(read, readAux.MainXidMLFile);
             }
         }
 
@@ -111,7 +115,7 @@ namespace IXVIVEL.Tests
         }
 
         [Fact]
-        public void ParameterPackageAndInstrumentAreClonedAndShallowCloned()
+        public void FileParameterPackageAndInstrumentAreClonedAndShallowCloned()
         {
             var manager = new XidMLInterfaceManager();
             IXidMLFile file = CreateFile(manager);
@@ -125,6 +129,7 @@ namespace IXVIVEL.Tests
             var shallowPackage = (IPackage)pk1.ShallowClone();
             var instrument = (IInstrument)dau1.Clone();
             var shallowInstrument = (IInstrument)dau1.ShallowClone();
+            var shallowFile = (IXidMLFile)((IFtiComponent)file).ShallowClone();
 
             Assert.Equal(new[] { "P1", "P1" }, new[] { parameter.Name, shallowParameter.Name });
             Assert.Equal("Volts", parameter.ParameterUnitReference);
@@ -136,6 +141,8 @@ namespace IXVIVEL.Tests
             Assert.True(instrument.GetChannel("Ch1").ParameterReferenceExists("P1"));
             Assert.False(shallowInstrument.GetChannel("Ch1").ParameterReferenceExists("P1"));
             Assert.Equal("2", shallowInstrument.GetChannel("Ch1").Settings["Gain"].Value);
+            Assert.Equal(Names(file.Parameters), Names(shallowFile.Parameters));
+            Assert.Equal(Names(file.Instruments), Names(shallowFile.Instruments));
 
             parameter.Name = "P1copy";
             parameter.ParameterUnitReference = "Amps";
@@ -148,7 +155,7 @@ namespace IXVIVEL.Tests
         }
 
         [Fact]
-        public void InstrumentsAreExtractedWithTheParametersPackagesAndLinksTheyUse()
+        public void InstrumentsAreExtractedWithTheParametersUnitsPackagesAndLinksTheyUse()
         {
             var manager = new XidMLInterfaceManager();
             IXidMLFile file = CreateFile(manager);
@@ -159,6 +166,7 @@ namespace IXVIVEL.Tests
 
             Assert.Equal(new[] { "DAU1" }, Names(one.Instruments));
             Assert.Equal(new[] { "P1", "P3" }, Names(one.Parameters));
+            Assert.True(one.ParameterUnitExists("Volts"));
             Assert.Equal(new[] { "Pk1" }, Names(one.Packages));
             Assert.Equal(new[] { "L1" }, Names(one.Links));
             Assert.True(one.GetNamedInstrument("DAU1").GetChannel("Ch1").LinkReferenceExists("L1"));

@@ -255,7 +255,7 @@ namespace IXVIVEL.Tests
         }
 
         [Fact]
-        public void EventManagerTellsASubscriberOfAComponentAddedToTheFile()
+        public void EventManagerTellsASubscriberOfAComponentAddedToOrRemovedFromTheFile()
         {
             var manager = new XidMLInterfaceManager();
             var file = (XidMLFile)manager.XidMLFileFactory.Create();
@@ -265,11 +265,12 @@ namespace IXVIVEL.Tests
 
             file.CreateAndAddParameter("P1");
             file.CreateAndAddInstrument("DAU");
+            file.RemoveParameter("P1");
             file.GetEventManager().UnSubscribe(handler);
             file.CreateAndAddParameter("P2");
 
-            Assert.Equal(new[] { "ParameterSet:P1", "InstrumentSet:DAU" }, told.Select(i => i.ComponentType + ":" + i.ComponentName));
-            Assert.All(told, i => Assert.Equal(XidMLDataChangeType.Insert, i.DataChangeType));
+            Assert.Equal(new[] { "Insert ParameterSet:P1", "Insert InstrumentSet:DAU", "Remove ParameterSet:P1" },
+                told.Select(i => i.DataChangeType + " " + i.ComponentType + ":" + i.ComponentName));
         }
 
         [Fact]
@@ -283,6 +284,10 @@ namespace IXVIVEL.Tests
 
             var error = Assert.Throws<DuplicateComponentNameException>(() => file.AddParameter(duplicate));
             Assert.Equal("P1", error.ComponentName);
+            // The refused component, renamed, is added beside the stored one.
+            duplicate.Name = "P8";
+            file.AddParameter(duplicate);
+            Assert.Equal(new[] { "P1", "P8" }, file.Parameters.Select(p => p.Name));
             Assert.Throws<InvalidComponentNameException>(() => file.AddPackage(manager.ComponentBuilder.PackageFactory.CreatePackage(PackageTypes.FCSMessage)));
             Assert.Throws<NonExistingXidMLTypeException>(() => file.GetComponentList("Bogus"));
             file.CreateAndAddPackage("P1", PackageTypes.FCSMessage);
@@ -290,7 +295,7 @@ namespace IXVIVEL.Tests
             Assert.Null(file.GetNamedParameter("Missing"));
 
             XmlDocument doc = Save(manager, file);
-            Assert.Single(doc.SelectNodes("//Parameter"));
+            Assert.Equal(2, doc.SelectNodes("//Parameter").Count);
             Assert.Single(doc.SelectNodes("//FCS-Message[@Name='P1']"));
         }
     }
