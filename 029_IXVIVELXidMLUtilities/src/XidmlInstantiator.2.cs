@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using IXVIVEL.Common.DataTypes;
 using IXVIVEL.XidML.Parameters;
@@ -17,12 +18,13 @@ namespace IXVIVEL.XidML.Utilities
             int? number, int? parentIndex, IHasParameterDefinitions xdefmlParametersContainer, string parentName,
             ParameterDirection? orientation)
         {
-            var ownerName = (xdefmlParametersContainer as IXVIVEL.XdefML.IChannel)?.VendorName;
-            var instance = ownerName == null ? parentIndex ?? 0 : ((parentIndex ?? 0) - (ownerName.StartIndex ?? 0)) / (ownerName.Increment ?? 1);
-            var ownerNames = _xdefMLServices.GenerateVendorNames(parameterDefinition.VendorName, null, number).ToList();
-            var vendorNames = isOccurrences && (number ?? 1) > 1 && !parameterDefinition.Number.HasValue
-                ? new[] { ownerNames[System.Math.Min(instance, ownerNames.Count - 1)] }
-                : _xdefMLServices.GenerateVendorNames(parameterDefinition.VendorName, parameterDefinition.Number, null);
+            var vendorNames = _xdefMLServices.GenerateVendorNames(parameterDefinition.VendorName, parameterDefinition.Number, number).ToList();
+            if (isOccurrences && (number ?? 1) > 1 && !parameterDefinition.Number.HasValue)
+            {
+                var ownerName = (xdefmlParametersContainer as IXVIVEL.XdefML.IChannel)?.VendorName;
+                var instance = ownerName == null ? parentIndex ?? 0 : ((parentIndex ?? 0) - (ownerName.StartIndex ?? 0)) / (ownerName.Increment ?? 1);
+                vendorNames = new List<string> { vendorNames[System.Math.Min(instance, vendorNames.Count - 1)] };
+            }
 
             var count = parentIndex ?? 0;
             foreach (var vendorName in vendorNames)

@@ -638,12 +638,7 @@ namespace IXVIVEL.XidML.Instrumentation
         /// </summary>
         public bool ParameterInstanceExists(string parameterName)
         {
-            if (string.IsNullOrEmpty(parameterName))
-            {
-                throw new ArgumentNullException("parameterName");
-            }
-
-            return this.GetParameterNodeUsingName(parameterName) != null;
+            return this.ParameterExists(parameterName);
         }
 
         public bool ParameterReferenceExists(string parameterName)
