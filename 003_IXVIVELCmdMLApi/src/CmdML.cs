@@ -44,7 +44,7 @@ namespace IXVIVEL.CmdMLApi
             }
             set
             {
-                ThisFileUri = new Uri(value);
+                ThisFileUri = new Uri(System.IO.Path.GetFullPath(value));
             }
         }
 

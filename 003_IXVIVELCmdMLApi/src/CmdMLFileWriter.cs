@@ -16,7 +16,7 @@ namespace IXVIVEL.CmdMLApi
             if (cmdMLFile == null) throw new ArgumentNullException("cmdMLFile");
             if (string.IsNullOrEmpty(fileName)) throw new InvalidFileNameException(fileName);
 
-            Uri cmdMLFileUri = new Uri(fileName);
+            Uri cmdMLFileUri = new Uri(fileName, UriKind.RelativeOrAbsolute);
 
             CmdML fileObject = cmdMLFile as CmdML;
 
