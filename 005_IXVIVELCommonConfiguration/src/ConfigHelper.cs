@@ -148,9 +148,9 @@ namespace IXVIVEL.Common.Configuration
             }
             else
             {
-                // A missing option group yields true regardless of defaultValue, while a missing
-                // option inside an existing group keeps defaultValue.
-                booleanSetting = true;
+                // A missing option group keeps defaultValue, as does a missing option inside an
+                // existing group.
+                booleanSetting = defaultValue;
             }
             return booleanSetting;
         }
