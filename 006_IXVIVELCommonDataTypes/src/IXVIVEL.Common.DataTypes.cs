@@ -26,11 +26,15 @@ namespace IXVIVEL.Common.DataTypes
         public T this[K key]
         {
             get { return _values[key]; }
-            // The setter writes only _values and never touches _order, so assigning a new key
-            // through the indexer raises Count but leaves the key out of Keys, Values and
-            // enumeration. Only Add records a key's position; assigning an existing key keeps its
-            // first position.
-            set { _values[key] = value; }
+            // The setter records a position in _order for a new key, so a key assigned through
+            // the indexer appears in Keys, Values and enumeration like one added through Add;
+            // assigning an existing key keeps its first position.
+            set
+            {
+                if (!_values.ContainsKey(key))
+                    _order.Add(key, _lastEntryOrder++);
+                _values[key] = value;
+            }
         }
 
         public ICollection<K> Keys
@@ -39,8 +43,8 @@ namespace IXVIVEL.Common.DataTypes
             {
                 // Keys is rebuilt and sorted on each read, costing O(n log n), and the returned
                 // list is a detached copy: changing it doesn't change the dictionary, and changing
-                // the dictionary doesn't change a list already returned. Only keys added through
-                // Add appear here.
+                // the dictionary doesn't change a list already returned. Keys added through Add or
+                // the indexer appear here.
                 return
                     _order.OrderBy(e => e.Value)
                           .Select(p => p.Key)
@@ -57,8 +61,8 @@ namespace IXVIVEL.Common.DataTypes
 
         public int Count
         {
-            // Count comes from _values, so it includes keys set through the indexer, which Keys
-            // leaves out; the two can disagree.
+            // Count comes from _values, which holds the same keys as _order, so it matches the
+            // number of Keys.
             get { return _values.Count; }
         }
 
@@ -132,9 +136,8 @@ namespace IXVIVEL.Common.DataTypes
         {
             _values.Remove(key);
             // The result reports removal from _order alone, while _values is cleared regardless.
-            // When both dictionaries stay in step through Add, the two removals agree; a key
-            // stored only through the indexer is dropped from _values but this still returns
-            // false.
+            // Both dictionaries stay in step through Add and the indexer, so the two removals
+            // agree.
             return _order.Remove(key);
         }
 
