@@ -178,40 +178,43 @@ namespace IXVIVEL.DependencyInjection
             var instanceTypes = new RegisteredInstanceTypes(name, typeof(TInterface));
 
             var registeredInstance = default(TInterface);
-            if (!this.RegisteredInstancesDictionary.ContainsKey(instanceTypes))
+            lock (this.RegisteredInstancesDictionary)
             {
-                bool throwException = true;
-
-                if (this.SpringContext != null)
+                if (!this.RegisteredInstancesDictionary.ContainsKey(instanceTypes))
                 {
-                    // Spring is consulted only when this container has no entry for the name and
-                    // type.
-                    if (this.IfSpringContextContains(name))
+                    bool throwException = true;
+
+                    if (this.SpringContext != null)
                     {
-                        foreach (IApplicationContext Context in this._ContextList)
+                        // Spring is consulted only when this container has no entry for the name and
+                        // type.
+                        if (this.IfSpringContextContains(name))
                         {
-                            if (Context.ContainsObject(name))
+                            foreach (IApplicationContext Context in this._ContextList)
                             {
-                                // The object is cast to TInterface, so a context object of another
-                                // type throws InvalidCastException.
-                                registeredInstance = (TInterface)Context.GetObject(name);
-                                break;
+                                if (Context.ContainsObject(name))
+                                {
+                                    // The object is cast to TInterface, so a context object of another
+                                    // type throws InvalidCastException.
+                                    registeredInstance = (TInterface)Context.GetObject(name);
+                                    break;
+                                }
                             }
+
+                            // The object found is cached, so later calls return it without asking
+                            // Spring again.
+                            this.RegisteredInstancesDictionary.Add(instanceTypes, registeredInstance);
+
+                            throwException = false;
                         }
-
-                        // The object found is cached, so later calls return it without asking
-                        // Spring again.
-                        this.RegisteredInstancesDictionary.Add(instanceTypes, registeredInstance);
-
-                        throwException = false;
                     }
-                }
 
-                if (throwException) throw new InstanceTypeNotRegisteredException(name);
-            }
-            else
-            {
-                registeredInstance = (TInterface)this.RegisteredInstancesDictionary[instanceTypes];
+                    if (throwException) throw new InstanceTypeNotRegisteredException(name);
+                }
+                else
+                {
+                    registeredInstance = (TInterface)this.RegisteredInstancesDictionary[instanceTypes];
+                }
             }
 
             return registeredInstance;
