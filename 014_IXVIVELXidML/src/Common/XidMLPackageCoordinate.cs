@@ -41,7 +41,7 @@ namespace IXVIVEL.XidML.Common
             if (type == XidMLPackageCoordinateTypes.OffsetWords) { _packageCoordinateName = "Offset_Words"; }
             else if (type == XidMLPackageCoordinateTypes.OffsetBits) { _packageCoordinateName = "Offset_Bits"; }
             else if (type == XidMLPackageCoordinateTypes.OffsetBytes) { _packageCoordinateName = "Offset_Bytes"; }
-            else if (type == XidMLPackageCoordinateTypes.OffsetAddress) { _packageCoordinateName = "Offset_uS"; }
+            else if (type == XidMLPackageCoordinateTypes.OffsetAddress) { _packageCoordinateName = "Offset_Address"; }
             else if (type == XidMLPackageCoordinateTypes.OffsetuS) { _packageCoordinateName = "Offset_uS"; }
             /// Non-absolute Offsets
             else if (type == XidMLPackageCoordinateTypes.MinorFrameNumber) { _packageCoordinateName = "MinorFrameNumber"; }
