@@ -169,7 +169,13 @@ namespace IXVIVEL.XidML
         /// </summary>
         public DuplicateComponentNameException(SerializationInfo information, StreamingContext context) : base(information, context) 
         {
-            mComponentName = information.GetString(mComponentName);
+            mComponentName = information.GetString("ComponentName");
+        }
+
+        public override void GetObjectData(SerializationInfo info, StreamingContext context)
+        {
+            base.GetObjectData(info, context);
+            info.AddValue("ComponentName", mComponentName);
         }
     }
 
