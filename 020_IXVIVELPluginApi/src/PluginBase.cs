@@ -12,9 +12,9 @@ namespace IXVIVEL.PluginApi
     public abstract class PluginBase : IPlugin
     {
         /// <summary>
-        /// These caches are static and per application domain, keyed by type name and by assembly
-        /// path, so two types with the same full name in different assemblies share one cached
-        /// entry.
+        /// These caches are static and per application domain, keyed by assembly path plus type
+        /// name and by assembly path, so two types with the same full name in different assemblies
+        /// get separate cached entries.
         /// </summary>
         private static readonly Dictionary<String, Type> _underlyingTypes = new Dictionary<string, Type>();
         private static readonly Dictionary<string, Assembly> _namedAssemblies = new Dictionary<string, Assembly>();
@@ -153,9 +153,10 @@ namespace IXVIVEL.PluginApi
 
             // A null lookup result is cached as well, so a later call returns null without looking
             // again.
-            return _underlyingTypes.ContainsKey(typeName)
-                    ? _underlyingTypes[typeName]
-                    : _underlyingTypes[typeName] = a.GetType(typeName);
+            string typeKey = assemblyName + "|" + typeName;
+            return _underlyingTypes.ContainsKey(typeKey)
+                    ? _underlyingTypes[typeKey]
+                    : _underlyingTypes[typeKey] = a.GetType(typeName);
         }
 
         /// <summary>
