@@ -32,6 +32,7 @@ namespace IXVIVEL.XdefML
                 // Duplicates are found by comparing naming strategies, not by reference, so two
                 // distinct objects with an equal vendor name count as the same channel.
                 if (collectionRoot.Elements(this.itemName)
+                    .Where(c => c.HasNamingStrategyDefined("Channel.VendorName"))
                     .Select(c => new { c, n = c.Element(dns + "Channel.VendorName").Element(dns + "NamingStrategy") })
                     .Where(a => XdefMLPartBuilder.BuildNamingStrategy(a.n).IsEqualTo(item.VendorName))
                     .Select(a => a.c).Any())
