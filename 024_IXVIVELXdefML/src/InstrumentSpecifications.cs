@@ -187,10 +187,9 @@ namespace IXVIVEL.XdefML
                 {
                     _parentElement.Add(_powerElement);
                 }
-                // Removal checks only this collection's count, so emptying the rails detaches the
-                // element even when excitation channels remain; the handler at 436 has the same
-                // asymmetry for rails.
-                if (_voltageRails.Count == 0 && _parentElement.Elements(GetElementName()).Any())
+                // Removal requires both collections to be empty, so the element stays attached
+                // while either rails or excitation channels remain.
+                if (_voltageRails.Count == 0 && _excitationChannels.Count == 0 && _parentElement.Elements(GetElementName()).Any())
                 {
                     _parentElement.Elements(GetElementName()).Remove();
                 }
@@ -204,7 +203,7 @@ namespace IXVIVEL.XdefML
                 {
                     _parentElement.Add(_powerElement);
                 }
-                if (_excitationChannels.Count == 0 && _parentElement.Elements(GetElementName()).Any())
+                if (_excitationChannels.Count == 0 && _voltageRails.Count == 0 && _parentElement.Elements(GetElementName()).Any())
                 {
                     _parentElement.Elements(GetElementName()).Remove();
                 }
