@@ -60,7 +60,7 @@ namespace IXVIVEL.XdefML
             List<XElement> subParameters =  collectionRoot.Elements(itemName)
                 .Where(v => v.GetAttributeValue("Number").ToInt32() == item.Number)
                 .Where(v => HelperFunctions.IsEqualTo(item.VendorName, XdefMLPartBuilder.BuildNamingStrategy(v.Element(dns + "Parameter.VendorName").Element(dns + "NamingStrategy"))))
-                .Where(v => HelperFunctions.IsEqualTo(item.AssociatedVendorName, XdefMLPartBuilder.BuildNamingStrategy(v.Element(dns + "Parameter.AssociatedVendorName").Element(dns + "NamingStrategy"))))
+                .Where(v => HelperFunctions.IsEqualTo(item.AssociatedVendorName, v.Element(dns + "Parameter.AssociatedVendorName") == null ? null : XdefMLPartBuilder.BuildNamingStrategy(v.Element(dns + "Parameter.AssociatedVendorName").Element(dns + "NamingStrategy"))))
                 .ToList();
             if(subParameters.Any())
             {
