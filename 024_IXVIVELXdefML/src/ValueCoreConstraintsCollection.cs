@@ -128,14 +128,13 @@ namespace IXVIVEL.XdefML
             {
                 var constraint = valueConstraint as IDerived;
 
-                // Only Argument elements with an Index attribute count. Indexes are sorted as
-                // strings and then parsed, so with indexes 2 and 10 the stored side reads 10, 2
-                // while the constraint side reads 2, 10, and the two may not match. A non-numeric
+                // Only Argument elements with an Index attribute count. Indexes are parsed and
+                // then sorted as numbers on both sides. A non-numeric
                 // Index throws FormatException.
                 var matchingConstraints = valueElement.Elements(dns + "Derived")
                             .Where(fv => fv.Elements(dns+"Argument").Where(e=>e.Attributes("Index").Any()).Select(sv => new { sv, i = sv.Attribute("Index").Value})
-                                                .OrderBy(a=>a.i)
                                                 .Select(a=>int.Parse(a.i))
+                                                .OrderBy(x=>x)
                                                 .IsEqualTo(
                                                     constraint.Arguments.Select(c => c.Index).OrderBy(x => x))
                                                 && fv.GetAttributeValue("ConditionalSetting") == ((IConditionalSetting)constraint).ConditionalSettingName
@@ -380,8 +379,8 @@ namespace IXVIVEL.XdefML
 
                 valueElement.Elements(dns + "Derived")
                             .Where(fv => fv.Elements(dns + "Argument").Where(e => e.Attributes("Index").Any()).Select(sv => new { sv, i = sv.Attribute("Index").Value })
-                                                .OrderBy(a => a.i)
                                                 .Select(a => int.Parse(a.i))
+                                                .OrderBy(x => x)
                                                 .IsEqualTo(
                                                     constraint.Arguments.Select(c => c.Index).OrderBy(x => x))
                                                 && fv.GetAttributeValue("ConditionalSetting") == ((IConditionalSetting)constraint).ConditionalSettingName
