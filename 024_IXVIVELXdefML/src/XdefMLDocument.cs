@@ -220,12 +220,19 @@ namespace IXVIVEL.XdefML
 
 		private void SetInstrumentSpecifications(IInstrumentSpecifications instrumentSpecs)
 		{
-			// AddFirst is called after any identification element already exists, so
-			// specifications would land before it. When created through CreateNewFile,
-			// identification is set first and specifications then go ahead of it.
+			// The element goes right after any identification element, or first when there is
+			// none, which the schema order needs.
 			if (this.instrumentSpecifications == null)
 			{
-				this.document.Root.AddFirst(new XElement(this.dns + "InstrumentSpecifications"));
+				var identificationElement = this.document.Root.Element(this.dns + "InstrumentIdentification");
+				if (identificationElement != null)
+				{
+					identificationElement.AddAfterSelf(new XElement(this.dns + "InstrumentSpecifications"));
+				}
+				else
+				{
+					this.document.Root.AddFirst(new XElement(this.dns + "InstrumentSpecifications"));
+				}
 			}
 
 			// Standalone is written as "Yes"/"No" and read back with ToBoolean.
