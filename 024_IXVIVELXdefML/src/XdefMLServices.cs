@@ -43,7 +43,7 @@ namespace IXVIVEL.XdefML
 		{
 			// One occurrence or none gives a single name, not a range.
 			if ((numberOfOccurrences ?? 1) < 2)
-				return GetVendorNameRange(namingStrategy, numberOfOccurrences ?? 1).First();
+				return GetVendorNameRange(namingStrategy, Math.Max(numberOfOccurrences ?? 1, 1)).First();
 			return string.Format("{0}{1}{2}{3}{4}{5}", namingStrategy.BaseName??string.Empty, namingStrategy.StartDelimiter??string.Empty,
 				formatRangeRightToLeft?(numberOfOccurrences ?? 1) * (namingStrategy.Increment ?? 1) + (namingStrategy.StartIndex ?? 0) - (namingStrategy.Increment ?? 1) : namingStrategy.StartIndex ?? 0,
 				rangeIndicator,
