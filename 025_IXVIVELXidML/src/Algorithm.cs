@@ -414,11 +414,11 @@ namespace IXVIVEL.XidML
                 throw new ParameterReferenceAlreadyExistsException(
                     string.Format(CultureInfo.InvariantCulture, "The parameter '{0}' already exists", parameterName));
             }
-            // When Documentation exists, the new Input is appended inside it. Otherwise it goes in
+            // When Documentation exists, the new Input goes right after it. Otherwise it goes in
             // first under the algorithm root.
             if (this.Documentation != null)
             {
-                this.Documentation.GetRootXidMLNode().AppendXMLTree(GetXMLForInputElement(parameterName));
+                GetRootXidMLNode().SelectSingleNode("./Documentation").InsertXMLTreeAfter(GetXMLForInputElement(parameterName));
             }
             else
             {
@@ -763,7 +763,7 @@ namespace IXVIVEL.XidML
             {
                 if (this.Documentation != null)
                 {
-                    this.Documentation.GetRootXidMLNode().AppendXMLTree(GetXMLForInputArgumentElement(argumentName));
+                    GetRootXidMLNode().SelectSingleNode("./Documentation").InsertXMLTreeAfter(GetXMLForInputArgumentElement(argumentName));
                 }
                 else
                 {
@@ -816,11 +816,11 @@ namespace IXVIVEL.XidML
             }
             else
             {
-                // Unlike AddOutputParameter, an output argument goes inside Documentation when
+                // Unlike AddOutputParameter, an output argument goes right after Documentation when
                 // that exists, and otherwise first under the root.
                 if (this.Documentation != null)
                 {
-                    this.Documentation.GetRootXidMLNode().AppendXMLTree(GetXMLForOutputArgumentElement(argumentName));
+                    GetRootXidMLNode().SelectSingleNode("./Documentation").InsertXMLTreeAfter(GetXMLForOutputArgumentElement(argumentName));
                 }
                 else
                 {
@@ -1039,7 +1039,8 @@ namespace IXVIVEL.XidML
                 throw new ArgumentNullException("parameterReferecne");
             }
             // The old name must refer to an existing parameter reference
-            if (GetInputParameterReferenceNodeUsingParameterName(name) == null)
+            if (GetInputParameterReferenceNodeUsingParameterName(name) == null &&
+                GetOutputParameterReferenceNodeUsingParameterName(name) == null)
             {
                 throw new NonExistentParameterReferenceException(
                     string.Format(CultureInfo.InvariantCulture,
