@@ -19,10 +19,10 @@ namespace IXVIVEL.XidML
             AlgorithmReference = algorithmReference;
             Mode = mode;
             Algorithm = algorithm;
-            // Later assignments overwrite the defaults, so null inputs or outputs stay null rather
-            // than becoming empty arrays.
-            Inputs = inputs;
-            Outputs = outputs;
+            // Later assignments overwrite the defaults, but null inputs or outputs fall back to
+            // empty arrays.
+            Inputs = inputs ?? empty;
+            Outputs = outputs ?? empty;
         }
 
         public string Mode { get; }
