@@ -252,7 +252,7 @@ namespace IXVIVEL.XidML.Algorithms
                 var oldValue = inputArgumentNameNode.Value;
                 inputArgumentNameNode.Value = value;
                 if (UpdateDelegate != null)
-                    UpdateDelegate(this, oldValue);
+                    UpdateDelegate(this, this.GetInputParameterName());
             }
             else
             {
