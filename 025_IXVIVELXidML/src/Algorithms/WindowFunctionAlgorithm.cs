@@ -376,14 +376,14 @@ namespace IXVIVEL.XidML.Algorithms
 
             if (maximumAllowedValue.HasValue)
             {
-                // Formatting uses the current culture, so in some cultures a value such as 1.5 is
-                // written as "1,5".
-                xml += string.Format("<OKMaximum>{0}</OKMaximum>", maximumAllowedValue);
+                // Formatting uses the invariant culture, so a value such as 1.5 is always
+                // written as "1.5".
+                xml += string.Format(CultureInfo.InvariantCulture, "<OKMaximum>{0}</OKMaximum>", maximumAllowedValue);
             }
 
             if (minimumAllowedValue.HasValue)
             {
-                xml += string.Format("<OKMinimum>{0}</OKMinimum>", minimumAllowedValue);
+                xml += string.Format(CultureInfo.InvariantCulture, "<OKMinimum>{0}</OKMinimum>", minimumAllowedValue);
             }
 
             if (startIndex.HasValue)
