@@ -324,19 +324,19 @@ namespace IXVIVEL.XidML
 
         /// <summary>
         /// Offset_Words is looked for first, then Offset_Bits, both as direct children of the URC
-        /// root. If neither is present, this throws.
+        /// root or of its Location element. If neither is present, this throws.
         /// </summary>
         public IPackageCoordinate Offset
         {
             get
             {
                 XPathNavigator navigator = ((XidMLNode)RootXidMLNode).RootNavigator;
-                XPathNavigator coordinateNavigator = navigator.SelectSingleNode("./Offset_Words");
+                XPathNavigator coordinateNavigator = navigator.SelectSingleNode("./Offset_Words | ./Location/Offset_Words");
 
                 if (coordinateNavigator == null)
                 {
                     // Retry with Offset_Bits
-                    coordinateNavigator = navigator.SelectSingleNode("./Offset_Bits");
+                    coordinateNavigator = navigator.SelectSingleNode("./Offset_Bits | ./Location/Offset_Bits");
                     if (coordinateNavigator == null)
                     {
                         throw new XidMLProcessingException();
@@ -351,13 +351,13 @@ namespace IXVIVEL.XidML
         }
 
         /// <summary>
-        /// Offset_Bits is kept as the one offset form. An existing Offset_Bits is overwritten. An
-        /// Offset_Words is removed and replaced by Offset_Bits placed after a root-level
-        /// MinorFrameNumber. If neither exists, Offset_Bits is added as the first child.
+        /// Offset_Bits is kept as the one offset form, inside Location. An existing Offset_Bits is
+        /// overwritten. An Offset_Words is removed and replaced by Offset_Bits placed after
+        /// Location's MinorFrameNumber. If neither exists, Offset_Bits is appended to Location.
         /// </summary>
         public void SetOffsetInBits(int offset)
         {
-            IXidMLNode offsetWordsNode = GetRootXidMLNode().SelectSingleNode("./Offset_Bits");
+            IXidMLNode offsetWordsNode = GetRootXidMLNode().SelectSingleNode("./Location/Offset_Bits");
 
             if (offsetWordsNode != null)
             {
@@ -365,10 +365,10 @@ namespace IXVIVEL.XidML
             }
             else
             {
-                offsetWordsNode = GetRootXidMLNode().SelectSingleNode("./Offset_Words");
+                offsetWordsNode = GetRootXidMLNode().SelectSingleNode("./Location/Offset_Words");
                 if (offsetWordsNode != null)
                 {
-                    IXidMLNode minorFrameNumber = GetRootXidMLNode().SelectSingleNode("./MinorFrameNumber");
+                    IXidMLNode minorFrameNumber = GetRootXidMLNode().SelectSingleNode("./Location/MinorFrameNumber");
                     if (minorFrameNumber != null)
                     {
                         // Nuke the OffsetToWords node
@@ -386,7 +386,7 @@ namespace IXVIVEL.XidML
                 }
                 else
                 {
-                    GetRootXidMLNode().PrependChild("Offset_Bits", offset.ToString());
+                    GetOrAppendNode("Location").AppendChild("Offset_Bits", offset.ToString());
                 }
             }
             Update();
@@ -398,7 +398,7 @@ namespace IXVIVEL.XidML
         /// </summary>
         public void SetOffsetInWords(int offset)
         {
-            IXidMLNode offsetWordsNode = GetRootXidMLNode().SelectSingleNode("./Offset_Words");
+            IXidMLNode offsetWordsNode = GetRootXidMLNode().SelectSingleNode("./Location/Offset_Words");
 
             if (offsetWordsNode != null)
             {
@@ -406,10 +406,10 @@ namespace IXVIVEL.XidML
             }
             else
             {
-                offsetWordsNode = GetRootXidMLNode().SelectSingleNode("./Offset_Bits");
+                offsetWordsNode = GetRootXidMLNode().SelectSingleNode("./Location/Offset_Bits");
                 if (offsetWordsNode != null)
                 {
-                    IXidMLNode minorFrameNumber = GetRootXidMLNode().SelectSingleNode("./MinorFrameNumber");
+                    IXidMLNode minorFrameNumber = GetRootXidMLNode().SelectSingleNode("./Location/MinorFrameNumber");
                     if (minorFrameNumber != null)
                     {
                         // Nuke the Offset_Bits node
@@ -425,7 +425,7 @@ namespace IXVIVEL.XidML
                 }
                 else
                 {
-                    GetRootXidMLNode().PrependChild("Offset_Words", offset.ToString());
+                    GetOrAppendNode("Location").AppendChild("Offset_Words", offset.ToString());
                 }
             }
 
