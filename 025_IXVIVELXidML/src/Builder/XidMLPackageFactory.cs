@@ -596,7 +596,7 @@ namespace IXVIVEL.XidML.Builder
                     XPathNavigator messageSubFormat = componentRootNavigator.SelectSingleNode("./Properties/DataSourceType/BUS/DataType");
                     if (messageSubFormat != null)
                     {
-                        if (!String.IsNullOrWhiteSpace(messageSubFormat.LocalName))
+                        if (!String.IsNullOrWhiteSpace(messageSubFormat.Value))
                         {
                             package = new DARv3BusPackage(componentRootNavigator) { Datatype=messageSubFormat.Value};
                         }
@@ -604,6 +604,10 @@ namespace IXVIVEL.XidML.Builder
                         {
                             throw new UnrecognisedPackageException("Unrecognised DARv3 BUS package, no DataType element defined");
                         }
+                    }
+                    else
+                    {
+                        throw new UnrecognisedPackageException("Unrecognised DARv3 BUS package, no DataType element defined");
                     }
                 }
                 else
