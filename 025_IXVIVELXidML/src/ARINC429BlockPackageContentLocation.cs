@@ -215,9 +215,8 @@ namespace IXVIVEL.XidML
 
             if (Changed)
             {
-                // Dictionary.Add throws if the name is already a key, so this path is only safe
-                // while no coordinate of that name is cached.
-                Coordinates.Add(newOffset.Name, newOffset);
+                // The cached entry is added, or replaced if the key is already cached.
+                Coordinates[newOffset.Name] = newOffset;
             }
             return Changed;
         }

@@ -193,9 +193,8 @@ namespace IXVIVEL.XidML
             {
                 rootXidMLNode.AppendChild(newNode);
             }
-            // Add throws if the key already exists, so this assumes no cached coordinate of that
-            // name.
-            Coordinates.Add(newOffset.Name, newOffset);
+            // The cached entry is added, or replaced if the key is already cached.
+            Coordinates[newOffset.Name] = newOffset;
         }
         #endregion
     }

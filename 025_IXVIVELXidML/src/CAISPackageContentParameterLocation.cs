@@ -289,8 +289,8 @@ namespace IXVIVEL.XidML
 
             if (Changed)
             {
-                // Add throws if the key is already cached.
-                Coordinates.Add(newOffset.Name, newOffset);
+                // The cached entry is added, or replaced if the key is already cached.
+                Coordinates[newOffset.Name] = newOffset;
             }
             return Changed;
         }

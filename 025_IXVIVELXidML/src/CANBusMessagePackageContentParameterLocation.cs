@@ -289,7 +289,7 @@ namespace IXVIVEL.XidML
             if (result)
             {
                 // Record
-                Coordinates.Add(newOffset.Name, newOffset);
+                Coordinates[newOffset.Name] = newOffset;
             }
             return result;
         }

@@ -172,7 +172,7 @@ namespace IXVIVEL.XidML
             if (result)
             {
                 // Record
-                Coordinates.Add(newOffset.Name, newOffset);
+                Coordinates[newOffset.Name] = newOffset;
             }
         }
 

@@ -348,8 +348,8 @@ namespace IXVIVEL.XidML
 
             if (IsValueSet)
             {
-                // Dictionary Add throws if the name is already a key.
-                Coordinates.Add(newOffset.Name, newOffset);
+                // The cached entry is added, or replaced if the key is already cached.
+                Coordinates[newOffset.Name] = newOffset;
             }
 
             return IsValueSet;

@@ -175,9 +175,8 @@ namespace IXVIVEL.XidML
 
             if (isUpdated)
             {
-                // Dictionary.Add throws when the name is already a key. Replacing an existing node
-                // therefore fails at this point whenever Coordinates already holds that name.
-                Coordinates.Add(newOffset.Name, newOffset);
+                // The cached entry is added, or replaced if the key is already cached.
+                Coordinates[newOffset.Name] = newOffset;
             }
         }
         #endregion
