@@ -152,7 +152,7 @@ namespace IXVIVEL.XidML
             {
                 throw new ArgumentNullException("value");
             }
-            IXidMLNode typeNode = GetNodeAtXPath("./[1]");
+            IXidMLNode typeNode = GetIdentifierTypeNode();
             if (typeNode != null)
             {
                 string originalType = typeNode.NodeName;
@@ -262,7 +262,7 @@ namespace IXVIVEL.XidML
         private IXidMLNode GetIdentifierTypeNode()
         {
             // Direct sub node of Identifier - '<Type>' e.g <Type2.0A>
-            return (GetNodeAtXPath("./Identifier/[1]"));
+            return (GetNodeAtXPath("./*[1]"));
         }
 
         #endregion
