@@ -256,13 +256,15 @@ namespace IXVIVEL.XidML
         /// <returns></returns>
         private ICANBusMessageIdentifier GetIdentifier()
         {
-            // Every read builds a new identifier object. Its callback is not set here, so edits
-            // made through Identifier are not written back by this code.
+            // Every read builds a new identifier object. Its callback is set here, so edits
+            // made through Identifier are written back to this object.
             IXidMLNode node = GetNodeAtXPath("./Identifier");
 
             if (null != node)
             {
-                return (new CANBusMessageIdentifier(node));
+                ICANBusMessageIdentifier identifier = new CANBusMessageIdentifier(node);
+                DoIdentifierHousekeeping(identifier);
+                return (identifier);
             }
             else
             {
@@ -277,11 +279,11 @@ namespace IXVIVEL.XidML
             {
                 throw new ArgumentNullException("identifier");
             }
-            // The callback for identifier edits. It replaces the first child of the identifier
-            // element with the edited identifier's root node.
+            // The callback for identifier edits. It replaces the identifier element with the
+            // edited identifier's root node.
             IXidMLNode rootPropertiesNode = GetRootXidMLNode();
             IXidMLNode updatedNode = (identifier as XidMLObject).GetRootXidMLNode();
-            string xpathQuery = String.Format("./identifier/*[1]");
+            string xpathQuery = String.Format("./Identifier");
             IXidMLNode oldNode = rootPropertiesNode.SelectSingleNode(xpathQuery);
 
             // Exists ?
@@ -310,7 +312,10 @@ namespace IXVIVEL.XidML
         /// </summary>
         private void DoIdentifierHousekeeping(ICANBusMessageIdentifier identifier)
         {
-            (identifier as CANBusMessageIdentifier).StoreParentComponent(GetParentComponent());
+            if (null != GetParentComponent())
+            {
+                (identifier as CANBusMessageIdentifier).StoreParentComponent(GetParentComponent());
+            }
             (identifier as CANBusMessageIdentifier).UpdateDelegate = new IdentifierUpdateDelegate(UpdateIdentifierDelegate);
         }
         #endregion
