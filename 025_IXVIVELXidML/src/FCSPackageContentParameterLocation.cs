@@ -317,9 +317,8 @@ namespace IXVIVEL.XidML
 
             if (added)
             {
-                // Dictionary.Add throws if the name is already a key, even though the XML node has
-                // already been replaced.
-                Coordinates.Add(newOffset.Name, newOffset);
+                // The entry for the name is added, or replaced when the name is already a key.
+                Coordinates[newOffset.Name] = newOffset;
             }
         }
     }
