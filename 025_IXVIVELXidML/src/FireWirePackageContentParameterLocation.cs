@@ -243,9 +243,9 @@ namespace IXVIVEL.XidML
 
             if (bDoUpdate)
             {
-                // Dictionary.Add throws if the name is already cached, so replacing an existing
-                // coordinate only works when the cache did not yet hold that name.
-                this.Coordinates.Add(newOffset.Name, newOffset);
+                // The indexer adds the name or replaces the cached coordinate, so the cache
+                // matches the XML after either branch.
+                this.Coordinates[newOffset.Name] = newOffset;
             }
         }
 
