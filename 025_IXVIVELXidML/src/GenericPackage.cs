@@ -115,7 +115,7 @@ namespace IXVIVEL.XidML
 
             // Element names that may come before 'Properties' in the package, in schema order; the
             // new element goes after the last of them that is present.
-            string[] nodesToCheckForBeforePlacement = { "Documentation", "ReferencedToAbsoluteTime", "PackageRate", "PlaceParametersContiguously", "Sequencing" };
+            string[] nodesToCheckForBeforePlacement = { "Documentation", "ReferencedToAbsoluteTime", "PackageRate", "PlaceParametersContiguously", "Sequencing", "Type", "SubType" };
             // The element is created empty; its content is filled in later through the returned
             // properties object.
             this.InsertElementAfter(this.GetRootXidMLNode(), nodesToCheckForBeforePlacement, "Properties", "");
@@ -284,23 +284,23 @@ namespace IXVIVEL.XidML
             }
             else
             {
-                // A new 'SubType' goes before Content or Properties. Failing that, it goes after
+                // A new 'SubType' goes before Properties or Content. Failing that, it goes after
                 // Type, then after the later header elements in reverse schema order, and finally
                 // it becomes the first child.
-                xpath = "./Content";
-                IXidMLNode contentNode = root.SelectSingleNode(xpath);
-                if (contentNode != null)
+                xpath = "./Properties";
+                IXidMLNode propertiesNode = root.SelectSingleNode(xpath);
+                if (propertiesNode != null)
                 {
-                    contentNode.InsertBefore("SubType", subtype);
+                    propertiesNode.InsertBefore("SubType", subtype);
                 }
                 else
                 {
-                    xpath = "./Properties";
-                    IXidMLNode propertiesNode = root.SelectSingleNode(xpath);
+                    xpath = "./Content";
+                    IXidMLNode contentNode = root.SelectSingleNode(xpath);
 
-                    if (propertiesNode != null)
+                    if (contentNode != null)
                     {
-                        propertiesNode.InsertBefore("SubType", subtype);
+                        contentNode.InsertBefore("SubType", subtype);
                     }
                     else
                     {
