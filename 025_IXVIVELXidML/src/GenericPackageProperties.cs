@@ -651,7 +651,7 @@ namespace IXVIVEL.XidML
 
             // see if one exists at all
             IXidMLNode targetnode = GetNodeAtXPath("./*[1]");
-            if (targetnode != null)
+            if (targetnode != null && targetnode.NodeName.StartsWith("TotalSizeIn", StringComparison.Ordinal))
             {
                 // does the name Match ? - just set the value
                 if (targetnode.NodeName.Equals(elementName))
