@@ -36,9 +36,17 @@ namespace IXVIVEL.XidML
             // OldName leaves the collection unchanged.
             ISubGroup item = this[OldName];
             this.Remove( OldName );
-            // If NewName already exists, Add throws after OldName has already been removed, and
-            // the item is lost.
-            this.Add( NewName, item );
+            // If NewName already exists, Add throws after OldName has already been removed, so
+            // the item is put back under OldName before the exception propagates.
+            try
+            {
+                this.Add( NewName, item );
+            }
+            catch (Exception)
+            {
+                this.Add( OldName, item );
+                throw;
+            }
         }
 
         /// <summary>
