@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.Security;
 using System.Xml;
 using System.Xml.XPath;
 using IXVIVEL.Common.DataTypes;
@@ -305,14 +306,26 @@ namespace IXVIVEL.XidML.Instrumentation
         #endregion IInstrument Members
 
         #region Name
+        // The name held before a rename, so the parent can find the child's old node.
+        private string mNameBeforeRename = null;
+
         internal override bool SetName(string name)
         {
             // The delegate runs after the base rename so the parent sees the new name; it fires
             // whether or not the base reported a change.
-            bool updateDelegateRequred = base.SetName(name);
-            if (UpdateDelegate != null)
+            mNameBeforeRename = (UpdateDelegate != null) ? Name : null;
+            bool updateDelegateRequred;
+            try
             {
-                UpdateDelegate(this);
+                updateDelegateRequred = base.SetName(name);
+                if (UpdateDelegate != null)
+                {
+                    UpdateDelegate(this);
+                }
+            }
+            finally
+            {
+                mNameBeforeRename = null;
             }
             return updateDelegateRequred;
         }
@@ -1354,10 +1367,13 @@ namespace IXVIVEL.XidML.Instrumentation
             {
                 vendorName = xPathNodeIterator.Current.GetAttribute("VendorName", rootNavigator.NamespaceURI);
 
-                // Cached channels are returned as they are, so once cached a channel is not
-                // re-read from the XML, even after the document changes.
+                // Cached channels are refreshed from the XML on each read, so document changes
+                // are always seen.
                 if (cachedChannels.ContainsKey(vendorName))
                 {
+                    Channel channel = new Channel(xPathNodeIterator.Current, this.XidMLVersion);
+                    DoChannelHousekeeping(channel);
+                    cachedChannels[vendorName] = channel;
                     channels.Add(vendorName, cachedChannels[vendorName]);
                 }
                 else
@@ -1389,10 +1405,11 @@ namespace IXVIVEL.XidML.Instrumentation
 				throw new DuplicateChannelGroupNameException(string.Format(CultureInfo.InvariantCulture, "A channel group with the name '{0}' already exists", groupName));
 			}
 			ChannelGroup channelGroup = new ChannelGroup(XidMLVersion) { Name = groupName };
+			DoChannelGroupHousekeeping(channelGroup);
 			IXidMLNode channelGroupsNode = GetChannelGroupsNode();
 			channelGroupsNode.AppendXMLTree((channelGroup.RootXidMLNode as IGenericXMLNode).OuterXml);
-			// No Update is called, and the returned group has no parent or update delegate, so
-			// later changes to it are not written back.
+			// The returned group reports later changes back through its update delegate.
+			Update();
 			return channelGroup;
 		}
 
@@ -1414,8 +1431,8 @@ namespace IXVIVEL.XidML.Instrumentation
 			IXidMLNode channelGroupNode = GetChannelGroupNodeUsingName(groupName);
 			if (channelGroupNode != null)
 			{
-				// No Update follows this delete, unlike the other remove methods.
 				channelGroupNode.DeleteSelf();
+				Update();
 			}
 			else
 			{
@@ -1445,9 +1462,8 @@ namespace IXVIVEL.XidML.Instrumentation
 			while (xPathNodeIterator.MoveNext())
 			{
                 ChannelGroup channelGroup = new ChannelGroup(xPathNodeIterator.Current.OuterXml,XidMLVersion);
-				// The stored parent is this instrument's parent, not this instrument, and no
-				// update delegate is set.
-				channelGroup.StoreParentComponent(GetParentComponent());
+				// The stored parent is this instrument, and its update delegate is set.
+				DoChannelGroupHousekeeping(channelGroup);
 				channelGroups.Add(channelGroup.Name, channelGroup);
 			}
 
@@ -1843,9 +1859,9 @@ namespace IXVIVEL.XidML.Instrumentation
 				}
 				else
 				{
-					// The name is put into markup as given, with no escaping; PrependXMLTree makes
+					// The name is escaped before it is put into markup; PrependXMLTree makes
 					// Name the first child of Manufacturer.
-					string nameNodeString = "<Name>" + manufacturer + "</Name>";
+					string nameNodeString = "<Name>" + SecurityElement.Escape(manufacturer) + "</Name>";
 					manufacturerNode.PrependXMLTree(nameNodeString);
 				}
 			}
@@ -1873,7 +1889,7 @@ namespace IXVIVEL.XidML.Instrumentation
 			{
 				// Keeps the order Name, PartReference, SerialNumber: after Name if present, else
 				// before SerialNumber, else first.
-				string partRefStr = "<PartReference>" + partReference + "</PartReference>";
+				string partRefStr = "<PartReference>" + SecurityElement.Escape(partReference) + "</PartReference>";
 				IXidMLNode nameNode			= manufacturerNode.SelectSingleNode("./Name");
 				if (nameNode != null)
 				{
@@ -1924,7 +1940,7 @@ namespace IXVIVEL.XidML.Instrumentation
 			{
 				// Placed after PartReference, else after Name, else first, keeping the same child
 				// order as SetPartReference.
-				string serialNumberString		= "<SerialNumber>" + serialNumber + "</SerialNumber>";
+				string serialNumberString		= "<SerialNumber>" + SecurityElement.Escape(serialNumber) + "</SerialNumber>";
 				IXidMLNode partReferenceNode		= manufacturerNode.SelectSingleNode("./PartReference");
 				if (partReferenceNode != null)
 				{
@@ -2020,13 +2036,14 @@ namespace IXVIVEL.XidML.Instrumentation
 
 			IXidMLNode instrumentNode = (instrument as Instrument).GetRootXidMLNode();
 
-			// Matches by the child's current name; if the child was renamed through its own object
-			// the old node is not found and this throws.
-			string xpathString = string.Format(@"./Instruments/Location/Instrument[@Name=""{0}""]", instrument.Name);
+			// Matches by the child's name before a rename in progress, else by its current name.
+			string nameBeforeRename = (instrument as Instrument).mNameBeforeRename;
+			string xpathString = string.Format(@"./Instruments/Location/Instrument[@Name=""{0}""]", nameBeforeRename ?? instrument.Name);
 			IXidMLNode pointOfUpdateNode = docNode.SelectSingleNode(xpathString);
 			if (pointOfUpdateNode != null)
 			{
 				pointOfUpdateNode.ReplaceSelf(instrumentNode);
+				(instrument as Instrument).mNameBeforeRename = null;
                 Update();
 			}
 			else
