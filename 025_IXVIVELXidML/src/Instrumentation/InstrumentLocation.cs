@@ -282,7 +282,16 @@ namespace IXVIVEL.XidML.Instrumentation
         {
             DoInstrumentHousekeeping(value);
 
-            GetRootXidMLNode().AppendChild(((Instrument)value).GetRootXidMLNode());
+            IXidMLNode existingInstrumentNode = GetRootXidMLNode().SelectSingleNode("./Instrument");
+
+            if (existingInstrumentNode != null)
+            {
+                existingInstrumentNode.ReplaceSelf(((Instrument)value).GetRootXidMLNode());
+            }
+            else
+            {
+                GetRootXidMLNode().AppendChild(((Instrument)value).GetRootXidMLNode());
+            }
 
             Update();
         }
