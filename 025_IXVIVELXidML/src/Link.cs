@@ -375,7 +375,7 @@ namespace IXVIVEL.XidML
                         }
                         // Modes are stored even when no package was resolved.
                         sequenceItem.storeModeList(modes);
-                        resultItems.Add(packageName, packageName);
+                        resultItems.Add(seqItemKey, packageName);
                         resultCollection.Add(sequenceItem);
                     }
                     
@@ -417,15 +417,15 @@ namespace IXVIVEL.XidML
             // its position for the caller.
             helper.SaveState(this.Navigator);
 
-            string xpath = string.Format("./Packages[@Mode and PackageReference.='{0}']", packageName);
+            string xpath = string.Format("./Packages[@Mode and PackageReference='{0}']/@Mode", packageName);
             XPathNodeIterator iter = this.Navigator.Select(xpath);
             while (iter.MoveNext())
             {
                 // Empty values are skipped so the list holds only non-empty entries.
                 if (string.IsNullOrEmpty(iter.Current.Value) == false)
                 {
-                    // Each match is a Packages element, so the value added is that element's
-                    // string value rather than its Mode attribute.
+                    // Each match is the Mode attribute of a Packages element, so the value
+                    // added is the mode name.
                     packageModeList.Add(iter.Current.Value);
                 }
             }
@@ -1543,17 +1543,19 @@ namespace IXVIVEL.XidML
             XMLNavigatorHelper helper = new XMLNavigatorHelper();
             helper.SaveState(this.Navigator);
 
-            // First and last are resolved up front because DeleteRange needs both ends before
-            // anything is deleted.
+            // First and last are resolved up front to tell whether any group exists.
             XPathNavigator firstPackageNavigator = this.Navigator.SelectSingleNode(@"./Packages[1]");
             XPathNavigator lastPackageNavigator = this.Navigator.SelectSingleNode(@"./Packages[last()]");
 
             if (firstPackageNavigator != null && lastPackageNavigator != null)
             {
-                this.Navigator.MoveTo(firstPackageNavigator);
-                // DeleteRange removes every sibling from the first group through the last,
-                // including any non-Packages elements lying between them.
-                this.Navigator.DeleteRange(lastPackageNavigator);
+                // Each group is deleted on its own, so non-Packages elements lying between
+                // them are kept.
+                while (firstPackageNavigator != null)
+                {
+                    firstPackageNavigator.DeleteSelf();
+                    firstPackageNavigator = this.Navigator.SelectSingleNode(@"./Packages[1]");
+                }
             }
 
             // Restores the navigator's saved position after the deletion.
@@ -2121,16 +2123,15 @@ namespace IXVIVEL.XidML
             {
                 throw new ArgumentNullException("packageReference");
             }
-            // The existence check covers only the unmoded group, but the replace below searches
-            // every group.
+            // The existence check and the replace below both cover only the unmoded group.
             if (GetPackageReferenceNodeUsingName(name) == null)
             {
                 throw new NonExistentPackageReferenceException(String.Format(CultureInfo.InvariantCulture, "Parameter '{0}' does not appear to exist", name));
             }
 
             IXidMLNode doc = ((PackageReference)packageReference).GetRootXidMLNode();
-            // The first matching reference in document order is replaced.
-            string xpath = String.Format(@"./Packages/PackageReference[.=""{0}""]", name);
+            // The first matching reference in the unmoded group is replaced.
+            string xpath = String.Format(@"./Packages[not(@Mode)]/PackageReference[.=""{0}""]", name);
             IXidMLNode xmlNav = this.GetRootXidMLNode().SelectSingleNode(xpath);
             if (xmlNav != null)
             {
