@@ -290,8 +290,7 @@ namespace IXVIVEL.XidML
             }
             else
             {
-                IPackageCoordinate Offset = Coordinates["Offset_Words"];
-                var RootNode = (Offset as XidMLObject).GetRootXidMLNode();
+                var RootNode = GetRootXidMLNode().SelectSingleNode("./Offset_Words");
                 var CoordinateNode = (newOffset as XidMLObject).GetRootXidMLNode();
                 // The old offset node is swapped in place, keeping its position among the sibling
                 // elements.

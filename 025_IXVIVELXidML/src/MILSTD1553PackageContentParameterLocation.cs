@@ -165,13 +165,11 @@ namespace IXVIVEL.XidML
             {
                 if (this.Coordinates.ContainsKey("Offset_Bits"))
                 {
-                    var existingOffsetBits = this.Coordinates["Offset_Bits"];
-
-                    var xidMLNode1 = (existingOffsetBits as XidMLObject).GetRootXidMLNode();
+                    var xidMLNode1 = this.GetRootXidMLNode().SelectSingleNode("./Offset_Bits");
                     var xidMLNode2 = (newOffset as XidMLObject).GetRootXidMLNode();
 
-                    // On a same-kind replace the XML node is swapped, but the Coordinates entry
-                    // keeps pointing at the old object.
+                    // On a same-kind replace the element in this location's XML is swapped;
+                    // Coordinates is rebuilt from the XML on each read.
                     xidMLNode1.ReplaceSelf(xidMLNode2);
 
                     replaced = true;
@@ -180,19 +178,14 @@ namespace IXVIVEL.XidML
                 {
                     if (this.Coordinates.ContainsKey("Offset_Words"))
                     {
-                        var existingOffsetWords = this.Coordinates["Offset_Words"];
-
-                        var xidMLNode1 = (existingOffsetWords as XidMLObject).GetRootXidMLNode();
+                        var xidMLNode1 = this.GetRootXidMLNode().SelectSingleNode("./Offset_Words");
                         var xidMLNode2 = (newOffset as XidMLObject).GetRootXidMLNode();
 
-                        // Changing from words to bits swaps the XML node and then re-keys the map,
-                        // so GetOffset reads the new kind.
+                        // Changing from words to bits swaps the XML node, so GetOffset reads the
+                        // new kind.
                         xidMLNode1.ReplaceSelf(xidMLNode2);
 
                         replaced = true;
-
-                        this.Coordinates.Remove("Offset_Words");
-                        this.Coordinates.Add("Offset_Bits", newOffset);
                     }
                 }
             }
@@ -200,9 +193,7 @@ namespace IXVIVEL.XidML
             {
                 if (this.Coordinates.ContainsKey("Offset_Words"))
                 {
-                    var existingOffsetWords = this.Coordinates["Offset_Words"];
-
-                    var xidMLNode1 = (existingOffsetWords as XidMLObject).GetRootXidMLNode();
+                    var xidMLNode1 = this.GetRootXidMLNode().SelectSingleNode("./Offset_Words");
                     var xidMLNode2 = (newOffset as XidMLObject).GetRootXidMLNode();
 
                     xidMLNode1.ReplaceSelf(xidMLNode2);
@@ -213,19 +204,13 @@ namespace IXVIVEL.XidML
                 {
                     if (this.Coordinates.ContainsKey("Offset_Bits"))
                     {
-                        var existingOffsetBits = this.Coordinates["Offset_Bits"];
-
-                        var xidMLNode1 = (existingOffsetBits as XidMLObject).GetRootXidMLNode();
+                        var xidMLNode1 = this.GetRootXidMLNode().SelectSingleNode("./Offset_Bits");
                         var xidMLNode2 = (newOffset as XidMLObject).GetRootXidMLNode();
 
-                        // Changing from bits to words mirrors the branch above: swap the node,
-                        // then re-key the map.
+                        // Changing from bits to words mirrors the branch above.
                         xidMLNode1.ReplaceSelf(xidMLNode2);
 
                         replaced = true;
-
-                        this.Coordinates.Remove("Offset_Bits");
-                        this.Coordinates.Add("Offset_Words", newOffset);
                     }
                 }
             }
@@ -273,9 +258,8 @@ namespace IXVIVEL.XidML
 
             if (added)
             {
-                // Dictionary.Add throws if the name is already a key, so this relies on the caller
-                // having found no offset in the map.
-                this.Coordinates.Add(newOffset.Name, newOffset);
+                // The cached entry is added, or replaced if the key is already cached.
+                this.Coordinates[newOffset.Name] = newOffset;
             }
 
             return added;

@@ -182,8 +182,7 @@ namespace IXVIVEL.XidML
             }
             else
             {
-                IPackageCoordinate Offset = Coordinates["Offset_Words"];
-                var RootNode = (Offset as XidMLObject).GetRootXidMLNode();
+                var RootNode = GetRootXidMLNode().SelectSingleNode("./Offset_Words");
                 var CoordinateNode = (newOffset as XidMLObject).GetRootXidMLNode();
                 // Replaces the existing Offset_Words element in place, keeping its sibling order.
                 RootNode.ReplaceSelf(CoordinateNode);
