@@ -18,21 +18,20 @@ namespace IXVIVEL.XidML
         private IPackageProperties ParentProperties = null;
 
         /// <summary>
-        /// The default skeleton's root is SynchronizationStrategy, not MajorFrameProperties, so
-        /// this instance would fail the name check in the navigator constructors and
-        /// UpdateNavigator looks for a different element.
+        /// The default skeleton's root is MajorFrameProperties, matching the name check in the
+        /// navigator constructors and the element UpdateNavigator replaces.
         /// </summary>
         internal MajorFrameProperties()
         {
             // Every value element starts empty, so the int getters throw from Int32.Parse until
             // each value has been set.
-            String XML = "<SynchronizationStrategy>";
+            String XML = "<MajorFrameProperties>";
             XML += "<BitsPerMinorFrame/>";
             XML += "<MinorFramesPerMajorFrame/>";
             XML += "<DefaultDataBitsPerWord/>";
             XML += "<DefaultMostSignificantBit/>";
             XML += "<FillPattern/>";
-            XML += "</SynchronizationStrategy>";
+            XML += "</MajorFrameProperties>";
 
             InitialiseWithXML(XML);
         }
