@@ -64,6 +64,7 @@ namespace IXVIVEL.XidML
         internal void ResetParent(IXidMLNode parent)
         {
             _parent = parent;
+            _modes.Clear();
             Initialize();
         }
 
@@ -129,14 +130,24 @@ namespace IXVIVEL.XidML
         {
             if (value == null)
             {
-                // A null value clears every mode: the container node is deleted and the cache
-                // emptied, but only when a container is found.
+                // A null value clears every mode: the container node (or, without a container, its
+                // Value elements) is deleted and the cache emptied, but only when a container is found.
                 if (_modes.Any())
                 {
                     IXidMLNode modeNode = _parent.SelectSingleNode(GetModeElementContainerXpath());
                     if (modeNode != null)
                     {
-                        modeNode.DeleteSelf();
+                        if (string.IsNullOrEmpty(_elementName))
+                        {
+                            foreach (IXidMLNode valueNode in _parent.Select("./Value").ToList())
+                            {
+                                valueNode.DeleteSelf();
+                            }
+                        }
+                        else
+                        {
+                            modeNode.DeleteSelf();
+                        }
                         _modes.Clear();
                         if (ModeCleared != null)
                         {
