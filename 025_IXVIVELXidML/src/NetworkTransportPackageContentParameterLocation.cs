@@ -194,9 +194,9 @@ namespace IXVIVEL.XidML
 
             if (foundSlot)
             {
-                // Dictionary.Add throws if the name is already a key, even when the XML node was
-                // just replaced.
-                this.Coordinates.Add(newOffset.Name, newOffset);
+                // The entry for the name is added, or overwritten when the XML node was just
+                // replaced.
+                this.Coordinates[newOffset.Name] = newOffset;
             }
 
             return foundSlot;
