@@ -1326,14 +1326,16 @@ namespace IXVIVEL.XidML
             if (location == null) throw new ArgumentNullException("location");
             string xmlRetval = "";
             string locationSpecificXPath = GetCoordinateSpecificXPath(location);
-            string xpath = ".//Content/Mapping/Location]/" + locationSpecificXPath;
+            string xpath = ".//Content/Mapping/Location" + locationSpecificXPath;
             IXidMLNode fillValueNode = GetRootXidMLNode().SelectSingleNode(xpath);
             if (fillValueNode == null)
                 throw new NonExistentPackageContentLocationException(string.Format(CultureInfo.InvariantCulture, "Package location '{0}' does not exist in package '{1}'", location.Offset.Value, this.Name));
 
             if (fillValueNode.ParentNode != null)
             {
-                fillValueNode.ParentNode.DeleteSelf();
+                IXidMLNode valueNode = fillValueNode.ParentNode.SelectSingleNode("./FillValue");
+                if (valueNode != null)
+                    xmlRetval = valueNode.Value;
             }
             else
             {
@@ -1747,9 +1749,9 @@ namespace IXVIVEL.XidML
         public virtual bool LocationExists(IPackageContentLocation location)
         {
             if (location == null) throw new ArgumentNullException("location");
-            string locationSpecificXPath = GetLocationSpecificXPath(location);
-            // The wildcard step looks for Location elements one level below a child of Mapping.
-            string xpath = string.Format("./Content/Mapping/*/Location{0}", locationSpecificXPath);
+            string locationSpecificXPath = GetCoordinateSpecificXPath(location);
+            // Location elements are looked for directly below Mapping.
+            string xpath = string.Format("./Content/Mapping/Location{0}", locationSpecificXPath);
             return GetRootXidMLNode().NodeExists(xpath);
         }
 
@@ -1818,8 +1820,8 @@ namespace IXVIVEL.XidML
         {
             bool result = false;
             IXidMLNode rootXidMLNode = GetRootXidMLNode();
-            // The "//" path searches from the document root rather than from this package.
-            sourceNode = rootXidMLNode.SelectSingleNode("//Source");
+            // The ".//" path searches below this package.
+            sourceNode = rootXidMLNode.SelectSingleNode(".//Source");
             if (sourceNode != null)
             {
                 result = true;
