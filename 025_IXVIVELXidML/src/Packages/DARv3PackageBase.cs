@@ -75,9 +75,9 @@ namespace IXVIVEL.XidML.Packages
 			set
 			{
 				var newNode = GetRootXidMLNode().SelectSingleNode(("./Properties/DataSourceID"));
-				// A missing DataSourceID node throws here, and unlike other setters this one never
-				// calls Update.
+				// A missing DataSourceID node throws here; Update then passes the change to the parent.
 				newNode.Value = value;
+				Update();
 			}
 		}
 
