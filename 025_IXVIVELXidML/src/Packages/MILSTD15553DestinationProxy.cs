@@ -70,8 +70,11 @@ namespace IXVIVEL.XidML.Packages
                 // Order matters: the element must be appended before GetEndpoint can find it, and
                 // housekeeping must run before Update.
                 mEndpoint = this.GetEndpoint(mMessageNode);
-                this.DoEndPointHousekeeping(mEndpoint as IXVIVEL.XidML.Packages.IMILSTD1553EndPoint);
-                ((MILSTD1553EndPoint)mEndpoint).Update();
+                if (mEndpoint != null)
+                {
+                    this.DoEndPointHousekeeping(mEndpoint as IXVIVEL.XidML.Packages.IMILSTD1553EndPoint);
+                    ((MILSTD1553EndPoint)mEndpoint).Update();
+                }
             }
         }
 
