@@ -108,9 +108,8 @@ namespace IXVIVEL.XidML.Packages
 					endpointNode.AppendChild(addToThisNode);
 				}
 			}
-			// Returns null when the created destination does not implement
-			// IDARv3PackageDestination.
-			return packageDestination as IDARv3PackageDestination;
+			// Returns the created destination.
+			return packageDestination;
 
         }
 
