@@ -38,10 +38,8 @@ namespace IXVIVEL.XidML.Packages
 		{
 			bool returnValue = true;
 
-			// Inside the brackets the commas are literal, so ',' is accepted along with 0, 1 and
-			// '*'. Without anchors or a length limit, one such character anywhere in the string is
-			// enough to match.
-			Regex regex = new Regex(@"[0,1,*]+");
+			// The whole string must consist of 1 to 4 of the characters 0, 1 and/or '*'.
+			Regex regex = new Regex(@"^[01*]{1,4}\z");
 			if (!regex.IsMatch(value))
 			{
 				returnValue = false;
@@ -80,9 +78,8 @@ namespace IXVIVEL.XidML.Packages
 		internal static bool IsValidMACAddressWildCard(string value)
 		{
 			bool returnValue = true;
-			// The same pattern as the IP wildcard check, so the limit of twelve characters is not
-			// enforced here.
-			Regex regex = new Regex(@"[0,1,*]+");
+			// The whole string must consist of 1 to 12 of the characters 0, 1 and/or '*'.
+			Regex regex = new Regex(@"^[01*]{1,12}\z");
 			if (!regex.IsMatch(value))
 			{
 				returnValue = false;
@@ -100,9 +97,8 @@ namespace IXVIVEL.XidML.Packages
 		{
 			bool returnValue = true;
 
-			// The same pattern as the other wildcard checks, so it matches any string containing
-			// 0, 1, ',' or '*', not only a single '*'.
-			Regex regex = new Regex(@"[0,1,*]+");
+			// The whole string must consist of the characters 0, 1 and/or '*', with at least one '*'.
+			Regex regex = new Regex(@"^[01*]*\*[01*]*\z");
 			if (!regex.IsMatch(value))
 			{
 				returnValue = false;
