@@ -909,7 +909,7 @@ namespace IXVIVEL.XidML.Packages
 			}
 
 			// This is reached with a null node when there is no parameter and no fill value.
-			return parameterNameNode.Value;
+			return parameterNameNode?.Value;
 
 		}
 	}
