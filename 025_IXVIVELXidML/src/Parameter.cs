@@ -1145,6 +1145,7 @@ namespace IXVIVEL.XidML
             // Only delegates whose target is an IXidMLFile are re-invoked here. Other observers in
             // the chain, such as a parent parameter's UpdateSubParameterDelegate, are not called
             // for an offset change.
+            if (UpdateDelegate != null)
             foreach (Delegate delegateInstance in UpdateDelegate.GetInvocationList())
             {
                 if (delegateInstance.Target is IXidMLFile)
@@ -1180,7 +1181,7 @@ namespace IXVIVEL.XidML
 
                 // construct the original xml (we need this as the child parameter will get
                 // stripped anyway.
-                string longLabelStr = "<LongLabel>" + longLabel + "</LongLabel>";
+                string longLabelStr = "<LongLabel>" + System.Security.SecurityElement.Escape(longLabel) + "</LongLabel>";
 
 				//Does it have a short label??
                 IXidMLNode shortLabelNode = root.SelectSingleNode("./ShortLabel");
@@ -1260,12 +1261,12 @@ namespace IXVIVEL.XidML
 				if (documentationNode != null)
 				{
 					// yes - so insert the short label after this element
-                    documentationNode.InsertAfter("ShortLabel", shortLabel);
+                    documentationNode.InsertAfter("ShortLabel", System.Security.SecurityElement.Escape(shortLabel));
 				}
 				else
 				{
 					// No, simply insert at position 0
-                    root.PrependChild("ShortLabel", shortLabel);
+                    root.PrependChild("ShortLabel", System.Security.SecurityElement.Escape(shortLabel));
 				}
             }
 
