@@ -132,14 +132,19 @@ namespace IXVIVEL.XidML
             {
                 if (_modes.Any())
                 {
-                    // Here the path is narrowed to the given mode, but the whole cache is still
-                    // cleared.
-                    IXidMLNode modeNode = _parent.SelectSingleNode(GetModeElementContainerXpath(mode));
+                    // Here the path is narrowed to the given mode (or the default one), and only
+                    // that mode is dropped from the cache.
+                    string modeId = string.IsNullOrEmpty(mode) ? (_modes.ContainsKey("0") ? "0" : _modes.Keys.First()) : mode;
+                    IXidMLNode modeNode = _parent.SelectSingleNode(GetModeElementContainerXpath(modeId));
                     if (modeNode != null)
                     {
                         modeNode.DeleteSelf();
-                        _modes.Clear();
-                        if (ModeCleared != null)
+                        IModeValuePair<T> removed;
+                        if (_modes.TryRemove(modeId, out removed) && ModeRemoved != null)
+                        {
+                            ModeRemoved(removed);
+                        }
+                        if (!_modes.Any() && ModeCleared != null)
                         {
                             ModeCleared();
                         }
