@@ -1868,9 +1868,8 @@ namespace IXVIVEL.XidML
                 IXidMLNode root = GetRootXidMLNode();
 
                 IXidMLNode offsetNode = root.SelectSingleNode("./Offset");
-                // Unlike Scale, an Offset element with empty text is returned as that empty
-                // string.
-                if (offsetNode != null)
+                // An empty Offset element counts as absent and yields the default.
+                if (offsetNode != null && !String.IsNullOrEmpty(offsetNode.Value))
                 {
                     offsetSetting = offsetNode.Value;
                 }

@@ -216,9 +216,10 @@ namespace IXVIVEL.XidML
 
             // Extract the Offset element
             var matchedNode = GetRootXidMLNode().SelectSingleNode("./Offset");
-            // Unlike Scale, an empty Offset element is returned as an empty string, not replaced
-            // by the default.
-            if (matchedNode != null)
+            // An empty Offset element counts as absent and yields the default.
+            if (
+                matchedNode != null &&
+                !string.IsNullOrEmpty(matchedNode.Value))
             {
                 logicValue = matchedNode.Value;
             }
