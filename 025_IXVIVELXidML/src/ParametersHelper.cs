@@ -129,10 +129,12 @@ namespace IXVIVEL.XidML
             }
             else
             {
-                // Without a parent file, the iterator has not been advanced, so Current is the
-                // context node, not a Parameter.
-                Parameter standaloneParameter = new Parameter(iterator.Current);
-                parameters.Add(standaloneParameter.Name, standaloneParameter);
+                // Without a parent file, each Parameter child is built as it stands.
+                while (iterator.MoveNext())
+                {
+                    Parameter standaloneParameter = new Parameter(iterator.Current.Clone());
+                    parameters.Add(standaloneParameter.Name, standaloneParameter);
+                }
             }
 
             navigatorHelper.ResetState(navigator);
