@@ -164,8 +164,8 @@ namespace IXVIVEL.XidML
         private void SetValue(string value)
         {
             // Setting the default first goes through the mode proxy, which may add a Value
-            // element; the lines below then write the first Value element found, so both paths end
-            // on the same node when only one exists.
+            // element; the lines below then write the Value element only when it is the sole one,
+            // so both paths end on the same node.
             this.DefaultValue = value;
 
             IXidMLNode rootNode = this.GetRootXidMLNode();
@@ -173,7 +173,10 @@ namespace IXVIVEL.XidML
             IXidMLNode node = rootNode.SelectSingleNode("./Value");
             if (node != null)
             {
-                node.Value = value;
+                if (rootNode.SelectSingleNode("./Value[2]") == null)
+                {
+                    node.Value = value;
+                }
             }
             else
             {
