@@ -145,8 +145,8 @@ namespace IXVIVEL.XidML
         }
 
         /// <summary>
-        /// Setting null removes the SFID. If only the container exists, the whole
-        /// SubframeSynchronizationStrategy is removed, including any URC or complement inside it.
+        /// Setting null removes the SFID. If only the container exists, it is removed only when
+        /// it is empty, so any URC or complement inside it is kept.
         /// </summary>
         protected void SetSFID(ISFID sfid)
         {
@@ -171,7 +171,10 @@ namespace IXVIVEL.XidML
                 if (root != null)
                 {
                     if (sfid == null)
-                        root.DeleteSelf();
+                    {
+                        if (GetNodeAtXPath("./SubframeSynchronizationStrategy/*") == null)
+                            root.DeleteSelf();
+                    }
                     else
                     {
                         IXidMLNode completed = (sfid as SFID).GetRootXidMLNode();
@@ -213,12 +216,19 @@ namespace IXVIVEL.XidML
         }
 
         /// <summary>
-        /// Unlike SetSFID, null is not handled: the as-cast yields null and GetRootXidMLNode
-        /// throws.
+        /// Setting null removes the URC.
         /// </summary>
         protected void SetURC(IURC urc)
         {
             IXidMLNode strategy = GetNodeAtXPath("./SubframeSynchronizationStrategy/URC");
+
+            if (urc == null)
+            {
+                if (strategy != null)
+                    strategy.DeleteSelf();
+                Update();
+                return;
+            }
 
             if (strategy != null)
             {
@@ -269,6 +279,14 @@ namespace IXVIVEL.XidML
         protected void SetSyncWordComplement(ISyncWordComplement syncWordComplement)
         {
             IXidMLNode strategy = GetNodeAtXPath("./SubframeSynchronizationStrategy/SyncWordComplement");
+
+            if (syncWordComplement == null)
+            {
+                if (strategy != null)
+                    strategy.DeleteSelf();
+                Update();
+                return;
+            }
 
             if (strategy != null)
             {
