@@ -616,8 +616,11 @@ namespace IXVIVEL.XidML
                     this.GetRootXidMLNode().PrependChild(elementName, value.ToString());
 
 
-                    // delete the existing first child node
-                    firstChildNode.DeleteSelf();
+                    // delete the existing first child node when it holds a total size
+                    if (firstChildNode.NodeName.StartsWith("TotalSizeIn", StringComparison.Ordinal))
+                    {
+                        firstChildNode.DeleteSelf();
+                    }
                 }
             }
             else
