@@ -129,7 +129,7 @@ namespace IXVIVEL.XidML
             else
             {
                 // A missing element is appended at the end, without regard to schema order.
-                xidMLNode.AppendChild("Alias", alias);
+                xidMLNode.AppendChild("Alias", System.Security.SecurityElement.Escape(alias));
             }
 
             // The cast gives null for any other IDocumentation implementation, so Update would
@@ -175,7 +175,7 @@ namespace IXVIVEL.XidML
             }
             else
             {
-                xidMLNode.AppendChild("Description", description);
+                xidMLNode.AppendChild("Description", System.Security.SecurityElement.Escape(description));
             }
 
             if (mParentDocumentation != null)
@@ -220,7 +220,7 @@ namespace IXVIVEL.XidML
             }
             else
             {
-                xidMLNode.AppendChild("Location", location);
+                xidMLNode.AppendChild("Location", System.Security.SecurityElement.Escape(location));
             }
 
             if (mParentDocumentation != null)

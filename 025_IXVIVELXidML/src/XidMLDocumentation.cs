@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Diagnostics.CodeAnalysis;
 using System.Globalization;
+using System.Security;
 using System.Xml.XPath;
 using IXVIVEL.Localization;
 using IXVIVEL.XML;
@@ -241,17 +242,17 @@ namespace IXVIVEL.XidML
 
             if(docRef.Alias != null)
             {
-                // The values are placed inside single-quoted XPath literals, so a value containing
-                // an apostrophe breaks the query.
-                xpath += "[Alias[.='" + docRef.Alias + "']]";
+                // The values are placed inside XPath literals that are quoted to suit their
+                // content.
+                xpath += "[Alias[.=" + ToXPathLiteral(docRef.Alias) + "]]";
             }
             if (docRef.Location != null)
             {
-                xpath += "[Location[.='" + docRef.Location.OriginalString + "']]";
+                xpath += "[Location[.=" + ToXPathLiteral(docRef.Location.OriginalString) + "]]";
             }
             if (docRef.Description != null)
             {
-                xpath += "[Description[.='" + docRef.Description + "']]";
+                xpath += "[Description[.=" + ToXPathLiteral(docRef.Description) + "]]";
             }
 
             IXidMLNode refNode = root.SelectSingleNode(xpath);
@@ -270,8 +271,8 @@ namespace IXVIVEL.XidML
 
 
         /// <summary>
-        /// The alias, location and description are joined into the fragment unescaped, so '&lt;' or
-        /// '&amp;' in them makes the fragment invalid.
+        /// The alias, location and description are escaped before being joined into the
+        /// fragment.
         /// </summary>
         public void StoreReference(Uri uri, string alias, string description)
         {
@@ -294,14 +295,14 @@ namespace IXVIVEL.XidML
             string item = "<Reference>";
             if (alias != null)
             {
-                item += "<Alias>" + alias + "</Alias>";
+                item += "<Alias>" + SecurityElement.Escape(alias) + "</Alias>";
             }
             // OriginalString keeps relative URIs as given; the one-argument overload below writes
-            // AbsoluteUri, which fails for relative URIs.
-            item += "<Location>" + uri.OriginalString + "</Location>";
+            // AbsoluteUri for absolute URIs and OriginalString otherwise.
+            item += "<Location>" + SecurityElement.Escape(uri.OriginalString) + "</Location>";
             if (description != null)
             {
-                item += "<Description>" + description + "</Description>";
+                item += "<Description>" + SecurityElement.Escape(description) + "</Description>";
             }
             item += "</Reference>";
 
@@ -336,7 +337,7 @@ namespace IXVIVEL.XidML
             }
 
             string item = "<Reference>";
-            item += "<Location>" + uri.AbsoluteUri + "</Location>";
+            item += "<Location>" + SecurityElement.Escape(uri.IsAbsoluteUri ? uri.AbsoluteUri : uri.OriginalString) + "</Location>";
             item += "</Reference>";
 
             references = references.AppendXMLTree(item);
@@ -375,7 +376,7 @@ namespace IXVIVEL.XidML
             else // didn't exist
             {
                 // ShortDescription goes first among the children when it is created.
-                string xmlFragment = "<ShortDescription>" + shortDescription + "</ShortDescription>";
+                string xmlFragment = "<ShortDescription>" + SecurityElement.Escape(shortDescription) + "</ShortDescription>";
 
                 root.PrependXMLTree(xmlFragment);
             }
@@ -406,7 +407,7 @@ namespace IXVIVEL.XidML
 
                 // A new LongDescription goes straight after ShortDescription, or first if there is
                 // none, so the two stay ordered.
-                string xmlFragment = "<LongDescription>" + longDescription + "</LongDescription>";
+                string xmlFragment = "<LongDescription>" + SecurityElement.Escape(longDescription) + "</LongDescription>";
 
                 IXidMLNode shortDescriptionNode = root.SelectSingleNode("./ShortDescription");
 
@@ -548,7 +549,7 @@ namespace IXVIVEL.XidML
             }
             else // SecurityLevel didn't exist...
             {
-                string xmlFragment = "<SecurityLevel>" + securityLevel + "</SecurityLevel>";
+                string xmlFragment = "<SecurityLevel>" + SecurityElement.Escape(securityLevel) + "</SecurityLevel>";
 
                 root.AppendXMLTree(xmlFragment);
             }
@@ -577,7 +578,7 @@ namespace IXVIVEL.XidML
             else
             {
                 // there is no CreatedBy element yet
-                string xmlFragment = "<CreatedBy>" + createdBy + "</CreatedBy>";
+                string xmlFragment = "<CreatedBy>" + SecurityElement.Escape(createdBy) + "</CreatedBy>";
                 root.AppendXMLTree(xmlFragment);
             }
 
@@ -627,7 +628,7 @@ namespace IXVIVEL.XidML
                         GetRootXidMLNode().RemoveChild(descendant);
                     }
                 }
-                GetRootXidMLNode().PrependXMLTree("<CreatedBy>" + updatedBy + "</CreatedBy>");
+                GetRootXidMLNode().PrependXMLTree("<CreatedBy>" + SecurityElement.Escape(updatedBy) + "</CreatedBy>");
                 Update();
             }
         }
@@ -649,7 +650,7 @@ namespace IXVIVEL.XidML
             }
             else
             {
-                string xmlFragment = "<CreatedDate>" + dateTime + "</CreatedDate>";
+                string xmlFragment = "<CreatedDate>" + SecurityElement.Escape(dateTime) + "</CreatedDate>";
 
                 root.AppendXMLTree(xmlFragment);
             }
@@ -710,6 +711,15 @@ namespace IXVIVEL.XidML
         #endregion
 
         #region Private Methods
+
+        private static string ToXPathLiteral(string value)
+        {
+            if (!value.Contains("'"))
+                return "'" + value + "'";
+            if (!value.Contains("\""))
+                return "\"" + value + "\"";
+            return "concat('" + value.Replace("'", "', \"'\", '") + "')";
+        }
 
         /// <summary>
         /// A delegate set by the owning file takes priority over writing back into the parent
