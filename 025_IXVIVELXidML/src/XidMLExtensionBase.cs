@@ -211,8 +211,8 @@ namespace IXVIVEL.XidML
         /// <returns>XidML node representation</returns>
         public IXidMLNode SelectSingleNode(string xPath, string namespacePrefix, string namespaceURI)
         {
-            // Lookups always resolve against this extension's own prefix and URI.
-            return GetRootXidMLNode().SelectSingleNode(xPath, NamespacePrefix, NamespaceURI);
+            // Lookups resolve against the given prefix and URI.
+            return GetRootXidMLNode().SelectSingleNode(xPath, namespacePrefix, namespaceURI);
         }
 
         /// <summary>
