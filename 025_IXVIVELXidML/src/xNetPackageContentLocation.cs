@@ -201,11 +201,10 @@ namespace IXVIVEL.XidML
         if(coordinates.ContainsKey("Offset_Bits"))
         {
           //Update the offset Node
-          IPackageCoordinate curOffsetBits = coordinates["Offset_Bits"];          
-          IXidMLNode curNav = (curOffsetBits as XidMLObject).GetRootXidMLNode();
+          IXidMLNode curNav = GetRootXidMLNode().SelectSingleNode("./Offset_Bits");
           IXidMLNode newNav = (newOffset as XidMLObject).GetRootXidMLNode();
-          // The existing XML node is replaced, but the dictionary entry still points to the old
-          // coordinate object.
+          // The existing element in this location's XML is replaced; Coordinates is rebuilt
+          // from the XML on each read.
           curNav.ReplaceSelf( newNav );          
           ok = true;
         }
@@ -215,29 +214,22 @@ namespace IXVIVEL.XidML
           if(coordinates.ContainsKey("Offset_Bytes"))
           {
             //Update the offset Node
-            IPackageCoordinate curOffsetBytes = coordinates["Offset_Bytes"];     
-            IXidMLNode curNav = (curOffsetBytes as XidMLObject).GetRootXidMLNode();
+            IXidMLNode curNav = GetRootXidMLNode().SelectSingleNode("./Offset_Bytes");
             IXidMLNode newNav = (newOffset as XidMLObject).GetRootXidMLNode();
             curNav.ReplaceSelf( newNav );
             
             ok = true;
-            
-            // The XML node is swapped first, then the key changes from Offset_Bytes to Offset_Bits
-            // to match.
-            coordinates.Remove("Offset_Bytes");
-            coordinates.Add("Offset_Bits", newOffset);
           }
           
         }
       }
-      else if (newOffset is OffsetWordsPackageCoordinate)
+      else if (newOffset is OffsetBytesPackageCoordinate)
       {
         
         if(coordinates.ContainsKey("Offset_Bytes"))
         {
           //Update the offset Node
-          IPackageCoordinate curOffsetBytes = coordinates["Offset_Bytes"];    
-          IXidMLNode curNav = (curOffsetBytes as XidMLObject).GetRootXidMLNode();
+          IXidMLNode curNav = GetRootXidMLNode().SelectSingleNode("./Offset_Bytes");
           IXidMLNode newNav = (newOffset as XidMLObject).GetRootXidMLNode();
           curNav.ReplaceSelf( newNav );
           
@@ -249,15 +241,11 @@ namespace IXVIVEL.XidML
           if(coordinates.ContainsKey("Offset_Bits"))
           {
             //Update the offset Node
-            IPackageCoordinate curOffsetBits = coordinates["Offset_Bits"];     
-            IXidMLNode curNav = (curOffsetBits as XidMLObject).GetRootXidMLNode();
+            IXidMLNode curNav = GetRootXidMLNode().SelectSingleNode("./Offset_Bits");
             IXidMLNode newNav = (newOffset as XidMLObject).GetRootXidMLNode();
             curNav.ReplaceSelf( newNav );
             
             ok = true;
-            
-            coordinates.Remove("Offset_Bits");
-            coordinates.Add("Offset_Bytes", newOffset);
           }
         }
       }
@@ -310,9 +298,8 @@ namespace IXVIVEL.XidML
       
       if(ok)
       {
-        // Dictionary.Add throws if the key already exists, even though the XML branch above
-        // replaced the node.
-        this.Coordinates.Add(newOffset.Name, newOffset);
+        // The cached entry is added, or replaced if the key is already cached.
+        this.Coordinates[newOffset.Name] = newOffset;
       }
       
       return ok;
