@@ -22,9 +22,9 @@ namespace IXVIVEL.XML
 		{
             string rootElementName = "";
             if (nodesNavigator == null) throw new ArgumentNullException("nodesNavigator");
-            // Selecting "." returns a clone at the current position, so the name is that of the
-            // current node, which is the root only when the navigator sits on it.
-            XPathNavigator rootNavigator = nodesNavigator.SelectSingleNode(".");
+            // Selecting "/*" returns the root element, whatever the current position of the
+            // navigator.
+            XPathNavigator rootNavigator = nodesNavigator.SelectSingleNode("/*");
             if(rootNavigator != null) rootElementName = rootNavigator.Name;
             return rootElementName;
 		}
