@@ -81,6 +81,13 @@ namespace IXVIVEL.Tests
             Assert.Equal(new[] { "c", "b", "a" }, dictionary.Keys.ToArray());
             Assert.Equal(new[] { 1, 3, 4 }, dictionary.Values.ToArray());
             Assert.Equal(new[] { "c", "b", "a" }, dictionary.Select(pair => pair.Key).ToArray());
+
+            // A key set through the indexer is listed like an added one; a set key keeps its place.
+            dictionary["d"] = 5;
+            dictionary["c"] = 6;
+            Assert.Equal(new[] { "c", "b", "a", "d" }, dictionary.Keys.ToArray());
+            Assert.Equal(new[] { 6, 3, 4, 5 }, dictionary.Values.ToArray());
+            Assert.True(dictionary.Remove("d"));
         }
     }
 }

@@ -76,6 +76,12 @@ namespace IXVIVEL.Tests
             manager.SaveAs(copy, cmdML);
             Assert.Equal(copy, cmdML.FileName);
             Assert.Equal(new Dictionary<string, string> { { "A", "3" } }, manager.ReadFile(copy, "App").GetOptions());
+
+            // A file named relative to the current folder.
+            string second = Path.Combine(dir, "second.xml");
+            manager.SaveAs(Uri.UnescapeDataString(new Uri(Environment.CurrentDirectory + Path.DirectorySeparatorChar).MakeRelativeUri(new Uri(second)).ToString()), cmdML);
+            Assert.Equal(second, cmdML.FileName);
+            Assert.True(File.Exists(second));
         }
 
         [Fact]

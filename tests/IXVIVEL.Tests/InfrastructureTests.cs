@@ -107,6 +107,7 @@ namespace IXVIVEL.Tests
             Assert.Equal("Product Name=Tool,Version=1.2,", ConfigHelper.GetBuildString());
             Assert.True(ConfigHelper.GetBooleanSetting("IXVIVEL.Tools.Properties.Settings", "Settings Tab.Prefer FIR filtering by default", false));
             Assert.False(ConfigHelper.GetBooleanSetting("IXVIVEL.Tools.Properties.Settings", "Settings Tab.Rename link", false));
+            Assert.False(ConfigHelper.GetBooleanSetting("IXVIVEL.Tools.Properties.Missing", "Settings Tab.Rename link", false));
 
             OptionHelper options = OptionHelper.Instance;
             Assert.True(options.Settings_FIRDefault);

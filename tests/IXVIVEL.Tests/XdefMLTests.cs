@@ -149,6 +149,7 @@ namespace IXVIVEL.Tests
             Assert.Equal(new[] { "Ch0", "Ch1", "Ch2", "Ch3" }, services.GenerateVendorNames(namingStrategy, null, 4));
             Assert.Equal("Ch3:0", services.GenerateNamingRange(namingStrategy, 4));
             Assert.Equal("Ch0..3", services.GenerateNamingRange(namingStrategy, 4, "..", false));
+            Assert.Equal("Ch0", services.GenerateNamingRange(namingStrategy, 0));
 
             var channel = LoadTestData().InstrumentConfiguration.Channels.Single();
             Assert.Equal(new[] { "Voltage(0)", "Voltage(1)", "Voltage(2)", "Voltage(3)" },
@@ -189,11 +190,29 @@ namespace IXVIVEL.Tests
 
             Assert.True(config.Settings.SettingCollections[0].RemoveItem(config.Settings.SettingCollections[0]["S1"]));
             power.VoltageRails.RemoveAt(0);
+            // The excitation channels stay written while the rails are gone.
+            doc.Save(new Uri(path));
+            Assert.Equal("Bridge", Domain.XdefMLFileManager.LoadFile(new Uri(path)).InstrumentSpecifications.PowerConsumption.ExcitationChannels.Single().ExcitationChannelType);
             Assert.True(power.ExcitationChannels.RemoveItem(power.ExcitationChannels[0]));
             Assert.Empty(config.Settings.SettingCollections[0]);
             Assert.Single(config.Settings.SettingCollections[1]);
             Assert.Empty(power.VoltageRails);
             Assert.Empty(power.ExcitationChannels);
+
+            // A channel whose vendor name was cleared, and a derived value whose argument indexes
+            // order differently as text and as numbers.
+            config.Channels.Add(Factory.CreateChannel("A", 1, "Analog"));
+            config.Channels.First().VendorName = null;
+            config.Channels.Add(Factory.CreateChannel("B", 1, "Analog"));
+            Assert.Equal(2, config.Channels.Count());
+            var derived = Factory.CreateConstraint<IDerived>();
+            derived.FunctionName = "F";
+            derived.Arguments.Add(Factory.CreateFunctionArgument(2));
+            derived.Arguments.Add(Factory.CreateFunctionArgument(10));
+            var value = config.Settings.SettingCollections[1]["S2"].Value;
+            value.Add(derived);
+            Assert.True(value.RemoveItem(value.OfType<IDerived>().Single()));
+            Assert.Empty(value.OfType<IDerived>());
         }
 
         [Fact]

@@ -88,16 +88,34 @@ namespace IXVIVEL.Tests
             IChannel ch = dau.AddChannel("Ch1", ChannelDirection.Input);
             ch.AddSetting("Gain", "2");
             dau.SerialNumber = "SN1";
+            dau.ManufacturerName = "R&D";
+            dau.AddChannelGroup("G1");
+            ISetting mode = dau.AddSetting("Mode", "1");
+            mode["A"] = "5";
+            mode.RemoveMode("0");
+            mode.Value = "9";
+            IInstrument child = manager.ComponentBuilder.InstrumentFactory.Create();
+            child.Name = "Mod";
+            dau.AddChildInstrument(child, "Slot1");
+            dau.GetChildInstrumentUsingName("Mod").Name = "Mod2";
             file.CreateAndAddInstrument("Spare");
+            IChannel loose = manager.ComponentBuilder.InstrumentFactory.Create().AddChannel("C", ChannelDirection.Input);
+            loose.CreateAndAddParameter("A");
+            loose.CreateAndAddParameter("B");
 
             Assert.True(file.GetNamedInstrument("DAU").ChannelExists("Ch1"));
             Assert.True(file.GetNamedInstrument("DAU").SettingExists("SampleRate"));
+            Assert.Equal("5", mode["A"]);
+            Assert.True(file.GetNamedInstrument("DAU").ChildInstrumentExists("Mod2"));
+            Assert.Equal(new[] { "A", "B" }, loose.Parameters.Select(p => p.Name));
             file.RemoveInstrument("Spare");
             Assert.False(file.InstrumentExists("Spare"));
 
             XmlDocument doc = Save(manager, file);
             XmlNode saved = doc.SelectSingleNode("//Instrument[@Name='DAU']");
             Assert.Equal("SN1", saved.SelectSingleNode(".//SerialNumber")?.InnerText);
+            Assert.Equal("R&D", saved.SelectSingleNode(".//Manufacturer/Name")?.InnerText);
+            Assert.NotNull(saved.SelectSingleNode("./ChannelGroups/ChannelGroup[@Name='G1']"));
             Assert.Equal("1024", saved.SelectSingleNode("./Settings/Setting[Name='SampleRate']/Value")?.InnerText);
             Assert.Equal("2", saved.SelectSingleNode("./Channels/Channel[@VendorName='Ch1']/Settings/Setting[Name='Gain']/Value")?.InnerText);
         }
@@ -123,7 +141,9 @@ namespace IXVIVEL.Tests
 
             var inetx = (IiNetXPackage)factory.CreatePackage(PackageTypes.xNetBlock);
             inetx.Name = "Inetx";
-            inetx.AddSource().SetIPAddressValue("192.168.1.2");
+            IiNetXPackageSource source = inetx.AddSource();
+            source.SetIPAddressValue("192.168.1.2");
+            Assert.Throws<NotAValidWildcardValueException>(() => source.SetPortWildcard("1024"));
             inetx.AddDestination().SetPortValue(8010);
             var bytes = (IiNetXPackageContentLocation)parts.CreatePackageLocation(PackageTypes.xNetBlock);
             bytes.SetOffset(4);
@@ -133,13 +153,31 @@ namespace IXVIVEL.Tests
 
             var generic = (IGenericPackage)factory.CreatePackage(PackageTypes.Generic);
             generic.Name = "Gen";
+            ((IGenericPackageProperties)generic.Properties).DefaultWordSize = 16;
             ((IGenericPackageProperties)generic.Properties).TotalSizeInBits = 64;
             IPackageCoordinate bits = parts.Create(XidMLPackageCoordinateTypes.OffsetBits);
             bits.Value = "8";
             IPackageContentLocation location = parts.CreatePackageLocation(PackageTypes.Generic);
             location.Offset = bits;
             generic.AddParameterReference("P1", location);
+            generic.Subtype = "S";
             file.AddPackage(generic);
+            ICANBusMessagePackageProperties can = ((ICANBusMessagePackage)factory.CreatePackage(PackageTypes.CANBusMesage)).AddProperties();
+            can.Identifier.SetMessageValue(CANBusIdentifierTypes.Type20B, "291");
+            Assert.Equal(CANBusIdentifierTypes.Type20B, can.Identifier.Type);
+            Assert.Equal("291", can.Identifier.Value);
+
+            // Offsets set on locations that already hold one.
+            IPackageCoordinate six = parts.Create(XidMLPackageCoordinateTypes.OffsetBytes);
+            six.Value = "6";
+            IPackageContentLocation moved = parts.CreatePackageLocation(PackageTypes.xNetBlock);
+            moved.Offset = six;
+            IPackageCoordinate five = parts.Create(XidMLPackageCoordinateTypes.OffsetWords);
+            five.Value = "5";
+            IPackageContentLocation word = parts.CreatePackageLocation(PackageTypes.MILSTD1553MessageBCToRT);
+            word.Offset = five;
+            Assert.Equal("6", moved.Offset.Value);
+            Assert.Equal("5", word.Offset.Value);
             file.CreateAndAddPackage("Spare", PackageTypes.FCSMessage);
             file.RemovePackage("Spare");
 
@@ -157,6 +195,8 @@ namespace IXVIVEL.Tests
             Assert.Equal("8010", set.SelectSingleNode("*[@Name='Inetx']/Destination/Port/Value").InnerText);
             Assert.Equal("4", set.SelectSingleNode("*[@Name='Inetx']/Content/Mapping/Location/Offset_Bytes").InnerText);
             Assert.Equal("64", set.SelectSingleNode("*[@Name='Gen']/Properties/TotalSizeInBits")?.InnerText);
+            Assert.Equal("16", set.SelectSingleNode("*[@Name='Gen']/Properties/DefaultWordSize")?.InnerText);
+            Assert.Equal(new[] { "SubType", "Properties", "Content" }, set.SelectSingleNode("*[@Name='Gen']").ChildNodes.Cast<XmlNode>().Select(n => n.Name));
             Assert.Equal("8", set.SelectSingleNode("*[@Name='Gen']/Content/Mapping/Location/Offset_Bits").InnerText);
         }
 
@@ -182,6 +222,12 @@ namespace IXVIVEL.Tests
             Assert.Equal(new[] { "Pk1", "Pk2" }, doc.SelectNodes("//Link[@Name='L1']/Packages/PackageReference").Cast<XmlNode>().Select(n => n.InnerText));
             Assert.Equal(new[] { "Pk2" }, doc.SelectNodes("//Link[@Name='L2']/Packages/PackageReference").Cast<XmlNode>().Select(n => n.InnerText));
             Assert.Equal(2, doc.SelectNodes("//Link").Count);
+
+            // A package referenced in two modes is one item of the sequence, with both modes.
+            ILink moded = new XidMLInterfaceManager(SupportedXidMLVersions.V3_1_0).ComponentBuilder.LinkFactory.Create();
+            moded.AddPackageReference("Pk1", "A");
+            moded.AddPackageReference("Pk1", "B");
+            Assert.Equal(new[] { "A", "B" }, moded.GetPackageSequence("").Single().Modes);
         }
 
         [Fact]
@@ -196,6 +242,7 @@ namespace IXVIVEL.Tests
             boolean.AddOutputParameter("Out");
             boolean.CreateAndAddOROperator().CreateAndAddInput("In", 3, true);
             IAlgorithm bitmap = file.CreateAndAddAlgorithm("Bits", XidMLAlgorithmTypes.Bitmap);
+            bitmap.AddDocumentation();
             bitmap.AddInputParameter("In");
             var url = (IUrlDefinedAlgorithm)manager.ComponentBuilder.AlgorithmFactory.Create(XidMLAlgorithmTypes.UrlDefined);
             url.Name = "Url";
@@ -224,7 +271,13 @@ namespace IXVIVEL.Tests
             IDocumentation documentation = file.AddDocumentation();
             documentation.CreatedBy = "Tester";
             documentation.ShortDescription = "Flight 1";
-            file.CreateAndAddParameter("P1").AddDocumentation().LongDescription = "Airspeed";
+            documentation.LongDescription = "Flight 1 & 2";
+            documentation.StoreReference(new Uri("manual.pdf", UriKind.Relative), "O'Brien", "<draft>");
+            documentation.StoreReference(new Uri("http://example.com/notes"));
+            documentation.RemoveReference(documentation.References[0]);
+            IParameter p1 = file.CreateAndAddParameter("P1");
+            p1.AddDocumentation().LongDescription = "Airspeed";
+            p1.ShortLabel = "R&D";
 
             Assert.Equal("Tester", file.Documentation.CreatedBy);
             file.AddDocumentation();
@@ -233,6 +286,9 @@ namespace IXVIVEL.Tests
             Assert.Equal("Flight 1", doc.SelectSingleNode("/xidml/Documentation/ShortDescription").InnerText);
             Assert.Single(doc.SelectNodes("/xidml/Documentation"));
             Assert.Equal("Airspeed", doc.SelectSingleNode("//Parameter[@Name='P1']/Documentation/LongDescription").InnerText);
+            Assert.Equal("R&D", doc.SelectSingleNode("//Parameter[@Name='P1']/ShortLabel").InnerText);
+            Assert.Equal("Flight 1 & 2", doc.SelectSingleNode("/xidml/Documentation/LongDescription").InnerText);
+            Assert.Equal(new[] { "http://example.com/notes" }, doc.SelectNodes("/xidml/Documentation/References/Reference/Location").Cast<XmlNode>().Select(n => n.InnerText));
         }
 
         [Fact]
