@@ -13,7 +13,7 @@ namespace IXVIVEL.XidML
     /// </summary>
     internal class CANBusMessagePackageProperties : XidMLObject, ICANBusMessagePackageProperties
     {
-        internal delegate void HashBinaryUpdateDelegate(IHashBinary hasBinary);
+        internal delegate void HashBinaryUpdateDelegate(IHashBinary hashBinary);
         internal delegate void IdentifierUpdateDelegate(ICANBusMessageIdentifier identifier);
 
         #region [ Member Data ]

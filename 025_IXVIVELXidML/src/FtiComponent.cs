@@ -115,7 +115,7 @@ namespace IXVIVEL.XidML
 
             //Save the state of the 'Iterator' so any selection of nodes below doesn't mess up the navigator state...
             xmlNodeHelper.SaveState( rootNavigator );
-            mRootXdMLNode = new XidMLNode( rootNavigator );
+            mRootXidMLNode = new XidMLNode( rootNavigator );
             // This cast only works for navigators created over an XmlNode, such as those from
             // XmlDocument.
             this.RootNode = ((IHasXmlNode)rootNavigator).GetNode();
@@ -606,7 +606,7 @@ namespace IXVIVEL.XidML
 
             //Save the state of the navigator so any selection of nodes below doesn't mess up the navigator state...
             xmlNodeHelper.SaveState( Navigator );
-            mRootXdMLNode = new XidMLNode( Navigator );
+            mRootXidMLNode = new XidMLNode( Navigator );
             // This reads the Name through the navigator, so the cached mName is filled before any
             // other code asks for it.
             XPathNavigator attributeNavigator = Navigator.SelectSingleNode( "./@Name" );
@@ -717,7 +717,7 @@ namespace IXVIVEL.XidML
             {
                 // This assumes the root XidMLNode has been stored; a component without XML gives a
                 // null reference here.
-                return mRootXdMLNode.NodeName;
+                return mRootXidMLNode.NodeName;
             }
         }
 

@@ -790,27 +790,27 @@ namespace IXVIVEL.XidML {
         public static string GenerateUniqueComponentName(IXidMLFile xidMLFile,
                                                          string ComponentType, string duplicateName) {
             int rc = 1;
-            string GUativeName = duplicateName;
+            string candidateName = duplicateName;
             // Tries duplicateName_1, duplicateName_2 and so on until ComponentExists is false. The
             // original name is never returned, even if it is free. Example: with "Acq" and "Acq_1"
             // taken, the result is "Acq_2".
             do {
-                GUativeName = duplicateName + "_" + rc;
+                candidateName = duplicateName + "_" + rc;
                 rc++;
-            } while (xidMLFile.ComponentExists(GUativeName, ComponentType));
-            return GUativeName;
+            } while (xidMLFile.ComponentExists(candidateName, ComponentType));
+            return candidateName;
         }
         public static string GenerateUniqueGroupName(IGroupList theGroupList,
                                                      string duplicateName) {
             int rc = 1;
-            string GUativeName = duplicateName;
+            string candidateName = duplicateName;
             // Same suffix scheme as GenerateUniqueComponentName, but checked against the keys of
             // one group list. With "G" and "G_1" present, the result is "G_2".
             do {
-                GUativeName = duplicateName + "_" + rc;
+                candidateName = duplicateName + "_" + rc;
                 rc++;
-            } while (theGroupList.ContainsKey(GUativeName));
-            return GUativeName;
+            } while (theGroupList.ContainsKey(candidateName));
+            return candidateName;
         }
         public static void GetComponentRootNode(IXidMLFile xidMLFile, IFtiComponent component, ref XmlNode componentRootNode) {
             XmlDocument doc = ((XidMLFile)xidMLFile).DocumentObject;

@@ -245,7 +245,7 @@ namespace IXVIVEL.XidML
         {
             // The proxy is built even when no Destination element exists, so callers get an object
             // instead of null; a missing message node passes null into it.
-            var destination = new MILSTD15553DestinationProxy(this.GetMessageNode());
+            var destination = new MILSTD1553DestinationProxy(this.GetMessageNode());
             this.DoDestinationHousekeeping(destination);
 
             return destination;
@@ -431,8 +431,8 @@ namespace IXVIVEL.XidML
         /// <param name="destination">Destination object</param>
         private void DoDestinationHousekeeping(IPackageDestination destination)
         {
-            (destination as MILSTD15553DestinationProxy).StoreParentComponent(this);
-            (destination as MILSTD15553DestinationProxy).UpdateDelegate = this.UpdateDestinationDelegate;
+            (destination as MILSTD1553DestinationProxy).StoreParentComponent(this);
+            (destination as MILSTD1553DestinationProxy).UpdateDelegate = this.UpdateDestinationDelegate;
         }
 
         /// <summary>

@@ -53,8 +53,8 @@ namespace IXVIVEL.XidML
         {
             // An unparsable stored value, such as a variable expression, becomes null rather than
             // throwing.
-            RangeMaximumValue = new ParameterModeAwareValue<double?>(mRootXdMLNode, "RangeMaximum", Convert, LocalNumConverters.GetInvariantString);
-            RangeMinimumValue = new ParameterModeAwareValue<double?>(mRootXdMLNode, "RangeMinimum", Convert, LocalNumConverters.GetInvariantString);
+            RangeMaximumValue = new ParameterModeAwareValue<double?>(mRootXidMLNode, "RangeMaximum", Convert, LocalNumConverters.GetInvariantString);
+            RangeMinimumValue = new ParameterModeAwareValue<double?>(mRootXidMLNode, "RangeMinimum", Convert, LocalNumConverters.GetInvariantString);
 
             // Every mode add, clear, remove or update raises Update, so observers see mode edits
             // in the same way as ordinary element edits.
@@ -91,11 +91,11 @@ namespace IXVIVEL.XidML
             // need to update the mode aware parameters as well.
             if (RangeMaximumValue != null)
             {
-                (RangeMaximumValue as ParameterModeAwareValue<double?>).ResetParent(mRootXdMLNode);
+                (RangeMaximumValue as ParameterModeAwareValue<double?>).ResetParent(mRootXidMLNode);
             }
             if (RangeMinimumValue != null)
             {
-                (RangeMinimumValue as ParameterModeAwareValue<double?>).ResetParent(mRootXdMLNode);
+                (RangeMinimumValue as ParameterModeAwareValue<double?>).ResetParent(mRootXidMLNode);
             }
         }
 

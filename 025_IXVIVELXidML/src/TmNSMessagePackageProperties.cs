@@ -134,7 +134,7 @@ namespace IXVIVEL.XidML
 			}
 			
 			// get this objects core node
-			IXidMLNode @this = GetRootXidMLNode();
+			IXidMLNode rootNode = GetRootXidMLNode();
 
 			// get the core node of the setting to update
 			IXidMLNode newValue = ((Setting)setting).GetRootXidMLNode();
@@ -143,7 +143,7 @@ namespace IXVIVEL.XidML
 			string xpath=string.Format("./Settings/Setting[Name[.=\"{0}\"]]", ((INaveValuePair)setting).Name);
 
 			// get elemnt to update
-			IXidMLNode nodeToUpdate = @this.SelectSingleNode(xpath);
+			IXidMLNode nodeToUpdate = rootNode.SelectSingleNode(xpath);
 
 			// if we have found the node to update then replace it
 			if (nodeToUpdate != null)

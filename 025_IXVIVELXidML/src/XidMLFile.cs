@@ -2156,8 +2156,8 @@ namespace IXVIVEL.XidML
 			// Saves the navigator's position so it can be restored after the Select calls.
 			navHelper.SaveState(navigator);
 
-			var xpath = new XidMLComponentInfo();
-			string[] componentTypeXpath = xpath.GetComponentTypeXPath(componentType);
+			var componentInfo = new XidMLComponentInfo();
+			string[] componentTypeXpath = componentInfo.GetComponentTypeXPath(componentType);
 			if (componentTypeXpath == null || componentTypeXpath.Length == 0)
 			{
 				throw new XidMLProcessingException(string.Format(CultureInfo.InvariantCulture, "No XPaths for type '{0}'", componentType));
@@ -2268,8 +2268,8 @@ namespace IXVIVEL.XidML
 			if (!mComponentTypes.TryGetValue(componentType, out Dictionary<string, IFtiComponent> components))
 				throw new NonExistingXidMLTypeException(string.Format(CultureInfo.InstalledUICulture, "{0}", componentType));
 
-			var xhpath = new XidMLComponentInfo();
-			string componentListXPath = xhpath.GetBaseComponentListXPath(componentType);
+			var componentInfo = new XidMLComponentInfo();
+			string componentListXPath = componentInfo.GetBaseComponentListXPath(componentType);
 			XPathNavigator navigator = XPathNavigator;
 			XPathNavigator chooseList = navigator.SelectSingleNode(componentListXPath);
 			foreach (IFtiComponent component in componentList)
@@ -2624,15 +2624,15 @@ namespace IXVIVEL.XidML
 			helper.SaveState(navigator);
 			string XpathListType = XidMLComponentInfo.GetComponentTypeForComponent(component);
 
-			var xpath = new XidMLComponentInfo();
-			string componentListXPath = xpath.GetBaseComponentListXPath(component);
+			var componentInfo = new XidMLComponentInfo();
+			string componentListXPath = componentInfo.GetBaseComponentListXPath(component);
 
 			string typeXPath;
 			XidMLComponentInfo.GetXPathForComponentClass(component, out typeXPath);
 			XPathNavigator typeRoot = navigator.SelectSingleNode(typeXPath);
 			if (typeRoot == null)
 			{
-				string typeString = xpath.GetComponentClassXMLString(XpathListType);
+				string typeString = componentInfo.GetComponentClassXMLString(XpathListType);
 				navigator.AppendChild(typeString);
 				typeRoot = navigator.SelectSingleNode(typeXPath);
 			}
@@ -2640,7 +2640,7 @@ namespace IXVIVEL.XidML
 			XPathNavigator subTypeNode = navigator.SelectSingleNode(componentListXPath);
 			if (subTypeNode == null)
 			{
-				string typeString = xpath.GetComponentSubclassXMLString(XpathListType);
+				string typeString = componentInfo.GetComponentSubclassXMLString(XpathListType);
 				typeRoot.AppendChild(typeString);
 			}
 
@@ -2652,8 +2652,8 @@ namespace IXVIVEL.XidML
 			if (component is null)
 				throw new ArgumentNullException("component");
 
-			var xpath = new XidMLComponentInfo();
-			return xpath.GetBaseComponentListXPath(component);
+			var componentInfo = new XidMLComponentInfo();
+			return componentInfo.GetBaseComponentListXPath(component);
 		}
 
 		/// <summary>

@@ -31,7 +31,7 @@ namespace IXVIVEL.XidML
 
         protected XmlNode       RootNode        = null;
         protected XPathNavigator Navigator = null;
-        protected IXidMLNode mRootXdMLNode;
+        protected IXidMLNode mRootXidMLNode;
 
         #endregion
 
@@ -71,7 +71,7 @@ namespace IXVIVEL.XidML
             xmlNavigatorHelper.ResetState(navigatorState);
 
             // Built only after the reset, so this node starts at the root position as well.
-            mRootXdMLNode          = new XidMLNode(navigatorState);
+            mRootXidMLNode          = new XidMLNode(navigatorState);
         }
 
         protected void InitialiseWithNavigator(XPathNavigator navigator)

@@ -424,6 +424,6 @@ namespace IXVIVEL.XidML.Utilities
         /// <summary>
         /// Static field to access an instance of this factory service
         /// </summary>
-        internal static XidmlInstantiator @new = new XidmlInstantiator();
+        internal static XidmlInstantiator Instance = new XidmlInstantiator();
     }
 }

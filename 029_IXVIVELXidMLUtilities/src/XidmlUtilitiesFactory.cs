@@ -12,7 +12,7 @@ namespace IXVIVEL.XidML.Utilities
         /// </summary>
         private XidmlUtilitiesFactory()
         {
-            _xidmlInstantiator = XidmlInstantiator.@new;
+            _xidmlInstantiator = XidmlInstantiator.Instance;
         }
 
         public IXidmlInstantiator XidmlInstantiatorUtility

@@ -19,10 +19,10 @@ namespace IXVIVEL.XidML.Instrumentation
             XMLNavigatorHelper Helper = new XMLNavigatorHelper();
             Helper.SaveState(navigator);
 
-            string strPOfileSlotMapItemXPathExpr = "./Processes/Process";
+            string processesXPath = "./Processes/Process";
             // Only direct Process children of a Processes element under the root are matched; a
             // document with no Processes element yields an empty collection.
-            XPathNodeIterator iterator = navigator.Select(strPOfileSlotMapItemXPathExpr);
+            XPathNodeIterator iterator = navigator.Select(processesXPath);
             // iterator.Count is read before iteration only to presize the collection.
             ProcessCollection Processes = new ProcessCollection(iterator.Count);
 
@@ -453,8 +453,8 @@ namespace IXVIVEL.XidML.Instrumentation
                 throw new ArgumentNullException();
             }
 
-            string idartSlotMapItemElement = string.Format("./Processes/Process/Parameters/Parameter/@Name[.='{0}']", parameterName);
-            return rootNode.NodeExists(idartSlotMapItemElement);
+            string parameterXPath = string.Format("./Processes/Process/Parameters/Parameter/@Name[.='{0}']", parameterName);
+            return rootNode.NodeExists(parameterXPath);
         }
 
 
@@ -465,8 +465,8 @@ namespace IXVIVEL.XidML.Instrumentation
                 throw new ArgumentNullException();
             }
 
-            string idartSlotMapItemElement = string.Format("./Processes/Process/Parameters/ParameterReference[.='{0}']", parameterName);
-            return rootNode.NodeExists(idartSlotMapItemElement);
+            string parameterReferenceXPath = string.Format("./Processes/Process/Parameters/ParameterReference[.='{0}']", parameterName);
+            return rootNode.NodeExists(parameterReferenceXPath);
 
         }
 

@@ -7,7 +7,7 @@ namespace IXVIVEL.XidML.Packages
 	/// Proxy for the Source element of a 1553 message. It creates the element on the first set and
 	/// applies package defaults before then.
 	/// </summary>
-	internal class MILSTD1553SourceProxy : MILSTD15553EndpointProxyBase, IMILSTD1553Source
+	internal class MILSTD1553SourceProxy : MILSTD1553EndpointProxyBase, IMILSTD1553Source
 	{
 		#region Constructors
 		internal MILSTD1553SourceProxy(IXidMLNode messageNode)
@@ -39,7 +39,7 @@ namespace IXVIVEL.XidML.Packages
 		internal Package.SourceUpdateDelegate mUpdateDelegate = null;
         #endregion
 
-		#region MILSTD15553EndpointProxyBase Implementation
+		#region MILSTD1553EndpointProxyBase Implementation
 
 		internal override void DoEndPointHousekeeping(IMILSTD1553EndPoint destination)
 		{

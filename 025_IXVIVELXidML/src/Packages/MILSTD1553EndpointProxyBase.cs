@@ -7,10 +7,10 @@ namespace IXVIVEL.XidML.Packages
 	/// Wraps one endpoint of a message node. It returns package-level defaults while the endpoint
 	/// element is absent, and creation of the element is left to subclasses.
 	/// </summary>
-	internal abstract class MILSTD15553EndpointProxyBase : IMILSTD1553EndPoint
+	internal abstract class MILSTD1553EndpointProxyBase : IMILSTD1553EndPoint
 	{
 		#region Constructors
-		internal MILSTD15553EndpointProxyBase(IXidMLNode messageNode)
+		internal MILSTD1553EndpointProxyBase(IXidMLNode messageNode)
 		{
 			if(messageNode == null)
 			{

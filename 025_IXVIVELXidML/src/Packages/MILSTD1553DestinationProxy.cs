@@ -7,14 +7,14 @@ namespace IXVIVEL.XidML.Packages
     /// Lazily backs a message's Destination element: reads fall back to per-message defaults until
     /// the first write creates the element.
     /// </summary>
-    internal class MILSTD15553DestinationProxy : MILSTD15553EndpointProxyBase, IXVIVEL.XidML.IMILSTD1553Destination, IXVIVEL.XidML.Packages.IMILSTD1553EndPoint, IXVIVEL.XidML.IPackageDestination
+    internal class MILSTD1553DestinationProxy : MILSTD1553EndpointProxyBase, IXVIVEL.XidML.IMILSTD1553Destination, IXVIVEL.XidML.Packages.IMILSTD1553EndPoint, IXVIVEL.XidML.IPackageDestination
     {
         /// <summary>
         /// Held here so it can be handed to an endpoint that is only created later by a setter.
         /// </summary>
         internal IXVIVEL.XidML.Package.DestinationUpdateDelegate mUpdateDelegate = null;
 
-        internal MILSTD15553DestinationProxy(IXVIVEL.XidML.IXidMLNode messageNode) : base(messageNode)
+        internal MILSTD1553DestinationProxy(IXVIVEL.XidML.IXidMLNode messageNode) : base(messageNode)
         {
         }
 
@@ -89,7 +89,7 @@ namespace IXVIVEL.XidML.Packages
             {
                 // Without a Destination element, the defaults come from the information provider
                 // for the parent component; the cast assumes it returns 1553 message information.
-                IXVIVEL.XidML.Packages.MILSTD1553MessageInformation messageInformation = (IXVIVEL.XidML.Packages.MILSTD1553MessageInformation)MILSTD15553EndpointProxyBase.mInformationProvider.GetInformation(base.mParentComponent);
+                IXVIVEL.XidML.Packages.MILSTD1553MessageInformation messageInformation = (IXVIVEL.XidML.Packages.MILSTD1553MessageInformation)MILSTD1553EndpointProxyBase.mInformationProvider.GetInformation(base.mParentComponent);
                 value = messageInformation.DefaultDestinationRemoteTerminalValue;
             }
             return value;
@@ -104,7 +104,7 @@ namespace IXVIVEL.XidML.Packages
             }
             else
             {
-                IXVIVEL.XidML.Packages.MILSTD1553MessageInformation messageInformation = (IXVIVEL.XidML.Packages.MILSTD1553MessageInformation)MILSTD15553EndpointProxyBase.mInformationProvider.GetInformation(base.mParentComponent);
+                IXVIVEL.XidML.Packages.MILSTD1553MessageInformation messageInformation = (IXVIVEL.XidML.Packages.MILSTD1553MessageInformation)MILSTD1553EndpointProxyBase.mInformationProvider.GetInformation(base.mParentComponent);
                 value = messageInformation.CanSetDestinationRemoteTerminalValue;
             }
             return value;
@@ -147,7 +147,7 @@ namespace IXVIVEL.XidML.Packages
             }
             else
             {
-                IXVIVEL.XidML.Packages.MILSTD1553MessageInformation messageInformation = (IXVIVEL.XidML.Packages.MILSTD1553MessageInformation)MILSTD15553EndpointProxyBase.mInformationProvider.GetInformation(base.mParentComponent);
+                IXVIVEL.XidML.Packages.MILSTD1553MessageInformation messageInformation = (IXVIVEL.XidML.Packages.MILSTD1553MessageInformation)MILSTD1553EndpointProxyBase.mInformationProvider.GetInformation(base.mParentComponent);
                 value = messageInformation.DefaultDestinationSubaddressValue;
             }
             return value;
@@ -162,7 +162,7 @@ namespace IXVIVEL.XidML.Packages
             }
             else
             {
-                IXVIVEL.XidML.Packages.MILSTD1553MessageInformation messageInformation = (IXVIVEL.XidML.Packages.MILSTD1553MessageInformation)MILSTD15553EndpointProxyBase.mInformationProvider.GetInformation(base.mParentComponent);
+                IXVIVEL.XidML.Packages.MILSTD1553MessageInformation messageInformation = (IXVIVEL.XidML.Packages.MILSTD1553MessageInformation)MILSTD1553EndpointProxyBase.mInformationProvider.GetInformation(base.mParentComponent);
                 value = messageInformation.CanSetDestinationSubaddressValue;
             }
             return value;
