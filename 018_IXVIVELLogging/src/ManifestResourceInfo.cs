@@ -14,9 +14,9 @@ namespace IXVIVEL.Logging
     /// </summary>
     /// <param name="assembly">An <see API="T:Assembly">Assembly</see> object.</param>
     /// <param name="name">The name of the manifest resource being requested.</param>
-    /// <exception cref="InvalidArgumentException"><pr>assembly</pr> is <see
+    /// <exception cref="ArgumentException"><pr>assembly</pr> is <see
     /// langword="null"/>.</exception>
-    /// <exception cref="InvalidArgumentException"><pr>name</pr> is <see
+    /// <exception cref="ArgumentException"><pr>name</pr> is <see
     /// langword="null"/> or <see cref="string.Empty"/>.</exception>
     public ManifestResourceInfo(Assembly assembly, string name)
     {

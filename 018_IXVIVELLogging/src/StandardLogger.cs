@@ -152,10 +152,10 @@ namespace IXVIVEL.Logging
     /// <param name="directoryPath">
     /// The path to the directory in which the generated logfile is to be placed.
     /// </param>
-    /// <exception cref="InvalidArgumentException">
+    /// <exception cref="ArgumentException">
     /// <pr>applicationName</pr> is <see langword="null"/> or <see
     /// cref="string.Empty"/>.</exception>
-    /// <exception cref="InvalidArgumentException">
+    /// <exception cref="ArgumentException">
     /// <pr>directoryPath</pr> is <see langword="null"/> or <see
     /// cref="string.Empty"/>.</exception>
     /// <exception cref="System.IO.DirectoryNotFoundException">
@@ -184,17 +184,17 @@ namespace IXVIVEL.Logging
     /// <param name="directoryPath">
     /// The path to the directory in which the generated logfile is to be placed.
     /// </param>
-    /// <exception cref="InvalidArgumentException">
+    /// <exception cref="ArgumentException">
     /// <pr>applicationName</pr> is <see langword="null"/> or <see
     /// cref="string.Empty"/>.</exception>
-    /// <exception cref="InvalidArgumentException">
+    /// <exception cref="ArgumentException">
     /// <pr>directoryPath</pr> is <see langword="null"/> or <see
     /// cref="string.Empty"/>.</exception>
     /// <exception cref="System.IO.DirectoryNotFoundException">
     /// <pr>directoryPath</pr> does not exist.</exception>
-    /// <exception cref="InvalidArgumentException">
+    /// <exception cref="ArgumentException">
     /// <pr>messageStore</pr> is <see langword="null"/>.</exception>
-    /// <exception cref="InvalidArgumentException">
+    /// <exception cref="ArgumentException">
     /// <pr>messageIdToLevelMap</pr> is <see langword="null"/>.</exception>
     public static void Initialize(string                applicationName,
                                   string                directoryPath,
@@ -481,14 +481,14 @@ namespace IXVIVEL.Logging
     /// An attempt was made to log a message when the logger was yet to be
     /// initialised.
     /// </exception>
-    /// <exception cref="InvalidArgumentException">
+    /// <exception cref="ArgumentException">
     /// <pr>messageId</pr> is <see langword="null"/> or <see
     /// cref="string.Empty"/>.
     /// </exception>
-    /// <exception cref="InvalidArgumentException"><pr>level</pr> is <see
+    /// <exception cref="ArgumentException"><pr>level</pr> is <see
     /// langword="null"/>.
     /// </exception>
-    /// <exception cref="InvalidArgumentException">
+    /// <exception cref="ArgumentException">
     /// <pr>message</pr> is <see langword="null"/> or <see cref="string.Empty"/>.
     /// </exception>
     public static void Log(string    messageId,

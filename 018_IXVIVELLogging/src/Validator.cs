@@ -22,10 +22,10 @@ namespace IXVIVEL.Logging
     /// <param name="paramName">
     /// The name of the parameter to be validated.
     /// </param>
-    /// <exception cref="System.InvalidArgumentException">
+    /// <exception cref="System.ArgumentException">
     /// The <pr>value</pr> parameter is <see langword="null"/>.
     /// </exception>
-    /// <exception cref="System.InvalidArgumentException">
+    /// <exception cref="System.ArgumentException">
     /// The <pr>paramName</pr> parameter is <see langword="null"/> or
     /// <see cref="string.Empty"/>.
     /// </exception>
@@ -62,14 +62,14 @@ namespace IXVIVEL.Logging
     /// <param name="paramName">
     /// The name of the parameter to be validated.
     /// </param>
-    /// <exception cref="System.InvalidArgumentException">
+    /// <exception cref="System.ArgumentException">
     /// The <pr>value</pr> parameter is <see langword="null"/>.
     /// </exception>
-    /// <exception cref="System.InvalidArgumentException">
+    /// <exception cref="System.ArgumentException">
     /// The <pr>value</pr> parameter is <see cref="string.Empty"/> while zero-length
     /// strings are not allowed.
     /// </exception>
-    /// <exception cref="System.InvalidArgumentException">
+    /// <exception cref="System.ArgumentException">
     /// The <pr>paramName</pr> parameter is <see langword="null"/> or
     /// <see cref="string.Empty"/>.
     /// </exception>
@@ -102,14 +102,14 @@ namespace IXVIVEL.Logging
     /// <param name="paramName">
     /// The name of the parameter to be validated.
     /// </param>
-    /// <exception cref="System.InvalidArgumentException">
+    /// <exception cref="System.ArgumentException">
     /// The <pr>value</pr> parameter is <see langword="null"/>.
     /// </exception>
-    /// <exception cref="System.InvalidArgumentException">
+    /// <exception cref="System.ArgumentException">
     /// The <pr>value</pr> parameter is empty while zero-length collections are not
     /// allowed.
     /// </exception>
-    /// <exception cref="System.InvalidArgumentException">
+    /// <exception cref="System.ArgumentException">
     /// The <pr>paramName</pr> parameter is <see langword="null"/> or
     /// <see cref="string.Empty"/>.
     /// </exception>
@@ -137,14 +137,14 @@ namespace IXVIVEL.Logging
     /// <param name="paramName">
     /// The name of the parameter to be validated.
     /// </param>
-    /// <exception cref="System.InvalidArgumentException">
+    /// <exception cref="System.ArgumentException">
     /// The <pr>value</pr> parameter is <see langword="null"/>.
     /// </exception>
-    /// <exception cref="System.InvalidArgumentException">
+    /// <exception cref="System.ArgumentException">
     /// The <pr>value</pr> parameter is empty while zero-length collections are not
     /// allowed.
     /// </exception>
-    /// <exception cref="System.InvalidArgumentException">
+    /// <exception cref="System.ArgumentException">
     /// The <pr>paramName</pr> parameter is <see langword="null"/> or
     /// <see cref="string.Empty"/>.
     /// </exception>
@@ -169,14 +169,14 @@ namespace IXVIVEL.Logging
     /// <param name="paramName">
     /// The name of the parameter to be validated.
     /// </param>
-    /// <exception cref="System.InvalidArgumentException">
+    /// <exception cref="System.ArgumentException">
     /// The <pr>value</pr> parameter is <see langword="null"/>.
     /// </exception>
-    /// <exception cref="System.InvalidArgumentException">
+    /// <exception cref="System.ArgumentException">
     /// The <pr>value</pr> parameter is empty while zero-length collections are not
     /// allowed.
     /// </exception>
-    /// <exception cref="System.InvalidArgumentException">
+    /// <exception cref="System.ArgumentException">
     /// The <pr>paramName</pr> parameter is <see langword="null"/> or
     /// <see cref="string.Empty"/>.
     /// </exception>

@@ -36,7 +36,7 @@ namespace IXVIVEL.Logging
     /// <param name="node">
     /// The <see cref="XContainer"/> to be used to initialise this instance.
     /// </param>
-    /// <exception cref="InvalidArgumentException"><pr>node</pr> is <see
+    /// <exception cref="ArgumentException"><pr>node</pr> is <see
     /// langword="null"/>.</exception>
     /// <seealso cref="BuildCollection(XContainer)"/>
     public XmlDefinedMessageIdToLevelMap(XContainer node)
@@ -55,9 +55,9 @@ namespace IXVIVEL.Logging
     /// The format to apply to the message ids when converting from the supplied
     /// integer values.
     /// </param>
-    /// <exception cref="InvalidArgumentException"><pr>node</pr> is <see
+    /// <exception cref="ArgumentException"><pr>node</pr> is <see
     /// langword="null"/>.</exception>
-    /// <exception cref="InvalidArgumentException"><pr>format</pr> is <see
+    /// <exception cref="ArgumentException"><pr>format</pr> is <see
     /// langword="null"/> or <see cref="string.Empty"/>.</exception>
     /// <seealso cref="BuildCollection(XContainer)"/>
     public XmlDefinedMessageIdToLevelMap(XContainer node, string format)
@@ -73,7 +73,7 @@ namespace IXVIVEL.Logging
     /// An <see cref="Assembly"/> object
     /// </param>
     /// <param name="name">The name of the manifest resource being requested.</param>
-    /// <exception cref="InvalidArgumentException"><pr>assembly</pr> is <see
+    /// <exception cref="ArgumentException"><pr>assembly</pr> is <see
     /// langword="null"/>.</exception>
     /// <seealso cref="BuildCollection(XContainer)"/>
     public XmlDefinedMessageIdToLevelMap(Assembly assembly, string name)
@@ -93,9 +93,9 @@ namespace IXVIVEL.Logging
     /// The format to apply to the message ids when converting from the supplied
     /// integer values.
     /// </param>
-    /// <exception cref="InvalidArgumentException"><pr>assembly</pr> is <see
+    /// <exception cref="ArgumentException"><pr>assembly</pr> is <see
     /// langword="null"/>.</exception>
-    /// <exception cref="InvalidArgumentException"><pr>format</pr> is <see
+    /// <exception cref="ArgumentException"><pr>format</pr> is <see
     /// langword="null"/> or <see cref="string.Empty"/>.</exception>
     /// <seealso cref="BuildCollection(XContainer)"/>
     public XmlDefinedMessageIdToLevelMap(Assembly assembly, string name, string format)
@@ -111,7 +111,7 @@ namespace IXVIVEL.Logging
     /// An <see cref="ICollection{T}"/> containing the <see cref="XContainer"/>
     /// objects to be used to initialise this instance.
     /// </param>
-    /// <exception cref="InvalidArgumentException"><pr>nodes</pr> is <see
+    /// <exception cref="ArgumentException"><pr>nodes</pr> is <see
     /// langword="null"/> or empty.</exception>
     public XmlDefinedMessageIdToLevelMap(ICollection<XContainer> nodes)
       : this(nodes, DefaultFormat)
@@ -130,9 +130,9 @@ namespace IXVIVEL.Logging
     /// The format to apply to the message ids when converting from the supplied
     /// integer values.
     /// </param>
-    /// <exception cref="InvalidArgumentException"><pr>nodes</pr> is <see
+    /// <exception cref="ArgumentException"><pr>nodes</pr> is <see
     /// langword="null"/> or empty.</exception>
-    /// <exception cref="InvalidArgumentException"><pr>format</pr> is <see
+    /// <exception cref="ArgumentException"><pr>format</pr> is <see
     /// langword="null"/> or <see cref="string.Empty"/>.</exception>
     public XmlDefinedMessageIdToLevelMap(ICollection<XContainer> nodes, string format)
     {
@@ -179,7 +179,7 @@ namespace IXVIVEL.Logging
     /// An <see cref="ICollection{T}"/> containing the <see cref="IManifestResourceInfo"/>
     /// objects to be used to initialise this instance.
     /// </param>
-    /// <exception cref="InvalidArgumentException"><pr>manifestResources</pr> is <see
+    /// <exception cref="ArgumentException"><pr>manifestResources</pr> is <see
     /// langword="null"/> or empty.</exception>
     public
     XmlDefinedMessageIdToLevelMap(ICollection<IManifestResourceInfo> manifestResources)
@@ -199,9 +199,9 @@ namespace IXVIVEL.Logging
     /// The format to apply to the message ids when converting from the supplied
     /// integer values.
     /// </param>
-    /// <exception cref="InvalidArgumentException"><pr>manifestResources</pr> is <see
+    /// <exception cref="ArgumentException"><pr>manifestResources</pr> is <see
     /// langword="null"/> or empty.</exception>
-    /// <exception cref="InvalidArgumentException"><pr>format</pr> is <see
+    /// <exception cref="ArgumentException"><pr>format</pr> is <see
     /// langword="null"/>.</exception>
     public
     XmlDefinedMessageIdToLevelMap(ICollection<IManifestResourceInfo> manifestResources,

@@ -19,7 +19,7 @@ namespace IXVIVEL.XidML
         internal ARINC429BlockPackage(SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
             : base(version)
         {
-            // Create from template XMl
+            // Create from template XML
             string templateXML = mXidMLDescriptor.GetPackageDescriptor().GetDescriptor(IXVIVEL.Common.DataTypes.PackageTypes.ARINC429Block).GetDefaultXML();
             // The template XML replaces whatever the base constructor set up, so the package
             // starts from the ARINC429Block default rather than an empty structure.

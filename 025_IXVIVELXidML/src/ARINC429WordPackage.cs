@@ -20,7 +20,7 @@ namespace IXVIVEL.XidML
         internal ARINC429WordPackage(SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
             : base(version)
         {
-            // Create from template XMl
+            // Create from template XML
             string templateXML = mXidMLDescriptor.GetPackageDescriptor().GetDescriptor(PackageTypes.ARINC429Word).GetDefaultXML();
             // The ARINC429Word template replaces the base structure, so a new package always
             // starts with the default word XML.

@@ -40,7 +40,7 @@ namespace IXVIVEL.XidML
         /// </summary>
         /// <param name="navigator">The navigator.</param>
         /// <exception cref="System.ArgumentNullException">navigator</exception>
-        /// <exception cref="IdIdML.Exceptions.XIdMLProcessingException"></exception>
+        /// <exception cref="XidMLProcessingException"></exception>
         public CalvitecContentParameterTag(XPathNavigator navigator)
         {
             #region CODE GUARDS

@@ -10,7 +10,7 @@ using IXVIVEL.XML;
 namespace IXVIVEL.XidML
 {
     /// <summary>
-    /// Represents an Calvitec XIdML package component.
+    /// Represents an Calvitec XidML package component.
     /// </summary>
     /// <seealso cref="IXVIVEL.XidML.Package" />
     /// <seealso cref="IXVIVEL.XidML.ICalvitecPackage" />
@@ -29,7 +29,7 @@ namespace IXVIVEL.XidML
         /// </summary>
         /// <param name="rootElementName">Name of the root element.</param>
         /// <param name="componentName">Name of the component being created.</param>
-        /// <param name="version">The schema version of the XIdML used to create the package. Defaults to <see cref="SupportedXidMLVersions.V3_0_0"/></param>
+        /// <param name="version">The schema version of the XidML used to create the package. Defaults to <see cref="SupportedXidMLVersions.V3_0_0"/></param>
         internal CalvitecPackage(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
             : base(rootElementName, componentName, version)
         {

@@ -31,14 +31,14 @@ namespace IXVIVEL.XidML
         /// Construct a Package using the specified element XmlNode object as element <packagename> in the resulting XML
         /// from which the properties are retrieved
         /// </summary>
-        /// <param name="RootNavigator">An XmlNavigator object that points to <package> element</param>
+        /// <param name="RootNavigator">An XPathNavigator object that points to <package> element</param>
         internal IENAPTypePackage(System.Xml.XPath.XPathNavigator RootNavigator)
             : base(RootNavigator)
         {
         }
 
         /// <summary>
-        /// Create XidMl package location specific to Ptype IENA Package
+        /// Create XidML package location specific to Ptype IENA Package
         /// </summary>
         internal override IPackageContentLocation CreatePackageLocation(IXidMLNode packageLocation)
         {

@@ -39,7 +39,7 @@ namespace IXVIVEL.XidML
 
 
         /// <summary>
-        /// Gets the IEnmumerable interface for the collection.
+        /// Gets the IEnumerable interface for the collection.
         /// </summary>
         /// <returns></returns>
         public IEnumerator<T> GetEnumerator()

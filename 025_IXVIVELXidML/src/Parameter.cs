@@ -444,7 +444,7 @@ namespace IXVIVEL.XidML
             // double.IsNaN.
             string strg = this.GetRangeMinimumAsString();
             // return a NaN if someone has put a variable in the RangeMinimum rather than a constant.
-            // Throw Not a Number, not a ParseException as this is in the API spec and better defined.
+            // Throw Not a Number, not a FormatException as this is in the API spec and better defined.
             if (LocalNumConverters.TryGetDoubleFromInvariantString(strg, out double result))
             {
                 return result;
@@ -1632,7 +1632,7 @@ namespace IXVIVEL.XidML
             // number.
             string strg = this.GetRangeMaximumAsString();
             // return a NaN if someone has put a variable in the RangeMaximum rather than a constant.
-            // Throw Not a Number, not a ParseException as this is in the API spec and better defined.
+            // Throw Not a Number, not a FormatException as this is in the API spec and better defined.
             if (LocalNumConverters.TryGetDoubleFromInvariantString(strg, out double result))
             {
                 return result;

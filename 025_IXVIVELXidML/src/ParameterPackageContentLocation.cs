@@ -124,7 +124,7 @@ namespace IXVIVEL.XidML
         /// </summary>
         /// <param name="coordinate">The coordinate.</param>
         /// <exception cref="System.ArgumentNullException">coordinate</exception>
-        /// <exception cref="IdIdML.Exceptions.XIdMLProcessingException"></exception>
+        /// <exception cref="XidMLProcessingException"></exception>
         protected virtual void UpdateCoordinate(IPackageCoordinate coordinate)
         {
             #region CODE GUARDS

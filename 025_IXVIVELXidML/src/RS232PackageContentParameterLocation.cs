@@ -201,7 +201,7 @@ namespace IXVIVEL.XidML
         /// <exception cref="System.ArgumentNullException">newOffset</exception>
         /// <exception cref="InvalidPackageCoordinateNameException"></exception>
         /// <exception cref="System.ArgumentNullException">coordinate</exception>
-        /// <exception cref="IdIdML.Exceptions.XIdMLProcessingException"></exception>
+        /// <exception cref="XidMLProcessingException"></exception>
         protected bool AddNewOffset(IPackageCoordinate newOffset)
         {
             #region CODE GUARDS

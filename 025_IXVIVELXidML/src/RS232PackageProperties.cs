@@ -45,7 +45,7 @@ namespace IXVIVEL.XidML
         /// </summary>
         /// <param name="navigator">The navigator.</param>
         /// <exception cref="System.ArgumentNullException">navigator</exception>
-        /// <exception cref="IdIdML.Exceptions.XIdMLProcessingException"></exception>
+        /// <exception cref="XidMLProcessingException"></exception>
         internal RS232PackageProperties(XPathNavigator navigator)
         {
             #region CODE GUARDS
@@ -74,7 +74,7 @@ namespace IXVIVEL.XidML
         /// </summary>
         /// <param name="rootXidMLNode">The root xid ml node.</param>
         /// <exception cref="System.ArgumentNullException">rootXidMLNode</exception>
-        /// <exception cref="IdIdML.Exceptions.XIdMLProcessingException"></exception>
+        /// <exception cref="XidMLProcessingException"></exception>
         internal RS232PackageProperties(IXidMLNode rootXidMLNode)
         {
             #region CODE GUARDS
@@ -400,7 +400,7 @@ namespace IXVIVEL.XidML
         /// </summary>
         /// <param name="identifier">The identifier.</param>
         /// <exception cref="System.ArgumentNullException">source</exception>
-        /// <exception cref="IdIdML.Exceptions.XIdMLProcessingException"></exception>
+        /// <exception cref="XidMLProcessingException"></exception>
         protected virtual void UpdateSequenceIdentifier(IRS232SequenceIdentifier identifier)
         {
             #region CODE GUARDS

@@ -7,7 +7,7 @@ using IXVIVEL.XML;
 
 namespace IXVIVEL.XidML {
     /// <summary>
-    /// This class represents the nodes within a <see cref="IXVIVEL.IXidML.IDocumentDescriptor"/> or a <see cref="IXVIVEL.IXidML.IFieldDescriptor"/> or a <see cref="IXVIVEL.IXidML.IEntryDescriptor"/>.
+    /// This class represents the nodes within a <see cref="IXVIVEL.XidML.IDocumentDescriptor"/> or a <see cref="IXVIVEL.XidML.IFieldDescriptor"/> or a <see cref="IXVIVEL.XidML.IEntryDescriptor"/>.
     /// </summary>
     public class XidMLNode : IXidMLNode, IGenericXMLNode {
         #region Attributes
@@ -32,10 +32,10 @@ namespace IXVIVEL.XidML {
         #region Constructors
         /// <summary>
         /// Constructor for <see cref="IXVIVEL.XidML.XidMLNode"/> where there is no 
-        /// containing <see cref="IXVIVEL.IXidML.IFtiComponent"/> such as a 
-        /// <see cref="IXVIVEL.IXidML.IDocumentDescriptor"/> or a
-        /// <see cref="IXVIVEL.IXidML.IFieldDescriptor"/> or a
-        /// <see cref="IXVIVEL.IXidML.IEntryDescriptor"/>.
+        /// containing <see cref="IXVIVEL.XidML.IFtiComponent"/> such as a 
+        /// <see cref="IXVIVEL.XidML.IDocumentDescriptor"/> or a
+        /// <see cref="IXVIVEL.XidML.IFieldDescriptor"/> or a
+        /// <see cref="IXVIVEL.XidML.IEntryDescriptor"/>.
         /// <para>
         /// The XidML node that this object will represent will be located 
         /// where the <see cref="System.Xml.XPath.XPathNavigator"/>
@@ -54,10 +54,10 @@ namespace IXVIVEL.XidML {
 
         /// <summary>
         /// Constructor for <see cref="IXVIVEL.XidML.XidMLNode"/> where there is
-        /// a containing <see cref="IXVIVEL.IXidML.IFtiComponent"/> such as a 
-        /// <see cref="IXVIVEL.IXidML.IDocumentDescriptor"/> or a
-        /// <see cref="IXVIVEL.IXidML.IFieldDescriptor"/> or a
-        /// <see cref="IXVIVEL.IXidML.IEntryDescriptor"/>.
+        /// a containing <see cref="IXVIVEL.XidML.IFtiComponent"/> such as a 
+        /// <see cref="IXVIVEL.XidML.IDocumentDescriptor"/> or a
+        /// <see cref="IXVIVEL.XidML.IFieldDescriptor"/> or a
+        /// <see cref="IXVIVEL.XidML.IEntryDescriptor"/>.
         /// </summary>
         /// <param name="xPathLocation">The location, using XPath of the XidML node that this object will represent.</param>
         /// <param name="parentComponent">The <see cref="IFtiComponent"/> that has registered a reference to this object.</param>
@@ -92,10 +92,10 @@ namespace IXVIVEL.XidML {
 
         /// <summary>
         /// Constructor for <see cref="IXVIVEL.XidML.XidMLNode"/> where there is no
-        /// containing <see cref="IXVIVEL.IXidML.IFtiComponent"/> such as a 
-        /// <see cref="IXVIVEL.IXidML.IDocumentDescriptor"/> or a
-        /// <see cref="IXVIVEL.IXidML.IFieldDescriptor"/> or a
-        /// <see cref="IXVIVEL.IXidML.IEntryDescriptor"/>.
+        /// containing <see cref="IXVIVEL.XidML.IFtiComponent"/> such as a 
+        /// <see cref="IXVIVEL.XidML.IDocumentDescriptor"/> or a
+        /// <see cref="IXVIVEL.XidML.IFieldDescriptor"/> or a
+        /// <see cref="IXVIVEL.XidML.IEntryDescriptor"/>.
         /// </summary>
         /// <param name="nodeName">The name of the node.</param>
         /// <param name="nodeValue">The value of the node.</param>

@@ -41,7 +41,7 @@ namespace IXVIVEL.XidML
 
 
     /// <summary>
-    /// Initializes the object from an XMLNavigator. Checks performed on the
+    /// Initializes the object from an XPathNavigator. Checks performed on the
     /// validity of the node navigator is passed and duplicate names.
     /// If a version is not specified, the version
     /// of the client library is used.

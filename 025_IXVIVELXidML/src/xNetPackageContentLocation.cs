@@ -41,7 +41,7 @@ namespace IXVIVEL.XidML
     /// <summary>
     /// Initialises the XidMLObject from the navigator object.
     /// </summary>
-    /// <param name="navigator">XpathNavigator</param>
+    /// <param name="navigator">XPathNavigator</param>
     internal xNetPackageContentLocation( XPathNavigator navigator )
     {
       if(navigator == null)

@@ -62,7 +62,7 @@ namespace IXVIVEL.XidML
 
 
     /// <summary>
-    /// Initializes the object from an XMLNavigator. Checks performed on the
+    /// Initializes the object from an XPathNavigator. Checks performed on the
     /// validity of the node navigator passed.
     /// </summary>
     /// <exception cref="XidMLProcessingException">XidMLProcessingException</exception>

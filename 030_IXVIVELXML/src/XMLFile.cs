@@ -23,7 +23,7 @@ namespace IXVIVEL.XML
 		}
 
 		/// <summary>
-		/// Get or set the XMLDocument object.
+		/// Get or set the XmlDocument object.
 		/// </summary>
 		/// <summary>
 		/// Handle to main xml document.
@@ -117,7 +117,7 @@ namespace IXVIVEL.XML
 		}
 
 		/// <summary>
-		/// XMLPathNavigator
+		/// XPathNavigator
 		/// </summary>
 		/// <param name="xpathNavigator"></param>
 		/// <returns></returns>
