@@ -1945,7 +1945,7 @@ namespace IXVIVEL.XidML
 		/// </summary>
         protected string GetBaseUnitAsString()
         {
-            // DO NOT USE THE DEFAULT VALUES SPECIFIED AS PER ISSUE 319 89
+            // DO NOT USE THE DEFAULT VALUES SPECIFIED:
             // RETURNING THESE POSES PROBLEMS WHEN BAD MDBS ARE PASSED.
             string retVal = null;
 

@@ -105,7 +105,7 @@ namespace IXVIVEL.XidML
             }
             else
             {
-                //FS-3020 Work around fro legacy files. Is there an element, without a Mode ID?
+                //Work around for legacy files. Is there an element, without a Mode ID?
                 //If there is we want to delete it and replace it.
                 IXidMLNode node = _parent.SelectSingleNode(string.Format("./{0}",_elementName));
                 if (node != null)
