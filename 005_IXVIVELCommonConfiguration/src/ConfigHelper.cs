@@ -139,7 +139,7 @@ namespace IXVIVEL.Common.Configuration
             if (section != null)
             {
                 // Only the first comma-separated part of the stored text is parsed.
-                SettingElement preferFIRByDefaultSetting = section.Settings.Get(specificOption) as SettingElement;
+                SettingElement preferFIRByDefaultSetting = section.Settings.Get(specificOption);
                 if (preferFIRByDefaultSetting != null)
                 {
                     // If parsing fails, TryParse sets the result to false, not to defaultValue.

@@ -27,7 +27,7 @@ namespace IXVIVEL.Logging
         /// <returns>An initialized listener.</returns>        
         public IListener CreateListener(string typeName)
         {
-            return CreateListenerWithArguments(typeName, (object[])null);
+            return CreateListenerWithArguments(typeName, null);
         }
 
         /// <summary>

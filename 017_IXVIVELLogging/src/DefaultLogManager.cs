@@ -147,7 +147,7 @@ namespace IXVIVEL.Logging
         {
             ApiValidator.Validate(name, "name");
             // The cast chooses a null argument array rather than an array holding one null.
-            return GetListenerWithArguments(name, (object[])null);
+            return GetListenerWithArguments(name, null);
         }
 
         /// <summary>

@@ -78,7 +78,7 @@ namespace IXVIVEL.Logging
                                 string  paramName)
     {
       // The null check runs first, so the length test below never sees null.
-      Validate((object) value, paramName);
+      Validate(value, paramName);
 
       if (!allowZeroLength && (value.Length == 0))
       {
@@ -117,7 +117,7 @@ namespace IXVIVEL.Logging
                                    bool           allowZeroLength,
                                    string         paramName)
     {
-      Validate((object) value, paramName);
+      Validate(value, paramName);
 
       // Null is rejected before the count is read.
       if ((value.Count == 0) && !allowZeroLength)

@@ -46,7 +46,7 @@ namespace IXVIVEL.Messages
 		{
 			// The cast picks the object overload, so null is rejected first and the Length check
 			// below never dereferences null.
-			Validate((object) value, paramName);
+			Validate(value, paramName);
 			// With allowZeroLength true, an empty string passes and only null fails.
 			if (!allowZeroLength && value.Length == 0)
 			{
@@ -63,7 +63,7 @@ namespace IXVIVEL.Messages
 		public static void Validate<T>(ICollection<T> value, bool allowZeroLength, string paramName)
 		{
 			// Make sure the value itself is sane and not null
-			Validate((object) value, paramName);
+			Validate(value, paramName);
 
 			// Check the length of the parameter passed in
 			if (value.Count == 0 && !allowZeroLength)

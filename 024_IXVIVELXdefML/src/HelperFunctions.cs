@@ -213,7 +213,7 @@ namespace IXVIVEL.XdefML
 
             var retVal = new XElement(xidns + "Process",
                 process.VendorName.CreateElement(n => n.CreateXElement("Process.VendorName"), true, "Process.VendorName"),
-                ((IOccurrences)process).Number.CreateElement(n => new XAttribute(dns + "Number", n))
+                process.Number.CreateElement(n => new XAttribute(dns + "Number", n))
             );
 
             var pc = new Process(retVal);
@@ -274,11 +274,11 @@ namespace IXVIVEL.XdefML
             // is no empty attribute.
             return new XElement(dns + "Fixed",
                     fixedValue.Value.CreateElement(fv => new XAttribute((XName)"Value", fv), true, "Value"),
-                    ((IConditionalSetting)fixedValue).ConditionalSettingName != null ?
-                        new XAttribute((XName)"ConditionalSetting", ((IConditionalSetting)fixedValue).ConditionalSettingName) 
+                    fixedValue.ConditionalSettingName != null ?
+                        new XAttribute((XName)"ConditionalSetting", fixedValue.ConditionalSettingName) 
                         : null,
-                    ((IConditionalSetting)fixedValue).ConditionalSettingValue != null ?
-                        new XAttribute((XName)"ConditionalValue", ((IConditionalSetting)fixedValue).ConditionalSettingValue) 
+                    fixedValue.ConditionalSettingValue != null ?
+                        new XAttribute((XName)"ConditionalValue", fixedValue.ConditionalSettingValue) 
                         : null
                 );
         }
@@ -291,11 +291,11 @@ namespace IXVIVEL.XdefML
                     range.StepSize.HasValue ? 
                         new XAttribute((XName)"StepSize", range.StepSize) 
                         : null,
-                    ((IConditionalSetting)range).ConditionalSettingName != null ?
-                        new XAttribute((XName)"ConditionalSetting", ((IConditionalSetting)range).ConditionalSettingName)
+                    range.ConditionalSettingName != null ?
+                        new XAttribute((XName)"ConditionalSetting", range.ConditionalSettingName)
                         : null,
-                    ((IConditionalSetting)range).ConditionalSettingValue != null ?
-                        new XAttribute((XName)"ConditionalValue", ((IConditionalSetting)range).ConditionalSettingValue)
+                    range.ConditionalSettingValue != null ?
+                        new XAttribute((XName)"ConditionalValue", range.ConditionalSettingValue)
                         : null
                 );
         }
@@ -311,11 +311,11 @@ namespace IXVIVEL.XdefML
             return new XElement(dns + "Selections",
                     from s in selections
                     select new XElement(dns + "Selection", s.Value),
-                    ((IConditionalSetting)selections).ConditionalSettingName != null ?
-                        new XAttribute((XName)"ConditionalSetting", ((IConditionalSetting)selections).ConditionalSettingName) 
+                    selections.ConditionalSettingName != null ?
+                        new XAttribute((XName)"ConditionalSetting", selections.ConditionalSettingName) 
                         : null,
-                    ((IConditionalSetting)selections).ConditionalSettingValue != null ?
-                        new XAttribute((XName)"ConditionalValue", ((IConditionalSetting)selections).ConditionalSettingValue) 
+                    selections.ConditionalSettingValue != null ?
+                        new XAttribute((XName)"ConditionalValue", selections.ConditionalSettingValue) 
                         : null
                 );
         }
@@ -335,11 +335,11 @@ namespace IXVIVEL.XdefML
                     !string.IsNullOrEmpty(vs.RegularExpression) ?
                         new XAttribute((XName)"RegularExpression", vs.RegularExpression) 
                         : null,
-                    !string.IsNullOrEmpty(((IConditionalSetting)vs).ConditionalSettingName) ?
-                        new XAttribute((XName)"ConditionalSetting", ((IConditionalSetting)vs).ConditionalSettingName) 
+                    !string.IsNullOrEmpty(vs.ConditionalSettingName) ?
+                        new XAttribute((XName)"ConditionalSetting", vs.ConditionalSettingName) 
                         : null,
-                    !string.IsNullOrEmpty(((IConditionalSetting)vs).ConditionalSettingValue) ?
-                        new XAttribute((XName)"ConditionalValue", ((IConditionalSetting)vs).ConditionalSettingValue) 
+                    !string.IsNullOrEmpty(vs.ConditionalSettingValue) ?
+                        new XAttribute((XName)"ConditionalValue", vs.ConditionalSettingValue) 
                         : null
                 );
         }
@@ -367,9 +367,9 @@ namespace IXVIVEL.XdefML
         static internal XElement CreateXElement(this IChannel channel)
         {
             var retVal = new XElement(xidns + "Channel",
-                    ((IChannelConstraint)channel).ChannelType.CreateElement(t => new XAttribute(dns + "Type", t)), 
-                    ((IOccurrences)channel).Number.CreateElement(n => new XAttribute(dns + "Number", n)), 
-                    ((IChannelConstraint)channel).Direction.CreateElement(d => new XAttribute((XName)"Direction", ((ChannelDirection)d).ToString("g"))),
+                    channel.ChannelType.CreateElement(t => new XAttribute(dns + "Type", t)),
+                    channel.Number.CreateElement(n => new XAttribute(dns + "Number", n)),
+                    channel.Direction.CreateElement(d => new XAttribute((XName)"Direction", ((ChannelDirection)d).ToString("g"))),
                     new XElement(dns + "Channel.VendorName",
                         new XElement(dns + "NamingStrategy")
                     )
@@ -520,9 +520,9 @@ namespace IXVIVEL.XdefML
                                                         &&
                                                             vs.RegularExpression == varString.RegularExpression
                                                         &&
-                                                            ((IConditionalSetting)vs).ConditionalSettingName == ((IConditionalSetting)varString).ConditionalSettingName
+                                                            vs.ConditionalSettingName == varString.ConditionalSettingName
                                                         &&
-                                                            ((IConditionalSetting)vs).ConditionalSettingValue == ((IConditionalSetting)varString).ConditionalSettingValue
+                                                            vs.ConditionalSettingValue == varString.ConditionalSettingValue
                                                     select v
                                      ).ToList();
 

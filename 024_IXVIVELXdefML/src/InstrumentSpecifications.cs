@@ -53,7 +53,7 @@ namespace IXVIVEL.XdefML
                 var slots = specificationElements.GetElementValue(dns + "SlotsOccupied");
                 // An absent or empty element reads as null rather than zero; a non-numeric value
                 // throws from int.Parse.
-                return string.IsNullOrEmpty(slots) ? (int?)null : slots.ToNullableVersion(int.Parse);
+                return string.IsNullOrEmpty(slots) ? null : slots.ToNullableVersion(int.Parse);
             }
             set { specificationElements.SetElementValue(dns + "SlotsOccupied", value); }
         }

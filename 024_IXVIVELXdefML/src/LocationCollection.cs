@@ -32,7 +32,7 @@ namespace IXVIVEL.XdefML
 
             // The item is cast to IOccurrences to read Number, so an item that does not implement
             // it makes this cast throw.
-            XElement locationXML = new XElement(itemName, ((IOccurrences)item).Number.CreateElement(n => new XAttribute(dns + "Number", n)), item.Name.CreateXElement("Location.Name"));
+            XElement locationXML = new XElement(itemName, item.Number.CreateElement(n => new XAttribute(dns + "Number", n)), item.Name.CreateXElement("Location.Name"));
             collectionRoot.Add(locationXML);
 
             // Mechanical classes and descriptions are copied through the new wrapper so they are

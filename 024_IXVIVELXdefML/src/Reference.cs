@@ -50,11 +50,11 @@ namespace IXVIVEL.XdefML
         {
             get
             {
-                return (valueCoreConstraints as IConditionalSetting).ConditionalSettingName;
+                return valueCoreConstraints.ConditionalSettingName;
             }
             set
             {
-                (valueCoreConstraints as IConditionalSetting).ConditionalSettingName = value;
+                valueCoreConstraints.ConditionalSettingName = value;
             }
         }
 
@@ -62,11 +62,11 @@ namespace IXVIVEL.XdefML
         {
             get
             {
-                return (valueCoreConstraints as IConditionalSetting).ConditionalSettingValue;
+                return valueCoreConstraints.ConditionalSettingValue;
             }
             set
             {
-                (valueCoreConstraints as IConditionalSetting).ConditionalSettingValue = value;
+                valueCoreConstraints.ConditionalSettingValue = value;
             }
         }
 

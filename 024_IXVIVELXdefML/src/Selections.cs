@@ -103,11 +103,11 @@ namespace IXVIVEL.XdefML
       {
          get
          {
-            return ((IConditionalSetting)valueCoreConstraints).ConditionalSettingName;
+            return valueCoreConstraints.ConditionalSettingName;
          }
          set
          {
-            ((IConditionalSetting)valueCoreConstraints).ConditionalSettingName = value;
+                valueCoreConstraints.ConditionalSettingName = value;
          }
       }
 
@@ -115,11 +115,11 @@ namespace IXVIVEL.XdefML
       {
          get
          {
-            return ((IConditionalSetting)valueCoreConstraints).ConditionalSettingValue;
+            return valueCoreConstraints.ConditionalSettingValue;
          }
          set
          {
-            ((IConditionalSetting)valueCoreConstraints).ConditionalSettingValue = value;
+                valueCoreConstraints.ConditionalSettingValue = value;
          }
       }
 

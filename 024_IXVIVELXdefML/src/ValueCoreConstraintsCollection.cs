@@ -70,8 +70,8 @@ namespace IXVIVEL.XdefML
                 // query over the same children.
                 var matchingConstraints = valueElement.Elements(dns + "Fixed")
                             .Where(fv => fv.GetAttributeValue("Value") == constraint.Value
-                                                && fv.GetAttributeValue("ConditionalSetting") == ((IConditionalSetting)constraint).ConditionalSettingName
-                                                && fv.GetAttributeValue("ConditionalValue") == ((IConditionalSetting)constraint).ConditionalSettingValue).ToList();
+                                                && fv.GetAttributeValue("ConditionalSetting") == constraint.ConditionalSettingName
+                                                && fv.GetAttributeValue("ConditionalValue") == constraint.ConditionalSettingValue).ToList();
                 if (matchingConstraints.Any())
                 {
                     matchingConstraints.Remove();
@@ -90,8 +90,8 @@ namespace IXVIVEL.XdefML
                 var matchingConstraints = valueElement.Elements(dns + "Range")
                             .Where(fv => fv.GetAttributeValue("Maximum") == constraint.Maximum
                                                 && fv.GetAttributeValue("Minimum") == constraint.Minimum
-                                                && fv.GetAttributeValue("ConditionalSetting") == ((IConditionalSetting)constraint).ConditionalSettingName
-                                                && fv.GetAttributeValue("ConditionalValue") == ((IConditionalSetting)constraint).ConditionalSettingValue).ToList();
+                                                && fv.GetAttributeValue("ConditionalSetting") == constraint.ConditionalSettingName
+                                                && fv.GetAttributeValue("ConditionalValue") == constraint.ConditionalSettingValue).ToList();
                 if (matchingConstraints.Any())
                 {
                     matchingConstraints.Remove();
@@ -111,8 +111,8 @@ namespace IXVIVEL.XdefML
                 // example, the values B, A match a stored A, B.
                 var matchingConstraints = valueElement.Elements(dns + "Selections")
                             .Where(fv => fv.Elements(dns + "Selection").OrderBy(sv=>sv.Value).Select(sv => sv.Value).IsEqualTo(constraint.Select(c => c.Value).OrderBy(x => x))
-                                                && fv.GetAttributeValue("ConditionalSetting") == ((IConditionalSetting)constraint).ConditionalSettingName
-                                                && fv.GetAttributeValue("ConditionalValue") == ((IConditionalSetting)constraint).ConditionalSettingValue).ToList();
+                                                && fv.GetAttributeValue("ConditionalSetting") == constraint.ConditionalSettingName
+                                                && fv.GetAttributeValue("ConditionalValue") == constraint.ConditionalSettingValue).ToList();
                 if (matchingConstraints.Any())
                 {
                     matchingConstraints.Remove();
@@ -137,8 +137,8 @@ namespace IXVIVEL.XdefML
                                                 .OrderBy(x=>x)
                                                 .IsEqualTo(
                                                     constraint.Arguments.Select(c => c.Index).OrderBy(x => x))
-                                                && fv.GetAttributeValue("ConditionalSetting") == ((IConditionalSetting)constraint).ConditionalSettingName
-                                                && fv.GetAttributeValue("ConditionalValue") == ((IConditionalSetting)constraint).ConditionalSettingValue
+                                                && fv.GetAttributeValue("ConditionalSetting") == constraint.ConditionalSettingName
+                                                && fv.GetAttributeValue("ConditionalValue") == constraint.ConditionalSettingValue
                                                 && fv.GetAttributeValue("FunctionName") == constraint.FunctionName).ToList();
                 if (matchingConstraints.Any())
                 {
@@ -157,8 +157,8 @@ namespace IXVIVEL.XdefML
 
                 var matchingConstraints = valueElement.Elements(dns + "Reference")
                             .Where(fv => fv.Elements(dns + "ReferenceType").OrderBy(sv=>sv.Value).Select(sv => sv.Value).IsEqualTo(constraint.OrderBy(x=> x))
-                                                && fv.GetAttributeValue("ConditionalSetting") == ((IConditionalSetting)constraint).ConditionalSettingName
-                                                && fv.GetAttributeValue("ConditionalValue") == ((IConditionalSetting)constraint).ConditionalSettingValue).ToList();
+                                                && fv.GetAttributeValue("ConditionalSetting") == constraint.ConditionalSettingName
+                                                && fv.GetAttributeValue("ConditionalValue") == constraint.ConditionalSettingValue).ToList();
                 if (matchingConstraints.Any())
                 {
                     matchingConstraints.Remove();
@@ -234,8 +234,8 @@ namespace IXVIVEL.XdefML
                 // match expects when it compares against a null name or value.
                 var newFV = new XElement(dns + "Fixed"
                     ,(valueConstraint as IFixedValue).Value.CreateElement(fv => new XAttribute("Value", fv), mandatory: true, elementName: "Value")
-                    , ((IConditionalSetting)valueConstraint).ConditionalSettingName != null ? new XAttribute("ConditionalSetting", ((IConditionalSetting)valueConstraint).ConditionalSettingName) : null
-                    , ((IConditionalSetting)valueConstraint).ConditionalSettingValue != null ? new XAttribute("ConditionalValue", ((IConditionalSetting)valueConstraint).ConditionalSettingValue) : null
+                    , valueConstraint.ConditionalSettingName != null ? new XAttribute("ConditionalSetting", valueConstraint.ConditionalSettingName) : null
+                    , valueConstraint.ConditionalSettingValue != null ? new XAttribute("ConditionalValue", valueConstraint.ConditionalSettingValue) : null
                     );
 
                 this.valueElement.Add(newFV);
@@ -250,8 +250,8 @@ namespace IXVIVEL.XdefML
                    , rangeConstraint.Maximum.CreateElement(mx => new XAttribute("Maximum", mx), mandatory: true, elementName: "Maximum")
                    , rangeConstraint.Minimum.CreateElement(mn => new XAttribute("Minimum", mn), mandatory: true, elementName: "Minimum")
                    , rangeConstraint.StepSize.HasValue ? new XAttribute("StepSize", rangeConstraint.StepSize) : null
-                   , ((IConditionalSetting)rangeConstraint).ConditionalSettingName != null ? new XAttribute("ConditionalSetting", ((IConditionalSetting)rangeConstraint).ConditionalSettingName) : null
-                   , ((IConditionalSetting)rangeConstraint).ConditionalSettingValue != null ? new XAttribute("ConditionalValue", ((IConditionalSetting)rangeConstraint).ConditionalSettingValue) : null
+                   , rangeConstraint.ConditionalSettingName != null ? new XAttribute("ConditionalSetting", rangeConstraint.ConditionalSettingName) : null
+                   , rangeConstraint.ConditionalSettingValue != null ? new XAttribute("ConditionalValue", rangeConstraint.ConditionalSettingValue) : null
                    );
 
                 this.valueElement.Add(newR);
@@ -269,8 +269,8 @@ namespace IXVIVEL.XdefML
 
                 var newS = new XElement(dns + "Selections"
                     , selectionsConstraint.Select(s => new XElement(dns + "Selection", s.Value))
-                     , ((IConditionalSetting)selectionsConstraint).ConditionalSettingName != null ? new XAttribute("ConditionalSetting", ((IConditionalSetting)selectionsConstraint).ConditionalSettingName) : null
-                     , ((IConditionalSetting)selectionsConstraint).ConditionalSettingValue != null ? new XAttribute("ConditionalValue", ((IConditionalSetting)selectionsConstraint).ConditionalSettingValue) : null
+                     , selectionsConstraint.ConditionalSettingName != null ? new XAttribute("ConditionalSetting", selectionsConstraint.ConditionalSettingName) : null
+                     , selectionsConstraint.ConditionalSettingValue != null ? new XAttribute("ConditionalValue", selectionsConstraint.ConditionalSettingValue) : null
                     );
 
                 this.valueElement.Add(newS);
@@ -283,8 +283,8 @@ namespace IXVIVEL.XdefML
 
                 var newR = new XElement(dns + "Reference"
                     , new XAttribute("Category", referenceConstraint.Category.ToString("g"))
-                     , ((IConditionalSetting)referenceConstraint).ConditionalSettingName != null ? new XAttribute("ConditionalSetting", ((IConditionalSetting)referenceConstraint).ConditionalSettingName) : null
-                     , ((IConditionalSetting)referenceConstraint).ConditionalSettingValue != null ? new XAttribute("ConditionalValue", ((IConditionalSetting)referenceConstraint).ConditionalSettingValue) : null
+                     , referenceConstraint.ConditionalSettingName != null ? new XAttribute("ConditionalSetting", referenceConstraint.ConditionalSettingName) : null
+                     , referenceConstraint.ConditionalSettingValue != null ? new XAttribute("ConditionalValue", referenceConstraint.ConditionalSettingValue) : null
                      , referenceConstraint.Select(r => new XElement(this.dns + "ReferenceType", r))
                     );
 
@@ -299,8 +299,8 @@ namespace IXVIVEL.XdefML
 
                 var newD = new XElement(dns + "Derived"
                     , derivedConstraint.FunctionName.CreateElement(f => new XAttribute("FunctionName", f), mandatory: true, elementName: "FunctionName")
-                     , ((IConditionalSetting)derivedConstraint).ConditionalSettingName != null ? new XAttribute("ConditionalSetting", ((IConditionalSetting)derivedConstraint).ConditionalSettingName) : null
-                     , ((IConditionalSetting)derivedConstraint).ConditionalSettingValue != null ? new XAttribute("ConditionalValue", ((IConditionalSetting)derivedConstraint).ConditionalSettingValue) : null
+                     , derivedConstraint.ConditionalSettingName != null ? new XAttribute("ConditionalSetting", derivedConstraint.ConditionalSettingName) : null
+                     , derivedConstraint.ConditionalSettingValue != null ? new XAttribute("ConditionalValue", derivedConstraint.ConditionalSettingValue) : null
                      , derivedConstraint.Arguments.Select(a => new XElement(this.dns + "Argument"
                                                         , new XAttribute("Index", a.Index)
                                                         , a.PropagateReference.CreateElement(p => new XAttribute("PropagateReference", p))
@@ -314,7 +314,7 @@ namespace IXVIVEL.XdefML
             }
             if (valueConstraint is IVariableString)
             {
-                var newVariableString = ((IValueCoreConstraints)(valueConstraint as IVariableString)).CreateXElement();
+                var newVariableString = (valueConstraint as IVariableString).CreateXElement();
                 valueElement.Add(newVariableString);
                 base.InsertItem(index, XdefMLPartBuilder.BuildVariableStringConstraint(newVariableString));
             }
@@ -346,8 +346,8 @@ namespace IXVIVEL.XdefML
 
                 valueElement.Elements(dns + "Fixed")
                             .Where(fv => fv.GetAttributeValue("Value") == constraint.Value
-                                                && fv.GetAttributeValue("ConditionalSetting") == ((IConditionalSetting)constraint).ConditionalSettingName
-                                                && fv.GetAttributeValue("ConditionalValue") == ((IConditionalSetting)constraint).ConditionalSettingValue).Remove();
+                                                && fv.GetAttributeValue("ConditionalSetting") == constraint.ConditionalSettingName
+                                                && fv.GetAttributeValue("ConditionalValue") == constraint.ConditionalSettingValue).Remove();
                 this.CreateValueConstraintCollection();
             }
             else if (this[index] is IVariableString)
@@ -360,8 +360,8 @@ namespace IXVIVEL.XdefML
                 valueElement.Elements(dns + "Range")
                     .Where(fv => fv.GetAttributeValue("Maximum") == constraint.Maximum
                                         && fv.GetAttributeValue("Minimum") == constraint.Minimum
-                                        && fv.GetAttributeValue("ConditionalSetting") == ((IConditionalSetting)constraint).ConditionalSettingName
-                                        && fv.GetAttributeValue("ConditionalValue") == ((IConditionalSetting)constraint).ConditionalSettingValue).Remove();
+                                        && fv.GetAttributeValue("ConditionalSetting") == constraint.ConditionalSettingName
+                                        && fv.GetAttributeValue("ConditionalValue") == constraint.ConditionalSettingValue).Remove();
                 this.CreateValueConstraintCollection();
             }
             else if (this[index] is ISelections)
@@ -369,8 +369,8 @@ namespace IXVIVEL.XdefML
                 var constraint = this[index] as ISelections;
                 valueElement.Elements(dns + "Selections")
                             .Where(fv => fv.Elements(dns + "Selection").OrderBy(sv => sv.Value).Select(sv => sv.Value).IsEqualTo(constraint.Select(c => c.Value).OrderBy(x => x))
-                                                && fv.GetAttributeValue("ConditionalSetting") == ((IConditionalSetting)constraint).ConditionalSettingName
-                                                && fv.GetAttributeValue("ConditionalValue") == ((IConditionalSetting)constraint).ConditionalSettingValue).Remove();
+                                                && fv.GetAttributeValue("ConditionalSetting") == constraint.ConditionalSettingName
+                                                && fv.GetAttributeValue("ConditionalValue") == constraint.ConditionalSettingValue).Remove();
                 this.CreateValueConstraintCollection();
             }
             else if (this[index] is IDerived)
@@ -383,8 +383,8 @@ namespace IXVIVEL.XdefML
                                                 .OrderBy(x => x)
                                                 .IsEqualTo(
                                                     constraint.Arguments.Select(c => c.Index).OrderBy(x => x))
-                                                && fv.GetAttributeValue("ConditionalSetting") == ((IConditionalSetting)constraint).ConditionalSettingName
-                                                && fv.GetAttributeValue("ConditionalValue") == ((IConditionalSetting)constraint).ConditionalSettingValue
+                                                && fv.GetAttributeValue("ConditionalSetting") == constraint.ConditionalSettingName
+                                                && fv.GetAttributeValue("ConditionalValue") == constraint.ConditionalSettingValue
                                                 && fv.GetAttributeValue("FunctionName") == constraint.FunctionName).Remove();
                 this.CreateValueConstraintCollection();
             }
@@ -394,8 +394,8 @@ namespace IXVIVEL.XdefML
 
                 valueElement.Elements(dns + "Reference")
                             .Where(fv => fv.Elements(dns + "ReferenceType").OrderBy(sv => sv.Value).Select(sv => sv.Value).IsEqualTo(constraint.OrderBy(x => x))
-                                                && fv.GetAttributeValue("ConditionalSetting") == ((IConditionalSetting)constraint).ConditionalSettingName
-                                                && fv.GetAttributeValue("ConditionalValue") == ((IConditionalSetting)constraint).ConditionalSettingValue).Remove();
+                                                && fv.GetAttributeValue("ConditionalSetting") == constraint.ConditionalSettingName
+                                                && fv.GetAttributeValue("ConditionalValue") == constraint.ConditionalSettingValue).Remove();
                 this.CreateValueConstraintCollection();
             }
         }

@@ -208,7 +208,7 @@ namespace IXVIVEL.XdefML
 			// are skipped by ReplaceNodes. SerialNumber is stored as an ExampleValue attribute,
 			// not as text.
 			this.document.Root.Element(this.dns + "InstrumentIdentification").ReplaceNodes(
-				(object)instrumentId.ManufacturerName.CreateElement(m => new XElement(this.dns + "ManufacturerName", m), true, "ManufacturerName"),
+                instrumentId.ManufacturerName.CreateElement(m => new XElement(this.dns + "ManufacturerName", m), true, "ManufacturerName"),
 				instrumentId.PartReference.CreateElement(p => new XElement(this.dns + "PartReference", p), true, "PartReference"),
 				instrumentId.ManufacturerID.CreateElement(m => new XElement(this.dns + "ManufacturerID", m)),
 				instrumentId.SerialNumber.CreateElement(s => new XElement(this.dns + "SerialNumber", new XAttribute("ExampleValue", s))),
@@ -237,7 +237,7 @@ namespace IXVIVEL.XdefML
 
 			// Standalone is written as "Yes"/"No" and read back with ToBoolean.
 			this.document.Root.Element(this.dns + "InstrumentSpecifications").ReplaceNodes(
-				(object)instrumentSpecs.SlotsOccupied.ToString().CreateElement(s => new XElement(this.dns + "SlotsOccupied", s)),
+                instrumentSpecs.SlotsOccupied.ToString().CreateElement(s => new XElement(this.dns + "SlotsOccupied", s)),
 				instrumentSpecs.Standalone.ToYesNoString().CreateElement(s => new XElement(this.dns + "Standalone", s)),
 				instrumentSpecs.AssociatedIcon.CreateElement(a => new XElement(this.dns + "AssociatedIcon", a)),
 				instrumentSpecs.DataSheetURL.CreateElement(s => new XElement(this.dns + "DataSheetURL", s)),
@@ -247,9 +247,9 @@ namespace IXVIVEL.XdefML
 			// added through the new view's collections and that view writes them into the element.
 			this.CreateInstrumentSpecifications();
 
-			foreach (var d in ((IHasDescriptions)instrumentSpecs).Descriptions)
+			foreach (var d in instrumentSpecs.Descriptions)
 			{
-				((IHasDescriptions)this.instrumentSpecifications).Descriptions.Add(d);
+                instrumentSpecifications.Descriptions.Add(d);
 			}
 
 			foreach (var f in instrumentSpecs.FunctionalClasses)

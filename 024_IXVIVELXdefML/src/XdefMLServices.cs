@@ -77,7 +77,7 @@ namespace IXVIVEL.XdefML
 
 		public string ConstructVendorName(INamingStrategyBase namingStrategyBase, int instanceIndex)
 		{
-			return ConstructVendorName(new NamingStrategyInstance(namingStrategyBase, instanceIndex) as INamingStrategyInstance);
+			return ConstructVendorName(new NamingStrategyInstance(namingStrategyBase, instanceIndex));
 		}
 
 		public IEnumerable<string> GenerateVendorNames(INamingStrategy ns, int? occurrences, int? ownerOccurrences)

@@ -110,7 +110,7 @@ namespace IXVIVEL.XidML
 				throw new ArgumentNullException("component");
 			}
 			IXidMLNode rootNode = GetRootXidMLNode();
-			IXidMLNode parentNode = (component as IXidMLObject).GetRootXidMLNode();
+			IXidMLNode parentNode = component.GetRootXidMLNode();
 			string xp = "";
 			if (this is InputAlgorithmParameter)
 			{

@@ -829,7 +829,7 @@ namespace IXVIVEL.XidML.Packages
             }
 
             IXidMLNode currentPropertiesNode = GetRootXidMLNode();
-            IXidMLNode parentComponentNode = ((IXidMLObject)component).GetRootXidMLNode();
+            IXidMLNode parentComponentNode = component.GetRootXidMLNode();
             IXidMLNode propertiesNodeUnderParentComponent = null;
             const string xpath = "./Properties";
             propertiesNodeUnderParentComponent =
@@ -891,7 +891,7 @@ namespace IXVIVEL.XidML.Packages
             }
             IPackageContentLocation packageContentLocation =
                 new MemoryStoragePackageContentParameterLocation(
-                    ((IGenericXMLNode)packageLocation).OuterXml);
+                    packageLocation.OuterXml);
 
             return packageContentLocation;
         }

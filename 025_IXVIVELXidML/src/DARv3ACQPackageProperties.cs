@@ -66,7 +66,7 @@ namespace IXVIVEL.XidML
 			}
 
 			IXidMLNode newNode = GetRootXidMLNode();
-			IXidMLNode componentNode = ((IXidMLObject)component).GetRootXidMLNode();
+			IXidMLNode componentNode = component.GetRootXidMLNode();
 
 			IXidMLNode oldNode;
 			string xpath = "./Properties";

@@ -84,8 +84,8 @@ namespace IXVIVEL.XidML
             }
             else
             {
-                IXidMLNode mine = this.GetRootXidMLNode() as IXidMLNode;
-                IXidMLNode theirs = (component as IXidMLObject).GetRootXidMLNode() as IXidMLNode;
+                IXidMLNode mine = this.GetRootXidMLNode();
+                IXidMLNode theirs = component.GetRootXidMLNode();
 
                 string xpath = "./" + "Properties";
                 IXidMLNode theirProperties = theirs.SelectSingleNode(xpath);

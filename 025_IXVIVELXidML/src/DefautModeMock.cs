@@ -28,7 +28,7 @@ namespace IXVIVEL.XidML
         internal void UpdateWrappedNode(T value)
         {
             _value = value;
-            ((IGenericXMLNode)_node).Value = _toString(value);
+            _node.Value = _toString(value);
         }
 
         public string Mode

@@ -63,7 +63,7 @@ namespace IXVIVEL.XidML
 
         internal void StoreParentSyncWordComplement(ISyncWordComplement syncWordComplement)
         {
-            ParentSyncWordComplement = syncWordComplement as ISyncWordComplement;
+            ParentSyncWordComplement = syncWordComplement;
         }
 
         /// <summary>

@@ -375,7 +375,7 @@ namespace IXVIVEL.XidML
             if (xidMLNode != null)
             {
                 xidMLExtension = new XidMLAddendum( xidMLNode );
-                ((XidMLObject)xidMLExtension).StoreParentComponent( (IFtiComponent)this );
+                ((XidMLObject)xidMLExtension).StoreParentComponent(this);
             }
             return xidMLExtension;
         }
@@ -391,7 +391,7 @@ namespace IXVIVEL.XidML
                 throw new ArgumentNullException( "" );
 
             IXidMLNode parentNode = GetRootXidMLNode();
-            IXidMLNode documentationFileNode = ((IXidMLObject)documentation).GetRootXidMLNode();
+            IXidMLNode documentationFileNode = documentation.GetRootXidMLNode();
             // Only a direct child is looked at, so Documentation nested deeper in the tree is
             // ignored.
             IXidMLNode node = parentNode.SelectSingleNode( "./Documentation" );
@@ -487,7 +487,7 @@ namespace IXVIVEL.XidML
         {
 
             //Get the first 'Name' attribute regardless of what element supports it...
-            IXidMLNode nameAttribute = GetRootXidMLNode().SelectSingleNode( "./@Name" ) as IXidMLNode;
+            IXidMLNode nameAttribute = GetRootXidMLNode().SelectSingleNode( "./@Name" );
             // If there is no Name attribute, the last cached name is returned; a new component
             // starts with an empty name.
             if (nameAttribute != null)
@@ -510,7 +510,7 @@ namespace IXVIVEL.XidML
             bool found = false;
 
             //Get the first 'Name' attribute regardless of what element supports it...
-            IXidMLNode nameAttribute = GetRootXidMLNode().SelectSingleNode( "./@Name" ) as IXidMLNode;
+            IXidMLNode nameAttribute = GetRootXidMLNode().SelectSingleNode( "./@Name" );
             if (nameAttribute != null)
             {
                 string oldName = nameAttribute.Value;
@@ -552,7 +552,7 @@ namespace IXVIVEL.XidML
                 enabledString = "false";
             }
 
-            IXidMLNode enabledAttribute = GetRootXidMLNode().SelectSingleNode( "./@Enabled" ) as IXidMLNode;
+            IXidMLNode enabledAttribute = GetRootXidMLNode().SelectSingleNode( "./@Enabled" );
             if (enabledAttribute != null)
             {
                 enabledAttribute.Value = enabledString;
@@ -575,7 +575,7 @@ namespace IXVIVEL.XidML
             // A missing attribute means the schema default applies.
             bool enabled = SchemaDefaults.ComponentDefaults.Enabled;
 
-            IXidMLNode enabledAttribute = GetRootXidMLNode().SelectSingleNode( "./@Enabled" ) as IXidMLNode;
+            IXidMLNode enabledAttribute = GetRootXidMLNode().SelectSingleNode( "./@Enabled" );
             if (enabledAttribute != null)
             {
                 string enabledValue = enabledAttribute.Value;
@@ -647,7 +647,7 @@ namespace IXVIVEL.XidML
                 // with.
                 XidMLComponentFactory factory = new XidMLComponentFactory( SupportedXidMLVersions.V3_0_0 );
                 factory.CreateComponent( rootName, this, clonedNode, this.GetName(), ref newComponent );
-                (newComponent as IXidMLObject).StoreXPathNavigator( newNavigator );
+                newComponent.StoreXPathNavigator( newNavigator );
                 // The clone is detached and starts with the source's name.
                 newComponent.Name = this.GetName();
                 xmlNodeHelper.ResetState( navigator );
@@ -677,7 +677,7 @@ namespace IXVIVEL.XidML
                 // Unlike Clone, this factory uses this component's own version.
                 XidMLComponentFactory factory = new XidMLComponentFactory( this.XidMLVersion );
                 factory.CreateComponent( rootName, this, clonedNode, this.GetName(), ref newComponent );
-                (newComponent as IXidMLObject).StoreXPathNavigator( newNavigator );
+                newComponent.StoreXPathNavigator( newNavigator );
                 newComponent.Name = this.GetName();
                 xmlNodeHelper.ResetState( navigator );
             }
@@ -692,7 +692,7 @@ namespace IXVIVEL.XidML
         protected IDocumentation GetDocumentation()
         {
             IXidMLNode parentNode = GetRootXidMLNode();
-            IXidMLNode documentationNode = parentNode.SelectSingleNode( "./Documentation" ) as IXidMLNode;
+            IXidMLNode documentationNode = parentNode.SelectSingleNode( "./Documentation" );
             if (documentationNode != null)
             {
                 // A new wrapper is built on every call, so callers get distinct objects over the
@@ -867,7 +867,7 @@ namespace IXVIVEL.XidML
 
             XPathNavigator fileNavigator = null;
             (file as XidMLFile).GetXPathNavigator( ref fileNavigator );
-            XPathNavigator navigator = ((IXidMLObject)derivedComponent).GetXPathNavigator();
+            XPathNavigator navigator = derivedComponent.GetXPathNavigator();
             string[] xpathSelectorStrings;
             // The component can be found by more than one XPath. Only the first one that matches
             // is replaced.

@@ -413,7 +413,7 @@ namespace IXVIVEL.XidML
             // The location is built from a copy of the node's XML, so the package is not updated
             // when the location changes. The cast assumes the node also implements
             // IGenericXMLNode.
-            IPackageContentLocation packageContentLocation = new GenericPackageContentParameterLocation((packageLocation as IGenericXMLNode).OuterXml);
+            IPackageContentLocation packageContentLocation = new GenericPackageContentParameterLocation(packageLocation.OuterXml);
 
             return packageContentLocation;
         }

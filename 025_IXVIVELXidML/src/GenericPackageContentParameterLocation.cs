@@ -130,37 +130,37 @@ namespace IXVIVEL.XidML
             IPackageCoordinate packageCoordinate = null;
             if (this.Coordinates.ContainsKey("Offset_Bits"))
             {
-                packageCoordinate = this.Coordinates["Offset_Bits"] as IPackageCoordinate;
+                packageCoordinate = this.Coordinates["Offset_Bits"];
             }
             else
             {
                 if (this.Coordinates.ContainsKey("Offset_Bytes"))
                 {
-                    packageCoordinate = this.Coordinates["Offset_Bytes"] as IPackageCoordinate;
+                    packageCoordinate = this.Coordinates["Offset_Bytes"];
                 }
                 else
                 {
                     if (this.Coordinates.ContainsKey("Offset_Words"))
                     {
-                        packageCoordinate = this.Coordinates["Offset_Words"] as IPackageCoordinate;
+                        packageCoordinate = this.Coordinates["Offset_Words"];
                     }
                     else
                     {
                         if (this.Coordinates.ContainsKey("Offset_Address"))
                         {
-                            packageCoordinate = this.Coordinates["Offset_Address"] as IPackageCoordinate;
+                            packageCoordinate = this.Coordinates["Offset_Address"];
                         }
                         else
                         {
                             if (this.Coordinates.ContainsKey("Offset_uS"))
                             {
-                                packageCoordinate = this.Coordinates["Offset_uS"] as IPackageCoordinate;
+                                packageCoordinate = this.Coordinates["Offset_uS"];
                             }
                             else
                             {
                                 if (this.Coordinates.ContainsKey("Identifier"))
                                 {
-                                    packageCoordinate = this.Coordinates["Identifier"] as IPackageCoordinate;
+                                    packageCoordinate = this.Coordinates["Identifier"];
                                 }
                                 else
                                 {

@@ -131,7 +131,7 @@ namespace IXVIVEL.XidML
             IXidMLNode settingNode = (setting as Setting).GetRootXidMLNode();
 
             // the xpath
-            string xpath = string.Format("./Settings/Setting[Name[.=\"{0}\"]]", (setting as INaveValuePair).Name);
+            string xpath = string.Format("./Settings/Setting[Name[.=\"{0}\"]]", setting.Name);
 
             IXidMLNode existingSettingNode = rootNode.SelectSingleNode(xpath);
 

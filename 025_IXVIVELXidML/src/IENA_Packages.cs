@@ -133,7 +133,7 @@ namespace IXVIVEL.XidML
             }
 
             // The source must derive from XidMLObject for its root node to be read.
-            IXidMLNode sourceRoot = (source as XidMLObject).GetRootXidMLNode() as IXidMLNode;
+            IXidMLNode sourceRoot = (source as XidMLObject).GetRootXidMLNode();
             IXidMLNode existingSource = this.GetRootXidMLNode().SelectSingleNode("./Source");
 
             if (existingSource != null)
@@ -208,7 +208,7 @@ namespace IXVIVEL.XidML
         internal IIENAEthernetPackageSource AddSource(PackageTypes packageType)
         {
             IPackageSource source = mInterfaceManager.ComponentBuilder.PackageFactory.PackagePartFactory.CreatePackageSource(packageType);
-            IXidMLNode sourceRoot = (source as XidMLObject).GetRootXidMLNode() as IXidMLNode;
+            IXidMLNode sourceRoot = (source as XidMLObject).GetRootXidMLNode();
 
             DoSourceHousekeeping(source);
 
@@ -239,7 +239,7 @@ namespace IXVIVEL.XidML
         internal IIENAEthernetPackageDestination AddDestination(PackageTypes packageType)
         {
             IPackageDestination destination = mInterfaceManager.ComponentBuilder.PackageFactory.PackagePartFactory.CreatePackageDestination(packageType);
-            IXidMLNode destinationRoot = (destination as XidMLObject).GetRootXidMLNode() as IXidMLNode;
+            IXidMLNode destinationRoot = (destination as XidMLObject).GetRootXidMLNode();
 
             DoDestinationHousekeeping(destination);
 
@@ -437,7 +437,7 @@ namespace IXVIVEL.XidML
                 throw new ArgumentNullException("source");
             }
 
-            IXidMLNode sourceRoot = (source as XidMLObject).GetRootXidMLNode() as IXidMLNode;
+            IXidMLNode sourceRoot = (source as XidMLObject).GetRootXidMLNode();
             IXidMLNode existingSource = this.GetRootXidMLNode().SelectSingleNode("./Source");
 
             if (existingSource != null)
@@ -512,7 +512,7 @@ namespace IXVIVEL.XidML
         internal IIENAEthernetPackageSource AddSource(PackageTypes packageType)
         {
             IPackageSource source = mInterfaceManager.ComponentBuilder.PackageFactory.PackagePartFactory.CreatePackageSource(packageType);
-            IXidMLNode sourceRoot = (source as XidMLObject).GetRootXidMLNode() as IXidMLNode;
+            IXidMLNode sourceRoot = (source as XidMLObject).GetRootXidMLNode();
 
             DoSourceHousekeeping(source);
 
@@ -541,7 +541,7 @@ namespace IXVIVEL.XidML
         internal IIENAEthernetPackageDestination AddDestination(PackageTypes packageType)
         {
             IPackageDestination destination = mInterfaceManager.ComponentBuilder.PackageFactory.PackagePartFactory.CreatePackageDestination(packageType);
-            IXidMLNode destinationRoot = (destination as XidMLObject).GetRootXidMLNode() as IXidMLNode;
+            IXidMLNode destinationRoot = (destination as XidMLObject).GetRootXidMLNode();
 
             DoDestinationHousekeeping(destination);
 
@@ -725,7 +725,7 @@ namespace IXVIVEL.XidML
                 throw new ArgumentNullException("source");
             }
 
-            IXidMLNode sourceRoot = (source as XidMLObject).GetRootXidMLNode() as IXidMLNode;
+            IXidMLNode sourceRoot = (source as XidMLObject).GetRootXidMLNode();
             IXidMLNode existingSource = this.GetRootXidMLNode().SelectSingleNode("./Source");
 
             if (existingSource != null)
@@ -801,7 +801,7 @@ namespace IXVIVEL.XidML
         internal IIENAEthernetPackageSource AddSource(PackageTypes packageType)
         {
             IPackageSource source = mInterfaceManager.ComponentBuilder.PackageFactory.PackagePartFactory.CreatePackageSource(packageType);
-            IXidMLNode sourceRoot = (source as XidMLObject).GetRootXidMLNode() as IXidMLNode;
+            IXidMLNode sourceRoot = (source as XidMLObject).GetRootXidMLNode();
 
             DoSourceHousekeeping(source);
 
@@ -830,7 +830,7 @@ namespace IXVIVEL.XidML
         internal IIENAEthernetPackageDestination AddDestination(PackageTypes packageType)
         {
             IPackageDestination destination = mInterfaceManager.ComponentBuilder.PackageFactory.PackagePartFactory.CreatePackageDestination(packageType);
-            IXidMLNode destinationRoot = (destination as XidMLObject).GetRootXidMLNode() as IXidMLNode;
+            IXidMLNode destinationRoot = (destination as XidMLObject).GetRootXidMLNode();
 
             DoDestinationHousekeeping(destination);
 

@@ -915,7 +915,7 @@ CultureInfo.InvariantCulture,
                 throw new ArgumentNullException("component");
 
             IXidMLNode root = GetRootXidMLNode();
-            IXidMLNode propsNode = (component as IXidMLObject).GetRootXidMLNode();
+            IXidMLNode propsNode = component.GetRootXidMLNode();
             IXidMLNode propsNode2;
 
             // Replaces the component's direct Properties child with this object's root, then lets

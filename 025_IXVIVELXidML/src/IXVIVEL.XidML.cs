@@ -461,7 +461,7 @@ namespace IXVIVEL.XidML {
             base.StoreRootNode(rootNode);
             mSubGroup = new SubGroup(this);
             XPathNavigator nav = GetXPathNavigator();
-            (mSubGroup as IXidMLObject).StoreXPathNavigator(nav);
+            mSubGroup.StoreXPathNavigator(nav);
             GetGroupContent();
         }
         void GetGroupContent() {
@@ -584,7 +584,7 @@ namespace IXVIVEL.XidML {
                 throw new ArgumentNullException("subGroupName");
             }
             #endregion
-            XPathNavigator nav = (group as IXidMLObject).GetXPathNavigator();
+            XPathNavigator nav = group.GetXPathNavigator();
             XMLNavigatorHelper navigatorHelper = new XMLNavigatorHelper();
             // The parent's navigator position is saved here and restored before returning, because
             // Update and the lookups below may move it.
@@ -616,7 +616,7 @@ namespace IXVIVEL.XidML {
             if (subGroupNav == null) {
                 throw new XidMLProcessingException(string.Format(CultureInfo.InstalledUICulture, "./Group[@Name='" + subGroupName + "']"));
             }
-            (childSubGroup as IXidMLObject).StoreXPathNavigator(subGroupNav);
+            childSubGroup.StoreXPathNavigator(subGroupNav);
             Update();
             navigatorHelper.ResetState(nav);
             return childSubGroup;

@@ -359,7 +359,7 @@ namespace IXVIVEL.XidML
                         {
                             if (this.ParentXidMLFile.PackageExists(packageName))
                             {
-                                package = this.ParentXidMLFile.GetNamedPackage(packageName) as IPackage;
+                                package = this.ParentXidMLFile.GetNamedPackage(packageName);
                             }
                         }
 
@@ -510,7 +510,7 @@ namespace IXVIVEL.XidML
                 // The clone keeps this link's XidML version so version-gated methods behave the
                 // same on it.
                 clonedLink = new Link(clonedNavigator, this.XidMLVersion);
-                ((IXidMLObject)clonedLink).StoreXPathNavigator(clonedNavigator);
+                clonedLink.StoreXPathNavigator(clonedNavigator);
                 // Name is copied explicitly after construction, taking this link's current Name.
                 clonedLink.Name = Name;
 

@@ -69,7 +69,7 @@ namespace IXVIVEL.XidML
 
         private static string GetComponentXml(IFtiComponent component)
         {
-            return ((IXidMLObject)component).GetXPathNavigator().OuterXml;
+            return component.GetXPathNavigator().OuterXml;
         }
 
         /// <summary>

@@ -68,7 +68,7 @@ namespace IXVIVEL.XidML
             }
 
             IXidMLNode LocalRootNode = this.GetRootXidMLNode();
-            IXidMLNode SourceRootNode = (component as IXidMLObject).GetRootXidMLNode();
+            IXidMLNode SourceRootNode = component.GetRootXidMLNode();
             IXidMLNode NamedNode;
 
             string NodeXPath = "./Properties";

@@ -884,7 +884,7 @@ namespace IXVIVEL.XidML
                 if (contentNavigator != null)
                     contentNavigator.DeleteSelf();
                 retVal = IXVIVEL.XidML.Builder.XidMLPackageFactory.CreatePackage(cloneNavigator);
-                (retVal as IXidMLObject).StoreXPathNavigator(cloneNavigator);
+                retVal.StoreXPathNavigator(cloneNavigator);
                 retVal.Name = this.Name;
                 helper.ResetState(navigator);
             }
@@ -1075,7 +1075,7 @@ namespace IXVIVEL.XidML
                 xmlMapping.Insert(29, parameterName);
                 foreach (IPackageContentLocation location in parameterLocations.GetParameterLocations(parameterName))
                 {
-                    string locationOuterXml = (((location as XidMLObject).GetRootXidMLNode() as IGenericXMLNode).OuterXml);
+                    string locationOuterXml = ((location as XidMLObject).GetRootXidMLNode().OuterXml);
                     xmlMapping.Append(locationOuterXml);
                     // The cache is filled once per location, but repeated adds of the same name
                     // are left to ParameterCollection to handle.
@@ -1090,7 +1090,7 @@ namespace IXVIVEL.XidML
             // directly.
             IXidMLNode lastMappingNode = contentXidMLNode.SelectSingleNode("./*[last()]");
             if (lastMappingNode != null)
-                (lastMappingNode as IGenericXMLNode).InsertXMLTreeAfter(xmlToAdd.ToString());
+                lastMappingNode.InsertXMLTreeAfter(xmlToAdd.ToString());
             else
                 contentXidMLNode.AppendXMLTree(xmlToAdd.ToString());
             this.Update();
@@ -1594,7 +1594,7 @@ namespace IXVIVEL.XidML
                 {
                     if (ParentXidMLFile.ParameterExists(parameterName))
                     {
-                        retVal = ParentXidMLFile.GetNamedParameter(parameterName) as IParameter;
+                        retVal = ParentXidMLFile.GetNamedParameter(parameterName);
                         DoParameterHousekeeping(retVal);
                     }
                     else
@@ -1869,7 +1869,7 @@ namespace IXVIVEL.XidML
         {
             if (packageLocation == null) throw new ArgumentNullException("packageLocation");
             // The location is rebuilt from a copy of the node's XML.
-            IPackageContentLocation location = new ParameterPackageContentLocation(((IGenericXMLNode)packageLocation).OuterXml);
+            IPackageContentLocation location = new ParameterPackageContentLocation(packageLocation.OuterXml);
             return location;
         }
 

@@ -123,7 +123,7 @@ namespace IXVIVEL.XidML
 			}
 
 			IXidMLNode propertiesNode = GetRootXidMLNode();
-			IXidMLNode componentNode = ((IXidMLObject)component).GetRootXidMLNode();
+			IXidMLNode componentNode = component.GetRootXidMLNode();
 
 			string properties = "./Properties";
 			IXidMLNode targetNode = componentNode.SelectSingleNode(properties);

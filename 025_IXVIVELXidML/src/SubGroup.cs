@@ -272,7 +272,7 @@ namespace IXVIVEL.XidML
             }
 
             mGroups.Add(group.Name, group);
-            GetXPathNavigator().AppendChild(((IXidMLObject)group).GetXPathNavigator());
+            GetXPathNavigator().AppendChild(group.GetXPathNavigator());
         }
 
         /// <summary>

@@ -68,7 +68,7 @@ namespace IXVIVEL.XidML
 			}
 
 
-			IPackageContentLocation location = new NetworkTransportPackageContentParameterLocation(((IGenericXMLNode)packageLocation).OuterXml);
+			IPackageContentLocation location = new NetworkTransportPackageContentParameterLocation(packageLocation.OuterXml);
 
 			return location;
 		}

@@ -140,7 +140,7 @@ namespace IXVIVEL.XidML
 			IXidMLNode newValue = ((Setting)setting).GetRootXidMLNode();
 
 			// get the path to the setting to update
-			string xpath=string.Format("./Settings/Setting[Name[.=\"{0}\"]]", ((INaveValuePair)setting).Name);
+			string xpath=string.Format("./Settings/Setting[Name[.=\"{0}\"]]", setting.Name);
 
 			// get elemnt to update
 			IXidMLNode nodeToUpdate = rootNode.SelectSingleNode(xpath);

@@ -77,7 +77,7 @@ namespace IXVIVEL.XidML
 
             if (component is XidMLGroup)
             {
-                ((IXidMLObject)component).StoreRootNode(rootNode);
+                component.StoreRootNode(rootNode);
             }
         }
 
@@ -88,7 +88,7 @@ namespace IXVIVEL.XidML
         public void CreateComponent(string rootName, IFtiComponent source, XmlNode clonedNode, string name, ref IFtiComponent component)
         {
             CreateComponentObsolete5(rootName, XidMLComponentInfo.GetComponentTypeForComponent(source), clonedNode, name, ref component);
-            ((IXidMLObject)component).StoreRootNode(clonedNode);
+            component.StoreRootNode(clonedNode);
         }
 
         /// <summary>

@@ -187,7 +187,7 @@ namespace IXVIVEL.XidML
 			if (documentation is null)
 				throw new ArgumentNullException("documentation");
 			var cn = XPathNavigator;
-			var na = ((IXidMLObject)documentation).GetXPathNavigator();
+			var na = documentation.GetXPathNavigator();
 			var sn = cn.SelectSingleNode("./Documentation");
 			if (sn != null)
 			{
@@ -222,7 +222,7 @@ namespace IXVIVEL.XidML
 				throw new ArgumentNullException("component");
 
 			var cn = XPathNavigator;
-			var na = ((IXidMLObject)component).GetXPathNavigator();
+			var na = component.GetXPathNavigator();
 			// The XPath is built from component.Name. After a rename, the name must still match
 			// the node in the document for the replacement to find it.
 			XidMLComponentInfo.GetXPathForComponent(component.Name, component, out string[] xpa);
@@ -831,7 +831,7 @@ namespace IXVIVEL.XidML
 				throw new ArgumentNullException("");
 
 			IXidMLNode r = RootXidMLNode;
-			IXidMLNode d = ((IXidMLObject)documentation).GetRootXidMLNode();
+			IXidMLNode d = documentation.GetRootXidMLNode();
 			var dnn = r.SelectSingleNode("./Documentation");
 			if (dnn != null)
 			{
@@ -2241,7 +2241,7 @@ namespace IXVIVEL.XidML
 				else
 				// need to go up a level
 				{
-					IXidMLFile parentFile = ((IXidMLObject)component).GetParentXidMLFile();
+					IXidMLFile parentFile = component.GetParentXidMLFile();
 					parentFile.RemoveComponent(componentName, componentType);
 				}
 			}
@@ -2275,7 +2275,7 @@ namespace IXVIVEL.XidML
 			foreach (IFtiComponent component in componentList)
 			{
 				DoComponentHouskeeping(component);
-				XPathNavigator cNav = ((IXidMLObject)component).GetXPathNavigator();
+				XPathNavigator cNav = component.GetXPathNavigator();
 				var navHelper = new XMLNavigatorHelper();
 				navHelper.SaveState(cNav);
 
@@ -2314,14 +2314,14 @@ namespace IXVIVEL.XidML
 					MakeSureComponentListExists(component);
 					if (chooseList != null)
 					{
-						XPathNavigator cnav = ((IXidMLObject)component).GetXPathNavigator();
+						XPathNavigator cnav = component.GetXPathNavigator();
 						if (cnav is null)
 						{
 							throw new XidMLProcessingException(string.Format(CultureInfo.InstalledUICulture, "Error processing XidML file"));
 						}
 						chooseList.AppendChild(cnav.OuterXml);
 
-						((IXidMLObject)component).StoreParentXidMLFile(this);
+                        component.StoreParentXidMLFile(this);
 
 						list.Add(component.Name, component);
 
@@ -2353,7 +2353,7 @@ namespace IXVIVEL.XidML
 			if (!mComponentTypes.TryGetValue(componentType, out Dictionary<string, IFtiComponent> components))
 				throw new NonExistingXidMLTypeException(string.Format(CultureInfo.InstalledUICulture, "{0}", componentType));
 
-			XPathNavigator cNav = ((IXidMLObject)component).GetXPathNavigator();
+			XPathNavigator cNav = component.GetXPathNavigator();
 			var navHelper = new XMLNavigatorHelper();
 			navHelper.SaveState(cNav);
 
@@ -2403,7 +2403,7 @@ namespace IXVIVEL.XidML
 				XPathNavigator chooseList = navigator.SelectSingleNode(componentListXPath);
 				if (chooseList != null)
 				{
-					XPathNavigator cnav = ((IXidMLObject)component).GetXPathNavigator();
+					XPathNavigator cnav = component.GetXPathNavigator();
 					if (cnav is null)
 					{
 						throw new XidMLProcessingException(string.Format(CultureInfo.InstalledUICulture, "Error processing XidML file"));

@@ -67,7 +67,7 @@ namespace IXVIVEL.XidML
                 component = new IXVIVEL.XidML.Instrumentation.Instrument(version) { Name = name };
             }
 
-            ((IXidMLObject)component).StoreRootNode(rootNode);
+            component.StoreRootNode(rootNode);
         }
 
         /// <summary>

@@ -83,47 +83,47 @@ namespace IXVIVEL.XidML
 
 			else if (name.Equals("Offset_Words"))
 			{
-				coordinate = new OffsetWordsPackageCoordinate((System.Xml.XPath.XPathNavigator)localNavigator);
+				coordinate = new OffsetWordsPackageCoordinate(localNavigator);
 			}
 			else if (name.Equals("Offset_Bits"))
 			{
-				coordinate = new OffsetBitsPackageCoordinate((System.Xml.XPath.XPathNavigator)localNavigator);
+				coordinate = new OffsetBitsPackageCoordinate(localNavigator);
 			}
 			else if (name.Equals("Offset_Bytes"))
 			{
-				coordinate = new OffsetBytesPackageCoordinate((System.Xml.XPath.XPathNavigator)localNavigator);
+				coordinate = new OffsetBytesPackageCoordinate(localNavigator);
 			}			
 			else if (name.Equals("Offset_Address"))
 			{
-				coordinate = new OffsetAddressPackageCoordinate((System.Xml.XPath.XPathNavigator)localNavigator);
+				coordinate = new OffsetAddressPackageCoordinate(localNavigator);
 			}	
 			else if (name.Equals("Offset_uS"))
 			{
-				coordinate = new OffsetMicroSecondPackageCoordinate((System.Xml.XPath.XPathNavigator)localNavigator);
+				coordinate = new OffsetMicroSecondPackageCoordinate(localNavigator);
 			}
 			else if (name.Equals("MinorFrame"))
 			{
-				coordinate = new MinorFramePackageCoordinate((System.Xml.XPath.XPathNavigator)localNavigator);
+				coordinate = new MinorFramePackageCoordinate(localNavigator);
 			}
 			else if (name.Equals("MinorFrameNumber"))
 			{
-				coordinate = new MinorFrameNumberPackageCoordinate((System.Xml.XPath.XPathNavigator)localNavigator);
+				coordinate = new MinorFrameNumberPackageCoordinate(localNavigator);
 			}
 			else if (name.Equals("MinorFrameIndex"))
 			{
-				coordinate = new MinorFrameIndexPackageCoordinate((System.Xml.XPath.XPathNavigator)localNavigator);
+				coordinate = new MinorFrameIndexPackageCoordinate(localNavigator);
 			}
 			else if (name.Equals("MinorFrameOffset_Words"))
 			{
-				coordinate = new MinorFrameOffsetWordsPackageCoordinate((System.Xml.XPath.XPathNavigator)localNavigator);
+				coordinate = new MinorFrameOffsetWordsPackageCoordinate(localNavigator);
 			}
 			else if (name.Equals("Identifier"))
 			{
-				coordinate = new OffsetIdentifierPackageCoordinate((System.Xml.XPath.XPathNavigator)localNavigator);
+				coordinate = new OffsetIdentifierPackageCoordinate(localNavigator);
 			}
 			else if (name.Equals("MinorFrameOffset_Bits"))
 			{
-				coordinate = new MinorFrameOffsetBitsPackageCoordinate((System.Xml.XPath.XPathNavigator)localNavigator);
+				coordinate = new MinorFrameOffsetBitsPackageCoordinate(localNavigator);
 			}
 			else
 			{

@@ -155,7 +155,7 @@ namespace IXVIVEL.XidML
                 }
             }
 
-            ((IXidMLObject)component).StoreRootNode(rootNode);
+            component.StoreRootNode(rootNode);
         }
 
         /// <summary>

@@ -18,15 +18,15 @@ namespace IXVIVEL.XidML
 
         public override string Mode
         {
-            get { return ((IGenericXMLNode)Node.ParentNode).GetAttributeValue("ID"); }
+            get { return Node.ParentNode.GetAttributeValue("ID"); }
             set
             {
                 // A null or empty mode is ignored and the existing ID stays unchanged.
                 if (!string.IsNullOrEmpty(value))
                 {
-                    if (((IGenericXMLNode)Node.ParentNode).AttributeExists("ID"))
+                    if (Node.ParentNode.AttributeExists("ID"))
                     {
-                        ((IGenericXMLNode) Node.ParentNode).SetAttributeValue("ID", value);
+                        Node.ParentNode.SetAttributeValue("ID", value);
                     }
                     else
                     {
@@ -38,8 +38,8 @@ namespace IXVIVEL.XidML
 
         public T Value
         {
-            get { return _toType(((IGenericXMLNode) Node).Value); }
-            set { ((IGenericXMLNode) Node).Value = (_toString(value)); }
+            get { return _toType(Node.Value); }
+            set { Node.Value = (_toString(value)); }
         }
 
     }

@@ -202,7 +202,7 @@ namespace IXVIVEL.XidML
                 throw new ArgumentNullException("component");
             }
             IXidMLNode thisRootXPathNode = GetRootXidMLNode();
-            IXidMLNode componentRootXidMLNode = ((IXidMLObject)component).GetRootXidMLNode();
+            IXidMLNode componentRootXidMLNode = component.GetRootXidMLNode();
             IXidMLNode propertiesXidMLNode;
             string xPath = "./Properties";
             propertiesXidMLNode = componentRootXidMLNode.SelectSingleNode(xPath);

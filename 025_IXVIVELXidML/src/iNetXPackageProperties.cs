@@ -110,7 +110,7 @@ namespace IXVIVEL.XidML
 				throw (new ArgumentNullException("component"));
 			}
 			IXidMLNode propertyNavigator = GetRootXidMLNode();
-			IXidMLNode componentNavigator = ((IXidMLObject)component).GetRootXidMLNode();
+			IXidMLNode componentNavigator = component.GetRootXidMLNode();
 			IXidMLNode iNode;
 
 			//Check if the node is in the Component Node.

@@ -200,7 +200,7 @@ namespace IXVIVEL.XidML.Utilities
 					var vendorName = _xdefMLServices.ConstructVendorName(vendorNameInstance);
 
 					//create the new channel.
-					var newChannelCompt = xidmlChannelContainer.AddChannel(vendorName, (ChannelDirection)(channel.Direction ?? ChannelDirection.Output));
+					var newChannelCompt = xidmlChannelContainer.AddChannel(vendorName, channel.Direction ?? ChannelDirection.Output);
 
 
 					//generate the parameters
@@ -289,7 +289,7 @@ namespace IXVIVEL.XidML.Utilities
                             subParameter, 
                             index != 0,
                             index,
-                            xComp != null ? GetVendorNameIndex(xComp.VendorName) : (int?)null,
+                            xComp != null ? GetVendorNameIndex(xComp.VendorName) : null,
                             null, 
                             string.Empty, 
                             parameterDefinition.Orientation);

@@ -528,7 +528,7 @@ namespace IXVIVEL.XidML.Instrumentation
             // A text copy of the new setting is appended, so the returned object is not the node
             // that now sits in the document; later edits reach the file through the update
             // delegate.
-            settingsNode.AppendXMLTree((setting.RootXidMLNode as IGenericXMLNode).OuterXml);
+            settingsNode.AppendXMLTree(setting.RootXidMLNode.OuterXml);
             Update();
             return setting;
         }
@@ -547,7 +547,7 @@ namespace IXVIVEL.XidML.Instrumentation
             Setting setting = new Setting() { Name = settingName, Value = LocalNumConverters.GetInvariantFromLocalString(settingValue, settingType) };
             DoSettingHousekeeping(setting);
             IXidMLNode settingsNode = GetSettingsNode();
-            settingsNode.AppendXMLTree((setting.RootXidMLNode as IGenericXMLNode).OuterXml);
+            settingsNode.AppendXMLTree(setting.RootXidMLNode.OuterXml);
             Update();
             return setting;
         }
@@ -614,7 +614,7 @@ namespace IXVIVEL.XidML.Instrumentation
 			// no parent component is stored on the returned specification.
 			Specification specification = new Specification() { Name = specificationName, Value = LocalNumConverters.GetInvariantFromLocalString(specificationValue,settingType), UpdateDelegate = this.UpdateSpecificationDelegate };
 			IXidMLNode specificationsNode = GetSpecificationsNode();
-			specificationsNode.AppendXMLTree((specification.RootXidMLNode as IGenericXMLNode).OuterXml);
+			specificationsNode.AppendXMLTree(specification.RootXidMLNode.OuterXml);
 			Update();
 			return specification;
 		}
@@ -659,7 +659,7 @@ namespace IXVIVEL.XidML.Instrumentation
 			}
 			Specification specification = new Specification() { Name = specificationName, Value = LocalNumConverters.GetInvariantFromLocalString(specificationValue, typeof(string)), UpdateDelegate = this.UpdateSpecificationDelegate };
 			IXidMLNode specificationsNode = GetSpecificationsNode();
-			specificationsNode.AppendXMLTree((specification.RootXidMLNode as IGenericXMLNode).OuterXml);
+			specificationsNode.AppendXMLTree(specification.RootXidMLNode.OuterXml);
 			Update();
 			return specification;
 		}
@@ -753,7 +753,7 @@ namespace IXVIVEL.XidML.Instrumentation
 			// Housekeeping runs before appending, so the passed object is wired to this instrument
 			// although a text copy is what lands in the document.
 			DoParameterHousekeeping(parameter);
-			parametersNode.AppendXMLTree(((parameter as XidMLObject).RootXidMLNode as IGenericXMLNode).OuterXml);
+			parametersNode.AppendXMLTree((parameter as XidMLObject).RootXidMLNode.OuterXml);
 			Update();
 			return parameter;
 		}
@@ -773,7 +773,7 @@ namespace IXVIVEL.XidML.Instrumentation
 			Parameter parameter = new Parameter(SupportedXidMLVersions.V3_0_0) { Name = parameterName };
 			DoParameterHousekeeping(parameter);
 			IXidMLNode parametersNode = GetInstrumentParametersNode();
-			parametersNode.AppendXMLTree((parameter.RootXidMLNode as IGenericXMLNode).OuterXml);
+			parametersNode.AppendXMLTree(parameter.RootXidMLNode.OuterXml);
 			Update();
 			// Unlike AddParameter, this path also registers the new parameter in the global
 			// component list.
@@ -994,9 +994,9 @@ namespace IXVIVEL.XidML.Instrumentation
                             }
                             // With a parent file the object returned is the file's own parameter,
                             // not one built from this element, so edits go to the shared instance.
-                            IFtiComponent includePackageParameter = (IFtiComponent)ParentXidMLFile.GetNamedParameter(parameterName);
+                            IFtiComponent includePackageParameter = ParentXidMLFile.GetNamedParameter(parameterName);
                             DoParameterHousekeeping(includePackageParameter as IParameter);
-                            parameters.Add(((IFtiComponent)includePackageParameter).Name, includePackageParameter as IParameter);
+                            parameters.Add(includePackageParameter.Name, includePackageParameter as IParameter);
                         }
                     }
                 }
@@ -1040,9 +1040,9 @@ namespace IXVIVEL.XidML.Instrumentation
                     {
                         if (ParentXidMLFile.ParameterExists(parameterName))
                         {
-                            IFtiComponent referencedParameter = (IFtiComponent)ParentXidMLFile.GetNamedParameter(parameterName);
+                            IFtiComponent referencedParameter = ParentXidMLFile.GetNamedParameter(parameterName);
                             DoParameterHousekeeping(referencedParameter as IParameter);
-                            parameters.Add(((IFtiComponent)referencedParameter).Name, referencedParameter as IParameter);
+                            parameters.Add(referencedParameter.Name, referencedParameter as IParameter);
                         }
                     }
                 }
@@ -1143,9 +1143,9 @@ namespace IXVIVEL.XidML.Instrumentation
                                 // for parameters directly under this instrument.
                                 throw new ParameterReferenceAlreadyExistsException(string.Format(CultureInfo.InvariantCulture, "A parameter called '{0}' already exists or is already referenced in the package", parameterName));
                             }
-                            IFtiComponent includePackageParameter = (IFtiComponent)ParentXidMLFile.GetNamedParameter(parameterName);
+                            IFtiComponent includePackageParameter = ParentXidMLFile.GetNamedParameter(parameterName);
                             DoParameterHousekeeping(includePackageParameter as IParameter);
-                            parameters.Add(((IFtiComponent)includePackageParameter).Name, includePackageParameter as IParameter);
+                            parameters.Add(includePackageParameter.Name, includePackageParameter as IParameter);
                         }
                     }
                 }
@@ -1188,9 +1188,9 @@ namespace IXVIVEL.XidML.Instrumentation
                     {
                         if (ParentXidMLFile.ParameterExists(parameterName))
                         {
-                            IFtiComponent referencedParameter = (IFtiComponent)ParentXidMLFile.GetNamedParameter(parameterName);
+                            IFtiComponent referencedParameter = ParentXidMLFile.GetNamedParameter(parameterName);
                             DoParameterHousekeeping(referencedParameter as IParameter);
-                            parameters.Add(((IFtiComponent)referencedParameter).Name, referencedParameter as IParameter);
+                            parameters.Add(referencedParameter.Name, referencedParameter as IParameter);
                         }
                     }
                 }
@@ -1280,7 +1280,7 @@ namespace IXVIVEL.XidML.Instrumentation
 			Channel channel = new Channel(XidMLVersion) { VendorName = channelName, Direction = direction };
 			DoChannelHousekeeping(channel);
 			IXidMLNode channelsNode = GetChannelsNode();
-			channelsNode.AppendXMLTree((channel.RootXidMLNode as IGenericXMLNode).OuterXml);
+			channelsNode.AppendXMLTree(channel.RootXidMLNode.OuterXml);
 			// The new channel is not put in the cache; GetInstrmentChannels adds it on the next
 			// read.
 			Update();
@@ -1407,7 +1407,7 @@ namespace IXVIVEL.XidML.Instrumentation
 			ChannelGroup channelGroup = new ChannelGroup(XidMLVersion) { Name = groupName };
 			DoChannelGroupHousekeeping(channelGroup);
 			IXidMLNode channelGroupsNode = GetChannelGroupsNode();
-			channelGroupsNode.AppendXMLTree((channelGroup.RootXidMLNode as IGenericXMLNode).OuterXml);
+			channelGroupsNode.AppendXMLTree(channelGroup.RootXidMLNode.OuterXml);
 			// The returned group reports later changes back through its update delegate.
 			Update();
 			return channelGroup;
@@ -1498,7 +1498,7 @@ namespace IXVIVEL.XidML.Instrumentation
 			IXidMLNode instrumentsNode = GetInstrumentsNode();
 			InstrumentLocation location = new InstrumentLocation() { Name = locationName };
 			DoInstrumentLocationHousekeeping(location);
-			instrumentsNode.AppendXMLTree((location.RootXidMLNode as IGenericXMLNode).OuterXml);
+			instrumentsNode.AppendXMLTree(location.RootXidMLNode.OuterXml);
 			Update();
 			return location;
 		}

@@ -191,7 +191,7 @@ namespace IXVIVEL.XidML.Instrumentation
 
             IXidMLNode thisLocNode = GetRootXidMLNode();
 
-            IXidMLNode componentNode = ((IXidMLObject)component).GetRootXidMLNode();
+            IXidMLNode componentNode = component.GetRootXidMLNode();
 
             string locationPath = string.Format("./Instruments/Location[@Name=\"{0}\"]", Name);
 

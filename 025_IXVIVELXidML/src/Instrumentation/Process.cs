@@ -2315,9 +2315,9 @@ namespace IXVIVEL.XidML.Instrumentation
 				}
 			}
 			// Check for parameter or parameter reference
-			else if (((IParameters)process).ParameterReferences.Count > 0)
+			else if (process.ParameterReferences.Count > 0)
 			{
-				foreach (IParameterReference item in ((IParameters)process).ParameterReferences)
+				foreach (IParameterReference item in process.ParameterReferences)
 				{
 					// For now only supporting one parameter reference
 					locationContext.ParameterReferenceName = item.Name;
@@ -2325,9 +2325,9 @@ namespace IXVIVEL.XidML.Instrumentation
 
 				}
 			}
-			else if (((IParameters)process).ParameterInstances.Count > 0)
+			else if (process.ParameterInstances.Count > 0)
 			{
-				foreach (IParameter item in ((IParameters)process).ParameterInstances)
+				foreach (IParameter item in process.ParameterInstances)
 				{
 					locationContext.ParameterName = item.Name;
 					break;

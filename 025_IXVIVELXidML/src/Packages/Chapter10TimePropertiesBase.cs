@@ -137,7 +137,7 @@ namespace IXVIVEL.XidML.Packages
             //navigator at root of packetChapter10_TimeFormat1.Properties
             IXidMLNode propsNode = this.GetRootXidMLNode();
             //navigator at root of packet
-            IXidMLNode packetNode = ((IXidMLObject)component).GetRootXidMLNode();
+            IXidMLNode packetNode = component.GetRootXidMLNode();
             //get the instance of the current time packet's properties
 
 			IXidMLNode node;

@@ -84,7 +84,7 @@ namespace IXVIVEL.XidML.Packages
                 string packageName = this.GetPackageName();
                 if (parentXidMLFile != null && parentXidMLFile.PackageExists(packageName))
                 {
-                    package = parentXidMLFile.GetNamedPackage(packageName) as IPackage;
+                    package = parentXidMLFile.GetNamedPackage(packageName);
                 }
             }
             return package;

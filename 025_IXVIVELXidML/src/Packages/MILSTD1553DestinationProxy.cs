@@ -72,7 +72,7 @@ namespace IXVIVEL.XidML.Packages
                 mEndpoint = this.GetEndpoint(mMessageNode);
                 if (mEndpoint != null)
                 {
-                    this.DoEndPointHousekeeping(mEndpoint as IXVIVEL.XidML.Packages.IMILSTD1553EndPoint);
+                    this.DoEndPointHousekeeping(mEndpoint);
                     ((MILSTD1553EndPoint)mEndpoint).Update();
                 }
             }
@@ -89,7 +89,7 @@ namespace IXVIVEL.XidML.Packages
             {
                 // Without a Destination element, the defaults come from the information provider
                 // for the parent component; the cast assumes it returns 1553 message information.
-                IXVIVEL.XidML.Packages.MILSTD1553MessageInformation messageInformation = (IXVIVEL.XidML.Packages.MILSTD1553MessageInformation)MILSTD1553EndpointProxyBase.mInformationProvider.GetInformation(base.mParentComponent);
+                IXVIVEL.XidML.Packages.MILSTD1553MessageInformation messageInformation = MILSTD1553EndpointProxyBase.mInformationProvider.GetInformation(base.mParentComponent);
                 value = messageInformation.DefaultDestinationRemoteTerminalValue;
             }
             return value;
@@ -104,7 +104,7 @@ namespace IXVIVEL.XidML.Packages
             }
             else
             {
-                IXVIVEL.XidML.Packages.MILSTD1553MessageInformation messageInformation = (IXVIVEL.XidML.Packages.MILSTD1553MessageInformation)MILSTD1553EndpointProxyBase.mInformationProvider.GetInformation(base.mParentComponent);
+                IXVIVEL.XidML.Packages.MILSTD1553MessageInformation messageInformation = MILSTD1553EndpointProxyBase.mInformationProvider.GetInformation(base.mParentComponent);
                 value = messageInformation.CanSetDestinationRemoteTerminalValue;
             }
             return value;
@@ -129,7 +129,7 @@ namespace IXVIVEL.XidML.Packages
                 // As in SetRemoteTerminal, this wraps the newly appended element and hands over
                 // the parent and the update delegate before Update.
                 mEndpoint = this.GetEndpoint(mMessageNode);
-                this.DoEndPointHousekeeping(mEndpoint as IXVIVEL.XidML.Packages.IMILSTD1553EndPoint);
+                this.DoEndPointHousekeeping(mEndpoint);
                 ((MILSTD1553EndPoint)mEndpoint).Update();
             }
             else
@@ -147,7 +147,7 @@ namespace IXVIVEL.XidML.Packages
             }
             else
             {
-                IXVIVEL.XidML.Packages.MILSTD1553MessageInformation messageInformation = (IXVIVEL.XidML.Packages.MILSTD1553MessageInformation)MILSTD1553EndpointProxyBase.mInformationProvider.GetInformation(base.mParentComponent);
+                IXVIVEL.XidML.Packages.MILSTD1553MessageInformation messageInformation = MILSTD1553EndpointProxyBase.mInformationProvider.GetInformation(base.mParentComponent);
                 value = messageInformation.DefaultDestinationSubaddressValue;
             }
             return value;
@@ -162,7 +162,7 @@ namespace IXVIVEL.XidML.Packages
             }
             else
             {
-                IXVIVEL.XidML.Packages.MILSTD1553MessageInformation messageInformation = (IXVIVEL.XidML.Packages.MILSTD1553MessageInformation)MILSTD1553EndpointProxyBase.mInformationProvider.GetInformation(base.mParentComponent);
+                IXVIVEL.XidML.Packages.MILSTD1553MessageInformation messageInformation = MILSTD1553EndpointProxyBase.mInformationProvider.GetInformation(base.mParentComponent);
                 value = messageInformation.CanSetDestinationSubaddressValue;
             }
             return value;

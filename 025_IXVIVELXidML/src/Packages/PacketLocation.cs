@@ -32,7 +32,7 @@ namespace IXVIVEL.XidML.Packages
             IXidMLNode ipAddressNode = rootXidMLNode.SelectSingleNode("./IPAddress");
             if (ipAddressNode != null)
             {
-                ((IGenericXMLNode)ipAddressNode).Value = value;
+                ipAddressNode.Value = value;
             }
             else
             {
@@ -102,7 +102,7 @@ namespace IXVIVEL.XidML.Packages
             IXidMLNode portNode = rootXidMLNode.SelectSingleNode("./Port");
             if (portNode != null)
             {
-                ((IGenericXMLNode)portNode).Value = value;
+                portNode.Value = value;
             }
             else
             {
@@ -159,7 +159,7 @@ namespace IXVIVEL.XidML.Packages
             IXidMLNode macAddressNode = rootXidMLNode.SelectSingleNode("./MACAddress");
             if (macAddressNode != null)
             {
-                ((IGenericXMLNode)macAddressNode).Value = value;
+                macAddressNode.Value = value;
             }
             else
             {
@@ -168,7 +168,7 @@ namespace IXVIVEL.XidML.Packages
                 IXidMLNode portNode = rootXidMLNode.SelectSingleNode("./Port");
                 if (portNode != null)
                 {
-                    if (!((IGenericXMLNode)portNode).InsertAfter("MACAddress", value))
+                    if (!portNode.InsertAfter("MACAddress", value))
                     {
                         throw new XidMLProcessingException(String.Format(CultureInfo.InstalledUICulture, "DefaultDataBitsPerWord", new object[] { value }));
                     }
@@ -251,7 +251,7 @@ namespace IXVIVEL.XidML.Packages
         {
             IXidMLNode macAddressNode = this.GetRootXidMLNode();
             // Fails on a duplicate rather than adding a second MAC address.
-            if (((IGenericXMLNode)macAddressNode).NodeExists("MACAddress"))
+            if (macAddressNode.NodeExists("MACAddress"))
             {
                 throw new MACAddressAlreadyExistsException();
             }
@@ -271,7 +271,7 @@ namespace IXVIVEL.XidML.Packages
             {
                 throw new NonExistentMACAddressException();
             }
-            ((IGenericXMLNode)this.GetRootXidMLNode()).RemoveFirstMatchingNodeAtXPath("./MACAddress");
+            this.GetRootXidMLNode().RemoveFirstMatchingNodeAtXPath("./MACAddress");
             this.Update();
         }
     }

@@ -121,7 +121,7 @@ namespace IXVIVEL.XidML.Parameters
                 IParameter parameterParent = (IParameter)this.GetParentComponent();
                 // A parameter without a size counts as 16 bits, for both parent and child.
                 int parentParameterSize = parameterParent.SizeInBits ?? 16;
-                int parameterSize = ((IParameter)this.Parameter).SizeInBits ?? 16;
+                int parameterSize = Parameter.SizeInBits ?? 16;
                 
                 // The sub-parameter must end within the parent: with a 16-bit parent, an 8-bit
                 // child accepts offsets up to 8, and 9 is rejected. Negative offsets pass this
@@ -263,7 +263,7 @@ namespace IXVIVEL.XidML.Parameters
                 {
                     // A reference is looked up in the parent's file; if the file is null or holds
                     // no such parameter, this returns null rather than throwing.
-                    IXidMLFile file = ((IParameter)(IParameter)this.mParentComponent).GetParentXidMLFile();
+                    IXidMLFile file = ((IParameter)this.mParentComponent).GetParentXidMLFile();
                     if (file != null && file.ParameterExists(node.Value))
                     {
                         parameter = file.GetNamedParameter(node.Value);
