@@ -255,7 +255,7 @@ namespace IXVIVEL.XidML
         protected void Initialise()
         {
             mLocationCoordinateCount = 1;
-            mOccurrences = 1;
+            mOccurrences = SchemaDefaults.GeneralPackageConentLocationSchemaDefaults.Occurrences;
 
             // The order here sets which existing offset kind SetOffset replaces first when the
             // requested kind is absent.

@@ -120,8 +120,8 @@ namespace IXVIVEL.XidML.Parameters
             {
                 IParameter parameterParent = (IParameter)this.GetParentComponent();
                 // A parameter without a size counts as 16 bits, for both parent and child.
-                int parentParameterSize = parameterParent.SizeInBits ?? 16;
-                int parameterSize = Parameter.SizeInBits ?? 16;
+                int parentParameterSize = parameterParent.SizeInBits ?? SchemaDefaults.ParameterSchemaDefaults.SizeInBits;
+                int parameterSize = Parameter.SizeInBits ?? SchemaDefaults.ParameterSchemaDefaults.SizeInBits;
                 
                 // The sub-parameter must end within the parent: with a 16-bit parent, an 8-bit
                 // child accepts offsets up to 8, and 9 is rejected. Negative offsets pass this
