@@ -99,7 +99,6 @@ namespace IXVIVEL.Common.Configuration
                             switch (propName)
                             {
                                 case "ApplicationName":
-                                    var APPLICATIONNAME = propVal;
                                     break;
                                 case "ShortDescription":
                                     SHORTDESCRIPTION = propVal;

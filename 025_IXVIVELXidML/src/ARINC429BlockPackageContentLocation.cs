@@ -63,8 +63,6 @@ namespace IXVIVEL.XidML
         /// <param name="bits">Zero based offset of the parameter within the package</param>
         public void SetOffset(int bits)
         {
-            // The dictionary is created but never filled or read in this method.
-            IDictionary<string, IPackageCoordinate> CoordinatesToRemove = new Dictionary<string, IPackageCoordinate>();
             if (Coordinates.Count > 0)
             {
                 // Once any coordinate exists, only an Offset_Bits entry is accepted; a location

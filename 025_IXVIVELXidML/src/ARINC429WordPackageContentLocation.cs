@@ -68,8 +68,6 @@ namespace IXVIVEL.XidML
         /// <param name="bits">Zero based offset of the parameter within the package</param>
         public void SetOffset(int bits)
         {
-            // The dictionary is created but never used in this method.
-            IDictionary<string, IPackageCoordinate> CoordinatesToRemove = new Dictionary<string, IPackageCoordinate>();
             if (Coordinates.Count > 0)
             {
                 // If any coordinate exists it must be Offset_Bits; otherwise this throws rather

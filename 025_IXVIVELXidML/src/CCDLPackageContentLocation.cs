@@ -81,8 +81,6 @@ namespace IXVIVEL.XidML
         /// <param name="bits"></param>
         public void SetOffset(int bits)
         {
-            // Buffer the current and new value objects
-            IDictionary<string, IPackageCoordinate> originalValues = new Dictionary<string, IPackageCoordinate>();
             if (Coordinates.ContainsKey("Offset_Bits"))
             {
                 Coordinates["Offset_Bits"].Value = bits.ToString();

@@ -878,8 +878,7 @@ namespace IXVIVEL.XidML
                 XPathNavigator node = fileNavigator.SelectSingleNode( xpathSelectorStrings[i] );
                 if (node != null)
                 {
-                    XPathNavigator nc = node;
-                    fileNavigator.MoveTo( nc );
+                    fileNavigator.MoveTo( node );
                     // The whole matching node in the file is replaced with this component's
                     // current XML.
                     node.ReplaceSelf( navigator );

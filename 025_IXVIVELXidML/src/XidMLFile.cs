@@ -191,8 +191,7 @@ namespace IXVIVEL.XidML
 			var sn = cn.SelectSingleNode("./Documentation");
 			if (sn != null)
 			{
-				var nn = sn;
-				cn.MoveTo(nn);
+				cn.MoveTo(sn);
 				sn.ReplaceSelf(na);
 			}
 		}
@@ -231,10 +230,9 @@ namespace IXVIVEL.XidML
 				var sn = cn.SelectSingleNode(xpa[i]);
 				if (sn != null)
 				{
-					var nn = sn;
 					// Moves the file's shared navigator onto the node being replaced before the
 					// replacement.
-					cn.MoveTo(nn);
+					cn.MoveTo(sn);
 					sn.ReplaceSelf(na);
 					break;
 				}

@@ -478,7 +478,6 @@ namespace IXVIVEL.XidML {
             mNavigatorState.ResetState(mRootNavigator);
             XPathNavigator thisNavigatorNode = mRootNavigator.SelectSingleNode(".");
             if (thisNavigatorNode != null) {
-                string tempValue = thisNavigatorNode.Value;
                 thisNavigatorNode.SetValue(value);
                 bResult = true;
                 mNavigatorState.ResetState(mRootNavigator);

@@ -35,9 +35,6 @@ namespace IXVIVEL.XidML
                 throw new ArgumentNullException("rootNode");
             }
 
-            // instInfo is built but not read by the rest of this method.
-            InstrumentInformation instInfo = new InstrumentInformation();
-
             // The Name attribute is read before dispatch so every package constructor receives the
             // same component name.
             string compName = XML.XMLHelper.GetAttributeValue(rootNode, "Name");

@@ -469,8 +469,6 @@ namespace IXVIVEL.XidML.Builder
         {
             IPackage package = null;
 
-            String localName = componentRootNavigator.Name;
-
             // local-name() is used so the child is found whatever namespace it is in.
             // SelectSingleNode returns the first matching child in document order, so if several
             // message-format children are present, the earliest one decides the package type.
@@ -561,8 +559,6 @@ namespace IXVIVEL.XidML.Builder
         {
             IPackage package = null;
 
-            string localName = componentRootNavigator.Name;
-
             // The first child element of DataSourceType decides the kind, whatever its name; an
             // unknown name reaches the throw below. The unprefixed steps in this path only match
             // elements with no namespace, because no namespace manager is supplied.
@@ -637,8 +633,6 @@ namespace IXVIVEL.XidML.Builder
         private static IPackage CreateChapter10Package(XPathNavigator componentRootNavigator)
         {
             IPackage package = null;
-
-            string localName = componentRootNavigator.Name;
 
             // As with DARv3, only the first child of DataType is inspected. The path steps are
             // unprefixed, so they match no-namespace elements only.
@@ -715,8 +709,6 @@ namespace IXVIVEL.XidML.Builder
         {
             IPackage package = null;
 
-            String localName = componentRootNavigator.Name;
-                   
             // The first child of Format selects the iNET-X kind. The five names map one-to-one to
             // the xNet package classes.
             String xpath = "./Properties/Format/*[1]";

@@ -460,8 +460,7 @@ namespace IXVIVEL.XidML.Instrumentation
                 throw new ArgumentNullException("parameter");
             }
 
-            string embeddedParameterName = parameterName;
-            Parameter newParameter = new Parameter() { Name = embeddedParameterName };
+            Parameter newParameter = new Parameter() { Name = parameterName };
             IXidMLNode parametersNode = this.GetParametersNode();
             parametersNode.AppendXMLTree(newParameter.RootXidMLNode.OuterXml);
             return newParameter;
