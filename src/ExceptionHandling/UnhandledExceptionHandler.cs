@@ -12,7 +12,7 @@ namespace IXVIVEL.ExceptionHandling
 	/// </summary>
 	public class UnhandledExceptionHandler
 	{
-		private IACRAExceptionHandler mUnhandledExceptionDelegate;
+		private IACRAExceptionHandler mExceptionHandler;
 
 		public event GracefulShutdownEventHandler GracefulShutdownEvent;
 
@@ -22,7 +22,7 @@ namespace IXVIVEL.ExceptionHandling
 		/// <param name="handler"></param>
 		public UnhandledExceptionHandler(IACRAExceptionHandler handler)
 		{
-			this.mUnhandledExceptionDelegate = handler;
+			this.mExceptionHandler = handler;
 			this.InitializeExceptionEventHandlers();
 		}
 
@@ -33,7 +33,7 @@ namespace IXVIVEL.ExceptionHandling
 		[UIPermission(SecurityAction.Demand, Window = UIPermissionWindow.AllWindows)]
 		public UnhandledExceptionHandler()
 		{
-			this.mUnhandledExceptionDelegate = new DefaultIXVIVELExceptionHandler();
+			this.mExceptionHandler = new DefaultIXVIVELExceptionHandler();
 			this.InitializeExceptionEventHandlers();
 		}
 
@@ -80,7 +80,7 @@ namespace IXVIVEL.ExceptionHandling
 			// Subscribers run first, because the default handler's dialog ends the application
 			// when it closes.
 			this.OnGracefulShutdown(e);
-			this.mUnhandledExceptionDelegate.HandleException(e);
+			this.mExceptionHandler.HandleException(e);
 		}
 
 		/// <summary>

@@ -174,7 +174,7 @@ namespace IXVIVEL.PluginApi
         {
             // Duplicates are gathered in one text, joined with " :: ", and thrown together after
             // every type has been checked.
-            string cloneNames = string.Empty;
+            string duplicateNames = string.Empty;
             //Iterate over exported types.
             foreach (Type type in types)
             {
@@ -183,7 +183,7 @@ namespace IXVIVEL.PluginApi
                     //Only public nonabstract classes take in count
                     if (type.IsPublic && type.IsClass && (!type.IsAbstract))
                     {
-                        bool impThis = true;
+                        bool implementsAllInterfaces = true;
                         // A type must implement every listed interface; an empty list lets every
                         // public concrete class through.
                         foreach (string i in interfaces)
@@ -191,13 +191,13 @@ namespace IXVIVEL.PluginApi
                             //if any of the interfaces is not implemented by given class
                             if (null == type.GetInterface(i))
                             {
-                                impThis = false;
+                                implementsAllInterfaces = false;
                                 break;
                             }
                         }
 
                         //IF all interfaces implemented.
-                        if (impThis)
+                        if (implementsAllInterfaces)
                         {
                             IPlugin p = factory.Create();
                             if (p.SetUnderlyingType(type))
@@ -207,10 +207,10 @@ namespace IXVIVEL.PluginApi
                                 if (dictionary.ContainsKey(p.Name))
                                 {
                                     //A plugin cannot be defined twice.
-                                    if (!string.IsNullOrEmpty(cloneNames))
-                                        cloneNames += " :: ";
+                                    if (!string.IsNullOrEmpty(duplicateNames))
+                                        duplicateNames += " :: ";
 
-                                    cloneNames += p.Name + " defined in both " + p.AssemblyName + " and " + dictionary[p.Name].AssemblyName;
+                                    duplicateNames += p.Name + " defined in both " + p.AssemblyName + " and " + dictionary[p.Name].AssemblyName;
                                 }
                                 else
                                 {
@@ -233,11 +233,11 @@ namespace IXVIVEL.PluginApi
                     break;
             }
             //If at least a clon has been detected, do wrap up
-            if (!string.IsNullOrEmpty(cloneNames))
+            if (!string.IsNullOrEmpty(duplicateNames))
             {
                 // This is thrown past the assembly-level catch, so a duplicate ends the whole
                 // folder scan.
-                throw new DiscoverTypeLoadException(cloneNames);
+                throw new DiscoverTypeLoadException(duplicateNames);
             }
         }
         

@@ -41,14 +41,14 @@ namespace IXVIVEL.XdefML
             // attributes.
             if (rail is ISupplyVoltageRail)
             {
-                ISupplyVoltageRail tmpRail = rail as ISupplyVoltageRail;
-                newItem.Add( new XAttribute("PowerAvailableInWatts", tmpRail.PowerAvailableInWatts));
+                ISupplyVoltageRail supplyRail = rail as ISupplyVoltageRail;
+                newItem.Add( new XAttribute("PowerAvailableInWatts", supplyRail.PowerAvailableInWatts));
             }
             if (rail is IVoltageRail) // Power Consumption Voltage
             {
-                IVoltageRail tmpRail = rail as IVoltageRail;
-                newItem.Add(new XAttribute("MaximumPowerConsumedInWatts", tmpRail.MaximumPowerConsumedInWatts));
-                newItem.Add(new XAttribute("MinimumPowerConsumedInWatts", tmpRail.MinimumPowerConsumedInWatts));
+                IVoltageRail voltageRail = rail as IVoltageRail;
+                newItem.Add(new XAttribute("MaximumPowerConsumedInWatts", voltageRail.MaximumPowerConsumedInWatts));
+                newItem.Add(new XAttribute("MinimumPowerConsumedInWatts", voltageRail.MinimumPowerConsumedInWatts));
             }
             return newItem;
         }

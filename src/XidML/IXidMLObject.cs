@@ -9,7 +9,7 @@ namespace IXVIVEL.XidML
     public interface IXidMLObject
     {
         IXidMLFile GetParentXidMLFile();
-        void StoreParentXidMLFile(IXidMLFile parentFileName);
+        void StoreParentXidMLFile(IXidMLFile parentXidMLFile);
 
         string GetParentFileName();
 

@@ -186,13 +186,13 @@ namespace IXVIVEL.XidML
 		{
 			if (documentation is null)
 				throw new ArgumentNullException("documentation");
-			var cn = XPathNavigator;
-			var na = documentation.GetXPathNavigator();
-			var sn = cn.SelectSingleNode("./Documentation");
-			if (sn != null)
+			var fileNavigator = XPathNavigator;
+			var newNavigator = documentation.GetXPathNavigator();
+			var existingNode = fileNavigator.SelectSingleNode("./Documentation");
+			if (existingNode != null)
 			{
-				cn.MoveTo(sn);
-				sn.ReplaceSelf(na);
+				fileNavigator.MoveTo(existingNode);
+				existingNode.ReplaceSelf(newNavigator);
 			}
 		}
 
@@ -220,20 +220,20 @@ namespace IXVIVEL.XidML
 			if (component is null)
 				throw new ArgumentNullException("component");
 
-			var cn = XPathNavigator;
-			var na = component.GetXPathNavigator();
+			var fileNavigator = XPathNavigator;
+			var newNavigator = component.GetXPathNavigator();
 			// The XPath is built from component.Name. After a rename, the name must still match
 			// the node in the document for the replacement to find it.
 			XidMLComponentInfo.GetXPathForComponent(component.Name, component, out string[] xpa);
 			for (int i = 0; i < xpa.Length; i++)
 			{
-				var sn = cn.SelectSingleNode(xpa[i]);
-				if (sn != null)
+				var existingNode = fileNavigator.SelectSingleNode(xpa[i]);
+				if (existingNode != null)
 				{
 					// Moves the file's shared navigator onto the node being replaced before the
 					// replacement.
-					cn.MoveTo(sn);
-					sn.ReplaceSelf(na);
+					fileNavigator.MoveTo(existingNode);
+					existingNode.ReplaceSelf(newNavigator);
 					break;
 				}
 			}
@@ -830,10 +830,10 @@ namespace IXVIVEL.XidML
 
 			IXidMLNode r = RootXidMLNode;
 			IXidMLNode d = documentation.GetRootXidMLNode();
-			var dnn = r.SelectSingleNode("./Documentation");
-			if (dnn != null)
+			var existingDocumentation = r.SelectSingleNode("./Documentation");
+			if (existingDocumentation != null)
 			{
-                dnn.ReplaceSelf(d);
+                existingDocumentation.ReplaceSelf(d);
             }
             else
             {
@@ -1291,8 +1291,8 @@ namespace IXVIVEL.XidML
 			// Check aux files as well
 			if (mAuxiliaryFiles.Count > 0)
 			{
-				var akeys = mAuxiliaryFiles.Keys;
-				foreach (string key in akeys)
+				var auxiliaryFileKeys = mAuxiliaryFiles.Keys;
+				foreach (string key in auxiliaryFileKeys)
 				{
 					IXidMLFile mFile = mAuxiliaryFiles[key];
 					foreach (IFtiComponent comp in mFile.GetComponentList(componentType))
@@ -1337,8 +1337,8 @@ namespace IXVIVEL.XidML
 			// Check aux files as well
 			if (mAuxiliaryFiles.Count > 0)
 			{
-				var akeys = mAuxiliaryFiles.Keys;
-				foreach (var key in akeys)
+				var auxiliaryFileKeys = mAuxiliaryFiles.Keys;
+				foreach (var key in auxiliaryFileKeys)
 				{
 					var file = mAuxiliaryFiles[key] as XidMLFile;
 					IDictionary<string, IFtiComponent> components = file?.GetComponentDictionary(componentType);
@@ -2065,8 +2065,8 @@ namespace IXVIVEL.XidML
 
 			if (mAuxiliaryFiles.Count > 0)
 			{
-				var akeys = mAuxiliaryFiles.Keys;
-				foreach (string key in akeys)
+				var auxiliaryFileKeys = mAuxiliaryFiles.Keys;
+				foreach (string key in auxiliaryFileKeys)
 				{
 					var mFile = mAuxiliaryFiles[key] as XidMLFile;
 					foreach (IFtiComponent comp in mFile.GetComponentList(componentType, filter))
@@ -2110,8 +2110,8 @@ namespace IXVIVEL.XidML
 			// Check aux files as well if nothing found here
 			if (ret is null && mAuxiliaryFiles.Count > 0)
 			{
-				var akeys = mAuxiliaryFiles.Keys;
-				foreach (string key in akeys)
+				var auxiliaryFileKeys = mAuxiliaryFiles.Keys;
+				foreach (string key in auxiliaryFileKeys)
 				{
 					var mFile = mAuxiliaryFiles[key] as XidMLFile;
 					ret = mFile.GetSingleComponent(componentType, filter);

@@ -70,10 +70,10 @@ namespace IXVIVEL.XidML.Instrumentation {
             // the caller's navigator where it was. Code that keeps walking the same document after
             // building a Channel depends on that.
             XPathNavigator nav = (rootXidMLNode as XidMLNode).RootNavigator;
-            XMLNavigatorHelper objAnalyser = new XMLNavigatorHelper();
-            objAnalyser.SaveState(nav);
+            XMLNavigatorHelper navigatorHelper = new XMLNavigatorHelper();
+            navigatorHelper.SaveState(nav);
             this.InitialiseWithNavigator(nav, "Channel");
-            objAnalyser.ResetState(nav);
+            navigatorHelper.ResetState(nav);
         }
 
         internal Channel(XPathNavigator rootNavigator, SupportedXidMLVersions version)
@@ -85,10 +85,10 @@ namespace IXVIVEL.XidML.Instrumentation {
 
             this.mXidMLVersion = version;
 
-            XMLNavigatorHelper objAnalyser = new XMLNavigatorHelper();
-            objAnalyser.SaveState(rootNavigator);
+            XMLNavigatorHelper navigatorHelper = new XMLNavigatorHelper();
+            navigatorHelper.SaveState(rootNavigator);
             this.InitialiseWithNavigator(rootNavigator, "Channel");
-            objAnalyser.ResetState(rootNavigator);
+            navigatorHelper.ResetState(rootNavigator);
         }
         #endregion
 
@@ -1464,10 +1464,10 @@ namespace IXVIVEL.XidML.Instrumentation {
             SettingCollection settings = new SettingCollection();
 
             XPathNavigator nav = GetXPathNavigator();
-            XMLNavigatorHelper objAnalyser = new XMLNavigatorHelper();
+            XMLNavigatorHelper navigatorHelper = new XMLNavigatorHelper();
             // The shared navigator is restored after iterating, so later queries on this channel
             // start from the Channel node again.
-            objAnalyser.SaveState(nav);
+            navigatorHelper.SaveState(nav);
 
             string strQuery = @"./Settings/Setting";
             XPathNodeIterator nodes = nav.Select(strQuery);
@@ -1483,7 +1483,7 @@ namespace IXVIVEL.XidML.Instrumentation {
             }
 
             // The navigator is restored even when no Setting nodes matched.
-            objAnalyser.ResetState(nav);
+            navigatorHelper.ResetState(nav);
 
             return settings;
         }
@@ -1496,8 +1496,8 @@ namespace IXVIVEL.XidML.Instrumentation {
             SpecificationCollection specifications = new SpecificationCollection();
 
             XPathNavigator nav = GetXPathNavigator();
-            XMLNavigatorHelper objAnalyser = new XMLNavigatorHelper();
-            objAnalyser.SaveState(nav);
+            XMLNavigatorHelper navigatorHelper = new XMLNavigatorHelper();
+            navigatorHelper.SaveState(nav);
 
             string strQuery = @"./Specifications/Specification";
             XPathNodeIterator nodes = nav.Select(strQuery);
@@ -1513,7 +1513,7 @@ namespace IXVIVEL.XidML.Instrumentation {
             }
 
             // The navigator is restored even when no Specification nodes matched.
-            objAnalyser.ResetState(nav);
+            navigatorHelper.ResetState(nav);
 
             return specifications;
         }
@@ -1554,8 +1554,8 @@ namespace IXVIVEL.XidML.Instrumentation {
             ParameterCollection parameters = new ParameterCollection();
 
             XPathNavigator nav = GetXPathNavigator();
-            XMLNavigatorHelper objAnalyser = new XMLNavigatorHelper();
-            objAnalyser.SaveState(nav);
+            XMLNavigatorHelper navigatorHelper = new XMLNavigatorHelper();
+            navigatorHelper.SaveState(nav);
 
             string strQuery = @"./Parameters/Parameter";
             // Only Parameter elements are read here; ParameterReference elements are left out.
@@ -1571,7 +1571,7 @@ namespace IXVIVEL.XidML.Instrumentation {
             }
 
             // The navigator is restored before returning.
-            objAnalyser.ResetState(nav);
+            navigatorHelper.ResetState(nav);
             return parameters;
         }
 
@@ -1587,8 +1587,8 @@ namespace IXVIVEL.XidML.Instrumentation {
             if (this.ParentXidMLFile != null)
             {
                 XPathNavigator nav = GetXPathNavigator();
-                XMLNavigatorHelper objAnalyser = new XMLNavigatorHelper();
-                objAnalyser.SaveState(nav);
+                XMLNavigatorHelper navigatorHelper = new XMLNavigatorHelper();
+                navigatorHelper.SaveState(nav);
                 string strQuery = @"./Parameters/ParameterReference";
 
                 // Only ParameterReference elements are read here.
@@ -1608,7 +1608,7 @@ namespace IXVIVEL.XidML.Instrumentation {
                 }
 
                 // The navigator is restored inside the branch that saved it.
-                objAnalyser.ResetState(nav);
+                navigatorHelper.ResetState(nav);
             }
             return parameters;
         }

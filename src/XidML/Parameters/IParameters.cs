@@ -26,7 +26,7 @@ namespace IXVIVEL.XidML.Parameters
         IParameter AddParameter(IParameter parameter);
         IParameter CreateAndAddParameter(string parameterName);
 
-        void RemoveParameter(IParameter parameterName);
+        void RemoveParameter(IParameter parameter);
         void RemoveParameter(string parameterName);
 
         void RemoveParameterReference(string parameterName);
