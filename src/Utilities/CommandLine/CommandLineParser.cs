@@ -101,12 +101,12 @@ namespace IXVIVEL.Utilities.CommandLine
       // following item in the Arguments list.
       Regex ShortFormFlagJoinedArg =  new Regex(@"^[/-]([a-zA-Z])([^:].*)", RegexOptions.Compiled);
       // This matches "-I:" whether or not text follows the colon, so it overlaps
-      // ShortFormFlagJoinedArg2. The branches below test ShortFormFlagJoinedArg first (which
-      // excludes ':'), then this one, then ShortFormFlagJoinedArg2 to split "-I:" from "-I:/CVS".
+      // ShortFormFlagColonJoinedArg. The branches below test ShortFormFlagJoinedArg first (which
+      // excludes ':'), then this one, then ShortFormFlagColonJoinedArg to split "-I:" from "-I:/CVS".
       Regex ShortFormFlagSeparatedArg = new Regex(@"^[/-]([a-zA-Z])[:]", RegexOptions.Compiled);
       // The (.+) group needs at least one character after the colon, so "-I:" alone fails here and
       // falls back to reading the next command line entries.
-      Regex ShortFormFlagJoinedArg2 = new Regex(@"^[/-]([a-zA-Z])[:](.+)");
+      Regex ShortFormFlagColonJoinedArg = new Regex(@"^[/-]([a-zA-Z])[:](.+)");
       // Like the short form pair, this also matches "--name=value"; it is only taken as "nothing
       // after '='" when LongFormFlagJoinedArg fails too.
       Regex LongFormFlagSeparatedArg = new Regex(@"^-{2}([a-zA-Z][a-zA-Z0-9]*)[=]");
@@ -195,12 +195,12 @@ namespace IXVIVEL.Utilities.CommandLine
                   if (SeparateFlagFound.Success)
                   {
                     // See if there are args attached to the ':', if so accept them.
-                    if (ShortFormFlagJoinedArg2.Match(CommandLineString).Success)
+                    if (ShortFormFlagColonJoinedArg.Match(CommandLineString).Success)
                     {
                       // The returned index is the last entry consumed, and the for loop's i++
                       // moves to the next unread entry. For example, with {"-I:a,", "b", "-v"}
                       // this returns 1, so scanning resumes at "-v".
-                      i = Check4JoinedArguments(ShortFormFlagJoinedArg2.Match(CommandLineString).Groups[2].Value, ShortFormFlagFound.Groups[1].Value, i);
+                      i = Check4JoinedArguments(ShortFormFlagColonJoinedArg.Match(CommandLineString).Groups[2].Value, ShortFormFlagFound.Groups[1].Value, i);
                     }
                     else
                     {
