@@ -213,7 +213,8 @@ namespace IXVIVEL.XidML
 
             if (Changed)
             {
-                // The cached entry is added, or replaced if the key is already cached.
+                // Coordinates is rebuilt from the XML on each read, so this entry lasts only for
+                // this call; the XML above holds the offset.
                 Coordinates[newOffset.Name] = newOffset;
             }
             return Changed;

@@ -288,7 +288,8 @@ namespace IXVIVEL.XidML
 
             if (result)
             {
-                // Record
+                // Coordinates is rebuilt from the XML on each read, so this entry lasts only for
+                // this call; the XML above holds the offset.
                 Coordinates[newOffset.Name] = newOffset;
             }
             return result;

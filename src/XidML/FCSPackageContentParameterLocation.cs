@@ -317,7 +317,8 @@ namespace IXVIVEL.XidML
 
             if (added)
             {
-                // The entry for the name is added, or replaced when the name is already a key.
+                // Coordinates is rebuilt from the XML on each read, so this entry lasts only for
+                // this call; the XML above holds the offset.
                 Coordinates[newOffset.Name] = newOffset;
             }
         }

@@ -243,8 +243,8 @@ namespace IXVIVEL.XidML
 
             if (bDoUpdate)
             {
-                // The indexer adds the name or replaces the cached coordinate, so the cache
-                // matches the XML after either branch.
+                // Coordinates is rebuilt from the XML on each read, so this entry lasts only for
+                // this call; the XML above holds the offset.
                 this.Coordinates[newOffset.Name] = newOffset;
             }
         }

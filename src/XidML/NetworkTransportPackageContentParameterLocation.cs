@@ -194,8 +194,8 @@ namespace IXVIVEL.XidML
 
             if (foundSlot)
             {
-                // The entry for the name is added, or overwritten when the XML node was just
-                // replaced.
+                // Coordinates is rebuilt from the XML on each read, so this entry lasts only for
+                // this call; the XML above holds the offset.
                 this.Coordinates[newOffset.Name] = newOffset;
             }
 

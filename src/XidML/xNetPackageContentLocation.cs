@@ -298,7 +298,8 @@ namespace IXVIVEL.XidML
       
       if(ok)
       {
-        // The cached entry is added, or replaced if the key is already cached.
+        // Coordinates is rebuilt from the XML on each read, so this entry lasts only for
+        // this call; the XML above holds the offset.
         this.Coordinates[newOffset.Name] = newOffset;
       }
       
