@@ -32,8 +32,7 @@ namespace IXVIVEL.XdefML
         private XElement MakeExcitationChannelElement(T excitationChannel)
         {
             // Booleans are written as "True"/"False", which bool.Parse in ExcitationChannel reads
-            // back. The numbers use "g" with the current culture, while the getters parse with the
-            // invariant culture.
+            // back. The numbers use the invariant culture, as the getters parse them.
             XElement newItem = new XElement(dns + "ExcitationChannel",
                     new XAttribute("ExcitationChannelType", excitationChannel.ExcitationChannelType),
                     new XAttribute("ExcitationChannelCount", excitationChannel.ExcitationChannelCount.ToString(CultureInfo.InvariantCulture)),
@@ -42,16 +41,15 @@ namespace IXVIVEL.XdefML
                     new XAttribute("PositiveTwelveVolts", excitationChannel.PositiveTwelveVolts.ToString()),
                     new XAttribute("NegativeTwelveVolts", excitationChannel.NegativeTwelveVolts.ToString()),
                     new XAttribute("FifteenVolts", excitationChannel.FifteenVolts.ToString()),
-                    new XAttribute("ExcitationEfficiency", excitationChannel.ExcitationEfficiency.ToString("g")),
-                    new XAttribute("ExcitationMaximumCurrent", excitationChannel.ExcitationMaximumCurrent.ToString("g")));
+                    new XAttribute("ExcitationEfficiency", excitationChannel.ExcitationEfficiency.ToString("g", CultureInfo.InvariantCulture)),
+                    new XAttribute("ExcitationMaximumCurrent", excitationChannel.ExcitationMaximumCurrent.ToString("g", CultureInfo.InvariantCulture)));
             return newItem;
         }
 
         protected override bool RemoveAnItem(T item)
         {
-            // An element is removed only when every attribute matches the item's current-culture
-            // ToString() text, so an element that differs in any field is left in place and the
-            // method returns false.
+            // An element is removed only when every value read from it equals the item's, so an
+            // element that differs in any field is left in place and the method returns false.
             var removed = (from v in collectionRoot.Elements(itemName) 
                         where v.GetAttributeValue("ExcitationChannelType") == item.ExcitationChannelType.ToString() 
                         && AreEqual(item, v)
@@ -67,16 +65,18 @@ namespace IXVIVEL.XdefML
         {
 
             // ExcitationChannelType is compared again here even though the query above has already
-            // filtered on it.
+            // filtered on it. The other values are read through the element's own item, so
+            // "true" and "True" count as the same.
+            T stored = itemBuilder(element);
             if (element.GetAttributeValue("ExcitationChannelType") == item.ExcitationChannelType.ToString()
-                && element.GetAttributeValue("ExcitationChannelCount") == item.ExcitationChannelCount.ToString()
-                && element.GetAttributeValue("PositiveSevenVolts") == item.PositiveSevenVolts.ToString()
-                && element.GetAttributeValue("NegativeSevenVolts") == item.NegativeSevenVolts.ToString()
-                && element.GetAttributeValue("PositiveTwelveVolts") == item.PositiveTwelveVolts.ToString()
-                && element.GetAttributeValue("NegativeTwelveVolts") == item.NegativeTwelveVolts.ToString()
-                && element.GetAttributeValue("FifteenVolts") == item.FifteenVolts.ToString()
-                && element.GetAttributeValue("ExcitationEfficiency") == item.ExcitationEfficiency.ToString()
-                && element.GetAttributeValue("ExcitationMaximumCurrent") == item.ExcitationMaximumCurrent.ToString()
+                && stored.ExcitationChannelCount == item.ExcitationChannelCount
+                && stored.PositiveSevenVolts == item.PositiveSevenVolts
+                && stored.NegativeSevenVolts == item.NegativeSevenVolts
+                && stored.PositiveTwelveVolts == item.PositiveTwelveVolts
+                && stored.NegativeTwelveVolts == item.NegativeTwelveVolts
+                && stored.FifteenVolts == item.FifteenVolts
+                && stored.ExcitationEfficiency == item.ExcitationEfficiency
+                && stored.ExcitationMaximumCurrent == item.ExcitationMaximumCurrent
                 ) return true;
             return false;
         }

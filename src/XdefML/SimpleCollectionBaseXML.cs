@@ -166,10 +166,11 @@ namespace IXVIVEL.XdefML
          if (Count == 0)
             if (parentElement.Elements(collectionRootName).Any())
                // only do anything with the collection empty if this is not a standalone collection not needing clean up
-               if (!_standalone && !parentElement.Elements(collectionRootName).Elements().Any(i => i.Name != itemName))
+               if (!_standalone && !collectionRoot.Elements().Any(i => i.Name != itemName))
                {
-                  preservedAttributes = parentElement.Element(collectionRootName).Attributes().ToList();
-                  parentElement.Elements(collectionRootName).Remove();
+                  // Only this collection's own root goes, not other roots of the same name.
+                  preservedAttributes = collectionRoot.Attributes().ToList();
+                  collectionRoot.Remove();
                   collectionRoot = null;
                }
       }
@@ -182,10 +183,10 @@ namespace IXVIVEL.XdefML
             if (Count == 0)
                if (parentElement.Elements(collectionRootName).Any())
                   // only do anything with the collection empty if this is not a standalone collection not needing clean up
-                  if (!_standalone && !parentElement.Elements(collectionRootName).Elements().Any(i => i.Name != itemName))
+                  if (!_standalone && !collectionRoot.Elements().Any(i => i.Name != itemName))
                   {
-                     preservedAttributes = parentElement.Element(collectionRootName).Attributes().ToList();
-                     parentElement.Elements(collectionRootName).Remove();
+                     preservedAttributes = collectionRoot.Attributes().ToList();
+                     collectionRoot.Remove();
                      collectionRoot = null;
                   }
          return result;

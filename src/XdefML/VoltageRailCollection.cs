@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Xml.Linq;
 
@@ -64,11 +65,10 @@ namespace IXVIVEL.XdefML
         }
         protected override bool RemoveAnItem(T item)
         {
-            // Matching relies on ToString() using the same culture and format as the attribute
-            // text, so a value written as "3.3" matches only when the current culture also formats
-            // it as "3.3".
+            // Matching formats the values with the invariant culture, as the attribute text is
+            // written, so "3.3" matches whatever the current culture.
             var removed = (from v in collectionRoot.Elements(itemName) 
-                        where v.GetAttributeValue("Voltage") == item.Voltage.ToString() 
+                        where v.GetAttributeValue("Voltage") == item.Voltage.ToString(CultureInfo.InvariantCulture) 
                         && v.GetAttributeValue("Polarity") == item.Polarity.ToString("g")
                         && AreEqual(item, v)
                         
@@ -84,10 +84,10 @@ namespace IXVIVEL.XdefML
         {
             // Supply rails match on available power only; consumption rails need both the minimum
             // and the maximum to match.
-            if(item is ISupplyVoltageRail) return  element.GetAttributeValue("PowerAvailableInWatts") == (item as ISupplyVoltageRail).PowerAvailableInWatts.ToString();
+            if(item is ISupplyVoltageRail) return  element.GetAttributeValue("PowerAvailableInWatts") == (item as ISupplyVoltageRail).PowerAvailableInWatts.ToString(CultureInfo.InvariantCulture);
             if (item is IVoltageRail) 
-                return element.GetAttributeValue("MinimumPowerConsumedInWatts") == (item as IVoltageRail).MinimumPowerConsumedInWatts.ToString()
-                && element.GetAttributeValue("MaximumPowerConsumedInWatts") == (item as IVoltageRail).MaximumPowerConsumedInWatts.ToString();
+                return element.GetAttributeValue("MinimumPowerConsumedInWatts") == (item as IVoltageRail).MinimumPowerConsumedInWatts.ToString(CultureInfo.InvariantCulture)
+                && element.GetAttributeValue("MaximumPowerConsumedInWatts") == (item as IVoltageRail).MaximumPowerConsumedInWatts.ToString(CultureInfo.InvariantCulture);
             return false;
         }
 

@@ -643,9 +643,8 @@ namespace IXVIVEL.XidML
                 XmlNode clonedNode = rootNode.Clone();
                 XPathNavigator newNavigator = clonedNode.CreateNavigator();
                 var rootName = newNavigator.Name;
-                // The factory here always uses v10, whatever version this component was built
-                // with.
-                XidMLComponentFactory factory = new XidMLComponentFactory( SupportedXidMLVersions.V3_0_0 );
+                // The factory uses this component's own version, as ShallowClone does.
+                XidMLComponentFactory factory = new XidMLComponentFactory( this.XidMLVersion );
                 factory.CreateComponent( rootName, this, clonedNode, this.GetName(), ref newComponent );
                 newComponent.StoreXPathNavigator( newNavigator );
                 // The clone is detached and starts with the source's name.
@@ -674,7 +673,7 @@ namespace IXVIVEL.XidML
                 XmlNode clonedNode = rootNode.Clone();
                 XPathNavigator newNavigator = clonedNode.CreateNavigator();
                 var rootName = newNavigator.Name;
-                // Unlike Clone, this factory uses this component's own version.
+                // As in Clone, this factory uses this component's own version.
                 XidMLComponentFactory factory = new XidMLComponentFactory( this.XidMLVersion );
                 factory.CreateComponent( rootName, this, clonedNode, this.GetName(), ref newComponent );
                 newComponent.StoreXPathNavigator( newNavigator );

@@ -75,9 +75,9 @@ namespace IXVIVEL.XidML
             XidMLPackagePartFactory Factory = mInterfaceManager.ComponentBuilder.PackageFactory.PackagePartFactory as XidMLPackagePartFactory;
 
             // Fill-value locations come from the part factory as IRIG106Ch4 locations, using
-            // the V3_0_0 XidML version rather than this package's version.
+            // this package's own XidML version, as the parameter mappings do.
             PackageFillValueMapping mapping = new PackageFillValueMapping(this, mappingNode,
-                 n => Factory.CreatePackageLocation(PackageTypes.IRIG106Ch4,n), SupportedXidMLVersions.V3_0_0);
+                 n => Factory.CreatePackageLocation(PackageTypes.IRIG106Ch4,n), mXidMLVersion);
 
             DoPackageFillValueMappingHouseKeeping(mapping);
 

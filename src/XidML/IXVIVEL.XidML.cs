@@ -61,9 +61,8 @@ namespace IXVIVEL.XidML {
             XMLFiles.Add(fileName, file);
         }
         public bool TryAddFile(string fileName, IXidMLFile file) {
-            if (string.IsNullOrEmpty(fileName) || file == null) return false;
-            // Dictionary.Add throws on a duplicate name, so this only returns false for an empty
-            // name or a null file.
+            // An empty name, a null file or a name already in the list gives false.
+            if (string.IsNullOrEmpty(fileName) || file == null || XMLFiles.ContainsKey(fileName)) return false;
             XMLFiles.Add(fileName,file);
             return true;
         }

@@ -10,7 +10,7 @@ namespace IXVIVEL.XidML
 		/// <summary>
 		/// Initializes a new instance of the <see cref="STANAG3910Package"/> class.
 		/// </summary>
-		public STANAG3910Package(SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0) : base(SupportedXidMLVersions.V3_0_0)
+		public STANAG3910Package(SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0) : base(version)
 		{
 
 		}

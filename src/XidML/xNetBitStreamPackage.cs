@@ -22,9 +22,9 @@ namespace IXVIVEL.XidML
     /// <name>iNetXBitStreamPackage</name>
     internal xNetBitStreamPackage( SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0 ) : base( version )
     {
-      // Defaults come from the iNetX package descriptor, not the BitStream one, yet the accessors
-      // expect Properties/Format/BitStream elements.
-      InitialiseWithXML( mXidMLDescriptor.GetPackageDescriptor().GetDescriptor( PackageTypes.xNet ).GetDefaultXML() );
+      // Defaults come from the BitStream package descriptor, which holds the
+      // Properties/Format/BitStream elements that the accessors expect.
+      InitialiseWithXML( mXidMLDescriptor.GetPackageDescriptor().GetDescriptor( PackageTypes.xNetBitStream ).GetDefaultXML() );
     }
     
 

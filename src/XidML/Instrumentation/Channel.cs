@@ -1891,7 +1891,8 @@ namespace IXVIVEL.XidML.Instrumentation {
             {
                 (parameter as IXVIVEL.XidML.Parameter).StoreParentComponent(this.GetParentComponent());
             }
-            (parameter as IXVIVEL.XidML.Parameter).UpdateDelegate = (Instrument.ParameterUpdateDelegate)Delegate.Combine((parameter as IXVIVEL.XidML.Parameter).UpdateDelegate, new Instrument.ParameterUpdateDelegate(UpdateParameter));
+            // The handler is taken off first, so reading the shared parameters again adds no second one.
+            (parameter as IXVIVEL.XidML.Parameter).UpdateDelegate = (Instrument.ParameterUpdateDelegate)Delegate.Combine(Delegate.Remove((parameter as IXVIVEL.XidML.Parameter).UpdateDelegate, new Instrument.ParameterUpdateDelegate(UpdateParameter)), new Instrument.ParameterUpdateDelegate(UpdateParameter));
 
         }
 

@@ -199,14 +199,15 @@ namespace IXVIVEL.XidML.Instrumentation
 
                     var modeAttribute = nodes.Current.GetAttribute("Mode", nodes.Current.NamespaceURI);
 
-                    // The flags are set only when the reference has a Mode. The last mode seen is
-                    // the one left in Mode.
+                    // A reference with a Mode adds it; the last mode seen is the one left in Mode.
+                    // A reference without one sets HasPackageWithNoMode.
                     if (!string.IsNullOrEmpty(modeAttribute))
                     {
                         (pd as PackageDetails).Mode = modeAttribute;
                         (pd as PackageDetails).AddMode(modeAttribute);
-                        (pd as PackageDetails).HasPackageWithNoMode = true;
                     }
+                    else
+                        (pd as PackageDetails).HasPackageWithNoMode = true;
 
                     (pd as PackageDetails).IsPackageReference = true;
                     (pd as PackageDetails).PackageName = nodes.Current.Value; 
@@ -1153,8 +1154,8 @@ namespace IXVIVEL.XidML.Instrumentation
         }
 
         /// <summary>
-        /// Appends to an existing Algorithm with this Mode if there is one. Otherwise it goes to
-        /// the first Algorithm element, which is created if missing.
+        /// Appends to an existing Algorithm with this Mode if there is one. Otherwise a new
+        /// Algorithm element with this Mode holds it.
         /// </summary>
         public void AddAlgorithmReference(string algorithmName, string mode)
         {
@@ -1180,11 +1181,9 @@ namespace IXVIVEL.XidML.Instrumentation
             }
             else
             {
-                // GeAlgorithmNode returns the first Algorithm even if that element already has
-                // another Mode. The Mode written here replaces or adds to it, and the reference
-                // goes into that same element.
-                GeAlgorithmNode().AddAttribute("Mode", mode);
-                GeAlgorithmNode().AppendChild("AlgorithmReference", algorithmName);
+                // A new Algorithm element, so the references of an Algorithm with another Mode or
+                // with none keep theirs.
+                RootXidMLNode.AppendXMLTree(string.Format("<Algorithm Mode='{0}'><AlgorithmReference>{1}</AlgorithmReference></Algorithm>", mode, algorithmName));
             }
             Update();
         }
@@ -2199,6 +2198,8 @@ namespace IXVIVEL.XidML.Instrumentation
 		/// <param name="parameter">parameter object</param>
 		private void DoParameterHousekeeping(IParameter parameter)
         {
+            // The handler is taken off first, so reading the shared parameters again adds no second one.
+            ((Parameter)parameter).UpdateDelegate -= new Instrument.ParameterUpdateDelegate(UpdateParameterDelegate);
             ((Parameter)parameter).UpdateDelegate += new Instrument.ParameterUpdateDelegate(UpdateParameterDelegate);
         }
 

@@ -348,22 +348,21 @@ namespace IXVIVEL.XidML.Instrumentation
 
             IProcess Process = new Process(version);
 
-            // The same Process node is appended once per package, each time after one more
-            // reference is added. A duplicate found partway through throws after earlier packages
-            // have been appended.
+            // Each package adds one reference; the Process node is appended once, after the loop,
+            // so a duplicate found partway through leaves the file unchanged.
             foreach (IPackage package in pacakges)
             {
                 string packageName = package.Name;
                 if (ProcessWithPackageNameExists(rootNode, packageName) == false)
                 {
                     Process.AddPackageReference(packageName);
-                    ProcessNode.AppendChild(((Process as XidMLObject).RootXidMLNode));
                 }
                 else
                 {
                     throw new DuplicateProcessException(string.Format(CultureInfo.InvariantCulture, "A process already refrences a package with name '{0}'", packageName));
                 }
             }
+            ProcessNode.AppendChild(((Process as XidMLObject).RootXidMLNode));
 
             return Process;
         }

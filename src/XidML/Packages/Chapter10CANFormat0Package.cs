@@ -19,7 +19,7 @@ namespace IXVIVEL.XidML.Packages
 			: base(version)
 		{
 			//Get the xbdl xml from the custom data descriptors 
-			string defaultXML = mXidMLDescriptor.GetPackageDescriptor().GetDescriptor(PackageTypes.IRIG106Ch10ARINC429Format1).GetDefaultXML();
+			string defaultXML = mXidMLDescriptor.GetPackageDescriptor().GetDescriptor(PackageTypes.IRIG106Ch10CANFormat0).GetDefaultXML();
 
 			// The base constructor runs first; this call then initialises from the descriptor XML
 			// fetched above.

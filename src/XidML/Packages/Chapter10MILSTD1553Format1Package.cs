@@ -20,7 +20,7 @@ namespace IXVIVEL.XidML.Packages
 			: base(version)
 		{
 			// Get the xbdl xml from the custom data descriptors 
-			string defaultXml = mXidMLDescriptor.GetPackageDescriptor().GetDescriptor(PackageTypes.IRIG106Ch10Analogformat1).GetDefaultXML();
+			string defaultXml = mXidMLDescriptor.GetPackageDescriptor().GetDescriptor(PackageTypes.IRIG106Ch10MILSTD1553Format1).GetDefaultXML();
 
 			// Initialise with the default XML
 			InitialiseWithXML(defaultXml);

@@ -3,7 +3,7 @@ using System.Xml.XPath;
 namespace IXVIVEL.XidML.Packages
 {
 	/// <summary>
-	/// A Chapter 10 UART package whose default constructor loads the DARv3CANBus template.
+	/// A Chapter 10 UART package whose default constructor loads the Chapter 10 UART Format 0 template.
 	/// </summary>
 	internal class Chapter10UARTFormat0Package : Chapter10PackageBase, IChapter10UARTFormat0Package
 	{
@@ -16,7 +16,7 @@ namespace IXVIVEL.XidML.Packages
 		{
 			// The base constructor has already run, so this loads the XML a second time and
 			// replaces whatever the base set up.
-			var xml = mXidMLDescriptor.GetPackageDescriptor().GetDescriptor(IXVIVEL.Common.DataTypes.PackageTypes.DARv3CANBus).GetDefaultXML();
+			var xml = mXidMLDescriptor.GetPackageDescriptor().GetDescriptor(IXVIVEL.Common.DataTypes.PackageTypes.IRIG106Ch10UARTFormat0).GetDefaultXML();
 			InitialiseWithXML(xml);
 
 		}

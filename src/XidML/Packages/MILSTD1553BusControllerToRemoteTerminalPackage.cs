@@ -9,9 +9,9 @@ namespace IXVIVEL.XidML.Packages
 		#region Constructors
 
         /// <summary>
-        /// The version argument is accepted but never used. The base is always given 2.0.0.
+        /// The base is given the version passed.
         /// </summary>
-        public MILSTD1553BusControllerToRemoteTerminalPackage(SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0) : base(SupportedXidMLVersions.V3_0_0)
+        public MILSTD1553BusControllerToRemoteTerminalPackage(SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0) : base(version)
         {}
 
         public MILSTD1553BusControllerToRemoteTerminalPackage(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0) : base(rootElementName, componentName, version)

@@ -42,8 +42,8 @@ namespace IXVIVEL.XidML.Packages
 
 			// The cast assumes the builder's part factory is an XidMLPackagePartFactory.
 			XidMLPackagePartFactory packagePartFactory = (XidMLPackagePartFactory)mInterfaceManager.ComponentBuilder.PackageFactory.PackagePartFactory;
-            // This uses the RS232 package type, so message locations are built as RS232 locations.
-            IPackageContentLocation packageLoc = packagePartFactory.CreatePackageLocation(PackageTypes.RS232Basic, packageLocation);
+            // Message locations are built as TmNS message locations.
+            IPackageContentLocation packageLoc = packagePartFactory.CreatePackageLocation(PackageTypes.TmNSMessage, packageLocation);
 			return packageLoc;
 		}
 	}
