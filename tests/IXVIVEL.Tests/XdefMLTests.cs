@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -173,11 +174,16 @@ namespace IXVIVEL.Tests
             config.Settings.SettingCollections[1].Add(Factory.CreateSetting<ISetting>("S2"));
 
             var power = doc.InstrumentSpecifications.PowerConsumption;
+            // Rails and excitation channels are added and removed under a comma decimal separator.
+            var culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
             power.VoltageRails.Add(source.VoltageRails.Single());
             power.ExcitationChannels.Add(source.ExcitationChannels.Single());
             Assert.Equal(1.5f, power.VoltageRails[0].MaximumPowerConsumedInWatts);
             Assert.Equal(4, power.ExcitationChannels[0].ExcitationChannelCount);
             Assert.True(power.ExcitationChannels[0].PositiveSevenVolts);
+            power.ExcitationChannels[0].PositiveSevenVolts = true;
+            Assert.Equal(0.8f, power.ExcitationChannels[0].ExcitationEfficiency);
 
             var path = Path.Combine(tempFolder, "edited.xdefml");
             doc.Save(new Uri(path));
@@ -198,6 +204,7 @@ namespace IXVIVEL.Tests
             Assert.Single(config.Settings.SettingCollections[1]);
             Assert.Empty(power.VoltageRails);
             Assert.Empty(power.ExcitationChannels);
+            CultureInfo.CurrentCulture = culture;
 
             // A channel whose vendor name was cleared, and a derived value whose argument indexes
             // order differently as text and as numbers.

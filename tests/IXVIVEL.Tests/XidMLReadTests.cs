@@ -97,6 +97,7 @@ namespace IXVIVEL.Tests
                 Assert.True(read.IsMainXidMLFile());
                 Assert.False(readAux.IsMainXidMLFile());
                 Assert.Same(read, readAux.MainXidMLFile);
+                Assert.False(read.AuxiliaryFiles.TryAddFile(auxPath, readAux));
             }
         }
 
@@ -143,6 +144,8 @@ namespace IXVIVEL.Tests
             Assert.Equal("2", shallowInstrument.GetChannel("Ch1").Settings["Gain"].Value);
             Assert.Equal(Names(file.Parameters), Names(shallowFile.Parameters));
             Assert.Equal(Names(file.Instruments), Names(shallowFile.Instruments));
+            // A component of a later version keeps it in the clone.
+            Assert.True(new XidMLInterfaceManager(SupportedXidMLVersions.V3_1_0).XidMLFileFactory.Create().CreateAndAddParameter("M").Clone().SupportsModes);
 
             parameter.Name = "P1copy";
             parameter.ParameterUnitReference = "Amps";

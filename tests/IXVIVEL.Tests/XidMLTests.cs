@@ -118,6 +118,22 @@ namespace IXVIVEL.Tests
             Assert.NotNull(saved.SelectSingleNode("./ChannelGroups/ChannelGroup[@Name='G1']"));
             Assert.Equal("1024", saved.SelectSingleNode("./Settings/Setting[Name='SampleRate']/Value")?.InnerText);
             Assert.Equal("2", saved.SelectSingleNode("./Channels/Channel[@VendorName='Ch1']/Settings/Setting[Name='Gain']/Value")?.InnerText);
+
+            // A process for two packages is one element; a moded and an unmoded reference, and an
+            // algorithm reference in a new mode beside one in another.
+            var manager31 = new XidMLInterfaceManager(SupportedXidMLVersions.V3_1_0);
+            IXidMLFile file31 = manager31.XidMLFileFactory.Create();
+            IInstrument dau31 = file31.CreateAndAddInstrument("DAU");
+            dau31.AddProcess(new List<IPackage> { file31.CreateAndAddPackage("Pk1", PackageTypes.xNetBlock), file31.CreateAndAddPackage("Pk2", PackageTypes.xNetBlock) });
+            IProcess process = dau31.GetProcessUsingPackageName("Pk1");
+            process.AddPackageReference("Pk3", "A");
+            process.AddAlgorithmReference("Alg1", "A");
+            process.AddAlgorithmReference("Alg2", "B");
+            Assert.True(process.GetPackageDetalis().TryGetItem("Pk1", out IPackageDetails unmoded) && unmoded.HasPackageWithNoMode);
+            Assert.True(process.GetPackageDetalis().TryGetItem("Pk3", out IPackageDetails moded) && !moded.HasPackageWithNoMode);
+            XmlNode processes = Save(manager31, file31).SelectSingleNode("//Instrument[@Name='DAU']/Processes");
+            Assert.Single(processes.SelectNodes("Process"));
+            Assert.Equal(new[] { "A:Alg1", "B:Alg2" }, processes.SelectNodes("Process/Algorithm").Cast<XmlNode>().Select(n => n.Attributes["Mode"]?.Value + ":" + n.InnerText));
         }
 
         [Fact]
