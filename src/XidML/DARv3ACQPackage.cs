@@ -16,7 +16,7 @@ namespace IXVIVEL.XidML
 			: base(version)
 		{
 			string defaults =
-				XidMLObject.mXidMLDescriptor.GetPackageDescriptor().GetDescriptor(PackageTypes.IRIG106Ch10PCMFormat1).GetDefaultXML();
+				XidMLObject.mXidMLDescriptor.GetPackageDescriptor().GetDescriptor(PackageTypes.DARv3ACQ).GetDefaultXML();
 			InitialiseWithXML(defaults);
 		}
 

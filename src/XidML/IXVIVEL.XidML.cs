@@ -446,7 +446,7 @@ namespace IXVIVEL.XidML {
         ISubGroup mSubGroup;
         #region Constructor
         public XidMLGroup(SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
-            : base(SupportedXidMLVersions.V3_0_0) {
+            : base(version) {
         }
         internal XidMLGroup(string rootElementName, string componentName, SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
             : base(rootElementName, componentName, version) {

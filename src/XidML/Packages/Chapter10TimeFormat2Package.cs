@@ -65,9 +65,8 @@ namespace IXVIVEL.XidML.Packages
 		/// </returns>
 		protected override string GetXmlString()
 		{
-			// This returns the Chapter10_TimeFormat1 template, the same one the format 1 package
-			// uses.
-			return mXidMLDescriptor.GetPackageDescriptor().GetDescriptor(IXVIVEL.Common.DataTypes.PackageTypes.IRIG106Ch10TimeFormat1).GetDefaultXML();
+			// This returns the format 2 template, as the package factory uses for this type.
+			return mXidMLDescriptor.GetPackageDescriptor().GetDescriptor(IXVIVEL.Common.DataTypes.PackageTypes.IRIG106Ch10TimeFormat2).GetDefaultXML();
 		}
 		#endregion
 

@@ -3,7 +3,7 @@ using System.Xml.XPath;
 namespace IXVIVEL.XidML.Packages
 {
     /// <summary>
-    /// A DARv3 MIL-STD-1553 package built from the DARv3CANBus template.
+    /// A DARv3 MIL-STD-1553 package built from the DARv3MILSTD1553 template.
     /// </summary>
     internal class DARv3MILSTD1553Package : DARv3PackageBase, IDARv3MILSTD1553Package
     {
@@ -16,8 +16,8 @@ namespace IXVIVEL.XidML.Packages
         internal DARv3MILSTD1553Package(SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
             : base(version)
         {
-            // Replaces the XML the base constructor already loaded with the same template.
-            var xml = mXidMLDescriptor.GetPackageDescriptor().GetDescriptor(IXVIVEL.Common.DataTypes.PackageTypes.DARv3CANBus).GetDefaultXML();
+            // Replaces the XML the base constructor already loaded with this type's own template.
+            var xml = mXidMLDescriptor.GetPackageDescriptor().GetDescriptor(IXVIVEL.Common.DataTypes.PackageTypes.DARv3MILSTD1553).GetDefaultXML();
             InitialiseWithXML(xml);
         }
 

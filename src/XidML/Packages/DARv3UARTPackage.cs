@@ -3,7 +3,7 @@ using System.Xml.XPath;
 namespace IXVIVEL.XidML.Packages
 {
     /// <summary>
-    /// A DARv3 UART package built from the DARv3CANBus template.
+    /// A DARv3 UART package built from the DARv3UART template.
     /// </summary>
     internal class DARv3UARTPackage : DARv3PackageBase, IDARv3UARTPackage
     {
@@ -16,8 +16,8 @@ namespace IXVIVEL.XidML.Packages
         internal DARv3UARTPackage(SupportedXidMLVersions version = SupportedXidMLVersions.V3_0_0)
             : base(version)
         {
-            // Replaces the XML the base constructor already loaded with the same template.
-            var xml = mXidMLDescriptor.GetPackageDescriptor().GetDescriptor(IXVIVEL.Common.DataTypes.PackageTypes.DARv3CANBus).GetDefaultXML();
+            // Replaces the XML the base constructor already loaded with this type's own template.
+            var xml = mXidMLDescriptor.GetPackageDescriptor().GetDescriptor(IXVIVEL.Common.DataTypes.PackageTypes.DARv3UART).GetDefaultXML();
             InitialiseWithXML(xml);
         }
 
