@@ -349,7 +349,7 @@ namespace IXVIVEL.XidML.Instrumentation
             IProcess Process = new Process(version);
 
             // Each package adds one reference; the Process node is appended once, after the loop,
-            // so a duplicate found partway through leaves the file unchanged.
+            // so a duplicate found partway through leaves no Process element behind.
             foreach (IPackage package in pacakges)
             {
                 string packageName = package.Name;
