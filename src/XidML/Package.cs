@@ -2805,8 +2805,9 @@ namespace IXVIVEL.XidML
         }
 
         /// <summary>
-        /// Embedded package and fill value mappings are wired to the same callback as parameter
-        /// mappings. UpdatePackageParameterMapping then finds them by their Name.
+        /// Embedded package mappings are wired to the same callback as parameter mappings.
+        /// UpdatePackageParameterMapping then finds them by their Name. A fill value mapping has no
+        /// Name; it writes its edits back over its own node in this package.
         /// </summary>
         protected void DoEmbeddedPackageMappingHouseKeeping(IEmbeddedPackageMapping mapping)
         {

@@ -9,15 +9,15 @@ namespace IXVIVEL.XidML
     /// <summary>
     /// Provides access to mode-dependant values
     /// </summary>
-    internal class ParameterModeAwareValue<T> : ModeAwareValue<T>
+    internal class ParameterModeAwareValue<T> : ModeAwareValue<T>, IModeAwareValue<T>
     {
         internal ParameterModeAwareValue(IXidMLNode parent, string elementName, Func<string, T> toType, Func<T, string> toString) : base(parent, elementName, toType, toString)
         {
         }
 
         /// <summary>
-        /// These events hide the base ones; the base SetModeValue raises the base events, while
-        /// this class's overrides raise these, so subscribers depend on the static type.
+        /// These events hide the base ones; this class's overrides raise these. The class
+        /// implements IModeAwareValue again, so subscribers through the interface get these.
         /// </summary>
         public new event Action<IModeValuePair<T>> ModeUpdated;
 

@@ -2887,7 +2887,7 @@ namespace IXVIVEL.XidML
 			if (auxFiles.Count == 0)
 			{
 				string auxString = "<AuxiliaryFiles><AuxiliaryFile>";
-				auxString += fileURL;
+				auxString += System.Security.SecurityElement.Escape(fileURL);
 				auxString += "</AuxiliaryFile></AuxiliaryFiles>";
 				navigator.PrependChild(auxString);
 				if (prefix != null)
@@ -2898,7 +2898,7 @@ namespace IXVIVEL.XidML
 			else
 			{
 				auxFiles.MoveNext();
-				string aux = "<AuxiliaryFile>" + fileURL + "</AuxiliaryFile>";
+				string aux = "<AuxiliaryFile>" + System.Security.SecurityElement.Escape(fileURL) + "</AuxiliaryFile>";
 				auxFiles.Current.AppendChild(aux);
 				if (prefix != null)
 				{

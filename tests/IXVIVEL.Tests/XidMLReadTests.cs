@@ -28,7 +28,7 @@ namespace IXVIVEL.Tests
 
         /// <summary>
         /// DAU1's channel uses P1 and link L1, L1 carries Pk1, Pk1 maps P3; DAU2's channel uses
-        /// P2; P4 and Pk2 are used by nobody.
+        /// P2; P4, with a range maximum, and Pk2 are used by nobody.
         /// </summary>
         private static IXidMLFile CreateFile(XidMLInterfaceManager manager)
         {
@@ -38,7 +38,7 @@ namespace IXVIVEL.Tests
             file.CreateAndAddParameter("P1").ParameterUnitReference = "Volts";
             file.CreateAndAddParameter("P2").SizeInBits = 8;
             file.CreateAndAddParameter("P3");
-            file.CreateAndAddParameter("P4");
+            file.CreateAndAddParameter("P4").RangeMaximum = 10;
             IPackage package = file.CreateAndAddPackage("Pk1", PackageTypes.xNetBlock);
             var bytes = (IiNetXPackageContentLocation)manager.ComponentBuilder.PackageFactory.PackagePartFactory.CreatePackageLocation(PackageTypes.xNetBlock);
             bytes.SetOffset(4);
@@ -68,7 +68,7 @@ namespace IXVIVEL.Tests
             var manager = new XidMLInterfaceManager(version);
             IXidMLFile aux = manager.XidMLFileFactory.Create();
             aux.CreateAndAddParameter("AuxP");
-            string auxPath = Path.Combine(folder, "aux.xidml");
+            string auxPath = Path.Combine(folder, "aux&1.xidml");
             manager.XidMLFileWriterFactory.Create().WriteFile(aux, auxPath);
             IXidMLFile file = CreateFile(manager);
             file.AddAuxiliaryFile(auxPath);
@@ -83,6 +83,7 @@ namespace IXVIVEL.Tests
                 Assert.Equal(new[] { "AuxP", "P1", "P2", "P3", "P4" }, Names(read.Parameters));
                 Assert.Equal("Volts", read.GetNamedParameter("P1").ParameterUnitReference);
                 Assert.Equal(8, read.GetNamedParameter("P2").SizeInBits);
+                Assert.Equal(10, read.GetNamedParameter("P4").RangeMaximum);
                 Assert.True(read.ParameterUnitExists("Volts"));
                 Assert.Equal("2", read.GetNamedInstrument("DAU1").GetChannel("Ch1").Settings["Gain"].Value);
                 Assert.True(read.GetNamedInstrument("DAU2").GetChannel("Ch2").ParameterReferenceExists("P2"));

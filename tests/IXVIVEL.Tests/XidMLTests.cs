@@ -129,11 +129,18 @@ namespace IXVIVEL.Tests
             process.AddPackageReference("Pk3", "A");
             process.AddAlgorithmReference("Alg1", "A");
             process.AddAlgorithmReference("Alg2", "B");
+            process.AddAlgorithmReference("Alg0");
+            process.AddAlgorithmOutputArgument("Alg0", "Out", "P9");
+            process.AddAlgorithmOutputArgument("Alg1", "A", "Out", "P9");
+            process.RemoveAlgorithmOutputArgumentWithNoMode("Alg0", "Out");
+            process.RemoveAlgorithmOutputArgumentWithMode("Alg1", "A", "Out");
+            Assert.True(process.Algorithms.TryGetItem("Alg2", out IAlgorithmDetails alg2) && alg2.Mode == "B");
             Assert.True(process.GetPackageDetalis().TryGetItem("Pk1", out IPackageDetails unmoded) && unmoded.HasPackageWithNoMode);
             Assert.True(process.GetPackageDetalis().TryGetItem("Pk3", out IPackageDetails moded) && !moded.HasPackageWithNoMode);
             XmlNode processes = Save(manager31, file31).SelectSingleNode("//Instrument[@Name='DAU']/Processes");
             Assert.Single(processes.SelectNodes("Process"));
-            Assert.Equal(new[] { "A:Alg1", "B:Alg2" }, processes.SelectNodes("Process/Algorithm").Cast<XmlNode>().Select(n => n.Attributes["Mode"]?.Value + ":" + n.InnerText));
+            Assert.Equal(new[] { "A:Alg1", "B:Alg2", ":Alg0" }, processes.SelectNodes("Process/Algorithm").Cast<XmlNode>().Select(n => n.Attributes["Mode"]?.Value + ":" + n.InnerText));
+            Assert.Empty(processes.SelectNodes("Process/Algorithm/Outputs/Output"));
         }
 
         [Fact]
@@ -177,7 +184,13 @@ namespace IXVIVEL.Tests
             location.Offset = bits;
             generic.AddParameterReference("P1", location);
             generic.Subtype = "S";
+            IPackageCoordinate fillBits = parts.Create(XidMLPackageCoordinateTypes.OffsetBits);
+            fillBits.Value = "24";
+            IPackageContentLocation fillLocation = parts.CreatePackageLocation(PackageTypes.Generic);
+            fillLocation.Offset = fillBits;
+            generic.AddFillValue("FF", fillLocation);
             file.AddPackage(generic);
+            file.GetNamedPackage("Gen").FillValueMappings.Single().Parity = ParityValues.Odd;
             ICANBusMessagePackageProperties can = ((ICANBusMessagePackage)factory.CreatePackage(PackageTypes.CANBusMesage)).AddProperties();
             can.Identifier.SetMessageValue(CANBusIdentifierTypes.Type20B, "291");
             Assert.Equal(CANBusIdentifierTypes.Type20B, can.Identifier.Type);
@@ -214,6 +227,7 @@ namespace IXVIVEL.Tests
             Assert.Equal("16", set.SelectSingleNode("*[@Name='Gen']/Properties/DefaultWordSize")?.InnerText);
             Assert.Equal(new[] { "SubType", "Properties", "Content" }, set.SelectSingleNode("*[@Name='Gen']").ChildNodes.Cast<XmlNode>().Select(n => n.Name));
             Assert.Equal("8", set.SelectSingleNode("*[@Name='Gen']/Content/Mapping/Location/Offset_Bits").InnerText);
+            Assert.Equal("Odd", set.SelectSingleNode("*[@Name='Gen']/Content/Mapping[FillValue='FF']/Parity")?.InnerText);
         }
 
         [Fact]

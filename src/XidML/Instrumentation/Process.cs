@@ -1079,7 +1079,7 @@ namespace IXVIVEL.XidML.Instrumentation
 
         /// <summary>
         /// Collects AlgorithmReference elements under Algorithm, filtered by Mode when a mode is
-        /// given. Every entry gets the requested mode string, not the Mode of its own element.
+        /// given. Every entry gets the Mode of its own Algorithm element.
         /// </summary>
         public IAlgorithmDetailsCollection GetAlgorithmDetails(string mode = "")
         {
@@ -1119,7 +1119,7 @@ namespace IXVIVEL.XidML.Instrumentation
                             algorithm = ParentXidMLFile.GetNamedAlgorithm(algorithmName);
                     }
 
-                    IAlgorithmDetails ad = new AlgorithmDetails(algorithmName, modeString, algorithm,null,null);
+                    IAlgorithmDetails ad = new AlgorithmDetails(algorithmName, nodes.Current.SelectSingleNode("../@Mode")?.Value ?? "", algorithm,null,null);
                         // The same algorithm name under two modes gives a repeated key when mode
                         // is empty. What happens then depends on the collection's Add.
                         adc.Add(algorithmName, ad);
@@ -1482,8 +1482,7 @@ namespace IXVIVEL.XidML.Instrumentation
         }
 
         /// <summary>
-        /// Deletes only the ArgumentName element, leaving its Output and ParameterReference in
-        /// place. It sends no Update. The exception type and message say "input".
+        /// Deletes the Output that holds the argument. The exception type and message say "input".
         /// </summary>
         public void RemoveAlgorithmOutputArgumentWithNoMode(string algorithmName, string argumentName)
         {
@@ -1501,7 +1500,9 @@ namespace IXVIVEL.XidML.Instrumentation
             IXidMLNode outputArgumentNode = GetOutputArgumentNameNodeUsingAlgorithmNameOnly(algorithmName, argumentName);
             if (outputArgumentNode != null)
             {
-                outputArgumentNode.DeleteSelf();
+                ProcessLocationContext locationContext = GetProcessLocationContext(this);
+                outputArgumentNode.ParentNode.DeleteSelf();
+                Update(locationContext);
             }
             else
             {
@@ -1547,7 +1548,7 @@ namespace IXVIVEL.XidML.Instrumentation
         }
 
         /// <summary>
-        /// Deletes only the ArgumentName node and sends no Update.
+        /// Deletes the Output that holds the argument, under the Algorithm with this Mode.
         /// </summary>
         public void RemoveAlgorithmOutputArgumentWithMode(string algorithmName, string mode, string argumentName)
         {
@@ -1566,7 +1567,9 @@ namespace IXVIVEL.XidML.Instrumentation
             IXidMLNode outputArgumentNode = GetOutputArgumentNameNodeUsingAlgorithmNameAndMode(algorithmName, mode, argumentName);
             if (outputArgumentNode != null)
             {
-                outputArgumentNode.DeleteSelf();
+                ProcessLocationContext locationContext = GetProcessLocationContext(this);
+                outputArgumentNode.ParentNode.DeleteSelf();
+                Update(locationContext);
             }
             else
             {

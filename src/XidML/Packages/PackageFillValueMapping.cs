@@ -18,6 +18,11 @@ namespace IXVIVEL.XidML.Packages
 		/// </summary>
 		private readonly Func<IXidMLNode, IPackageContentLocation> _locationMaker;
 
+		/// <summary>
+		/// The mapping's node in the package, which Update replaces with this copy's edits.
+		/// </summary>
+		private readonly IXidMLNode _packageMappingNode;
+
 		#region Constructors
 
 		/// <summary>
@@ -45,6 +50,7 @@ namespace IXVIVEL.XidML.Packages
 		{
 			mParentComponent = parentPackage;
 			_locationMaker = locationMaker;
+			_packageMappingNode = rootXidMLNode;
 			mInterfaceManager = new XidMLInterfaceManager(version);
 			InitialiseWithNavigator(((XidMLNode)rootXidMLNode).RootNavigator);
 		}
@@ -54,11 +60,16 @@ namespace IXVIVEL.XidML.Packages
 		#region Internal Methods
 
 		/// <summary>
-		/// Called after every change to the XML. It does nothing here, so edits are not passed on
-		/// to any parent.
+		/// Called after every change to the XML. Writes this copy back over the mapping's node in
+		/// the package, which then updates itself.
 		/// </summary>
 		internal void Update()
 		{
+			if (_packageMappingNode != null)
+			{
+				_packageMappingNode.ReplaceSelf(GetRootXidMLNode());
+				(mParentComponent as FtiComponent).Update();
+			}
 		}
 
 		#endregion
